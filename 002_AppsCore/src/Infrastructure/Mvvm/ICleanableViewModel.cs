@@ -1,0 +1,10 @@
+namespace Apps.Core.Infrastructure.Mvvm
+{
+    public interface ICleanableViewModel
+    {
+        /// <summary>
+        /// Releases resources held by the view model.
+        /// </summary>
+        void CleanUp();
+    }
+}

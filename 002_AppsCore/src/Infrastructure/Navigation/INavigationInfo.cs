@@ -1,0 +1,10 @@
+namespace Apps.Core.Infrastructure.Navigation
+{
+    public interface INavigationInfo
+    {
+        /// <summary>
+        /// Whether the current viewmodel is the root one.
+        /// </summary>
+        bool CurrentViewIsRoot { get; }
+    }
+}

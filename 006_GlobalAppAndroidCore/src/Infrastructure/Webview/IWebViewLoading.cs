@@ -1,0 +1,10 @@
+namespace Global.AppAndroid.Core.Infrastructure.Webview
+{
+    /// <summary>
+    /// Called as web view content loads.
+    /// </summary>
+    public interface IWebViewLoading
+    {   
+        void ViewContentLoading();
+    }
+}

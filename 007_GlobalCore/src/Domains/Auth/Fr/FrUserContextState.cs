@@ -1,0 +1,18 @@
+using Global.Core.Domains.Auth.Base;
+
+namespace Global.Core.Domains.Auth.Fr
+{
+    /// <summary>
+    /// French snapshot, holding only the base fields.
+    /// </summary>
+    public class FrUserContextState : BaseUserContextState<FrUserModel, FrUserInfoModel>
+    {
+        public FrUserContextState(IFrUserContext userContext)
+            : base((IBaseUserContext<FrUserModel, FrUserInfoModel>)userContext)
+        { }
+
+        public FrUserContextState()
+        {
+        }
+    }
+}

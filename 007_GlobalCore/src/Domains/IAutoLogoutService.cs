@@ -1,0 +1,19 @@
+using System.Diagnostics.CodeAnalysis;
+using System.Threading.Tasks;
+using Phone.Core.Infrastructure.Extensions;
+using Phone.Core.Infrastructure.Logging;
+using Global.Core.Domains.Auth;
+using MvvmCross.Plugins.Messenger;
+
+namespace Global.Core.Domains
+{
+    /// <summary>
+    /// The contract only; timing and logout rules belong to implementations.
+    /// </summary>
+    public interface IAutoLogoutService
+    {
+        void ListenToUserInteractions();
+        Task CheckAsync();
+        void StopCheckTimer();
+    }
+}

@@ -1,0 +1,42 @@
+using Apps.Core.Infrastructure;
+using Apps.Core.Infrastructure.Configuration;
+using Apps.Core.Infrastructure.Mvvm;
+using Apps.Core.WebApi;
+using Global.Core.Domains.Auth;
+using Global.Core.Domains.Translations;
+using Global.Core.ViewModels.Webview;
+using Plugin.Settings.Abstractions;
+
+namespace Global.Core.ViewModels.SideMenu.Other
+{
+    /// <summary>
+    /// Web page for contract terms, loaded from sso/contractTerms. The back button stays, while the
+    /// account button and side menu are hidden.
+    /// </summary>
+    public class ContractAcceptanceTextViewModel : BaseWebViewModel
+    {
+        public ContractAcceptanceTextViewModel(
+            ITokenService tokenService,
+            IUserContext usercontext,
+            IAuthService authService,
+            IConfigurationService configurationService,
+            IAffiliationService affiliationService,
+            ITranslationService translationService)
+            : base(tokenService, usercontext, authService, configurationService, affiliationService, translationService)
+        {
+            // These shell settings match the other side-menu web pages; change them together to
+            // keep the pages consistent.
+            ShellCustomization = new ShellCustomization(
+                   hideMenuButton: false,
+                   hideMenuShadow: false,
+                   hideAccountButton: true,
+                   hideBackButton: false,
+                   showAccount: false,
+                   hideForFastlogin: false,
+                   hideNavigationBar: false,
+                   hideStatusBar: false,
+                   hideSideMenu: true);
+            SetTargetUrl("sso/contractTerms");
+        }
+    }
+}

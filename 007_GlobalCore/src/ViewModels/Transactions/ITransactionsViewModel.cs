@@ -1,0 +1,19 @@
+using Cirrious.MvvmCross.ViewModels;
+using System;
+using System.Collections.ObjectModel;
+using System.Windows.Input;
+
+namespace Global.Core.ViewModels.Transactions
+{
+    /// <summary>
+    /// Transactions is observable, so bound lists refresh as LoadMoreCommand adds items.
+    /// </summary>
+    public interface ITransactionsViewModel : IMvxViewModel
+    {
+        event EventHandler AllTransactionsLoaded;
+
+        ICommand LoadMoreCommand { get; set; }
+
+        ObservableCollection<ITransactionViewModel> Transactions { get; set; }
+    }
+}

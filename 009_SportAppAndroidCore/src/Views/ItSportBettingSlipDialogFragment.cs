@@ -1,0 +1,27 @@
+using Android.Views;
+using AppAndroid.Core.Infrastructure.Display;
+using Apps.Core.Helpers;
+using Cirrious.MvvmCross.ViewModels;
+using Global.AppAndroid.Core.Infrastructure.Flat;
+using Sport.Apps.Core.Enums;
+using Sport.Apps.Core.Helpers;
+using Sport.Apps.Core.ViewModels.It;
+using Sport.Apps.Core.Vm;
+using Sport.Apps.Core.Vm.Bs;
+using Sport.Apps.Core.Vm.Flat;
+using Sport.Apps.Core.Vm.Flat.It;
+using Sport.Apps.Core.Vm.Sta;
+using Sport.AppAndroid.Core.Adapters;
+using Sport.AppAndroid.Core.Adapters.Home;
+
+namespace Sport.AppAndroid.Core.Views
+{
+    /// <summary>
+    /// Binds the shared betting slip dialog to the It view model and its recap line and bet
+    /// placement types.
+    /// </summary>
+    [MvxViewFor(typeof(ItBettingSlipViewModel))]
+    public class ItSportBettingSlipDialogFragment : SportBettingSlipDialogFragmentBase<ItBettingSlipViewModel, ItAppFlatRecapStakeLine, ItAppRecapBetPlacementVm>
+    {
+    }
+}

@@ -1,0 +1,11 @@
+namespace Sport.Apps.Core.Messages
+{
+	/// <summary>
+	/// Playback state carried by streaming messages.
+	/// </summary>
+	public enum StreamingState
+	{
+		Pause,
+		Play
+	}
+}
