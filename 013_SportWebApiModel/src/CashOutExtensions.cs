@@ -1,5 +1,4 @@
 using Sport.WebApi.Model;
-using Sport.WebApi.Model.EventsTyping;
 using Sport.WebApi.Model.Shared;
 using System.Linq;
 

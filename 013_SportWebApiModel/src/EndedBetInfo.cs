@@ -16,7 +16,7 @@ namespace Sport.WebApi.Model
         /// <summary>
         /// Derived: any positive winnings count as Won, and zero or less counts as Lost.
         /// </summary>
-        public BetResult Result { get { return Winnings > 0 ? BetResult.Won : BetResult.Lost; } }
+        public BetResult Result { get { return Winnings > 0 ? BetResult.Win : BetResult.Lose; } }
 
         public decimal Winnings { get; set; }
 

@@ -1,5 +1,4 @@
 using Newtonsoft.Json;
-using Sport.Common.ResourcesData;
 
 
 namespace Sport.WebApi.Model

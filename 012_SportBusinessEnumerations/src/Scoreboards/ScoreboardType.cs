@@ -65,5 +65,25 @@ namespace Sport.Business.Enumerations.Scoreboards
         /// The formula1
         /// </summary>
         Formula1 = 11,
+
+        /// <summary>
+        /// Sports scored by sets, shown with the detailed scoreboard
+        /// </summary>
+        SetsScore = 12,
+
+        /// <summary>
+        /// The basketball, shown with the detailed scoreboard
+        /// </summary>
+        BasketballScore = 13,
+
+        /// <summary>
+        /// The table tennis, shown with the detailed scoreboard
+        /// </summary>
+        TableTennisScore = 14,
+
+        /// <summary>
+        /// The badminton, shown with the detailed scoreboard
+        /// </summary>
+        BadmintonScore = 15,
     }
 }

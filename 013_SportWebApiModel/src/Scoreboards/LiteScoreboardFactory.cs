@@ -22,7 +22,7 @@ namespace Sport.WebApi.Model.Scoreboards
                 case ScoreboardType.Formula1:
                     return (LiteScoreboardFormula1) (ScoreboardFormula1Vm) scoreboardVm;
 
-                case ScoreboardType.ComplexScore:
+                case ScoreboardType.Detailed:
                 case ScoreboardType.SetsScore:
                 case ScoreboardType.BasketballScore:
                 case ScoreboardType.TableTennisScore:
@@ -37,10 +37,10 @@ namespace Sport.WebApi.Model.Scoreboards
                 case ScoreboardType.TotalScoreOnly:
                     return (LiteScoreboardTotalScoreOnly) (ScoreboardTotalScoreOnlyVm) scoreboardVm;
 
-                case ScoreboardType.TennisPointByPoint:
+                case ScoreboardType.Tennis:
                     return (LiteScoreboardTennis) (ScoreboardTennisVm) scoreboardVm;
 
-                case ScoreboardType.VolleyballPointByPoint:
+                case ScoreboardType.Volley:
                     return (LiteScoreboardVolleyball) (ScoreboardVolleyballVm) scoreboardVm;
 
                 case ScoreboardType.Hockey:
@@ -63,7 +63,7 @@ namespace Sport.WebApi.Model.Scoreboards
                 case LiteScoreboardType.Football:
                     return typeof (LiteScoreboardFootball);
 
-                case LiteScoreboardType.TotalScoreWithPeriods:
+                case LiteScoreboardType.TotalScoreWithPeriod:
                     return typeof (LiteScoreboardTotalScoreWithPeriod);
 
                 case LiteScoreboardType.TotalScoreOnly:
@@ -92,7 +92,7 @@ namespace Sport.WebApi.Model.Scoreboards
                 case LiteScoreboardType.Football:
                     return new LiteScoreboardFootball();
 
-                case LiteScoreboardType.TotalScoreWithPeriods:
+                case LiteScoreboardType.TotalScoreWithPeriod:
                     return new LiteScoreboardTotalScoreWithPeriod();
 
                 case LiteScoreboardType.TotalScoreOnly:

@@ -41,7 +41,7 @@ namespace Sport.WebApi.Model.Scoreboards
                 LiveId = sb.LiveId,
                 SportId = sb.SportId,
                 LiveDisplayStatus = sb.LiveDisplayStatus,
-                Type = LiteScoreboardType.TotalScoreWithPeriods,
+                Type = LiteScoreboardType.TotalScoreWithPeriod,
                 TotalScore = sb.TotalScore,
                 BeginDate = sb.BeginDate,
                 PeriodType = sb.PeriodType,

@@ -1,23 +1,29 @@
+using System.Linq;
 using Sport.Business.Enumerations.Scoreboards;
 
 namespace Sport.WebApi.Model.Scoreboards
 {
     /// <summary>
-    /// Lite hockey-style scoreboard.
+    /// Lite hockey-style scoreboard. The conversion keeps only the bare scores, with no period
+    /// type or index for each period.
     /// </summary>
     public class LiteScoreboardPeriodScoresOnly : LiteScoreboardVm
     {
-        public Score TotalScore { get; set; }
-        public Score[] PeriodScores { get; set; }
+        public ScoreVm TotalScore { get; set; }
+        public ScoreVm[] PeriodScores { get; set; }
+        public ScoreVm[] EndedPeriodScores { get; set; }
+        public ScoreVm Score { get; set; }
 
-        public PeriodType PeriodType { get; set; }
+        public PeriodTypes PeriodType { get; set; }
 
         public ExcludedPlayersVm ExcludedPlayers { get; set; }
         public HockeyPowerPlayVm PowerPlay { get; set; }
         public CardActionVm[] CardActionsForTeam1 { get; set; }
         public CardActionVm[] CardActionsForTeam2 { get; set; }
+
         /// <summary>
-        /// Copies the array references, not the arrays, so both scoreboards share them.
+        /// Null PeriodScore or EndedPeriodScores become null here, not empty, so readers must check
+        /// for null.
         /// </summary>
         public static explicit operator LiteScoreboardPeriodScoresOnly(ScoreboardPeriodScoresOnlyVm sb)
         {
@@ -27,15 +33,11 @@ namespace Sport.WebApi.Model.Scoreboards
                 SportId = sb.SportId,
                 LiveDisplayStatus = sb.LiveDisplayStatus,
                 Type = LiteScoreboardType.PeriodScoresOnly,
-                TotalScore = sb.TotalScore,
-                PeriodScores = sb.PeriodScores,
+				Score = sb.PeriodScore != null ? sb.PeriodScore.Score : null,
+				EndedPeriodScores = sb.EndedPeriodScores != null ? sb.EndedPeriodScores.Select(ps => ps.Score).ToArray() : null,
                 BeginDate = sb.BeginDate,
                 ElapsedTime = sb.ElapsedTime,
-                PeriodType = sb.PeriodType,
-                ExcludedPlayers = sb.ExcludedPlayers,
-                PowerPlay = sb.PowerPlay,
-                CardActionsForTeam1 = sb.CardActionsForTeam1,
-                CardActionsForTeam2 = sb.CardActionsForTeam2
+                PeriodType = sb.PeriodType
             };
         }
     }

@@ -25,7 +25,7 @@ namespace Sport.WebApi.Model.Scoreboards
                 SportId = sb.SportId,
                 LiveDisplayStatus = sb.LiveDisplayStatus,
                 Type = LiteScoreboardType.PeriodScoresOnly,
-                NewType = LiteScoreboardType.Volleyball,
+                NewType = LiteScoreboardType.Volley,
                 Score = sb.PeriodScore != null ? sb.PeriodScore.Score : null,
                 EndedPeriodScores = sb.EndedPeriodScores != null ? sb.EndedPeriodScores.Select(ps => ps.Score).ToArray() : null,
                 BeginDate = sb.BeginDate,

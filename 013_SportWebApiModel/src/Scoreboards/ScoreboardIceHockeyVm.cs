@@ -13,7 +13,7 @@ namespace Sport.WebApi.Model.Scoreboards
 
 		public override ScoreboardType ScoreboardType
 		{
-			get { return ScoreboardType.IceHockey; }
+			get { return ScoreboardType.Hockey; }
 		}
 
 		#endregion

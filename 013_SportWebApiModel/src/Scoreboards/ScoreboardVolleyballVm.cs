@@ -13,7 +13,7 @@ namespace Sport.WebApi.Model.Scoreboards
 
 		public override Sport.Business.Enumerations.Scoreboards.ScoreboardType ScoreboardType
 		{
-			get { return Sport.Business.Enumerations.Scoreboards.ScoreboardType.Volleyball; }
+			get { return Sport.Business.Enumerations.Scoreboards.ScoreboardType.Volley; }
 		}
 
 		#endregion
