@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using Apps.Core.Log;
 using Cirrious.CrossCore.Exceptions;
-using Cirrious.CrossCore.WeakSubscription;
 using MvvmCross.Plugins.Messenger;
 
 namespace Apps.Core.Infrastructure

@@ -1,5 +1,4 @@
 using Cirrious.CrossCore;
-using Cirrious.CrossCore.Diagnostics;
 
 namespace Apps.Core.Infrastructure {
     public class Metrics {

@@ -1,4 +1,3 @@
-using Apps.Core.Localization;
 using System;
 
 namespace Apps.Core.Infrastructure

@@ -95,7 +95,7 @@ namespace Apps.Core.WebApi
             return CallApiAsync(HttpMethod.Delete, relativeUri, cancellationToken, false);
         }
 
-        public Task<HttpResponseDescriptor> SendAsync(ICacheHttpRequestDescriptor requestDescriptor, CancellationToken cancellationToken, bool smartCacheUsage)
+        public Task<HttpResponseDescriptor> SendAsync(ICacheHttpRequestDescriptor requestDescriptor, CancellationToken cancellationToken, bool smartCacheUsage = false)
         {
             return CallApiAsync(requestDescriptor, cancellationToken, smartCacheUsage, false);
         }

@@ -1,0 +1,12 @@
+using System;
+
+namespace Apps.Core.Infrastructure
+{
+    public static class LoggerExtensions
+    {
+        public static void LogError(this Exception exception)
+        {
+            Logger.LogError(exception);
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+
+namespace Apps.Core.Infrastructure.Translations
+{
+    /// <summary>
+    /// The texts of one universe, by key.
+    /// </summary>
+    public class TranslationsDictionary : Dictionary<string, string>
+    {
+    }
+}
