@@ -3,15 +3,6 @@ using Android.Runtime;
 
 namespace Com.Fenbetix.Etpushsdk.Event
 {
-    public partial interface ICloudPagesResponseListener
-    {
-        /// <summary>
-        /// Called on the SDK's thread through the JNI bridge, so implementations run wherever the
-        /// SDK raises the event.
-        /// </summary>
-        void OnEvent(global::Com.Fenbetix.Etpushsdk.Event.CloudPagesResponse p0);
-    }
-
     /// <summary>
     /// DoNotGenerateAcw is set because this type only wraps an existing Java object, so no Java
     /// peer class is generated for it.
@@ -185,18 +176,6 @@ namespace Com.Fenbetix.Etpushsdk.Event
         {
             return value.Handler == null;
         }
-    }
-
-    public partial interface IEventFactory
-    {
-
-        /// <summary>
-        /// Returns a plain Java object, so callers must cast it to the concrete event type
-        /// themselves.
-        /// </summary>
-        global::Java.Lang.Object FromJson(string p0);
-
-        void SetDatabaseIds(global::Java.Lang.Object p0, global::System.Collections.IList p1);
     }
 
     [global::Android.Runtime.Register("com/fenbetix/etpushsdk/event/IEventFactory", DoNotGenerateAcw = true)]

@@ -3,15 +3,6 @@ using Android.Runtime;
 
 namespace Com.Fenbetix.Etpushsdk.Event
 {
-    public partial interface IGeofenceResponseEventListener
-    {
-        /// <summary>
-        /// Raised by the SDK with a geofence result; implementations run on the thread the SDK
-        /// calls back on.
-        /// </summary>
-        void OnEvent(global::Com.Fenbetix.Etpushsdk.Event.GeofenceResponseEvent p0);
-    }
-
     [global::Android.Runtime.Register("com/fenbetix/etpushsdk/event/GeofenceResponseEventListener", DoNotGenerateAcw = true)]
     internal class IGeofenceResponseEventListenerInvoker : global::Java.Lang.Object, global::Com.Fenbetix.Etpushsdk.Event.IGeofenceResponseEventListener
     {

@@ -3,15 +3,6 @@ using Android.Runtime;
 
 namespace Com.Fenbetix.Etpushsdk.Event
 {
-    public partial interface ILastKnownLocationEventListener
-    {
-        /// <summary>
-        /// Raised by the SDK with a last known location update; implementations run on the thread
-        /// the SDK calls back on.
-        /// </summary>
-        void OnEvent(global::Com.Fenbetix.Etpushsdk.Event.LastKnownLocationEvent p0);
-    }
-
     [global::Android.Runtime.Register("com/fenbetix/etpushsdk/event/LastKnownLocationEventListener", DoNotGenerateAcw = true)]
     internal class ILastKnownLocationEventListenerInvoker : global::Java.Lang.Object, global::Com.Fenbetix.Etpushsdk.Event.ILastKnownLocationEventListener
     {

@@ -3,15 +3,6 @@ using Android.Runtime;
 
 namespace Com.Fenbetix.Etpushsdk.Event
 {
-    public partial interface IPiRecommendationResponseEventListener
-    {
-        /// <summary>
-        /// Raised by the SDK with a personalised recommendation result; implementations run on the
-        /// thread the SDK calls back on.
-        /// </summary>
-        void OnEvent(global::Com.Fenbetix.Etpushsdk.Event.PiRecommendationResponseEvent p0);
-    }
-
     [global::Android.Runtime.Register("com/fenbetix/etpushsdk/event/PiRecommendationResponseEventListener", DoNotGenerateAcw = true)]
     internal class IPiRecommendationResponseEventListenerInvoker : global::Java.Lang.Object, global::Com.Fenbetix.Etpushsdk.Event.IPiRecommendationResponseEventListener
     {

@@ -6,6 +6,10 @@ namespace Com.Fenbetix.Etpushsdk.Event {
 	[global::Java.Interop.JavaTypeParameters (new global::System.String [] {"T"})]
 	public interface IEventFactory : global::Android.Runtime.IJavaObject {
 
+		/// <summary>
+		/// Returns a plain Java object, so callers must cast it to the concrete event type
+		/// themselves.
+		/// </summary>
 		// Metadata.xml XPath method reference: path="/api/package[@name='com.fenbetix.etpushsdk.event']/interface[@name='IEventFactory']/method[@name='fromJson' and count(parameter)=1 and parameter[1][@type='java.lang.String']]"
 		[global::Android.Runtime.Register ("fromJson", "(Ljava/lang/String;)Ljava/lang/Object;", "GetFromJson_Ljava_lang_String_Handler:Com.Fenbetix.Etpushsdk.Event.IEventFactoryInvoker, Crm.EtSdk.AppAndroid.Binding")]
 		global::Java.Lang.Object FromJson (string p0);

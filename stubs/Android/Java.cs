@@ -1,0 +1,292 @@
+// Part of the Android host stand-in: Java.Lang, Java.Util(.Concurrent), Java.Net and Java.Interop, as the app
+// and the push SDK binding call them. There is no Java VM: a Java.Lang.Object is a plain .NET object whose
+// Handle stays IntPtr.Zero; wrapping a handle (GetObject) yields null, as for a null Java reference.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using Android.Runtime;
+
+namespace Java.Lang
+{
+    public class Object : IJavaObject, IDisposable
+    {
+        public Object() { }
+        public Object(IntPtr handle, JniHandleOwnership transfer) { Handle = handle; }
+        public IntPtr Handle { get; private set; }
+        protected virtual IntPtr ThresholdClass => IntPtr.Zero;
+        protected virtual Type ThresholdType => typeof(Object);
+        protected void SetHandle(IntPtr value, JniHandleOwnership transfer) { Handle = value; }
+        public Class Class => Class.FromType(GetType());
+        public static T GetObject<T>(IntPtr handle, JniHandleOwnership transfer) where T : class, IJavaObject => null;
+        public static T GetObject<T>(IntPtr jnienv, IntPtr handle, JniHandleOwnership transfer) where T : class, IJavaObject => null;
+        public void Dispose() { Dispose(true); GC.SuppressFinalize(this); }
+        protected virtual void Dispose(bool disposing) { }
+        public static implicit operator Object(string value) => value == null ? null : new String(value);
+        public static explicit operator string(Object value) => value?.ToString();
+    }
+
+    public sealed class String : Object, ICharSequence
+    {
+        readonly string _value;
+        public String(string value) { _value = value ?? ""; }
+        public int Length() => _value.Length;
+        public override string ToString() => _value;
+        public override bool Equals(object obj) => obj is String s && s._value == _value;
+        public override int GetHashCode() => _value.GetHashCode();
+    }
+
+    public interface ICharSequence : IJavaObject { }
+
+    public sealed class Integer : Object
+    {
+        public Integer(int value) { Value = value; }
+        public int Value { get; }
+        public int IntValue() => Value;
+        public override string ToString() => Value.ToString();
+    }
+
+    public sealed class Class : Object
+    {
+        Class(Type type) { Type = type; }
+        public Type Type { get; }
+        /// <summary>The class name; Fragment.Instantiate and Class.ForName turn it back into the type.</summary>
+        public string Name => Type.AssemblyQualifiedName;
+        public string SimpleName => Type.Name;
+        public static Class FromType(Type type) => new Class(type);
+        public static Class ForName(string name) => new Class(Find(name, typeof(object)) ?? throw new ClassNotFoundException(name));
+
+        static readonly Dictionary<string, Type> Found = new Dictionary<string, Type>();
+
+        /// <summary>
+        /// The type of a class name: an assembly-qualified or full .NET name, a Java-style name with a lower-case
+        /// namespace (sport.appandroid.core.views.X), or the name given in a [Register] attribute.
+        /// </summary>
+        internal static Type Find(string name, Type baseType)
+        {
+            var type = System.Type.GetType(name, false);
+            if (type != null) return type;
+            lock (Found)
+            {
+                if (Found.TryGetValue(name, out type) && baseType.IsAssignableFrom(type)) return type;
+                var types = AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic).SelectMany(a =>
+                {
+                    try { return a.GetTypes(); } catch (System.Reflection.ReflectionTypeLoadException e) { return e.Types.Where(t => t != null).ToArray(); }
+                }).Where(t => baseType.IsAssignableFrom(t) && !t.IsAbstract).ToList();
+                type = types.FirstOrDefault(t => t.FullName == name)
+                    ?? types.FirstOrDefault(t => string.Equals(t.FullName, name, StringComparison.OrdinalIgnoreCase))
+                    ?? types.FirstOrDefault(t => string.Equals(t.GetCustomAttributes(typeof(RegisterAttribute), false).Cast<RegisterAttribute>().FirstOrDefault()?.Name?.Replace('/', '.'), name, StringComparison.OrdinalIgnoreCase));
+                if (type != null) Found[name] = type;
+                return type;
+            }
+        }
+    }
+
+    public interface IRunnable : IJavaObject { void Run(); }
+
+    public class Runnable : Object, IRunnable
+    {
+        readonly Action _action;
+        public Runnable(Action action) { _action = action; }
+        public virtual void Run() => _action?.Invoke();
+    }
+
+    public class Throwable : System.Exception, IJavaObject
+    {
+        public Throwable() { }
+        public Throwable(string message) : base(message) { }
+        public Throwable(IntPtr handle, JniHandleOwnership transfer) { }
+        public IntPtr Handle => IntPtr.Zero;
+        protected virtual IntPtr ThresholdClass => IntPtr.Zero;
+        protected virtual Type ThresholdType => typeof(Throwable);
+        protected void SetHandle(IntPtr value, JniHandleOwnership transfer) { }
+        public void Dispose() { }
+    }
+
+    public class Exception : Throwable
+    {
+        public Exception() { }
+        public Exception(string message) : base(message) { }
+        public Exception(IntPtr handle, JniHandleOwnership transfer) : base(handle, transfer) { }
+    }
+
+    public class RuntimeException : Exception
+    {
+        public RuntimeException() { }
+        public RuntimeException(string message) : base(message) { }
+    }
+
+    public class IllegalStateException : RuntimeException
+    {
+        public IllegalStateException(string message) : base(message) { }
+    }
+
+    public class IllegalArgumentException : RuntimeException
+    {
+        public IllegalArgumentException(string message) : base(message) { }
+    }
+
+    public class UnsupportedOperationException : RuntimeException
+    {
+        public UnsupportedOperationException(string message) : base(message) { }
+    }
+
+    public class ClassNotFoundException : Exception
+    {
+        public ClassNotFoundException(string message) : base(message) { }
+    }
+
+    public class AbstractMethodError : Throwable { }
+
+    public static class JavaSystem
+    {
+        public static long CurrentTimeMillis() => DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+        public static void Exit(int status) => Environment.Exit(status);
+    }
+
+    public class Thread : Object
+    {
+        public static void Sleep(long millis) => System.Threading.Thread.Sleep((int)millis);
+    }
+}
+
+namespace Java.Util
+{
+    public sealed class Locale : Java.Lang.Object
+    {
+        readonly System.Globalization.CultureInfo _culture;
+        Locale(System.Globalization.CultureInfo culture) { _culture = culture; }
+        public static Locale Default => new Locale(System.Globalization.CultureInfo.CurrentCulture);
+        public string Language => _culture.TwoLetterISOLanguageName;
+        public string Country => _culture.Name.Contains('-') ? _culture.Name.Substring(_culture.Name.IndexOf('-') + 1) : "";
+        public override string ToString() => _culture.Name.Replace('-', '_');
+    }
+
+    public class ArrayList : Java.Lang.Object
+    {
+        public ArrayList() { }
+        protected ArrayList(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
+    }
+}
+
+namespace Java.Util.Concurrent
+{
+    public enum TimeUnit { Milliseconds, Seconds, Minutes }
+
+    public interface IScheduledFuture : Android.Runtime.IJavaObject { bool Cancel(bool mayInterruptIfRunning); }
+
+    public interface IScheduledExecutorService : Android.Runtime.IJavaObject, IDisposable
+    {
+        IScheduledFuture Schedule(Java.Lang.IRunnable command, long delay, TimeUnit unit);
+        IScheduledFuture ScheduleAtFixedRate(Java.Lang.IRunnable command, long initialDelay, long period, TimeUnit unit);
+        void Shutdown();
+        bool IsShutdown { get; }
+    }
+
+    public static class Executors
+    {
+        public static IScheduledExecutorService NewSingleThreadScheduledExecutor() => new SingleThreadScheduledExecutor();
+        public static IScheduledExecutorService NewScheduledThreadPool(int corePoolSize) => new SingleThreadScheduledExecutor();
+    }
+
+    /// <summary>Runs its tasks one at a time on one background thread, at their due times.</summary>
+    sealed class SingleThreadScheduledExecutor : Java.Lang.Object, IScheduledExecutorService
+    {
+        sealed class Future : Java.Lang.Object, IScheduledFuture
+        {
+            public DateTime Due; public TimeSpan Period; public Java.Lang.IRunnable Command; public bool Cancelled;
+            public bool Cancel(bool mayInterruptIfRunning) { Cancelled = true; return true; }
+        }
+
+        readonly List<Future> _tasks = new List<Future>();
+        bool _shutdown;
+
+        public SingleThreadScheduledExecutor()
+        {
+            new System.Threading.Thread(Loop) { IsBackground = true, Name = "ScheduledExecutor" }.Start();
+        }
+
+        public bool IsShutdown => _shutdown;
+
+        static TimeSpan ToSpan(long value, TimeUnit unit) =>
+            unit == TimeUnit.Seconds ? TimeSpan.FromSeconds(value) : unit == TimeUnit.Minutes ? TimeSpan.FromMinutes(value) : TimeSpan.FromMilliseconds(value);
+
+        IScheduledFuture Add(Java.Lang.IRunnable command, long delay, TimeSpan period, TimeUnit unit)
+        {
+            var f = new Future { Due = DateTime.UtcNow + ToSpan(delay, unit), Period = period, Command = command };
+            lock (_tasks) { if (_shutdown) throw new InvalidOperationException("The executor is shut down."); _tasks.Add(f); Monitor.PulseAll(_tasks); }
+            return f;
+        }
+
+        public IScheduledFuture Schedule(Java.Lang.IRunnable command, long delay, TimeUnit unit) => Add(command, delay, TimeSpan.Zero, unit);
+        public IScheduledFuture ScheduleAtFixedRate(Java.Lang.IRunnable command, long initialDelay, long period, TimeUnit unit) => Add(command, initialDelay, ToSpan(period, unit), unit);
+
+        public void Shutdown()
+        {
+            lock (_tasks) { _shutdown = true; _tasks.RemoveAll(t => t.Period > TimeSpan.Zero); Monitor.PulseAll(_tasks); }
+        }
+
+        void Loop()
+        {
+            while (true)
+            {
+                Future next;
+                lock (_tasks)
+                {
+                    _tasks.RemoveAll(t => t.Cancelled);
+                    if (_shutdown && _tasks.Count == 0) return;
+                    next = null;
+                    foreach (var t in _tasks) if (next == null || t.Due < next.Due) next = t;
+                    var wait = next == null ? Timeout.InfiniteTimeSpan : next.Due - DateTime.UtcNow;
+                    if (next == null || wait > TimeSpan.Zero) { Monitor.Wait(_tasks, wait > TimeSpan.FromHours(1) ? TimeSpan.FromHours(1) : wait); continue; }
+                    if (next.Period > TimeSpan.Zero) next.Due += next.Period; else _tasks.Remove(next);
+                }
+                try { next.Command.Run(); }
+                catch (System.Exception e) { Console.Error.WriteLine("ScheduledExecutor: " + e); next.Cancelled = true; }
+            }
+        }
+    }
+}
+
+namespace Java.Net
+{
+    public class URL : Java.Lang.Object
+    {
+        readonly Uri _uri;
+        public URL(string spec) { _uri = new Uri(spec); }
+        public string Host => _uri.Host;
+        public string Path => _uri.AbsolutePath;
+        public string Query => _uri.Query.TrimStart('?');
+        public override string ToString() => _uri.ToString();
+    }
+}
+
+namespace Java.Interop
+{
+    public static class JavaObjectExtensions
+    {
+        public static TResult JavaCast<TResult>(this IJavaObject instance) where TResult : class, IJavaObject => instance as TResult;
+    }
+
+    public static class TypeManager
+    {
+        public static void RegisterPackages(string[] packages, Converter<string, Type>[] lookups) { }
+        public static string LookupTypeMapping(string[] mappings, string javaType) => null;
+    }
+
+    [AttributeUsage(AttributeTargets.Class | AttributeTargets.Interface | AttributeTargets.Method)]
+    public sealed class JavaTypeParametersAttribute : Attribute
+    {
+        public JavaTypeParametersAttribute(string[] typeParameters) { TypeParameters = typeParameters; }
+        public string[] TypeParameters { get; }
+    }
+
+    /// <summary>Names a method under which Java (here: a web page's script) calls it.</summary>
+    [AttributeUsage(AttributeTargets.Method | AttributeTargets.Constructor)]
+    public sealed class ExportAttribute : Attribute
+    {
+        public ExportAttribute() { }
+        public ExportAttribute(string name) { Name = name; }
+        public string Name { get; }
+    }
+}

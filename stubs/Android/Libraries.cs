@@ -1,0 +1,160 @@
+// Part of the Android host stand-in: the Android-only libraries the app uses - AppsFlyer (tracking, written to
+// the log), ViewPagerIndicator's CirclePageIndicator, SwipeListView and PagerSlidingTabStrip (tabs for a
+// ViewPager's pages; tapping a tab selects its page).
+using System;
+using System.Linq;
+using Android.App;
+using Android.Content;
+using Android.Runtime;
+using Android.Support.V4.View;
+using Android.Util;
+using Android.Views;
+using Android.Widget;
+
+namespace Com.Appsflyer
+{
+    public class AppsFlyerLib : Java.Lang.Object
+    {
+        public static AppsFlyerLib Instance { get; } = new AppsFlyerLib();
+        public string DevKey { get; private set; }
+        public void StartTracking(Application application, string key)
+        {
+            DevKey = key;
+            Log.Info("AppsFlyer", "tracking started");
+        }
+    }
+}
+
+namespace DK.Ostebaronen.Droid.ViewPagerIndicator
+{
+    public class PageScrolledEventArgs : EventArgs
+    {
+        public PageScrolledEventArgs(int position, float positionOffset, int positionOffsetPixels) { Position = position; PositionOffset = positionOffset; PositionOffsetPixels = positionOffsetPixels; }
+        public int Position { get; }
+        public float PositionOffset { get; }
+        public int PositionOffsetPixels { get; }
+    }
+
+    public interface IPageIndicator : ViewPager.IOnPageChangeListener
+    {
+        event EventHandler<PageScrolledEventArgs> PageScrolled;
+        int CurrentItem { get; set; }
+        void SetViewPager(ViewPager view);
+        void NotifyDataSetChanged();
+    }
+
+    /// <summary>Dots for a ViewPager's pages; CurrentItem follows the selected page.</summary>
+    public class CirclePageIndicator : View, IPageIndicator
+    {
+        ViewPager _pager;
+        int _current;
+        public CirclePageIndicator(Context context) : base(context) { }
+        public CirclePageIndicator(Context context, IAttributeSet attrs) : base(context, attrs) { }
+        protected CirclePageIndicator(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
+
+        public event EventHandler<PageScrolledEventArgs> PageScrolled;
+        public event EventHandler<ViewPager.PageSelectedEventArgs> PageSelected;
+        public int CurrentItem { get => _current; set { _pager?.SetCurrentItem(value, true); _current = value; } }
+        public int PageCount => _pager?.Adapter?.Count ?? 0;
+
+        public void SetViewPager(ViewPager view)
+        {
+            if (_pager == view) return;
+            _pager?.RemoveOnPageChangeListener(this);
+            _pager = view ?? throw new Java.Lang.IllegalStateException("ViewPager does not have adapter instance.");
+            view.AddOnPageChangeListener(this);
+            _current = view.CurrentItem;
+        }
+        public void NotifyDataSetChanged() { }
+        public void OnPageScrollStateChanged(int state) { }
+        public void OnPageScrolled(int position, float positionOffset, int positionOffsetPixels) { _current = position; PageScrolled?.Invoke(this, new PageScrolledEventArgs(position, positionOffset, positionOffsetPixels)); }
+        public void OnPageSelected(int position) { _current = position; PageSelected?.Invoke(this, new ViewPager.PageSelectedEventArgs(position)); }
+    }
+}
+
+namespace FortySevenDeg.SwipeListView
+{
+    public class SwipeListViewClickedEventArgs : EventArgs
+    {
+        public SwipeListViewClickedEventArgs(int position) { Position = position; }
+        public int Position { get; }
+    }
+
+    public class SwipeListViewDismissedEventArgs : EventArgs
+    {
+        public SwipeListViewDismissedEventArgs(int[] reverseSortedPositions) { ReverseSortedPositions = reverseSortedPositions; }
+        public int[] ReverseSortedPositions { get; }
+    }
+
+    /// <summary>A list whose rows have a front and a back view; a row can be opened (swiped) and dismissed.</summary>
+    public class SwipeListView : ListView
+    {
+        public SwipeListView(Context context, IAttributeSet attrs) : base(context, attrs) { }
+        protected SwipeListView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
+        public event EventHandler<SwipeListViewClickedEventArgs> FrontViewClicked;
+        public event EventHandler<SwipeListViewClickedEventArgs> BackViewClicked;
+        public event EventHandler<SwipeListViewDismissedEventArgs> Dismissed;
+        public int OpenedPosition { get; private set; } = -1;
+        public void OpenAnimate(int position) => OpenedPosition = position;
+        public void CloseAnimate(int position) { if (OpenedPosition == position) OpenedPosition = -1; }
+        public void CloseOpenedItems() => OpenedPosition = -1;
+        public void DismissSelected(int position) => Dismissed?.Invoke(this, new SwipeListViewDismissedEventArgs(new[] { position }));
+        public void ClickFrontView(int position) => FrontViewClicked?.Invoke(this, new SwipeListViewClickedEventArgs(position));
+        public void ClickBackView(int position) => BackViewClicked?.Invoke(this, new SwipeListViewClickedEventArgs(position));
+    }
+}
+
+namespace com.refractored
+{
+    public interface ICustomTabProvider { View GetCustomTabView(ViewGroup parent, int position); }
+
+    /// <summary>One tab per page of a ViewPager (the adapter's custom tab view, else its page title).</summary>
+    public class PagerSlidingTabStrip : HorizontalScrollView, ViewPager.IOnPageChangeListener
+    {
+        ViewPager _pager;
+        readonly LinearLayout _tabs;
+
+        public PagerSlidingTabStrip(Context context, IAttributeSet attrs) : base(context, attrs) { _tabs = new LinearLayout(context); AddView(_tabs); }
+        protected PagerSlidingTabStrip(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
+
+        public bool ShouldExpand { get; set; }
+        public int IndicatorColor { get; set; }
+        public int IndicatorHeight { get; set; }
+        public int DividerColor { get; set; }
+        public int CurrentPosition { get; private set; }
+
+        public void SetViewPager(ViewPager pager)
+        {
+            _pager = pager;
+            if (pager.Adapter == null) throw new Java.Lang.IllegalStateException("ViewPager does not have adapter instance.");
+            pager.AddOnPageChangeListener(this);
+            NotifyDataSetChanged();
+        }
+
+        public void NotifyDataSetChanged()
+        {
+            _tabs.RemoveAllViews();
+            var adapter = _pager?.Adapter;
+            for (var i = 0; i < (adapter?.Count ?? 0); i++)
+            {
+                var position = i;
+                var tab = (adapter as ICustomTabProvider)?.GetCustomTabView(_tabs, i) ?? new TextView(Context) { Text = adapter.GetPageTitle(i) };
+                tab.Clickable = true;
+                tab.Click += (s, e) => _pager.SetCurrentItem(position, true);
+                (tab.Parent as ViewGroup)?.RemoveView(tab);
+                _tabs.AddView(tab);
+            }
+            Select(_pager?.CurrentItem ?? 0);
+        }
+
+        void Select(int position)
+        {
+            CurrentPosition = position;
+            for (var i = 0; i < _tabs.ChildCount; i++) _tabs.GetChildAt(i).Selected = i == position;
+        }
+
+        public void OnPageScrollStateChanged(int state) { }
+        public void OnPageScrolled(int position, float positionOffset, int positionOffsetPixels) => CurrentPosition = position;
+        public void OnPageSelected(int position) => Select(position);
+    }
+}

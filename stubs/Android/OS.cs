@@ -1,0 +1,207 @@
+// Part of the Android host stand-in: Android.OS - the UI thread's message loop (Looper, Handler), Bundle,
+// Build and Process.
+//
+// The UI loop, as the device drives it:
+//   Looper.MainLooper                 the one UI loop. The thread that pumps it becomes the UI thread and gets
+//                                     a SynchronizationContext that posts to it, so awaits resume on it.
+//   Looper.MainLooper.RunUntilIdle()  runs queued work and due delayed work on the calling thread until
+//                                     nothing is due; returns how many items ran.
+//   Looper.MainLooper.Run(TimeSpan)   keeps pumping for that long, running work as it is posted or falls due
+//                                     (work posted from other threads, e.g. after a web call, wakes it up).
+//   Looper.MainLooper.IsIdle          true when no work is due now; NextDue tells when delayed work falls due.
+//   Looper.MainLooper.IsCurrentThread true on the UI thread.
+// Handler.Post/PostDelayed, View.Post, Activity.RunOnUiThread and fragment transactions all queue work on it.
+// Delays are measured in real time.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+
+namespace Android.OS
+{
+    public sealed class Looper : Java.Lang.Object
+    {
+        sealed class Item { public DateTime Due; public long Seq; public Action Action; public object Token; }
+
+        sealed class LooperSynchronizationContext : SynchronizationContext
+        {
+            readonly Looper _looper;
+            public LooperSynchronizationContext(Looper looper) { _looper = looper; }
+            public override void Post(SendOrPostCallback d, object state) => _looper.Enqueue(() => d(state), TimeSpan.Zero, null);
+            public override void Send(SendOrPostCallback d, object state)
+            {
+                if (_looper.IsCurrentThread) { d(state); return; }
+                using (var done = new ManualResetEventSlim())
+                {
+                    _looper.Enqueue(() => { try { d(state); } finally { done.Set(); } }, TimeSpan.Zero, null);
+                    done.Wait();
+                }
+            }
+            public override SynchronizationContext CreateCopy() => this;
+        }
+
+        readonly List<Item> _queue = new List<Item>();
+        long _seq;
+        System.Threading.Thread _thread;
+
+        public static Looper MainLooper { get; } = new Looper();
+        public static Looper MyLooper() => MainLooper.IsCurrentThread ? MainLooper : null;
+        public System.Threading.Thread Thread => _thread;
+        public bool IsCurrentThread => _thread == System.Threading.Thread.CurrentThread;
+
+        public bool IsIdle { get { lock (_queue) return !_queue.Any(i => i.Due <= DateTime.UtcNow); } }
+
+        /// <summary>When the earliest queued work falls due (now or later); null when nothing is queued.</summary>
+        public DateTime? NextDue { get { lock (_queue) return _queue.Count == 0 ? (DateTime?)null : _queue.Min(i => i.Due); } }
+
+        internal void Enqueue(Action action, TimeSpan delay, object token)
+        {
+            lock (_queue)
+            {
+                _queue.Add(new Item { Due = DateTime.UtcNow + (delay < TimeSpan.Zero ? TimeSpan.Zero : delay), Seq = _seq++, Action = action, Token = token });
+                Monitor.PulseAll(_queue);
+            }
+        }
+
+        internal void Remove(object token)
+        {
+            lock (_queue) _queue.RemoveAll(i => token == null || Equals(i.Token, token));
+        }
+
+        void Attach()
+        {
+            if (_thread == null) _thread = System.Threading.Thread.CurrentThread;
+            if (!IsCurrentThread) throw new InvalidOperationException("The UI loop is pumped by another thread.");
+            if (!(SynchronizationContext.Current is LooperSynchronizationContext))
+                SynchronizationContext.SetSynchronizationContext(new LooperSynchronizationContext(this));
+        }
+
+        bool RunOne()
+        {
+            Item next;
+            lock (_queue)
+            {
+                var now = DateTime.UtcNow;
+                next = _queue.Where(i => i.Due <= now).OrderBy(i => i.Due).ThenBy(i => i.Seq).FirstOrDefault();
+                if (next == null) return false;
+                _queue.Remove(next);
+            }
+            try { next.Action(); }
+            catch (Exception e) { Android.Runtime.AndroidEnvironment.Raise(e); }
+            return true;
+        }
+
+        public int RunUntilIdle()
+        {
+            Attach();
+            var count = 0;
+            while (RunOne()) count++;
+            return count;
+        }
+
+        public int Run(TimeSpan duration)
+        {
+            Attach();
+            var end = DateTime.UtcNow + duration;
+            var count = 0;
+            while (true)
+            {
+                while (RunOne()) count++;
+                lock (_queue)
+                {
+                    var now = DateTime.UtcNow;
+                    if (now >= end) return count;
+                    var wake = _queue.Count == 0 ? end : _queue.Min(i => i.Due);
+                    if (wake > end) wake = end;
+                    if (wake > now) Monitor.Wait(_queue, wake - now);
+                }
+            }
+        }
+    }
+
+    public class Handler : Java.Lang.Object
+    {
+        readonly Looper _looper;
+        public Handler() : this(Looper.MainLooper) { }
+        public Handler(Looper looper) { _looper = looper ?? Looper.MainLooper; }
+        public Looper Looper => _looper;
+        public bool Post(Action action) { _looper.Enqueue(action, TimeSpan.Zero, new Token(this, action)); return true; }
+        public bool Post(Java.Lang.IRunnable r) { _looper.Enqueue(r.Run, TimeSpan.Zero, new Token(this, r)); return true; }
+        public bool PostDelayed(Action action, long delayMillis) { _looper.Enqueue(action, TimeSpan.FromMilliseconds(delayMillis), new Token(this, action)); return true; }
+        public bool PostDelayed(Java.Lang.IRunnable r, long delayMillis) { _looper.Enqueue(r.Run, TimeSpan.FromMilliseconds(delayMillis), new Token(this, r)); return true; }
+        public void RemoveCallbacks(Action action) => _looper.Remove(new Token(this, action));
+        public void RemoveCallbacks(Java.Lang.IRunnable r) => _looper.Remove(new Token(this, r));
+        public void RemoveCallbacksAndMessages(Java.Lang.Object token) => _looper.Remove(new Token(this, null));
+
+        sealed class Token
+        {
+            readonly Handler _h; readonly object _what;
+            public Token(Handler h, object what) { _h = h; _what = what; }
+            public override bool Equals(object obj) => obj is Token t && t._h == _h && (t._what == null || _what == null || Equals(t._what, _what));
+            public override int GetHashCode() => _h.GetHashCode();
+        }
+    }
+
+    /// <summary>A typed key/value bag, as passed to activities and fragments.</summary>
+    public sealed class Bundle : Java.Lang.Object
+    {
+        readonly Dictionary<string, object> _map = new Dictionary<string, object>();
+        public static readonly Bundle Empty = new Bundle();
+        public Bundle() { }
+        public Bundle(Bundle b) { if (b != null) PutAll(b); }
+        public bool IsEmpty => _map.Count == 0;
+        public int Size() => _map.Count;
+        public ICollection<string> KeySet() => _map.Keys.ToList();
+        public bool ContainsKey(string key) => _map.ContainsKey(key);
+        public void Remove(string key) => _map.Remove(key);
+        public void Clear() => _map.Clear();
+        public void PutAll(Bundle b) { foreach (var p in b._map) _map[p.Key] = p.Value; }
+        public Java.Lang.Object Get(string key) => _map.TryGetValue(key, out var v) ? v as Java.Lang.Object ?? (v is string s ? new Java.Lang.String(s) : null) : null;
+        internal object GetRaw(string key) => _map.TryGetValue(key, out var v) ? v : null;
+        internal void PutRaw(string key, object value) => _map[key] = value;
+        T Read<T>(string key, T def) => _map.TryGetValue(key, out var v) && v is T t ? t : def;
+        public void PutString(string key, string value) => _map[key] = value;
+        public string GetString(string key) => Read<string>(key, null);
+        public string GetString(string key, string defaultValue) => Read(key, defaultValue);
+        public void PutInt(string key, int value) => _map[key] = value;
+        public int GetInt(string key, int defaultValue = 0) => Read(key, defaultValue);
+        public void PutLong(string key, long value) => _map[key] = value;
+        public long GetLong(string key, long defaultValue = 0) => Read(key, defaultValue);
+        public void PutDouble(string key, double value) => _map[key] = value;
+        public double GetDouble(string key, double defaultValue = 0) => Read(key, defaultValue);
+        public void PutBoolean(string key, bool value) => _map[key] = value;
+        public bool GetBoolean(string key, bool defaultValue = false) => Read(key, defaultValue);
+        public void PutBundle(string key, Bundle value) => _map[key] = value;
+        public Bundle GetBundle(string key) => Read<Bundle>(key, null);
+        public void PutStringArrayList(string key, IList<string> value) => _map[key] = value?.ToList();
+        public IList<string> GetStringArrayList(string key) => Read<List<string>>(key, null);
+        public void PutSerializable(string key, Java.Lang.Object value) => _map[key] = value;
+        public Java.Lang.Object GetSerializable(string key) => Read<Java.Lang.Object>(key, null);
+        public void PutParcelable(string key, Java.Lang.Object value) => _map[key] = value;
+        public Java.Lang.Object GetParcelable(string key) => Read<Java.Lang.Object>(key, null);
+        public override string ToString() => "Bundle[" + string.Join(", ", _map.Select(p => p.Key + "=" + p.Value)) + "]";
+    }
+
+    public enum BuildVersionCodes { IceCreamSandwich = 14, JellyBean = 16, JellyBeanMr1 = 17, JellyBeanMr2 = 18, Kitkat = 19, Lollipop = 21, M = 23, N = 24 }
+
+    public static class Build
+    {
+        public static string Manufacturer => "Device";
+        public static string Model => "Device";
+        public static class VERSION
+        {
+            public static BuildVersionCodes SdkInt => BuildVersionCodes.M;
+            public static string Release => "6.0";
+        }
+    }
+
+    public static class Process
+    {
+        public static int MyPid() => Environment.ProcessId;
+        public static void KillProcess(int pid) { if (pid == Environment.ProcessId) Environment.Exit(0); }
+    }
+
+    public interface IBinder : Android.Runtime.IJavaObject { }
+
+    public class Binder : Java.Lang.Object, IBinder { }
+}
