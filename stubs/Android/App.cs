@@ -40,7 +40,6 @@ namespace Android.App
         public static Context Context => _current ?? (_current = new Application());
 
         public virtual void OnCreate() { }
-        public virtual void OnTerminate() { }
         public virtual void OnLowMemory() { }
         public override Context ApplicationContext => this;
     }
@@ -60,10 +59,10 @@ namespace Android.App
         public Intent Intent { get; set; }
         public Window Window => _window ?? (_window = new Window(this));
         public IWindowManager WindowManager => WindowManagerImpl.Instance;
-        public FragmentManager FragmentManager => _fragmentManager ?? (_fragmentManager = new FragmentManager(this, null));
+        public FragmentManager FragmentManager => _fragmentManager ?? (_fragmentManager = new FragmentManager(this));
         public Application Application => (Application)Application.Context;
         public bool IsFinishing { get; private set; }
-        public bool IsDestroyed => State == LifeState.Destroyed;
+        public virtual bool IsDestroyed => State == LifeState.Destroyed;
         public View CurrentFocus => Window.CurrentFocus;
         public string Title { get; set; }
         public Result ResultCode { get; private set; }
@@ -88,7 +87,6 @@ namespace Android.App
         public void SetResult(Result resultCode) => SetResult(resultCode, null);
         public void SetResult(Result resultCode, Intent data) { ResultCode = resultCode; ResultData = data; }
         public bool RequestWindowFeature(WindowFeatures featureId) => Window.RequestFeature(featureId);
-        public void StartActivityForResult(Intent intent, int requestCode) => StartActivity(intent);
 
         public virtual void OnBackPressed()
         {
@@ -97,11 +95,9 @@ namespace Android.App
 
         public virtual void OnUserInteraction() { }
         public virtual void OnConfigurationChanged(Configuration newConfig) { }
-        public virtual void OnWindowFocusChanged(bool hasFocus) { }
         public virtual void OnAttachedToWindow() { }
         public virtual void OnLowMemory() { }
         public virtual bool DispatchTouchEvent(MotionEvent ev) { OnUserInteraction(); return false; }
-        public virtual bool OnKeyDown(Keycode keyCode, KeyEvent e) { if (keyCode == Keycode.Back) { OnBackPressed(); return true; } return false; }
 
         protected virtual void OnCreate(Bundle savedInstanceState) { }
         protected virtual void OnPostCreate(Bundle savedInstanceState) { }
@@ -272,8 +268,6 @@ namespace Android.App
         public virtual StartCommandResult OnStartCommand(Intent intent, StartCommandFlags flags, int startId) => StartCommandResult.Sticky;
         public abstract IBinder OnBind(Intent intent);
         public virtual void OnDestroy() { }
-        public virtual void OnTaskRemoved(Intent rootIntent) { }
-        public void StopSelf() => StopService(this);
     }
 
     [Flags] public enum PendingIntentFlags { OneShot = 0x40000000, NoCreate = 0x20000000, CancelCurrent = 0x10000000, UpdateCurrent = 0x08000000 }
@@ -305,10 +299,6 @@ namespace Android.App
         public string Icon { get; set; }
         public string Theme { get; set; }
         public string Name { get; set; }
-        public bool AllowBackup { get; set; }
-        public bool Debuggable { get; set; }
-        public bool LargeHeap { get; set; }
-        public bool HardwareAccelerated { get; set; }
     }
 
     [AttributeUsage(AttributeTargets.Class)]
@@ -321,9 +311,6 @@ namespace Android.App
         public string Name { get; set; }
         public bool NoHistory { get; set; }
         public bool Exported { get; set; }
-        public bool ExcludeFromRecents { get; set; }
-        public bool ClearTaskOnLaunch { get; set; }
-        public bool AlwaysRetainTaskState { get; set; }
         public LaunchMode LaunchMode { get; set; }
         public ScreenOrientation ScreenOrientation { get; set; }
         public ConfigChanges ConfigurationChanges { get; set; }
@@ -338,11 +325,7 @@ namespace Android.App
         public string[] Categories { get; set; }
         public string DataScheme { get; set; }
         public string DataHost { get; set; }
-        public string DataPath { get; set; }
-        public string DataPathPrefix { get; set; }
-        public string DataMimeType { get; set; }
         public string Label { get; set; }
-        public int Priority { get; set; }
     }
 
     [AttributeUsage(AttributeTargets.Class)]
@@ -401,10 +384,6 @@ namespace Android
         public sealed class Drawable
         {
             public const int EditText = 0x01080018;
-        }
-        public sealed class Attribute
-        {
-            public const int StateEnabled = 0x0101009e, StatePressed = 0x010100a7, StateSelected = 0x010100a1, StateChecked = 0x010100a0;
         }
     }
 }

@@ -22,7 +22,7 @@ namespace Android.Content
     public abstract class Context : Java.Lang.Object
     {
         public const string AlarmService = "alarm", InputMethodService = "input_method", LayoutInflaterService = "layout_inflater",
-            AccountService = "account", ConnectivityService = "connectivity", WindowService = "window", ClipboardService = "clipboard",
+            AccountService = "account", WindowService = "window", ClipboardService = "clipboard",
             NotificationService = "notification", VibratorService = "vibrator", TelephonyService = "phone";
 
         static string _dataDirectory;
@@ -46,10 +46,8 @@ namespace Android.Content
         public virtual Looper MainLooper => Looper.MainLooper;
         public virtual Android.Views.LayoutInflater LayoutInflater => Android.Views.LayoutInflater.From(this);
         public virtual Java.IO.File FilesDir => Java.IO.File.Folder(Path.Combine(DataDirectory, "files"));
-        public virtual Java.IO.File CacheDir => Java.IO.File.Folder(Path.Combine(DataDirectory, "cache"));
 
         public string GetString(int resId) => Resources.GetString(resId);
-        public string GetString(int resId, params Java.Lang.Object[] formatArgs) => Resources.GetString(resId, formatArgs);
 
         public Android.Content.Res.TypedArray ObtainStyledAttributes(Android.Util.IAttributeSet set, int[] attrs, int defStyleAttr = 0, int defStyleRes = 0)
             => new Android.Content.Res.TypedArray(Resources, set, attrs);
@@ -63,7 +61,6 @@ namespace Android.Content
                 case AlarmService: return AlarmManager.Instance;
                 case AccountService: return Android.Accounts.AccountManager.Instance;
                 case WindowService: return Android.Views.WindowManagerImpl.Instance;
-                case ConnectivityService: return Android.Net.ConnectivityManager.Instance;
                 default: return null;
             }
         }
@@ -97,15 +94,6 @@ namespace Android.Content
             return true;
         }
 
-        internal static void StopService(Service s)
-        {
-            lock (Services) if (!Services.Remove(s.GetType())) return;
-            new Handler().Post(s.OnDestroy);
-        }
-
-        public virtual Intent RegisterReceiver(BroadcastReceiver receiver, IntentFilter filter) { BroadcastReceiver.Register(this, receiver, filter); return null; }
-        public virtual void UnregisterReceiver(BroadcastReceiver receiver) => BroadcastReceiver.Unregister(receiver);
-        public virtual void SendBroadcast(Intent intent) => BroadcastReceiver.Send(this, intent);
     }
 
     public class ContextWrapper : Context
@@ -156,29 +144,14 @@ namespace Android.Content
         public Intent SetAction(string action) { Action = action; return this; }
         public Intent SetData(Android.Net.Uri data) { Data = data; return this; }
         public Intent SetType(string type) { Type = type; return this; }
-        public Intent SetClass(Context context, Type type) { Component = new ComponentName(context, type); return this; }
         public Intent SetFlags(ActivityFlags flags) { Flags = flags; return this; }
         public Intent AddFlags(ActivityFlags flags) { Flags |= flags; return this; }
         public Intent AddCategory(string category) { Categories.Add(category); return this; }
         public Intent PutExtra(string name, string value) { X.PutString(name, value); return this; }
         public Intent PutExtra(string name, string[] value) { X.PutRaw(name, value); return this; }
-        public Intent PutExtra(string name, int value) { X.PutInt(name, value); return this; }
-        public Intent PutExtra(string name, long value) { X.PutLong(name, value); return this; }
-        public Intent PutExtra(string name, bool value) { X.PutBoolean(name, value); return this; }
-        public Intent PutExtra(string name, Bundle value) { X.PutBundle(name, value); return this; }
         public Intent PutExtra(string name, Java.Lang.Object value) { X.PutRaw(name, value); return this; }
-        public Intent PutExtras(Bundle extras) { X.PutAll(extras); return this; }
-        public bool HasExtra(string name) => _extras?.ContainsKey(name) == true;
-        public string GetStringExtra(string name) => _extras?.GetString(name);
-        public string[] GetStringArrayExtra(string name) => _extras?.GetRaw(name) as string[];
-        public int GetIntExtra(string name, int defaultValue) => _extras == null ? defaultValue : _extras.GetInt(name, defaultValue);
-        public long GetLongExtra(string name, long defaultValue) => _extras == null ? defaultValue : _extras.GetLong(name, defaultValue);
-        public bool GetBooleanExtra(string name, bool defaultValue) => _extras == null ? defaultValue : _extras.GetBoolean(name, defaultValue);
-        public Bundle GetBundleExtra(string name) => _extras?.GetBundle(name);
-        public Java.Lang.Object GetParcelableExtra(string name) => _extras?.GetRaw(name) as Java.Lang.Object;
 
         public static Intent CreateChooser(Intent target, string title) => new Intent(ActionChooser).PutExtra(ExtraIntent, target).PutExtra(ExtraTitle, title);
-        public static Intent CreateChooser(Intent target, Java.Lang.ICharSequence title) => CreateChooser(target, title?.ToString());
 
         public override string ToString() => "Intent { " + string.Join(" ", new[] { Action == null ? null : "act=" + Action, Data == null ? null : "dat=" + Data, Type == null ? null : "typ=" + Type, Component == null ? null : "cmp=" + Component.ClassName, _extras == null ? null : "extras=" + _extras }.Where(s => s != null)) + " }";
     }
@@ -193,19 +166,9 @@ namespace Android.Content
 
     public abstract class BroadcastReceiver : Java.Lang.Object
     {
-        static readonly List<(BroadcastReceiver Receiver, IntentFilter Filter)> Registered = new List<(BroadcastReceiver, IntentFilter)>();
         protected BroadcastReceiver() { }
         protected BroadcastReceiver(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public abstract void OnReceive(Context context, Intent intent);
-
-        internal static void Register(Context c, BroadcastReceiver r, IntentFilter f) { lock (Registered) Registered.Add((r, f)); }
-        internal static void Unregister(BroadcastReceiver r) { lock (Registered) Registered.RemoveAll(x => x.Receiver == r); }
-        internal static void Send(Context c, Intent intent)
-        {
-            List<BroadcastReceiver> targets;
-            lock (Registered) targets = Registered.Where(x => x.Filter.Actions.Contains(intent.Action)).Select(x => x.Receiver).ToList();
-            foreach (var r in targets) new Handler().Post(() => r.OnReceive(c, intent));
-        }
     }
 
     public interface ISharedPreferencesEditor : IJavaObject
@@ -302,12 +265,7 @@ namespace Android.Content
         }
     }
 
-    public class ContentValues : Java.Lang.Object
-    {
-        readonly Dictionary<string, object> _values = new Dictionary<string, object>();
-        public void Put(string key, string value) => _values[key] = value;
-        public string GetAsString(string key) => _values.TryGetValue(key, out var v) ? v?.ToString() : null;
-    }
+    public class ContentValues : Java.Lang.Object { }
 
     public abstract class ContentProvider : Java.Lang.Object
     {
@@ -477,7 +435,6 @@ namespace Android.Accounts
         internal static readonly AccountManager Instance = new AccountManager();
         readonly HashSet<Account> _accounts = new HashSet<Account>();
         public bool AddAccountExplicitly(Account account, string password, Bundle userdata) { lock (_accounts) return _accounts.Add(account); }
-        public Account[] GetAccountsByType(string type) { lock (_accounts) return _accounts.Where(a => a.Type == type).ToArray(); }
     }
 
     public abstract class AbstractAccountAuthenticator : Java.Lang.Object
@@ -506,7 +463,6 @@ namespace Java.IO
         public string Name => System.IO.Path.GetFileName(Path);
         public File ParentFile => new File(System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(Path)));
         public bool Exists() => System.IO.File.Exists(Path) || Directory.Exists(Path);
-        public bool Mkdirs() { Directory.CreateDirectory(Path); return true; }
         public bool Delete() { if (System.IO.File.Exists(Path)) System.IO.File.Delete(Path); else if (Directory.Exists(Path)) Directory.Delete(Path, true); else return false; return true; }
         public override string ToString() => Path;
     }

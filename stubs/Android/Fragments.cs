@@ -19,17 +19,13 @@ namespace Android.App
     {
         internal int State;
         internal bool InBackStack;
-        FragmentManager _childFragmentManager;
 
         public Fragment() { }
         protected Fragment(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
-        internal FragmentManager ChildManagerIfAny => _childFragmentManager;
         public Activity Activity { get; internal set; }
         public Context Context => Activity;
         public FragmentManager FragmentManager { get; internal set; }
-        public FragmentManager ChildFragmentManager => _childFragmentManager ?? (_childFragmentManager = new FragmentManager(Activity, this));
-        public Fragment ParentFragment { get; internal set; }
         public Bundle Arguments { get; set; }
         public View View { get; internal set; }
         public string Tag { get; internal set; }
@@ -38,15 +34,10 @@ namespace Android.App
         public bool IsHidden { get; internal set; }
         public bool IsDetached { get; internal set; }
         public bool IsRemoving { get; internal set; }
-        public bool IsResumed => State == FragmentManager.Resumed;
         public bool IsVisible => IsAdded && !IsHidden && View != null && View.Visibility == ViewStates.Visible;
-        public bool RetainInstance { get; set; }
-        public bool UserVisibleHint { get; set; } = true;
-        public bool HasOptionsMenu { get; set; }
         public Resources Resources => Resources.Instance;
         public LayoutInflater LayoutInflater => LayoutInflater.From(Activity);
         public string GetString(int resId) => Resources.GetString(resId);
-        public string GetString(int resId, params Java.Lang.Object[] formatArgs) => Resources.GetString(resId, formatArgs);
         public void StartActivity(Intent intent) => Activity.StartActivity(intent);
 
         /// <summary>Creates the fragment class named by Java.Lang.Class.FromType(type).Name.</summary>
@@ -114,7 +105,6 @@ namespace Android.App
         }
 
         readonly Activity _host;
-        readonly Fragment _parent;
         readonly List<Fragment> _added = new List<Fragment>();
         readonly List<Fragment> _active = new List<Fragment>();
         readonly List<BackStackRecord> _backStack = new List<BackStackRecord>();
@@ -122,7 +112,7 @@ namespace Android.App
         int _hostState, _nextId;
         bool _executing;
 
-        internal FragmentManager(Activity host, Fragment parent) { _host = host; _parent = parent; _hostState = parent?.State ?? Initial; }
+        internal FragmentManager(Activity host) { _host = host; }
 
         public event EventHandler BackStackChanged;
 
@@ -133,7 +123,7 @@ namespace Android.App
         public Fragment FindFragmentById(int id) => _added.LastOrDefault(f => f.Id == id) ?? _active.LastOrDefault(f => f.Id == id);
         public Fragment FindFragmentByTag(string tag) => tag == null ? null : _added.LastOrDefault(f => f.Tag == tag) ?? _active.LastOrDefault(f => f.Tag == tag);
 
-        internal ViewGroup FindContainer(int id) => (_parent != null ? _parent.View?.FindViewById(id) : _host.FindViewById(id)) as ViewGroup
+        internal ViewGroup FindContainer(int id) => _host.FindViewById(id) as ViewGroup
             ?? throw new Java.Lang.IllegalArgumentException("No view found for id 0x" + id.ToString("x") + " for fragment");
 
         internal int Commit(BackStackRecord r)
@@ -258,7 +248,7 @@ namespace Android.App
                 switch (f.State)
                 {
                     case Initial:
-                        f.Activity = _host; f.FragmentManager = this; f.ParentFragment = _parent;
+                        f.Activity = _host; f.FragmentManager = this;
                         f.OnAttach(_host);
                         f.OnCreate(null);
                         break;
@@ -267,11 +257,9 @@ namespace Android.App
                     case Started: f.OnResume(); break;
                 }
                 f.State++;
-                if (f.State >= Created) f.ChildManagerIfAny?.Dispatch(f.State);
             }
             while (f.State > target)
             {
-                f.ChildManagerIfAny?.Dispatch(f.State - 1);
                 switch (f.State)
                 {
                     case Resumed: f.OnPause(); break;
@@ -399,7 +387,6 @@ namespace Android.App
         public void Show(FragmentManager manager, string tag) { _dismissed = false; manager.BeginTransaction().Add(this, tag).Commit(); }
         public int Show(FragmentTransaction transaction, string tag) { _dismissed = false; transaction.Add(this, tag); return transaction.Commit(); }
         public virtual void Dismiss() => DismissInternal();
-        public void DismissAllowingStateLoss() => DismissInternal();
 
         void DismissInternal()
         {
@@ -456,8 +443,6 @@ namespace Android.App
         public Context Context { get; }
         public Window Window { get; }
         public bool IsShowing { get; private set; }
-        public Activity OwnerActivity => Context as Activity;
-        public bool IsCancelable => _cancelable;
         public event EventHandler DismissEvent;
         public event EventHandler CancelEvent;
         public event EventHandler ShowEvent;
@@ -514,6 +499,7 @@ namespace Android.App
         }
 
         public virtual void OnBackPressed() { if (_cancelable) Cancel(); }
+        public virtual bool OnTouchEvent(MotionEvent e) => false;
     }
 
     /// <summary>A dialog with a title, a message or a list of items, and up to three buttons (ids Android.Resource.Id.Button1-3).</summary>
@@ -527,7 +513,6 @@ namespace Android.App
         {
             readonly Context _context;
             string _title, _message;
-            View _view;
             bool _cancelable = true;
             string[] _items;
             EventHandler<DialogClickEventArgs> _itemsHandler;
@@ -543,9 +528,9 @@ namespace Android.App
             public Builder SetTitle(int titleId) => SetTitle(Text(titleId));
             public Builder SetMessage(string message) { _message = message; return this; }
             public Builder SetMessage(int messageId) => SetMessage(Text(messageId));
+            public Builder SetMessage(Java.Lang.ICharSequence message) => SetMessage(message?.ToString());
             public Builder SetIcon(int iconId) => this;
             public Builder SetIcon(Drawable icon) => this;
-            public Builder SetView(View view) { _view = view; return this; }
             public Builder SetCancelable(bool cancelable) { _cancelable = cancelable; return this; }
             public Builder SetOnCancelListener(IDialogInterfaceOnCancelListener listener) { _onCancel = listener; return this; }
             public Builder SetItems(string[] items, EventHandler<DialogClickEventArgs> handler) { _items = items; _itemsHandler = handler; return this; }
@@ -563,7 +548,6 @@ namespace Android.App
                 var root = new LinearLayout(_context) { Orientation = Android.Widget.Orientation.Vertical };
                 if (_title != null) root.AddView(new TextView(_context) { Id = Resource.Id.Title, Text = _title });
                 if (_message != null) root.AddView(new TextView(_context) { Id = Resource.Id.Message, Text = _message });
-                if (_view != null) root.AddView(_view);
                 if (_items != null)
                 {
                     var list = new ListView(_context) { Id = Resource.Id.List };

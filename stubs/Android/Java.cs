@@ -42,7 +42,6 @@ namespace Java.Lang
     {
         public Integer(int value) { Value = value; }
         public int Value { get; }
-        public int IntValue() => Value;
         public override string ToString() => Value.ToString();
     }
 
@@ -52,7 +51,6 @@ namespace Java.Lang
         public Type Type { get; }
         /// <summary>The class name; Fragment.Instantiate and Class.ForName turn it back into the type.</summary>
         public string Name => Type.AssemblyQualifiedName;
-        public string SimpleName => Type.Name;
         public static Class FromType(Type type) => new Class(type);
         public static Class ForName(string name) => new Class(Find(name, typeof(object)) ?? throw new ClassNotFoundException(name));
 
@@ -180,13 +178,13 @@ namespace Java.Util.Concurrent
         IScheduledFuture Schedule(Java.Lang.IRunnable command, long delay, TimeUnit unit);
         IScheduledFuture ScheduleAtFixedRate(Java.Lang.IRunnable command, long initialDelay, long period, TimeUnit unit);
         void Shutdown();
+        IList<Java.Lang.IRunnable> ShutdownNow();
         bool IsShutdown { get; }
     }
 
     public static class Executors
     {
         public static IScheduledExecutorService NewSingleThreadScheduledExecutor() => new SingleThreadScheduledExecutor();
-        public static IScheduledExecutorService NewScheduledThreadPool(int corePoolSize) => new SingleThreadScheduledExecutor();
     }
 
     /// <summary>Runs its tasks one at a time on one background thread, at their due times.</summary>
@@ -224,6 +222,18 @@ namespace Java.Util.Concurrent
         public void Shutdown()
         {
             lock (_tasks) { _shutdown = true; _tasks.RemoveAll(t => t.Period > TimeSpan.Zero); Monitor.PulseAll(_tasks); }
+        }
+
+        public IList<Java.Lang.IRunnable> ShutdownNow()
+        {
+            lock (_tasks)
+            {
+                _shutdown = true;
+                var pending = _tasks.Where(t => !t.Cancelled).Select(t => t.Command).ToList();
+                _tasks.Clear();
+                Monitor.PulseAll(_tasks);
+                return pending;
+            }
         }
 
         void Loop()

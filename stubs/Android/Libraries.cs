@@ -55,7 +55,6 @@ namespace DK.Ostebaronen.Droid.ViewPagerIndicator
         public event EventHandler<PageScrolledEventArgs> PageScrolled;
         public event EventHandler<ViewPager.PageSelectedEventArgs> PageSelected;
         public int CurrentItem { get => _current; set { _pager?.SetCurrentItem(value, true); _current = value; } }
-        public int PageCount => _pager?.Adapter?.Count ?? 0;
 
         public void SetViewPager(ViewPager view)
         {
@@ -94,13 +93,7 @@ namespace FortySevenDeg.SwipeListView
         public event EventHandler<SwipeListViewClickedEventArgs> FrontViewClicked;
         public event EventHandler<SwipeListViewClickedEventArgs> BackViewClicked;
         public event EventHandler<SwipeListViewDismissedEventArgs> Dismissed;
-        public int OpenedPosition { get; private set; } = -1;
-        public void OpenAnimate(int position) => OpenedPosition = position;
-        public void CloseAnimate(int position) { if (OpenedPosition == position) OpenedPosition = -1; }
-        public void CloseOpenedItems() => OpenedPosition = -1;
-        public void DismissSelected(int position) => Dismissed?.Invoke(this, new SwipeListViewDismissedEventArgs(new[] { position }));
-        public void ClickFrontView(int position) => FrontViewClicked?.Invoke(this, new SwipeListViewClickedEventArgs(position));
-        public void ClickBackView(int position) => BackViewClicked?.Invoke(this, new SwipeListViewClickedEventArgs(position));
+        public void CloseAnimate(int position) { }
     }
 }
 

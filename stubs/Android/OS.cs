@@ -21,19 +21,19 @@ namespace Android.OS
 {
     public sealed class Looper : Java.Lang.Object
     {
-        sealed class Item { public DateTime Due; public long Seq; public Action Action; public object Token; }
+        sealed class Item { public DateTime Due; public long Seq; public Action Action; }
 
         sealed class LooperSynchronizationContext : SynchronizationContext
         {
             readonly Looper _looper;
             public LooperSynchronizationContext(Looper looper) { _looper = looper; }
-            public override void Post(SendOrPostCallback d, object state) => _looper.Enqueue(() => d(state), TimeSpan.Zero, null);
+            public override void Post(SendOrPostCallback d, object state) => _looper.Enqueue(() => d(state), TimeSpan.Zero);
             public override void Send(SendOrPostCallback d, object state)
             {
                 if (_looper.IsCurrentThread) { d(state); return; }
                 using (var done = new ManualResetEventSlim())
                 {
-                    _looper.Enqueue(() => { try { d(state); } finally { done.Set(); } }, TimeSpan.Zero, null);
+                    _looper.Enqueue(() => { try { d(state); } finally { done.Set(); } }, TimeSpan.Zero);
                     done.Wait();
                 }
             }
@@ -45,7 +45,6 @@ namespace Android.OS
         System.Threading.Thread _thread;
 
         public static Looper MainLooper { get; } = new Looper();
-        public static Looper MyLooper() => MainLooper.IsCurrentThread ? MainLooper : null;
         public System.Threading.Thread Thread => _thread;
         public bool IsCurrentThread => _thread == System.Threading.Thread.CurrentThread;
 
@@ -54,18 +53,13 @@ namespace Android.OS
         /// <summary>When the earliest queued work falls due (now or later); null when nothing is queued.</summary>
         public DateTime? NextDue { get { lock (_queue) return _queue.Count == 0 ? (DateTime?)null : _queue.Min(i => i.Due); } }
 
-        internal void Enqueue(Action action, TimeSpan delay, object token)
+        internal void Enqueue(Action action, TimeSpan delay)
         {
             lock (_queue)
             {
-                _queue.Add(new Item { Due = DateTime.UtcNow + (delay < TimeSpan.Zero ? TimeSpan.Zero : delay), Seq = _seq++, Action = action, Token = token });
+                _queue.Add(new Item { Due = DateTime.UtcNow + (delay < TimeSpan.Zero ? TimeSpan.Zero : delay), Seq = _seq++, Action = action });
                 Monitor.PulseAll(_queue);
             }
-        }
-
-        internal void Remove(object token)
-        {
-            lock (_queue) _queue.RemoveAll(i => token == null || Equals(i.Token, token));
         }
 
         void Attach()
@@ -125,21 +119,10 @@ namespace Android.OS
         public Handler() : this(Looper.MainLooper) { }
         public Handler(Looper looper) { _looper = looper ?? Looper.MainLooper; }
         public Looper Looper => _looper;
-        public bool Post(Action action) { _looper.Enqueue(action, TimeSpan.Zero, new Token(this, action)); return true; }
-        public bool Post(Java.Lang.IRunnable r) { _looper.Enqueue(r.Run, TimeSpan.Zero, new Token(this, r)); return true; }
-        public bool PostDelayed(Action action, long delayMillis) { _looper.Enqueue(action, TimeSpan.FromMilliseconds(delayMillis), new Token(this, action)); return true; }
-        public bool PostDelayed(Java.Lang.IRunnable r, long delayMillis) { _looper.Enqueue(r.Run, TimeSpan.FromMilliseconds(delayMillis), new Token(this, r)); return true; }
-        public void RemoveCallbacks(Action action) => _looper.Remove(new Token(this, action));
-        public void RemoveCallbacks(Java.Lang.IRunnable r) => _looper.Remove(new Token(this, r));
-        public void RemoveCallbacksAndMessages(Java.Lang.Object token) => _looper.Remove(new Token(this, null));
-
-        sealed class Token
-        {
-            readonly Handler _h; readonly object _what;
-            public Token(Handler h, object what) { _h = h; _what = what; }
-            public override bool Equals(object obj) => obj is Token t && t._h == _h && (t._what == null || _what == null || Equals(t._what, _what));
-            public override int GetHashCode() => _h.GetHashCode();
-        }
+        public bool Post(Action action) { _looper.Enqueue(action, TimeSpan.Zero); return true; }
+        public bool Post(Java.Lang.IRunnable r) { _looper.Enqueue(r.Run, TimeSpan.Zero); return true; }
+        public bool PostDelayed(Action action, long delayMillis) { _looper.Enqueue(action, TimeSpan.FromMilliseconds(delayMillis)); return true; }
+        public bool PostDelayed(Java.Lang.IRunnable r, long delayMillis) { _looper.Enqueue(r.Run, TimeSpan.FromMilliseconds(delayMillis)); return true; }
     }
 
     /// <summary>A typed key/value bag, as passed to activities and fragments.</summary>
@@ -151,7 +134,6 @@ namespace Android.OS
         public Bundle(Bundle b) { if (b != null) PutAll(b); }
         public bool IsEmpty => _map.Count == 0;
         public int Size() => _map.Count;
-        public ICollection<string> KeySet() => _map.Keys.ToList();
         public bool ContainsKey(string key) => _map.ContainsKey(key);
         public void Remove(string key) => _map.Remove(key);
         public void Clear() => _map.Clear();
@@ -167,18 +149,10 @@ namespace Android.OS
         public int GetInt(string key, int defaultValue = 0) => Read(key, defaultValue);
         public void PutLong(string key, long value) => _map[key] = value;
         public long GetLong(string key, long defaultValue = 0) => Read(key, defaultValue);
-        public void PutDouble(string key, double value) => _map[key] = value;
-        public double GetDouble(string key, double defaultValue = 0) => Read(key, defaultValue);
         public void PutBoolean(string key, bool value) => _map[key] = value;
         public bool GetBoolean(string key, bool defaultValue = false) => Read(key, defaultValue);
         public void PutBundle(string key, Bundle value) => _map[key] = value;
         public Bundle GetBundle(string key) => Read<Bundle>(key, null);
-        public void PutStringArrayList(string key, IList<string> value) => _map[key] = value?.ToList();
-        public IList<string> GetStringArrayList(string key) => Read<List<string>>(key, null);
-        public void PutSerializable(string key, Java.Lang.Object value) => _map[key] = value;
-        public Java.Lang.Object GetSerializable(string key) => Read<Java.Lang.Object>(key, null);
-        public void PutParcelable(string key, Java.Lang.Object value) => _map[key] = value;
-        public Java.Lang.Object GetParcelable(string key) => Read<Java.Lang.Object>(key, null);
         public override string ToString() => "Bundle[" + string.Join(", ", _map.Select(p => p.Key + "=" + p.Value)) + "]";
     }
 
@@ -186,12 +160,9 @@ namespace Android.OS
 
     public static class Build
     {
-        public static string Manufacturer => "Device";
-        public static string Model => "Device";
         public static class VERSION
         {
             public static BuildVersionCodes SdkInt => BuildVersionCodes.M;
-            public static string Release => "6.0";
         }
     }
 

@@ -140,12 +140,22 @@ namespace Android.Content.Res
             throw new NotFoundException(kind + "/" + name + " is in no file of " + System.IO.Path.Combine(Folder, "values"));
         }
 
-        /// <summary>Follows @kind/name references to the plain value.</summary>
+        /// <summary>Follows @kind/name references to the plain value (a string's text as GetString gives it).</summary>
         internal string Resolve(string raw, int depth = 0)
         {
             var m = raw == null ? null : Regex.Match(raw.Trim(), @"^@(?:\+?android:)?(\w+)/(\w[\w.]*)$");
             if (m == null || !m.Success || depth > 8) return raw;
-            return Values.TryGetValue((m.Groups[1].Value, m.Groups[2].Value.Replace('.', '_')), out var e) ? Resolve(e.Value, depth + 1) : raw;
+            if (!Values.TryGetValue((m.Groups[1].Value, m.Groups[2].Value.Replace('.', '_')), out var e)) return raw;
+            return m.Groups[1].Value == "string" ? Text(e.Value, depth + 1) : Resolve(e.Value, depth + 1);
+        }
+
+        /// <summary>A string resource's text: a reference followed, else quotes and escapes undone and white space collapsed.</summary>
+        string Text(string raw, int depth = 0)
+        {
+            if (raw.Trim().StartsWith("@")) return Resolve(raw, depth);
+            var s = raw.Trim();
+            s = s.Length > 1 && s[0] == '"' && s[s.Length - 1] == '"' ? s.Substring(1, s.Length - 2) : Regex.Replace(s, @"\s+", " ");
+            return Regex.Replace(s, @"\\(.)", x => x.Groups[1].Value == "n" ? "\n" : x.Groups[1].Value == "t" ? "\t" : x.Groups[1].Value);
         }
 
         /// <summary>The id that a reference such as @string/name or @+id/name stands for; 0 when none.</summary>
@@ -155,20 +165,15 @@ namespace Android.Content.Res
             return m != null && m.Success ? ResourceTable.Find(m.Groups[1].Value, m.Groups[2].Value.Replace('.', '_')) : 0;
         }
 
-        static string Unescape(string s) => Regex.Replace(s.Trim().Trim('"'), @"\\(.)", m => m.Groups[1].Value == "n" ? "\n" : m.Groups[1].Value == "t" ? "\t" : m.Groups[1].Value);
-
-        public string GetString(int id) => Unescape(Resolve(Value(id).Value));
-        public string GetString(int id, params Java.Lang.Object[] formatArgs) => JavaFormat(GetString(id), formatArgs);
+        public string GetString(int id) => Text(Value(id).Value);
         public Java.Lang.ICharSequence GetText(int id) => new Java.Lang.String(GetString(id));
-        public string[] GetStringArray(int id) => Value(id, "array").Elements("item").Select(i => Unescape(Resolve(i.Value))).ToArray();
-        public int[] GetIntArray(int id) => Value(id, "array").Elements("item").Select(i => int.Parse(Resolve(i.Value), CultureInfo.InvariantCulture)).ToArray();
+        public string[] GetStringArray(int id) => Value(id, "array").Elements("item").Select(i => Text(i.Value)).ToArray();
         public int GetInteger(int id) => int.Parse(Resolve(Value(id).Value).Trim(), CultureInfo.InvariantCulture);
         public bool GetBoolean(int id) => bool.Parse(Resolve(Value(id).Value).Trim());
         public Color GetColor(int id) => new Color(ParseColor(Resolve(Value(id).Value)));
         public Color GetColor(int id, Theme theme) => GetColor(id);
         public float GetDimension(int id) => ParseDimension(Resolve(Value(id).Value));
         public int GetDimensionPixelSize(int id) => (int)Math.Round(GetDimension(id));
-        public int GetDimensionPixelOffset(int id) => (int)GetDimension(id);
 
         /// <summary>Missing art is a blank placeholder; a colour resource gives a ColorDrawable.</summary>
         public Drawable GetDrawable(int id)
@@ -187,8 +192,6 @@ namespace Android.Content.Res
             return m.Success ? ResourceTable.Find(m.Groups[1].Success ? m.Groups[1].Value : defType, m.Groups[2].Value) : 0;
         }
         public string GetResourceEntryName(int id) => Entry(id).Name;
-        public string GetResourceTypeName(int id) => Entry(id).Kind;
-        public string GetResourceName(int id) => Android.Content.PM.PackageManager.Instance.PackageName + ":" + Entry(id).Kind + "/" + Entry(id).Name;
 
         /// <summary>The layout file of a layout id, or null when it does not exist.</summary>
         internal XElement GetLayout(int id)
@@ -225,23 +228,6 @@ namespace Android.Content.Res
             }
         }
 
-        /// <summary>Formats as java.lang.String.format does for %s, %d, %f and %n$ positions.</summary>
-        internal static string JavaFormat(string format, object[] args)
-        {
-            var next = 0;
-            return Regex.Replace(format, @"%(?:(\d+)\$)?(\.\d+)?([sdf%n])", m =>
-            {
-                var conv = m.Groups[3].Value;
-                if (conv == "%") return "%";
-                if (conv == "n") return "\n";
-                var index = m.Groups[1].Success ? int.Parse(m.Groups[1].Value) - 1 : next++;
-                var arg = index < args.Length ? args[index] : null;
-                if (conv == "f" && arg != null && double.TryParse(arg.ToString(), NumberStyles.Float, CultureInfo.InvariantCulture, out var d))
-                    return d.ToString("F" + (m.Groups[2].Success ? m.Groups[2].Value.Substring(1) : "6"), CultureInfo.InvariantCulture);
-                return arg?.ToString() ?? "null";
-            });
-        }
-
         public class Theme : Java.Lang.Object { }
     }
 
@@ -259,13 +245,15 @@ namespace Android.Content.Res
 
         string Raw(int index) => index >= 0 && index < _values.Length ? _values[index] : null;
         public int Length() => _values.Length;
+        /// <summary>How many of the attributes have a value; GetIndex(i) gives the index of the i-th one.</summary>
+        public int IndexCount => _values.Count(v => v != null);
+        public int GetIndex(int at) => Enumerable.Range(0, _values.Length).Where(i => _values[i] != null).ElementAt(at);
         public bool HasValue(int index) => Raw(index) != null;
         public string GetString(int index) { var v = Raw(index); return v == null ? null : _res.Resolve(v); }
         public bool GetBoolean(int index, bool defValue) => bool.TryParse(GetString(index), out var b) ? b : defValue;
         public int GetInt(int index, int defValue) => int.TryParse(GetString(index), out var i) ? i : defValue;
         public int GetInteger(int index, int defValue) => GetInt(index, defValue);
         public float GetFloat(int index, float defValue) => float.TryParse(GetString(index), NumberStyles.Float, CultureInfo.InvariantCulture, out var f) ? f : defValue;
-        public int GetResourceId(int index, int defValue) { var id = Resources.IdOf(Raw(index)); return id == 0 ? defValue : id; }
         public int GetColor(int index, int defValue) { var v = GetString(index); return v == null ? defValue : Resources.ParseColor(v); }
         public float GetDimension(int index, float defValue) { var v = GetString(index); return v == null ? defValue : _res.ParseDimension(v); }
         public int GetDimensionPixelSize(int index, int defValue) => (int)Math.Round(GetDimension(index, defValue));

@@ -22,13 +22,6 @@ namespace Android.Runtime
         public string Signature { get; set; }
         public string Connector { get; set; }
         public bool DoNotGenerateAcw { get; set; }
-        public int ApiSince { get; set; }
-    }
-
-    [AttributeUsage(AttributeTargets.All)]
-    public sealed class PreserveAttribute : Attribute
-    {
-        public bool AllMembers { get; set; }
     }
 
     public struct JValue
@@ -102,6 +95,12 @@ namespace Android.Runtime
         public static string GetClassNameFromInstance(IntPtr jobject) => null;
         public static IntPtr ExceptionOccurred() => IntPtr.Zero;
         public static void ExceptionDescribe() { }
+    }
+
+    /// <summary>Generated Resource classes call UpdateIdValues; the ids here are final already.</summary>
+    public static class ResourceIdManager
+    {
+        public static void UpdateIdValues() { }
     }
 
     public class RaiseThrowableEventArgs : EventArgs

@@ -173,9 +173,6 @@ namespace Android.Support.V7.Widget
         public bool ReverseLayout { get; set; }
         /// <summary>Every item is laid out, so the first visible one is where the list is scrolled to.</summary>
         public int FindFirstVisibleItemPosition() => ItemCount == 0 ? -1 : Math.Min(ScrolledTo, ItemCount - 1);
-        public int FindFirstCompletelyVisibleItemPosition() => FindFirstVisibleItemPosition();
-        public int FindLastVisibleItemPosition() => ItemCount - 1;
-        public void ScrollToPositionWithOffset(int position, int offset) => ScrolledTo = position;
     }
 
     public class RecyclerView : ViewGroup
@@ -196,12 +193,8 @@ namespace Android.Support.V7.Widget
             public virtual void OnViewRecycled(ViewHolder holder) { }
             public void NotifyDataSetChanged() { foreach (var v in Views.ToList()) v.Populate(); }
             public void NotifyItemChanged(int position) { foreach (var v in Views.ToList()) v.Rebind(position); }
-            public void NotifyItemRangeChanged(int positionStart, int itemCount) { for (var i = 0; i < itemCount; i++) NotifyItemChanged(positionStart + i); }
             public void NotifyItemInserted(int position) => NotifyDataSetChanged();
-            public void NotifyItemRangeInserted(int positionStart, int itemCount) => NotifyDataSetChanged();
             public void NotifyItemRemoved(int position) => NotifyDataSetChanged();
-            public void NotifyItemRangeRemoved(int positionStart, int itemCount) => NotifyDataSetChanged();
-            public void NotifyItemMoved(int fromPosition, int toPosition) => NotifyDataSetChanged();
         }
 
         public abstract class ViewHolder : Java.Lang.Object
@@ -210,7 +203,6 @@ namespace Android.Support.V7.Widget
             protected ViewHolder(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
             public Android.Views.View ItemView { get; }
             public int AdapterPosition { get; internal set; } = NoPosition;
-            public int LayoutPosition => AdapterPosition;
             public int ItemViewType { get; internal set; }
         }
 
@@ -220,7 +212,6 @@ namespace Android.Support.V7.Widget
             internal int ScrolledTo;
             public int ItemCount => Owner?.GetAdapter()?.ItemCount ?? 0;
             public int ChildCount => Owner?.ChildCount ?? 0;
-            public Android.Views.View FindViewByPosition(int position) => Owner?.FindViewHolderForAdapterPosition(position)?.ItemView;
             public virtual void ScrollToPosition(int position) => ScrolledTo = position;
         }
 
@@ -277,13 +268,11 @@ namespace Android.Support.V7.Widget
         public RecycledViewPool GetRecycledViewPool() => _pool;
         public void AddOnScrollListener(OnScrollListener listener) => _scrollListeners.Add(listener);
         public void RemoveOnScrollListener(OnScrollListener listener) => _scrollListeners.Remove(listener);
-        public void ClearOnScrollListeners() => _scrollListeners.Clear();
         public void AddOnItemTouchListener(IOnItemTouchListener listener) => _touchListeners.Add(listener);
         public void RemoveOnItemTouchListener(IOnItemTouchListener listener) => _touchListeners.Remove(listener);
-        public int ComputeVerticalScrollOffset() => 0;
+        public new virtual int ComputeVerticalScrollOffset() => 0;
         public ViewHolder FindViewHolderForAdapterPosition(int position) => position >= 0 && position < _holders.Count ? _holders[position] : null;
         public ViewHolder GetChildViewHolder(Android.Views.View child) => _holders.FirstOrDefault(h => h.ItemView == child);
-        public int GetChildAdapterPosition(Android.Views.View child) => GetChildViewHolder(child)?.AdapterPosition ?? NoPosition;
 
         /// <summary>Scrolls to an item: the listeners see the scroll, the layout manager the first visible item.</summary>
         public virtual void ScrollToPosition(int position)

@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
+using System.Text;
 using System.Text.RegularExpressions;
 using Android.Runtime;
 using Android.Views;
@@ -12,17 +13,9 @@ using Java.Lang;
 namespace Android.Text
 {
     [Flags]
-    public enum InputTypes
-    {
-        Null = 0, ClassText = 1, ClassNumber = 2, ClassPhone = 3, ClassDatetime = 4,
-        NumberFlagSigned = 4096, NumberFlagDecimal = 8192, NumberVariationPassword = 16,
-        TextVariationEmailAddress = 32, TextVariationPassword = 128, TextVariationVisiblePassword = 144,
-        TextFlagCapSentences = 16384, TextFlagNoSuggestions = 524288, TextFlagMultiLine = 131072, DatetimeVariationDate = 16
-    }
+    public enum InputTypes { Null = 0, ClassText = 1, ClassNumber = 2, ClassPhone = 3, ClassDatetime = 4, TextVariationPassword = 128 }
 
     [Flags] public enum SpanTypes { ExclusiveExclusive = 33, ExclusiveInclusive = 34, InclusiveExclusive = 17, InclusiveInclusive = 18 }
-
-    public enum TextUtilsTruncateAt { Start = 0, Middle = 1, End = 2, Marquee = 3 }
 
     public interface ISpanned : ICharSequence
     {
@@ -35,7 +28,6 @@ namespace Android.Text
     public interface ISpannable : ISpanned
     {
         void SetSpan(Java.Lang.Object what, int start, int end, SpanTypes flags);
-        void RemoveSpan(Java.Lang.Object what);
     }
 
     public interface IEditable : ISpannable
@@ -48,29 +40,25 @@ namespace Android.Text
     /// <summary>Text with spans (styles) over ranges of it.</summary>
     public class SpannableString : Java.Lang.Object, ISpannable
     {
-        protected string Value;
+        readonly string _value;
         readonly List<(Java.Lang.Object What, int Start, int End)> _spans = new List<(Java.Lang.Object, int, int)>();
-        public SpannableString(string text) { Value = text ?? ""; }
-        public SpannableString(ICharSequence text) : this(text?.ToString()) { }
-        public int Length() => Value.Length;
-        public void SetSpan(Java.Lang.Object what, int start, int end, SpanTypes flags) { RemoveSpan(what); _spans.Add((what, start, end)); }
-        public void RemoveSpan(Java.Lang.Object what) => _spans.RemoveAll(s => s.What == what);
+        public SpannableString(string text) { _value = text ?? ""; }
+        public SpannableString(ICharSequence text) : this(text?.ToString())
+        {
+            if (text is ISpanned spanned) foreach (var what in spanned.GetSpans(0, spanned.Length(), null)) _spans.Add((what, spanned.GetSpanStart(what), spanned.GetSpanEnd(what)));
+        }
+        public int Length() => ToString().Length;
+        public void SetSpan(Java.Lang.Object what, int start, int end, SpanTypes flags) { _spans.RemoveAll(s => s.What == what); _spans.Add((what, start, end)); }
         public Java.Lang.Object[] GetSpans(int start, int end, Java.Lang.Class type) =>
             _spans.Where(s => s.Start < end && s.End > start && (type == null || type.Type.IsInstanceOfType(s.What))).Select(s => s.What).ToArray();
         public int GetSpanStart(Java.Lang.Object tag) => _spans.FirstOrDefault(s => s.What == tag).Start;
         public int GetSpanEnd(Java.Lang.Object tag) => _spans.FirstOrDefault(s => s.What == tag).End;
-        public override string ToString() => Value;
+        public override string ToString() => _value;
     }
 
-    public class SpannableStringBuilder : SpannableString, IEditable
+    public static class EditableExtensions
     {
-        public SpannableStringBuilder() : base("") { }
-        public SpannableStringBuilder(string text) : base(text) { }
-        public SpannableStringBuilder(ICharSequence text) : base(text) { }
-        public IEditable Append(ICharSequence text) { Value += text?.ToString(); return this; }
-        public SpannableStringBuilder Append(string text) { Value += text; return this; }
-        public IEditable Replace(int st, int en, ICharSequence text) { Value = Value.Substring(0, st) + text + Value.Substring(en); return this; }
-        public void Clear() => Value = "";
+        public static IEditable Replace(this IEditable self, int st, int en, string text) => self.Replace(st, en, new Java.Lang.String(text));
     }
 
     public class SpannableFactory : Java.Lang.Object
@@ -79,33 +67,35 @@ namespace Android.Text
         public ISpannable NewSpannable(ICharSequence source) => new SpannableString(source);
     }
 
-    public enum FromHtmlOptions { ModeLegacy = 0, ModeCompact = 63 }
-
     public static class Html
     {
-        /// <summary>The text of the HTML: tags dropped, br and paragraph ends as new lines, entities decoded.</summary>
+        /// <summary>
+        /// The text of the HTML: tags dropped (b/strong and i/em kept as StyleSpans), br and paragraph ends as new
+        /// lines, entities decoded, white space collapsed.
+        /// </summary>
         public static ISpanned FromHtml(string source)
         {
-            var s = Regex.Replace(source ?? "", @"<\s*br\s*/?\s*>", "\n", RegexOptions.IgnoreCase);
-            s = Regex.Replace(s, @"</\s*(p|div|h\d|li)\s*>", "\n", RegexOptions.IgnoreCase);
-            s = Regex.Replace(s, @"<[^>]*>", "");
-            s = Regex.Replace(s, @"[ \t\r\n]*\n[ \t\r\n]*", "\n");
-            return new SpannableString(WebUtility.HtmlDecode(s).Trim('\n'));
+            var text = new StringBuilder();
+            var open = new List<(string Tag, int Start)>();
+            var spans = new List<(Android.Graphics.TypefaceStyle Style, int Start, int End)>();
+            foreach (Match m in Regex.Matches(source ?? "", @"<(/?)\s*([a-zA-Z0-9]+)[^>]*?(/?)>|[^<]+|<"))
+            {
+                if (!m.Groups[2].Success) { text.Append(Regex.Replace(WebUtility.HtmlDecode(m.Value), @"\s+", " ")); continue; }
+                var tag = m.Groups[2].Value.ToLowerInvariant();
+                if (tag == "br" || (m.Groups[1].Length > 0 && (tag == "p" || tag == "div" || tag == "li" || tag.StartsWith("h")))) { text.Append('\n'); continue; }
+                var style = tag == "b" || tag == "strong" ? Android.Graphics.TypefaceStyle.Bold : tag == "i" || tag == "em" ? Android.Graphics.TypefaceStyle.Italic : (Android.Graphics.TypefaceStyle?)null;
+                if (style == null || m.Groups[3].Length > 0) continue;
+                if (m.Groups[1].Length == 0) open.Add((tag, text.Length));
+                else
+                {
+                    var i = open.FindLastIndex(o => o.Tag == tag);
+                    if (i >= 0) { spans.Add((style.Value, open[i].Start, text.Length)); open.RemoveAt(i); }
+                }
+            }
+            var result = new SpannableString(text.ToString());
+            foreach (var s in spans) result.SetSpan(new Android.Text.Style.StyleSpan(s.Style), s.Start, s.End, SpanTypes.ExclusiveExclusive);
+            return result;
         }
-        public static ISpanned FromHtml(string source, FromHtmlOptions flags) => FromHtml(source);
-    }
-
-    public static class TextUtils
-    {
-        public static bool IsEmpty(string s) => string.IsNullOrEmpty(s);
-        public static bool IsEmpty(ICharSequence s) => s == null || s.ToString().Length == 0;
-    }
-
-    public interface ITextWatcher : IJavaObject
-    {
-        void AfterTextChanged(IEditable s);
-        void BeforeTextChanged(ICharSequence s, int start, int count, int after);
-        void OnTextChanged(ICharSequence s, int start, int before, int count);
     }
 
     public class TextChangedEventArgs : EventArgs
@@ -122,19 +112,6 @@ namespace Android.Text
         public AfterTextChangedEventArgs(IEditable editable) { Editable = editable; }
         public IEditable Editable { get; }
     }
-
-    public interface IInputFilter : IJavaObject { ICharSequence FilterFormatted(ICharSequence source, int start, int end, ISpanned dest, int dstart, int dend); }
-
-    public class InputFilterLengthFilter : Java.Lang.Object, IInputFilter
-    {
-        public InputFilterLengthFilter(int max) { Max = max; }
-        public int Max { get; }
-        public ICharSequence FilterFormatted(ICharSequence source, int start, int end, ISpanned dest, int dstart, int dend)
-        {
-            var keep = Max - (dest.Length() - (dend - dstart));
-            return keep >= end - start ? null : new Java.Lang.String(keep <= 0 ? "" : source.ToString().Substring(start, keep));
-        }
-    }
 }
 
 namespace Android.Text.Style
@@ -145,26 +122,10 @@ namespace Android.Text.Style
         public StyleSpan(Android.Graphics.TypefaceStyle style) { Style = style; }
         public Android.Graphics.TypefaceStyle Style { get; }
     }
-    public class ForegroundColorSpan : CharacterStyle
-    {
-        public ForegroundColorSpan(Android.Graphics.Color color) { ForegroundColor = color.ToArgb(); }
-        public int ForegroundColor { get; }
-    }
-    public class BackgroundColorSpan : CharacterStyle
-    {
-        public BackgroundColorSpan(Android.Graphics.Color color) { BackgroundColor = color.ToArgb(); }
-        public int BackgroundColor { get; }
-    }
     public class TextAppearanceSpan : CharacterStyle
     {
         public TextAppearanceSpan(Android.Content.Context context, int appearance) { Appearance = appearance; }
         public int Appearance { get; }
-    }
-    public class UnderlineSpan : CharacterStyle { }
-    public class RelativeSizeSpan : CharacterStyle
-    {
-        public RelativeSizeSpan(float proportion) { SizeChange = proportion; }
-        public float SizeChange { get; }
     }
 }
 
@@ -175,35 +136,5 @@ namespace Android.Text.Method
     {
         ICharSequence GetTransformationFormatted(ICharSequence source, View view);
         void OnFocusChanged(View view, ICharSequence sourceText, bool focused, FocusSearchDirection direction, Android.Graphics.Rect previouslyFocusedRect);
-    }
-
-    public class PasswordTransformationMethod : Java.Lang.Object, ITransformationMethod
-    {
-        public static PasswordTransformationMethod Instance { get; } = new PasswordTransformationMethod();
-        public ICharSequence GetTransformationFormatted(ICharSequence source, View view) => new Java.Lang.String(new string('\u2022', source?.ToString().Length ?? 0));
-        public void OnFocusChanged(View view, ICharSequence sourceText, bool focused, FocusSearchDirection direction, Android.Graphics.Rect previouslyFocusedRect) { }
-    }
-
-    public class HideReturnsTransformationMethod : Java.Lang.Object, ITransformationMethod
-    {
-        public static HideReturnsTransformationMethod Instance { get; } = new HideReturnsTransformationMethod();
-        public ICharSequence GetTransformationFormatted(ICharSequence source, View view) => source;
-        public void OnFocusChanged(View view, ICharSequence sourceText, bool focused, FocusSearchDirection direction, Android.Graphics.Rect previouslyFocusedRect) { }
-    }
-
-    public interface IMovementMethod : IJavaObject { }
-
-    public class LinkMovementMethod : Java.Lang.Object, IMovementMethod
-    {
-        public static IMovementMethod Instance { get; } = new LinkMovementMethod();
-    }
-
-    public interface IKeyListener : IJavaObject { }
-
-    public class DigitsKeyListener : Java.Lang.Object, IKeyListener
-    {
-        DigitsKeyListener(string accepted) { Accepted = accepted; }
-        public string Accepted { get; }
-        public static DigitsKeyListener GetInstance(string accepted) => new DigitsKeyListener(accepted);
     }
 }

@@ -37,7 +37,6 @@ namespace Android.Util
         public int AttributeCount => _attributes.Count;
         public string GetAttributeName(int index) => _attributes[index].Name.LocalName;
         public string GetAttributeValue(int index) => _attributes[index].Value;
-        public string GetAttributeNamespace(int index) => _attributes[index].Name.NamespaceName;
 
         public string GetAttributeValue(string namespaceUri, string name) =>
             _attributes.FirstOrDefault(a => a.Name.LocalName == name && (namespaceUri == null || a.Name.NamespaceName == namespaceUri))?.Value;
@@ -58,21 +57,15 @@ namespace Android.Util
     public static class Log
     {
         static int Write(string level, string tag, string msg) { Console.Error.WriteLine(level + "/" + tag + ": " + msg); return 0; }
-        public static int Verbose(string tag, string msg) => Write("V", tag, msg);
-        public static int Debug(string tag, string msg) => Write("D", tag, msg);
         public static int Info(string tag, string msg) => Write("I", tag, msg);
-        public static int Warn(string tag, string msg) => Write("W", tag, msg);
         public static int Error(string tag, string msg) => Write("E", tag, msg);
-        public static int Error(string tag, string format, params object[] args) => Write("E", tag, string.Format(format, args));
     }
 
     public class DisplayMetrics : Java.Lang.Object
     {
         public float Density { get; set; } = 1f;
         public float ScaledDensity { get; set; } = 1f;
-        public int DensityDpi { get; set; } = 160;
         public float Xdpi { get; set; } = 160f;
-        public float Ydpi { get; set; } = 160f;
         public int WidthPixels { get; set; } = 480;
         public int HeightPixels { get; set; } = 800;
     }

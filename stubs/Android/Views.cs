@@ -28,12 +28,9 @@ namespace Android.Views
     public enum LayerType { None = 0, Software = 1, Hardware = 2 }
     public enum FocusSearchDirection { Backward = 1, Forward = 2, Left = 17, Up = 33, Right = 66, Down = 130 }
     public enum MotionEventActions { Down = 0, Up = 1, Move = 2, Cancel = 3, Outside = 4, Mask = 255 }
-    public enum Keycode { Back = 4, Enter = 66, Del = 67 }
-    public enum KeyEventActions { Down = 0, Up = 1 }
     public enum WindowFeatures { NoTitle = 1, ActionBar = 8 }
     [Flags] public enum SoftInput { StateUnspecified = 0, StateHidden = 2, StateAlwaysHidden = 3, StateVisible = 4, StateAlwaysVisible = 5, AdjustResize = 16, AdjustPan = 32, AdjustNothing = 48 }
     [Flags] public enum WindowManagerFlags { KeepScreenOn = 128, Fullscreen = 1024, ForceNotFullscreen = 2048, Secure = 8192, DimBehind = 2 }
-    public enum OverScrollMode { Always = 0, IfContentScrolls = 1, Never = 2 }
 
     public interface IViewParent : IJavaObject { }
 
@@ -42,35 +39,23 @@ namespace Android.Views
         float _x, _y;
         public static MotionEvent Obtain(long downTime, long eventTime, MotionEventActions action, float x, float y, int metaState) => new MotionEvent { Action = action, _x = x, _y = y };
         public MotionEventActions Action { get; private set; }
-        public MotionEventActions ActionMasked => Action & MotionEventActions.Mask;
         public float GetX() => _x;
         public float GetY() => _y;
-        public float RawX => _x;
-        public float RawY => _y;
-        public void Recycle() { }
     }
 
-    public class KeyEvent : Java.Lang.Object
-    {
-        public KeyEvent(KeyEventActions action, Keycode code) { Action = action; KeyCode = code; }
-        public KeyEventActions Action { get; }
-        public Keycode KeyCode { get; }
-    }
+    public class KeyEvent : Java.Lang.Object { }
 
     public class ContextThemeWrapper : ContextWrapper
     {
         public ContextThemeWrapper() { }
         public ContextThemeWrapper(Context baseContext, int themeResId) : base(baseContext) { }
         protected ContextThemeWrapper(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-        public virtual void SetTheme(int resid) { }
     }
 
     public class View : Java.Lang.Object, IViewParent
     {
         public interface IOnClickListener : IJavaObject { void OnClick(View v); }
-        public interface IOnLongClickListener : IJavaObject { bool OnLongClick(View v); }
         public interface IOnTouchListener : IJavaObject { bool OnTouch(View v, MotionEvent e); }
-        public interface IOnFocusChangeListener : IJavaObject { void OnFocusChange(View v, bool hasFocus); }
 
         public class TouchEventArgs : EventArgs
         {
@@ -88,13 +73,6 @@ namespace Android.Views
             public FocusChangeEventArgs(bool hasFocus) { HasFocus = hasFocus; }
             public bool HasFocus { get; }
         }
-        public class KeyEventArgs : EventArgs
-        {
-            public KeyEventArgs(bool handled, Keycode keyCode, KeyEvent e) { Handled = handled; KeyCode = keyCode; Event = e; }
-            public bool Handled { get; set; }
-            public Keycode KeyCode { get; }
-            public KeyEvent Event { get; }
-        }
         public class LayoutChangeEventArgs : EventArgs
         {
             public int Left { get; set; }
@@ -111,8 +89,6 @@ namespace Android.Views
         bool _focused, _attached;
         IOnClickListener _onClick;
         IOnTouchListener _onTouch;
-        Dictionary<int, Java.Lang.Object> _keyedTags;
-        ViewTreeObserver _observer;
 
         public View(Context context) { Context = context; }
         public View(Context context, IAttributeSet attrs) : this(context, attrs, 0) { }
@@ -151,22 +127,14 @@ namespace Android.Views
         public Resources Resources => Resources.Instance;
         public int Id { get; set; } = -1;
         public Java.Lang.Object Tag { get; set; }
-        public Java.Lang.Object GetTag(int key) => _keyedTags != null && _keyedTags.TryGetValue(key, out var t) ? t : null;
-        public void SetTag(int key, Java.Lang.Object tag) => (_keyedTags ?? (_keyedTags = new Dictionary<int, Java.Lang.Object>()))[key] = tag;
         public virtual ViewStates Visibility { get => _visibility; set => _visibility = value; }
         public virtual bool Enabled { get; set; } = true;
         public bool Clickable { get; set; }
-        public bool LongClickable { get; set; }
         public bool Focusable { get; set; }
-        public bool FocusableInTouchMode { get; set; }
         public virtual bool Selected { get; set; }
-        public bool Activated { get; set; }
-        public bool Pressed { get; set; }
         public float Alpha { get; set; } = 1f;
         public float TranslationX { get; set; }
         public float TranslationY { get; set; }
-        public float ScaleX { get; set; } = 1f;
-        public float ScaleY { get; set; } = 1f;
         public float Rotation { get; set; }
         public float Elevation { get; set; }
         public float GetX() => Left + TranslationX;
@@ -192,21 +160,19 @@ namespace Android.Views
         public int ScrollX { get; private set; }
         public int ScrollY { get; private set; }
         public bool VerticalScrollBarEnabled { get; set; } = true;
-        public bool HorizontalScrollBarEnabled { get; set; } = true;
-        public OverScrollMode OverScrollMode { get; set; }
+        public int ScrollBarFadeDuration { get; set; }
+        public int ScrollBarDefaultDelayBeforeFade { get; set; }
+        public ViewOverlay Overlay => _overlay ?? (_overlay = new ViewOverlay());
+        ViewOverlay _overlay;
         public Drawable Background { get; set; }
         public bool IsAttachedToWindow => _attached;
-        public bool IsShown { get { for (View v = this; v != null; v = v.Parent as View) if (v.Visibility != ViewStates.Visible) return false; return _attached; } }
         public IBinder WindowToken => _attached ? new Android.OS.Binder() : null;
-        public ViewTreeObserver ViewTreeObserver => _observer ?? (_observer = new ViewTreeObserver());
         public bool HasFocus => _focused || (this is ViewGroup g && g.Children.Any(c => c.HasFocus));
-        public bool IsFocused => _focused;
 
         public event EventHandler Click;
         public event EventHandler<LongClickEventArgs> LongClick;
         public event EventHandler<TouchEventArgs> Touch;
         public event EventHandler<FocusChangeEventArgs> FocusChange;
-        public event EventHandler<KeyEventArgs> KeyPress;
         public event EventHandler<LayoutChangeEventArgs> LayoutChange;
 
         public void SetOnClickListener(IOnClickListener l) { _onClick = l; Clickable = true; }
@@ -216,8 +182,6 @@ namespace Android.Views
         public void SetBackgroundResource(int resid) => Background = resid == 0 ? null : Resources.GetDrawable(resid);
         public void SetBackgroundDrawable(Drawable d) => Background = d;
         public void SetLayerType(LayerType layerType, Paint paint) { }
-        public void SetMinimumHeight(int minHeight) { }
-        public void SetMinimumWidth(int minWidth) { }
 
         /// <summary>A tap: OnTouchEvent sees down and up, then the click listeners run.</summary>
         public virtual bool PerformClick()
@@ -228,8 +192,6 @@ namespace Android.Views
             _onClick?.OnClick(this);
             return handled;
         }
-        public bool CallOnClick() => PerformClick();
-        public bool PerformLongClick() { var e = new LongClickEventArgs(true); LongClick?.Invoke(this, e); return LongClick != null && e.Handled; }
 
         public virtual bool DispatchTouchEvent(MotionEvent e)
         {
@@ -238,13 +200,6 @@ namespace Android.Views
             return OnTouchEvent(e);
         }
         public virtual bool OnTouchEvent(MotionEvent e) => false;
-
-        public virtual bool DispatchKeyEvent(KeyEvent e)
-        {
-            var args = new KeyEventArgs(false, e.KeyCode, e);
-            KeyPress?.Invoke(this, args);
-            return args.Handled;
-        }
 
         public bool RequestFocus()
         {
@@ -267,7 +222,6 @@ namespace Android.Views
 
         public View FindViewById(int id) => id == -1 ? null : Find(v => v.Id == id);
         public T FindViewById<T>(int id) where T : View => (T)FindViewById(id);
-        public View FindViewWithTag(Java.Lang.Object tag) => Find(v => Equals(v.Tag, tag));
         internal View Find(Func<View, bool> match)
         {
             if (match(this)) return this;
@@ -279,21 +233,16 @@ namespace Android.Views
         public bool Post(Java.Lang.IRunnable action) { new Handler(Looper.MainLooper).Post(action); return true; }
         public bool PostDelayed(Action action, long delayMillis) { new Handler(Looper.MainLooper).PostDelayed(action, delayMillis); return true; }
 
-        public void Invalidate() { }
-        public void PostInvalidate() { }
-        public void RequestLayout() { }
         public void BringToFront() { if (Parent is ViewGroup g) { g.RemoveView(this); g.AddView(this); } }
         public void ScrollTo(int x, int y) { var oldX = ScrollX; var oldY = ScrollY; ScrollX = x; ScrollY = y; OnScrollChanged(x, y, oldX, oldY); }
         public void ScrollBy(int x, int y) => ScrollTo(ScrollX + x, ScrollY + y);
         protected virtual void OnScrollChanged(int l, int t, int oldl, int oldt) { }
         public virtual bool CanScrollVertically(int direction) => false;
+        protected virtual int ComputeVerticalScrollOffset() => ScrollY;
         public void GetLocationOnScreen(int[] location) { location[0] = (int)GetX(); location[1] = (int)GetY(); }
-        public void GetLocationInWindow(int[] location) => GetLocationOnScreen(location);
-        public bool GetGlobalVisibleRect(Rect r) { r.Set(Left, Top, Right, Bottom); return IsShown; }
-        public void GetDrawingRect(Rect r) => r.Set(ScrollX, ScrollY, ScrollX + Width, ScrollY + Height);
+        public bool GetGlobalVisibleRect(Rect r) { r.Set(Left, Top, Right, Bottom); return Visibility == ViewStates.Visible && _attached; }
 
-        public void Measure(int widthMeasureSpec, int heightMeasureSpec) => OnMeasure(widthMeasureSpec, heightMeasureSpec);
-        protected virtual void OnMeasure(int widthMeasureSpec, int heightMeasureSpec) => SetMeasuredDimension(MeasureSpec.GetSize(widthMeasureSpec), MeasureSpec.GetSize(heightMeasureSpec));
+        protected virtual void OnMeasure(int widthMeasureSpec, int heightMeasureSpec) => SetMeasuredDimension(widthMeasureSpec & 0x3FFFFFFF, heightMeasureSpec & 0x3FFFFFFF);
         protected void SetMeasuredDimension(int measuredWidth, int measuredHeight) { MeasuredWidth = measuredWidth; MeasuredHeight = measuredHeight; }
 
         /// <summary>Places the view (the device may lay views out); raises LayoutChange when the bounds change.</summary>
@@ -322,52 +271,19 @@ namespace Android.Views
             if (this is ViewGroup g) foreach (var c in g.Children.ToList()) c.DispatchAttached(attached);
         }
 
-        public void StartAnimation(Android.Views.Animations.Animation animation) { Animation = animation; animation.Start(this); }
-        public void ClearAnimation() { Animation?.Cancel(); Animation = null; }
-        public Android.Views.Animations.Animation Animation { get; private set; }
-        public ViewPropertyAnimator Animate() => new ViewPropertyAnimator(this);
+        /// <summary>Nothing moves: the view keeps its state.</summary>
+        public void StartAnimation(Android.Views.Animations.Animation animation) { }
 
-        public static class MeasureSpec
-        {
-            public const int Unspecified = 0, Exactly = 0x40000000, AtMost = unchecked((int)0x80000000);
-            public static int MakeMeasureSpec(int size, MeasureSpecMode mode) => (size & 0x3FFFFFFF) | (int)mode;
-            public static int GetSize(int measureSpec) => measureSpec & 0x3FFFFFFF;
-            public static MeasureSpecMode GetMode(int measureSpec) => (MeasureSpecMode)(measureSpec & unchecked((int)0xC0000000));
-        }
     }
 
-    public enum MeasureSpecMode { Unspecified = 0, Exactly = 0x40000000, AtMost = unchecked((int)0x80000000) }
-
-    /// <summary>Sets the animated properties to their end values at once and runs the end action on the UI loop.</summary>
-    public class ViewPropertyAnimator : Java.Lang.Object
+    /// <summary>Drawables drawn over a view.</summary>
+    public class ViewOverlay : Java.Lang.Object
     {
-        readonly View _view; readonly List<Action> _set = new List<Action>(); Action _end; long _duration;
-        internal ViewPropertyAnimator(View view) { _view = view; }
-        public ViewPropertyAnimator Alpha(float v) { _set.Add(() => _view.Alpha = v); return this; }
-        public ViewPropertyAnimator TranslationX(float v) { _set.Add(() => _view.TranslationX = v); return this; }
-        public ViewPropertyAnimator TranslationY(float v) { _set.Add(() => _view.TranslationY = v); return this; }
-        public ViewPropertyAnimator ScaleX(float v) { _set.Add(() => _view.ScaleX = v); return this; }
-        public ViewPropertyAnimator ScaleY(float v) { _set.Add(() => _view.ScaleY = v); return this; }
-        public ViewPropertyAnimator SetDuration(long d) { _duration = d; return this; }
-        public ViewPropertyAnimator WithEndAction(Action a) { _end = a; return this; }
-        public void Start() => _view.PostDelayed(() => { _set.ForEach(s => s()); _end?.Invoke(); }, _duration);
-    }
-
-    public class ViewTreeObserver : Java.Lang.Object
-    {
-        public interface IOnGlobalLayoutListener : IJavaObject { void OnGlobalLayout(); }
-        public interface IOnPreDrawListener : IJavaObject { bool OnPreDraw(); }
-        readonly List<IOnGlobalLayoutListener> _layout = new List<IOnGlobalLayoutListener>();
-        readonly List<IOnPreDrawListener> _preDraw = new List<IOnPreDrawListener>();
-        public bool IsAlive => true;
-        public event EventHandler GlobalLayout;
-        public void AddOnGlobalLayoutListener(IOnGlobalLayoutListener l) => _layout.Add(l);
-        public void RemoveOnGlobalLayoutListener(IOnGlobalLayoutListener l) => _layout.Remove(l);
-        public void RemoveGlobalOnLayoutListener(IOnGlobalLayoutListener l) => _layout.Remove(l);
-        public void AddOnPreDrawListener(IOnPreDrawListener l) => _preDraw.Add(l);
-        public void RemoveOnPreDrawListener(IOnPreDrawListener l) => _preDraw.Remove(l);
-        /// <summary>What a layout pass would raise; the device may call it after laying views out.</summary>
-        public void DispatchOnGlobalLayout() { GlobalLayout?.Invoke(this, EventArgs.Empty); foreach (var l in _layout.ToList()) l.OnGlobalLayout(); foreach (var l in _preDraw.ToList()) l.OnPreDraw(); }
+        readonly List<Drawable> _drawables = new List<Drawable>();
+        public IReadOnlyList<Drawable> Drawables => _drawables;
+        public void Add(Drawable drawable) => _drawables.Add(drawable);
+        public void Remove(Drawable drawable) => _drawables.Remove(drawable);
+        public void Clear() => _drawables.Clear();
     }
 
     public class ViewGroup : View
@@ -377,13 +293,13 @@ namespace Android.Views
         public ViewGroup(Context context) : base(context) { }
         public ViewGroup(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public ViewGroup(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
+        public ViewGroup(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : base(context, attrs, defStyleAttr, defStyleRes) { }
         protected ViewGroup(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
         internal IReadOnlyList<View> Children => _children;
         public int ChildCount => _children.Count;
         public View GetChildAt(int index) => index >= 0 && index < _children.Count ? _children[index] : null;
         public int IndexOfChild(View child) => _children.IndexOf(child);
-        public DescendantFocusability DescendantFocusability { get; set; }
 
         public virtual void AddView(View child) => AddView(child, -1, child.LayoutParameters);
         public virtual void AddView(View child, int index) => AddView(child, index, child.LayoutParameters);
@@ -408,6 +324,7 @@ namespace Android.Views
         }
         public virtual void RemoveAllViews() { while (_children.Count > 0) RemoveViewAt(_children.Count - 1); }
         public virtual bool OnInterceptTouchEvent(MotionEvent ev) => false;
+        public virtual void OnStopNestedScroll(View target) { }
         public virtual LayoutParams GenerateLayoutParams(IAttributeSet attrs) => new LayoutParams(Context, attrs);
 
         public class LayoutParams : Java.Lang.Object
@@ -441,8 +358,6 @@ namespace Android.Views
             public void SetMargins(int left, int top, int right, int bottom) { LeftMargin = left; TopMargin = top; RightMargin = right; BottomMargin = bottom; }
         }
     }
-
-    public enum DescendantFocusability { BeforeDescendants = 131072, AfterDescendants = 262144, BlockDescendants = 393216 }
 
     public class InflateException : Java.Lang.RuntimeException
     {
@@ -557,12 +472,10 @@ namespace Android.Views
         public bool RequestFeature(WindowFeatures featureId) => true;
         public void SetLayout(int width, int height) { Attributes.Width = width; Attributes.Height = height; }
         public void SetBackgroundDrawable(Drawable drawable) => DecorView.Background = drawable;
-        public void SetBackgroundDrawableResource(int resId) => DecorView.SetBackgroundResource(resId);
         public void SetSoftInputMode(SoftInput mode) => Attributes.SoftInputMode = mode;
         public void AddFlags(WindowManagerFlags flags) => Attributes.Flags |= flags;
         public void ClearFlags(WindowManagerFlags flags) => Attributes.Flags &= ~flags;
         public void SetFlags(WindowManagerFlags flags, WindowManagerFlags mask) => Attributes.Flags = (Attributes.Flags & ~mask) | (flags & mask);
-        public void SetGravity(GravityFlags gravity) => Attributes.Gravity = gravity;
     }
 
     public class WindowManagerLayoutParams : ViewGroup.LayoutParams
@@ -572,7 +485,6 @@ namespace Android.Views
         public int X { get; set; }
         public int Y { get; set; }
         public int WindowAnimations { get; set; }
-        public float DimAmount { get; set; }
         public WindowManagerFlags Flags { get; set; }
         public SoftInput SoftInputMode { get; set; }
     }
@@ -591,7 +503,6 @@ namespace Android.Views
         public int Width => M.WidthPixels;
         public int Height => M.HeightPixels;
         public void GetSize(Point outSize) { outSize.X = M.WidthPixels; outSize.Y = M.HeightPixels; }
-        public void GetMetrics(DisplayMetrics outMetrics) { outMetrics.WidthPixels = M.WidthPixels; outMetrics.HeightPixels = M.HeightPixels; outMetrics.Density = M.Density; }
     }
 
     /// <summary>A placeholder that inflates its layout in its place when asked.</summary>
@@ -621,7 +532,6 @@ namespace Android.Views
 namespace Android.Views.InputMethods
 {
     [Flags] public enum HideSoftInputFlags { None = 0, ImplicitOnly = 1, NotAlways = 2 }
-    [Flags] public enum ShowFlags { Implicit = 1, Forced = 2 }
     public enum ImeAction { Unspecified = 0, None = 1, Go = 2, Search = 3, Send = 4, Next = 5, Done = 6, Previous = 7 }
 
     /// <summary>Tracks whether the soft keyboard is shown.</summary>
@@ -629,60 +539,50 @@ namespace Android.Views.InputMethods
     {
         internal static readonly InputMethodManager Instance = new InputMethodManager();
         public bool IsAcceptingText { get; private set; }
-        public bool ShowSoftInput(View view, ShowFlags flags) { IsAcceptingText = true; return true; }
         public bool HideSoftInputFromWindow(IBinder windowToken, HideSoftInputFlags flags) { var was = IsAcceptingText; IsAcceptingText = false; return was; }
-        public void ToggleSoftInput(ShowFlags showFlags, HideSoftInputFlags hideFlags) => IsAcceptingText = !IsAcceptingText;
     }
 }
 
 namespace Android.Views.Animations
 {
-    public interface IInterpolator : IJavaObject { }
-
-    /// <summary>An animation of a view: nothing moves; it starts, and ends after its duration on the UI loop.</summary>
-    public class Animation : Java.Lang.Object
-    {
-        public interface IAnimationListener : IJavaObject
-        {
-            void OnAnimationStart(Animation animation);
-            void OnAnimationEnd(Animation animation);
-            void OnAnimationRepeat(Animation animation);
-        }
-        public class AnimationEndEventArgs : EventArgs { public Animation Animation { get; set; } }
-        public class AnimationStartEventArgs : EventArgs { public Animation Animation { get; set; } }
-
-        IAnimationListener _listener;
-        bool _running;
-
-        public long Duration { get; set; }
-        public int RepeatCount { get; set; }
-        public bool FillAfter { get; set; }
-        public IInterpolator Interpolator { get; set; }
-        public event EventHandler<AnimationStartEventArgs> AnimationStart;
-        public event EventHandler<AnimationEndEventArgs> AnimationEnd;
-        public void SetAnimationListener(IAnimationListener listener) => _listener = listener;
-        public bool HasEnded => !_running;
-
-        internal void Start(View view)
-        {
-            _running = true;
-            AnimationStart?.Invoke(this, new AnimationStartEventArgs { Animation = this });
-            _listener?.OnAnimationStart(this);
-            if (RepeatCount == -1) return;
-            view.PostDelayed(End, Duration * (RepeatCount + 1));
-        }
-        internal void Cancel() { if (_running) End(); }
-        void End()
-        {
-            if (!_running) return;
-            _running = false;
-            AnimationEnd?.Invoke(this, new AnimationEndEventArgs { Animation = this });
-            _listener?.OnAnimationEnd(this);
-        }
-    }
+    public class Animation : Java.Lang.Object { }
 
     public static class AnimationUtils
     {
-        public static Animation LoadAnimation(Context context, int id) => new Animation { Duration = 300 };
+        public static Animation LoadAnimation(Context context, int id) => new Animation();
+    }
+}
+
+namespace Android.Animation
+{
+    public class PropertyValuesHolder : Java.Lang.Object
+    {
+        PropertyValuesHolder(string name, float[] values) { PropertyName = name; Values = values; }
+        public string PropertyName { get; }
+        internal float[] Values { get; }
+        public static PropertyValuesHolder OfFloat(string propertyName, params float[] values) => new PropertyValuesHolder(propertyName, values);
+    }
+
+    /// <summary>Animates properties of a target: nothing moves; after the duration they take their end values.</summary>
+    public class ObjectAnimator : Java.Lang.Object
+    {
+        Java.Lang.Object _target;
+        PropertyValuesHolder[] _values;
+        long _duration = 300;
+        public event EventHandler AnimationEnd;
+        public static ObjectAnimator OfPropertyValuesHolder(Java.Lang.Object target, params PropertyValuesHolder[] values) => new ObjectAnimator { _target = target, _values = values };
+        public ObjectAnimator SetDuration(long duration) { _duration = duration; return this; }
+        public void Start()
+        {
+            new Android.OS.Handler(Android.OS.Looper.MainLooper).PostDelayed(() =>
+            {
+                foreach (var v in _values)
+                {
+                    var name = char.ToUpperInvariant(v.PropertyName[0]) + v.PropertyName.Substring(1);
+                    _target.GetType().GetProperty(name)?.SetValue(_target, v.Values[v.Values.Length - 1]);
+                }
+                AnimationEnd?.Invoke(this, EventArgs.Empty);
+            }, _duration);
+        }
     }
 }

@@ -62,9 +62,6 @@ namespace Android.Webkit
         public bool JavaScriptEnabled { get; set; }
         public bool DomStorageEnabled { get; set; }
         public bool DatabaseEnabled { get; set; }
-        public bool LoadWithOverviewMode { get; set; }
-        public bool UseWideViewPort { get; set; }
-        public bool BuiltInZoomControls { get; set; }
         public string UserAgentString { get; set; } = "Mozilla/5.0 (Linux; Android 6.0) AppleWebKit/537.36 (KHTML, like Gecko) Mobile Safari/537.36";
         public CacheModes CacheMode { get; set; } = CacheModes.Default;
         public void SetAppCacheEnabled(bool flag) { }
@@ -107,7 +104,6 @@ namespace Android.Webkit
 
         public WebSettings Settings { get; } = new WebSettings();
         public string Url => _index < 0 ? null : _history[_index];
-        public string OriginalUrl => Url;
         /// <summary>The data given to LoadData (no page is fetched for it).</summary>
         public string Data { get; private set; }
         public int Progress { get; private set; }
@@ -163,20 +159,12 @@ namespace Android.Webkit
             });
         }
 
-        /// <summary>A link the user follows in the page: the client may take it over, else the view loads it.</summary>
-        public void FollowLink(string url) { if (!_client.ShouldOverrideUrlLoading(this, url)) LoadUrl(url); }
 
-        public void Reload() { if (Url != null) Load(Url, null); }
         public void StopLoading() { }
         public bool CanGoBack() => _index > 0;
         public void GoBack() { if (!CanGoBack()) return; _index--; Load(Url, null); }
-        public bool CanGoForward() => _index < _history.Count - 1;
-        public void GoForward() { if (!CanGoForward()) return; _index++; Load(Url, null); }
-        public void ClearHistory() { if (_index >= 0) { var u = Url; _history.Clear(); _history.Add(u); _index = 0; } }
-        public void ClearCache(bool includeDiskFiles) { }
         public virtual void OnResume() => IsPaused = false;
         public virtual void OnPause() => IsPaused = true;
-        public void PauseTimers() { }
         public void ResumeTimers() { }
         public virtual void Destroy() { IsDestroyed = true; _interfaces.Clear(); }
 
@@ -235,12 +223,9 @@ namespace Android.Webkit
             lock (_cookies) return _cookies.TryGetValue(Host(url), out var jar) && jar.Count > 0 ? string.Join("; ", jar.Select(p => p.Key + "=" + p.Value)) : null;
         }
 
-        public void SetAcceptCookie(bool accept) { }
         public void SetAcceptThirdPartyCookies(WebView webview, bool accept) { }
         public void RemoveSessionCookie() { lock (_cookies) _cookies.Clear(); }
         public void RemoveSessionCookies(IValueCallback callback) { RemoveSessionCookie(); callback?.OnReceiveValue(null); }
-        public void RemoveAllCookie() => RemoveSessionCookie();
-        public void Flush() { }
     }
 }
 
@@ -262,15 +247,11 @@ namespace Android.Net
         readonly System.Uri _u;
         Uri(string s) { _s = s; System.Uri.TryCreate(s, UriKind.Absolute, out _u); }
         public static Uri Parse(string uriString) => new Uri(uriString);
-        public string Scheme => _u?.Scheme ?? (_s.Contains(':') ? _s.Substring(0, _s.IndexOf(':')) : null);
         public string Host => string.IsNullOrEmpty(_u?.Host) ? null : _u.Host;
         public string Authority => string.IsNullOrEmpty(_u?.Authority) ? null : _u.IsDefaultPort ? _u.Host : _u.Authority;
         public string Path => _u == null ? null : System.Uri.UnescapeDataString(_u.AbsolutePath);
         public IList<string> PathSegments => (Path ?? "").Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
-        public string LastPathSegment => PathSegments.LastOrDefault();
         public string Query => string.IsNullOrEmpty(_u?.Query) ? null : System.Uri.UnescapeDataString(_u.Query.Substring(1));
-        public string Fragment => string.IsNullOrEmpty(_u?.Fragment) ? null : System.Uri.UnescapeDataString(_u.Fragment.Substring(1));
-        public string GetQueryParameter(string key) => new UrlQuerySanitizer(_s).GetValue(key);
         public override string ToString() => _s;
     }
 
@@ -321,17 +302,4 @@ namespace Android.Net
     {
         public ParseException(string message) : base(message) { }
     }
-
-    public class NetworkInfo : Java.Lang.Object
-    {
-        public bool IsConnected => true;
-        public bool IsConnectedOrConnecting => true;
-    }
-
-    public class ConnectivityManager : Java.Lang.Object
-    {
-        internal static readonly ConnectivityManager Instance = new ConnectivityManager();
-        public NetworkInfo ActiveNetworkInfo { get; } = new NetworkInfo();
-    }
-
 }

@@ -22,8 +22,6 @@ namespace Android.Widget
 
     public class TextView : View
     {
-        public enum BufferType { Normal = 0, Spannable = 1, Editable = 2 }
-
         public class EditorActionEventArgs : EventArgs
         {
             public EditorActionEventArgs(bool handled, ImeAction actionId, KeyEvent e) { Handled = handled; ActionId = actionId; Event = e; }
@@ -32,17 +30,18 @@ namespace Android.Widget
             public KeyEvent Event { get; }
         }
 
-        sealed class Editable : SpannableStringBuilder
+        /// <summary>The text as an editable: changes to it set the view's text.</summary>
+        sealed class Editable : SpannableString, IEditable
         {
             readonly TextView _owner;
             public Editable(TextView owner) : base(owner._text) { _owner = owner; }
-            public override string ToString() => _owner._text.ToString();
-            public new IEditable Replace(int st, int en, ICharSequence text) { var s = _owner.Text; _owner.Text = s.Substring(0, st) + text + s.Substring(en); return this; }
+            public override string ToString() => _owner.Text;
+            public IEditable Append(ICharSequence text) { _owner.Text += text; return this; }
+            public IEditable Replace(int st, int en, ICharSequence text) { var s = _owner.Text; _owner.Text = s.Substring(0, st) + text + s.Substring(en); return this; }
+            public void Clear() => _owner.Text = "";
         }
 
         ICharSequence _text = new Java.Lang.String("");
-        readonly List<ITextWatcher> _watchers = new List<ITextWatcher>();
-        IInputFilter[] _filters = new IInputFilter[0];
 
         public TextView(Context context) : base(context) { }
         public TextView(Context context, IAttributeSet attrs) : this(context, attrs, 0) { }
@@ -52,95 +51,72 @@ namespace Android.Widget
             var text = Attr(attrs, "text");
             if (text != null) _text = new Java.Lang.String(text);
             Hint = Attr(attrs, "hint");
+            if (Attr(attrs, "inputType")?.Contains("Password") == true) InputType = InputTypes.TextVariationPassword;
         }
         protected TextView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
-        public string Text { get => _text.ToString(); set => SetText(new Java.Lang.String(value ?? ""), BufferType.Normal); }
-        public ICharSequence TextFormatted { get => _text; set => SetText(value, BufferType.Normal); }
+        public string Text { get => _text.ToString(); set => TextFormatted = new Java.Lang.String(value ?? ""); }
         public IEditable EditableText => new Editable(this);
         public int Length() => Text.Length;
         public string Hint { get; set; }
-        public Color CurrentTextColor { get; private set; } = Color.Black;
-        public float TextSize { get; set; } = 14f;
         public GravityFlags Gravity { get; set; }
-        public Typeface Typeface { get; set; }
         public InputTypes InputType { get; set; }
         public ImeAction ImeOptions { get; set; }
         public ITransformationMethod TransformationMethod { get; set; }
-        public IMovementMethod MovementMethod { get; set; }
-        public IKeyListener KeyListener { get; set; }
-        public PaintFlags PaintFlags { get; set; }
-        public string Error { get; set; }
-        public int SelectionStart { get; private set; }
         public int SelectionEnd { get; private set; }
+        public int MinWidth { get; set; }
+        public Color CurrentTextColor { get; private set; } = Color.Black;
 
-        public event EventHandler<TextChangedEventArgs> BeforeTextChanged;
         public event EventHandler<TextChangedEventArgs> TextChanged;
         public event EventHandler<AfterTextChangedEventArgs> AfterTextChanged;
         public event EventHandler<EditorActionEventArgs> EditorAction;
 
-        public void SetText(string text) => Text = text;
-        public void SetText(int resid) => Text = Resources.GetString(resid);
-
-        /// <summary>Replaces the text (after the input filters), telling the watchers before and after.</summary>
-        public void SetText(ICharSequence text, BufferType type)
+        /// <summary>Setting the text raises TextChanged and AfterTextChanged, as typing does.</summary>
+        public ICharSequence TextFormatted
         {
-            text = text ?? new Java.Lang.String("");
-            foreach (var f in _filters)
-                text = f.FilterFormatted(text, 0, text.ToString().Length, new SpannableString(""), 0, 0) ?? text;
-            var old = _text.ToString();
-            var now = text.ToString();
-            BeforeTextChanged?.Invoke(this, new TextChangedEventArgs(old, 0, old.Length, now.Length));
-            foreach (var w in _watchers.ToList()) w.BeforeTextChanged(_text, 0, old.Length, now.Length);
-            _text = text;
-            SelectionStart = SelectionEnd = now.Length;
-            OnTextChanged(text, 0, old.Length, now.Length);
-            TextChanged?.Invoke(this, new TextChangedEventArgs(now, 0, old.Length, now.Length));
-            foreach (var w in _watchers.ToList()) w.OnTextChanged(text, 0, old.Length, now.Length);
-            var editable = EditableText;
-            AfterTextChanged?.Invoke(this, new AfterTextChangedEventArgs(editable));
-            foreach (var w in _watchers.ToList()) w.AfterTextChanged(editable);
+            get => _text;
+            set
+            {
+                var old = _text.ToString();
+                _text = value ?? new Java.Lang.String("");
+                var now = _text.ToString();
+                SelectionEnd = now.Length;
+                OnTextChanged(_text, 0, old.Length, now.Length);
+                TextChanged?.Invoke(this, new TextChangedEventArgs(now, 0, old.Length, now.Length));
+                AfterTextChanged?.Invoke(this, new AfterTextChangedEventArgs(EditableText));
+            }
         }
 
         protected virtual void OnTextChanged(ICharSequence text, int start, int lengthBefore, int lengthAfter) { }
-        public void AddTextChangedListener(ITextWatcher watcher) => _watchers.Add(watcher);
-        public void RemoveTextChangedListener(ITextWatcher watcher) => _watchers.Remove(watcher);
-        public void SetFilters(IInputFilter[] filters) => _filters = filters ?? new IInputFilter[0];
-        public IInputFilter[] GetFilters() => _filters;
+        public virtual bool OnPreDraw() => true;
 
-        /// <summary>The IME action key (e.g. Done): EditorAction handlers, else OnEditorAction.</summary>
+        /// <summary>The IME action key (e.g. Done) pressed in this field: EditorAction handlers, else OnEditorAction.</summary>
         public void PerformEditorAction(ImeAction action)
         {
             var e = new EditorActionEventArgs(true, action, null);
             if (EditorAction != null) { EditorAction(this, e); if (e.Handled) return; }
             OnEditorAction(action);
         }
-        public virtual void OnEditorAction(ImeAction actionCode) { if (actionCode == ImeAction.Done) ClearFocus(); }
+        public virtual void OnEditorAction(ImeAction actionCode) { }
 
         public void SetTextColor(Color color) => CurrentTextColor = color;
-        public void SetTextColor(int color) => CurrentTextColor = new Color(color);
-        public void SetTextSize(ComplexUnitType unit, float size) => TextSize = TypedValue.ApplyDimension(unit, size, Resources.DisplayMetrics);
-        public void SetTypeface(Typeface tf, TypefaceStyle style) => Typeface = tf;
         public void SetRawInputType(InputTypes type) => InputType = type;
-        public void SetSingleLine(bool singleLine) { }
-        public void SetLines(int lines) { }
-        public void SetMaxLines(int maxLines) { }
-        public void SetCompoundDrawablesWithIntrinsicBounds(int left, int top, int right, int bottom) { }
-        public void SetCompoundDrawablesWithIntrinsicBounds(Drawable left, Drawable top, Drawable right, Drawable bottom) { }
         public void SetTextAppearance(Context context, int resId) { }
-        public void SetSelection(int index) { SelectionStart = SelectionEnd = System.Math.Min(index, Text.Length); }
-        public void SetSelection(int start, int stop) { SelectionStart = start; SelectionEnd = stop; }
-        public void SelectAll() => SetSelection(0, Text.Length);
-        /// <summary>The text as shown: through the transformation method, if any.</summary>
-        public string DisplayedText => TransformationMethod?.GetTransformationFormatted(_text, this)?.ToString() ?? Text;
+        public void SetSelection(int index) => SelectionEnd = System.Math.Min(index, Text.Length);
+
+        /// <summary>The text as shown: through the transformation method, or as dots for a password.</summary>
+        public string DisplayedText => (InputType & InputTypes.TextVariationPassword) == InputTypes.TextVariationPassword
+            ? new string('\u2022', Text.Length) : TransformationMethod?.GetTransformationFormatted(_text, this)?.ToString() ?? Text;
     }
 
+    /// <summary>An editable text field; it has a default background, as the platform's has.</summary>
     public class EditText : TextView
     {
-        public EditText(Context context) : base(context) { Focusable = true; }
-        public EditText(Context context, IAttributeSet attrs) : base(context, attrs) { Focusable = true; }
-        public EditText(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { Focusable = true; }
-        public EditText(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : base(context, attrs, defStyleAttr, defStyleRes) { Focusable = true; }
+        public EditText(Context context) : base(context) { Init(); }
+        public EditText(Context context, IAttributeSet attrs) : base(context, attrs) { Init(); }
+        public EditText(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { Init(); }
+        public EditText(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : base(context, attrs, defStyleAttr, defStyleRes) { Init(); }
+        void Init() { Focusable = true; Background = Background ?? new Drawable(); }
         protected EditText(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
     }
 
@@ -179,12 +155,6 @@ namespace Android.Widget
         public CheckBox(Context context, IAttributeSet attrs) : base(context, attrs) { }
     }
 
-    public class Switch : CompoundButton
-    {
-        public Switch(Context context) : base(context) { }
-        public Switch(Context context, IAttributeSet attrs) : base(context, attrs) { }
-    }
-
     public class ImageView : View
     {
         public sealed class ScaleType : Java.Lang.Object
@@ -198,7 +168,8 @@ namespace Android.Widget
 
         public ImageView(Context context) : base(context) { }
         public ImageView(Context context, IAttributeSet attrs) : this(context, attrs, 0) { }
-        public ImageView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr)
+        public ImageView(Context context, IAttributeSet attrs, int defStyleAttr) : this(context, attrs, defStyleAttr, 0) { }
+        public ImageView(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : base(context, attrs, defStyleAttr, defStyleRes)
         {
             var src = attrs?.GetAttributeValue(XmlAttributeSet.AndroidNamespace, "src");
             if (src != null) ImageResourceId = Content.Res.Resources.IdOf(src);
@@ -208,14 +179,13 @@ namespace Android.Widget
         /// <summary>The drawable resource shown, or 0 when the image came from a bitmap or drawable.</summary>
         public int ImageResourceId { get; private set; }
         public Drawable Drawable { get; private set; }
-        public ScaleType GetScaleType() => _scaleType;
-        ScaleType _scaleType = ScaleType.FitCenter;
-        public void SetScaleType(ScaleType scaleType) => _scaleType = scaleType;
+        public void SetScaleType(ScaleType scaleType) { }
         public void SetAdjustViewBounds(bool adjustViewBounds) { }
+        public virtual void SetMaxHeight(int maxHeight) { }
+        public virtual void SetMaxWidth(int maxWidth) { }
         public virtual void SetImageResource(int resId) { ImageResourceId = resId; Drawable = resId == 0 ? null : Resources.GetDrawable(resId); }
         public virtual void SetImageBitmap(Bitmap bm) { ImageResourceId = 0; Drawable = bm == null ? null : new BitmapDrawable(Resources, bm); }
         public virtual void SetImageDrawable(Drawable drawable) { ImageResourceId = 0; Drawable = drawable; }
-        public void SetColorFilter(Color color) { }
     }
 
     public class ImageButton : ImageView
@@ -235,7 +205,6 @@ namespace Android.Widget
         }
         protected ProgressBar(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public int Max { get; set; } = 100;
-        public bool Indeterminate { get; set; }
         public virtual int Progress { get => _progress; set => SetProgress(value, false); }
         internal virtual void SetProgress(int value, bool fromUser) => _progress = System.Math.Max(0, System.Math.Min(Max, value));
     }
@@ -249,15 +218,12 @@ namespace Android.Widget
             public int Progress { get; }
             public bool FromUser { get; }
         }
-        public class StartTrackingTouchEventArgs : EventArgs { public SeekBar SeekBar { get; set; } }
         public class StopTrackingTouchEventArgs : EventArgs { public SeekBar SeekBar { get; set; } }
 
         public SeekBar(Context context) : base(context) { }
         public SeekBar(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public Drawable Thumb { get; set; }
-        public int ThumbOffset { get; set; }
         public event EventHandler<ProgressChangedEventArgs> ProgressChanged;
-        public event EventHandler<StartTrackingTouchEventArgs> StartTrackingTouch;
         public event EventHandler<StopTrackingTouchEventArgs> StopTrackingTouch;
 
         internal override void SetProgress(int value, bool fromUser)
@@ -270,7 +236,6 @@ namespace Android.Widget
         /// <summary>The user drags the thumb to a value.</summary>
         public void Drag(int progress)
         {
-            StartTrackingTouch?.Invoke(this, new StartTrackingTouchEventArgs { SeekBar = this });
             SetProgress(progress, true);
             StopTrackingTouch?.Invoke(this, new StopTrackingTouchEventArgs { SeekBar = this });
         }
@@ -281,6 +246,7 @@ namespace Android.Widget
         public FrameLayout(Context context) : base(context) { }
         public FrameLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public FrameLayout(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
+        public FrameLayout(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : base(context, attrs, defStyleAttr, defStyleRes) { }
         protected FrameLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public override ViewGroup.LayoutParams GenerateLayoutParams(IAttributeSet attrs) => new LayoutParams(Context, attrs);
 
@@ -288,7 +254,6 @@ namespace Android.Widget
         {
             public LayoutParams(int width, int height) : base(width, height) { }
             public LayoutParams(Context c, IAttributeSet attrs) : base(c, attrs) { }
-            public GravityFlags Gravity { get; set; }
         }
     }
 
@@ -296,23 +261,21 @@ namespace Android.Widget
     {
         public LinearLayout(Context context) : base(context) { }
         public LinearLayout(Context context, IAttributeSet attrs) : this(context, attrs, 0) { }
-        public LinearLayout(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr)
+        public LinearLayout(Context context, IAttributeSet attrs, int defStyleAttr) : this(context, attrs, defStyleAttr, 0) { }
+        public LinearLayout(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : base(context, attrs, defStyleAttr, defStyleRes)
         {
             if (Attr(attrs, "orientation") == "vertical") Orientation = Orientation.Vertical;
         }
         protected LinearLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public Orientation Orientation { get; set; }
-        public float WeightSum { get; set; }
         public override ViewGroup.LayoutParams GenerateLayoutParams(IAttributeSet attrs) => new LayoutParams(Context, attrs);
 
         public new class LayoutParams : MarginLayoutParams
         {
             public LayoutParams(int width, int height) : base(width, height) { }
             public LayoutParams(int width, int height, float weight) : base(width, height) { Weight = weight; }
-            public LayoutParams(ViewGroup.LayoutParams source) : base(source) { }
             public LayoutParams(Context c, IAttributeSet attrs) : base(c, attrs) { float.TryParse(Attr(attrs, "layout_weight"), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var w); Weight = w; }
             public float Weight { get; set; }
-            public GravityFlags Gravity { get; set; }
         }
     }
 
@@ -330,12 +293,9 @@ namespace Android.Widget
         {
             readonly Dictionary<LayoutRules, int> _rules = new Dictionary<LayoutRules, int>();
             public LayoutParams(int width, int height) : base(width, height) { }
-            public LayoutParams(ViewGroup.LayoutParams source) : base(source) { }
             public LayoutParams(Context c, IAttributeSet attrs) : base(c, attrs) { }
             public void AddRule(LayoutRules verb) => _rules[verb] = -1;
             public void AddRule(LayoutRules verb, int anchor) => _rules[verb] = anchor;
-            public void RemoveRule(LayoutRules verb) => _rules.Remove(verb);
-            public int[] GetRules() => Enumerable.Range(0, 22).Select(i => _rules.TryGetValue((LayoutRules)i, out var v) ? v : 0).ToArray();
         }
     }
 
@@ -344,9 +304,9 @@ namespace Android.Widget
         public ScrollView(Context context) : base(context) { }
         public ScrollView(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public ScrollView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
+        public ScrollView(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : base(context, attrs, defStyleAttr, defStyleRes) { }
         protected ScrollView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public void SmoothScrollTo(int x, int y) => ScrollTo(x, y);
-        public bool FullScroll(FocusSearchDirection direction) { ScrollTo(0, direction == FocusSearchDirection.Up ? 0 : ScrollY); return true; }
     }
 
     public class HorizontalScrollView : FrameLayout
@@ -354,7 +314,6 @@ namespace Android.Widget
         public HorizontalScrollView(Context context) : base(context) { }
         public HorizontalScrollView(Context context, IAttributeSet attrs) : base(context, attrs) { }
         protected HorizontalScrollView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-        public void SmoothScrollTo(int x, int y) => ScrollTo(x, y);
     }
 
     public interface IAdapter : IJavaObject
@@ -420,7 +379,6 @@ namespace Android.Widget
         public void RegisterDataSetObserver(DataSetObserver observer) => _observers.Add(observer);
         public void UnregisterDataSetObserver(DataSetObserver observer) => _observers.Remove(observer);
         public virtual void NotifyDataSetChanged() { foreach (var o in _observers.ToList()) o.OnChanged(); }
-        public virtual void NotifyDataSetInvalidated() { foreach (var o in _observers.ToList()) o.OnInvalidated(); }
     }
 
     public abstract class BaseAdapter<T> : BaseAdapter
@@ -447,8 +405,6 @@ namespace Android.Widget
         public HeaderViewListAdapter(IList<View> headerViewInfos, IList<View> footerViewInfos, IListAdapter adapter) { _headers = headerViewInfos; _footers = footerViewInfos; WrappedAdapter = adapter; }
         public IListAdapter WrappedAdapter { get; }
         int Inner => WrappedAdapter?.Count ?? 0;
-        public int HeadersCount => _headers.Count;
-        public int FootersCount => _footers.Count;
         public int Count => _headers.Count + Inner + _footers.Count;
         public bool HasStableIds => WrappedAdapter?.HasStableIds == true;
         public bool IsEmpty => Inner == 0;
@@ -505,12 +461,6 @@ namespace Android.Widget
             ItemClick(this, new ItemClickEventArgs(this, view, position, id));
             return true;
         }
-        public bool PerformItemLongClick(View view, int position, long id)
-        {
-            var e = new ItemLongClickEventArgs(true, this, view, position, id);
-            ItemLongClick?.Invoke(this, e);
-            return ItemLongClick != null && e.Handled;
-        }
         public virtual void SetSelection(int position)
         {
             if (SelectedItemPosition == position) return;
@@ -525,7 +475,6 @@ namespace Android.Widget
         protected AdapterView(Context context, IAttributeSet attrs) : base(context, attrs) { }
         protected AdapterView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public abstract T Adapter { get; set; }
-        public Java.Lang.Object GetItemAtPosition(int position) => Adapter?.GetItem(position);
     }
 
     public abstract class AbsListView : AdapterView<IListAdapter>
@@ -555,8 +504,6 @@ namespace Android.Widget
         protected AbsListView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { _observer = new Observer(this); }
 
         public event EventHandler<ScrollEventArgs> Scroll;
-        public int FirstVisiblePosition => 0;
-        public int LastVisiblePosition => ChildCount - 1;
 
         public override IListAdapter Adapter
         {
@@ -599,10 +546,6 @@ namespace Android.Widget
         public ListView(Context context) : base(context) { }
         public ListView(Context context, IAttributeSet attrs) : base(context, attrs) { }
         protected ListView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-        public int HeaderViewsCount => _headers.Count;
-        public int FooterViewsCount => _footers.Count;
-        public Drawable Divider { get; set; }
-        public int DividerHeight { get; set; }
         public void AddHeaderView(View v) => _headers.Add(v);
         public void AddFooterView(View v) => _footers.Add(v);
         protected override IListAdapter Wrap(IListAdapter adapter) => adapter != null && _headers.Count + _footers.Count > 0 ? new HeaderViewListAdapter(_headers, _footers, adapter) : adapter;
@@ -629,34 +572,16 @@ namespace Android.Widget
         public int Width { get; set; }
         public int Height { get; set; }
         public bool Focusable { get; set; }
-        public bool OutsideTouchable { get; set; }
         public bool IsShowing { get; private set; }
-        public event EventHandler DismissEvent;
         public void SetBackgroundDrawable(Drawable background) { }
         public void ShowAtLocation(View parent, GravityFlags gravity, int x, int y) => Show();
-        public void ShowAsDropDown(View anchor) => Show();
         void Show() { if (IsShowing) return; IsShowing = true; lock (Shown) Shown.Add(this); }
         public void Dismiss()
         {
             if (!IsShowing) return;
             IsShowing = false;
             lock (Shown) Shown.Remove(this);
-            DismissEvent?.Invoke(this, EventArgs.Empty);
         }
-    }
-
-    public enum ToastLength { Short = 0, Long = 1 }
-
-    /// <summary>A short message; Toast.Shown keeps those shown, oldest first.</summary>
-    public class Toast : Java.Lang.Object
-    {
-        static readonly List<string> Texts = new List<string>();
-        readonly string _text;
-        Toast(string text) { _text = text; }
-        public static IReadOnlyList<string> Shown { get { lock (Texts) return Texts.ToList(); } }
-        public static Toast MakeText(Context context, string text, ToastLength duration) => new Toast(text);
-        public static Toast MakeText(Context context, int resId, ToastLength duration) => new Toast(context.Resources.GetString(resId));
-        public void Show() { lock (Texts) Texts.Add(_text); }
     }
 }
 
@@ -675,9 +600,7 @@ namespace Android.Database
     {
         readonly Android.OS.Handler _handler;
         protected ContentObserver(Android.OS.Handler handler) { _handler = handler; }
-        public virtual bool DeliverSelfNotifications() => false;
         public virtual void OnChange(bool selfChange) { }
-        public void DispatchChange(bool selfChange) => Dispatch(selfChange);
         internal void Dispatch(bool selfChange)
         {
             if (_handler == null) OnChange(selfChange);
