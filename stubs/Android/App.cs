@@ -40,11 +40,8 @@ namespace Android.App
         public static Context Context => _current ?? (_current = new Application());
 
         public virtual void OnCreate() { }
-        public virtual void OnLowMemory() { }
         public override Context ApplicationContext => this;
     }
-
-    public enum Result { Canceled = 0, Ok = -1, FirstUser = 1 }
 
     public class Activity : ContextThemeWrapper
     {
@@ -64,9 +61,6 @@ namespace Android.App
         public bool IsFinishing { get; private set; }
         public virtual bool IsDestroyed => State == LifeState.Destroyed;
         public View CurrentFocus => Window.CurrentFocus;
-        public string Title { get; set; }
-        public Result ResultCode { get; private set; }
-        public Intent ResultData { get; private set; }
         public override LayoutInflater LayoutInflater => Window.LayoutInflater;
 
         public virtual void SetContentView(int layoutResID) => Window.SetContentView(layoutResID);
@@ -84,8 +78,6 @@ namespace Android.App
         public virtual void Finish() { if (IsFinishing) return; IsFinishing = true; ActivityHost.Current.Finish(this); }
         public bool MoveTaskToBack(bool nonRoot) => ActivityHost.Current.MoveTaskToBack(this);
         public void OverridePendingTransition(int enterAnim, int exitAnim) { }
-        public void SetResult(Result resultCode) => SetResult(resultCode, null);
-        public void SetResult(Result resultCode, Intent data) { ResultCode = resultCode; ResultData = data; }
         public bool RequestWindowFeature(WindowFeatures featureId) => Window.RequestFeature(featureId);
 
         public virtual void OnBackPressed()
@@ -95,8 +87,6 @@ namespace Android.App
 
         public virtual void OnUserInteraction() { }
         public virtual void OnConfigurationChanged(Configuration newConfig) { }
-        public virtual void OnAttachedToWindow() { }
-        public virtual void OnLowMemory() { }
         public virtual bool DispatchTouchEvent(MotionEvent ev) { OnUserInteraction(); return false; }
 
         protected virtual void OnCreate(Bundle savedInstanceState) { }
@@ -104,22 +94,21 @@ namespace Android.App
         protected virtual void OnStart() { }
         protected virtual void OnRestart() { }
         protected virtual void OnResume() { }
-        protected virtual void OnPostResume() { }
         protected virtual void OnPause() { }
         protected virtual void OnStop() { }
         protected virtual void OnDestroy() { }
         protected virtual void OnSaveInstanceState(Bundle outState) { }
         protected virtual void OnNewIntent(Intent intent) { }
-        protected virtual void OnActivityResult(int requestCode, Result resultCode, Intent data) { }
 
         internal void PerformCreate(Bundle state) { OnCreate(state); State = LifeState.Created; FragmentManager.Dispatch(FragmentManager.Created); }
         internal void PerformStart(bool restart)
         {
             if (restart) OnRestart();
+            FragmentManager.Dispatch(FragmentManager.ViewCreated);
             OnStart(); State = LifeState.Started; FragmentManager.Dispatch(FragmentManager.Started);
         }
         internal void PerformPostCreate(Bundle state) => OnPostCreate(state);
-        internal void PerformResume() { OnResume(); State = LifeState.Resumed; FragmentManager.Dispatch(FragmentManager.Resumed); OnPostResume(); }
+        internal void PerformResume() { OnResume(); State = LifeState.Resumed; FragmentManager.Dispatch(FragmentManager.Resumed); }
         internal void PerformPause() { FragmentManager.Dispatch(FragmentManager.Started); OnPause(); State = LifeState.Paused; }
         internal void PerformStop() { FragmentManager.Dispatch(FragmentManager.ViewCreated); OnStop(); State = LifeState.Stopped; }
         internal void PerformDestroy()

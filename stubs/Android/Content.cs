@@ -17,13 +17,12 @@ using Android.Runtime;
 
 namespace Android.Content
 {
-    public enum FileCreationMode { Private = 0, Append = 32768 }
+    public enum FileCreationMode { Private = 0 }
 
     public abstract class Context : Java.Lang.Object
     {
         public const string AlarmService = "alarm", InputMethodService = "input_method", LayoutInflaterService = "layout_inflater",
-            AccountService = "account", WindowService = "window", ClipboardService = "clipboard",
-            NotificationService = "notification", VibratorService = "vibrator", TelephonyService = "phone";
+            AccountService = "account", WindowService = "window";
 
         static string _dataDirectory;
         static readonly Dictionary<Type, Service> Services = new Dictionary<Type, Service>();
@@ -43,7 +42,6 @@ namespace Android.Content
         public virtual string PackageName => PackageManager.Instance.PackageName;
         public virtual PackageManager PackageManager => PackageManager.Instance;
         public virtual ContentResolver ContentResolver => ContentResolver.Instance;
-        public virtual Looper MainLooper => Looper.MainLooper;
         public virtual Android.Views.LayoutInflater LayoutInflater => Android.Views.LayoutInflater.From(this);
         public virtual Java.IO.File FilesDir => Java.IO.File.Folder(Path.Combine(DataDirectory, "files"));
 
@@ -68,7 +66,6 @@ namespace Android.Content
         public virtual ISharedPreferences GetSharedPreferences(string name, FileCreationMode mode) => SharedPreferences.Get(name);
 
         public virtual void StartActivity(Intent intent) => ActivityHost.Current.StartActivity(this, intent);
-        public void StartActivity(Type type) => StartActivity(new Intent(this, type));
 
         /// <summary>Creates the service on first start (OnCreate), then hands it the intent (OnStartCommand), on the UI loop.</summary>
         public virtual ComponentName StartService(Intent service)
@@ -84,16 +81,6 @@ namespace Android.Content
             });
             return service.Component;
         }
-
-        public virtual bool StopService(Intent service)
-        {
-            var type = service.Component?.Type;
-            Service s;
-            lock (Services) { if (type == null || !Services.TryGetValue(type, out s)) return false; Services.Remove(type); }
-            new Handler().Post(s.OnDestroy);
-            return true;
-        }
-
     }
 
     public class ContextWrapper : Context
@@ -110,27 +97,24 @@ namespace Android.Content
         public ComponentName(Context context, Type type) { Type = type; }
         public Type Type { get; }
         public string ClassName => Type.FullName;
-        public string PackageName => PackageManager.Instance.PackageName;
     }
 
     [Flags]
-    public enum ActivityFlags { NoHistory = 0x40000000, SingleTop = 0x20000000, NewTask = 0x10000000, ClearTop = 0x04000000, ClearTask = 0x8000, ReorderToFront = 0x20000, NoAnimation = 0x10000 }
+    public enum ActivityFlags { NoHistory = 0x40000000, SingleTop = 0x20000000, NewTask = 0x10000000, ClearTop = 0x04000000, ClearTask = 0x8000 }
 
     public class Intent : Java.Lang.Object
     {
         public const string ActionView = "android.intent.action.VIEW", ActionDial = "android.intent.action.DIAL", ActionSend = "android.intent.action.SEND",
-            ActionSendto = "android.intent.action.SENDTO", ActionMain = "android.intent.action.MAIN", ActionChooser = "android.intent.action.CHOOSER",
+            ActionMain = "android.intent.action.MAIN", ActionChooser = "android.intent.action.CHOOSER",
             ExtraText = "android.intent.extra.TEXT", ExtraSubject = "android.intent.extra.SUBJECT", ExtraEmail = "android.intent.extra.EMAIL",
             ExtraCc = "android.intent.extra.CC", ExtraIntent = "android.intent.extra.INTENT", ExtraTitle = "android.intent.extra.TITLE",
-            CategoryLauncher = "android.intent.category.LAUNCHER", CategoryDefault = "android.intent.category.DEFAULT", CategoryBrowsable = "android.intent.category.BROWSABLE";
+            CategoryLauncher = "android.intent.category.LAUNCHER";
 
         Bundle _extras;
 
-        public Intent() { }
         public Intent(string action) { Action = action; }
         public Intent(string action, Android.Net.Uri uri) { Action = action; Data = uri; }
         public Intent(Context packageContext, Type type) { Component = new ComponentName(packageContext, type); }
-        public Intent(Intent o) { Action = o.Action; Data = o.Data; Component = o.Component; Flags = o.Flags; Type = o.Type; if (o._extras != null) _extras = new Bundle(o._extras); }
 
         public string Action { get; set; }
         public Android.Net.Uri Data { get; set; }
@@ -154,14 +138,6 @@ namespace Android.Content
         public static Intent CreateChooser(Intent target, string title) => new Intent(ActionChooser).PutExtra(ExtraIntent, target).PutExtra(ExtraTitle, title);
 
         public override string ToString() => "Intent { " + string.Join(" ", new[] { Action == null ? null : "act=" + Action, Data == null ? null : "dat=" + Data, Type == null ? null : "typ=" + Type, Component == null ? null : "cmp=" + Component.ClassName, _extras == null ? null : "extras=" + _extras }.Where(s => s != null)) + " }";
-    }
-
-    public class IntentFilter : Java.Lang.Object
-    {
-        public IntentFilter() { }
-        public IntentFilter(string action) { AddAction(action); }
-        public IList<string> Actions { get; } = new List<string>();
-        public void AddAction(string action) => Actions.Add(action);
     }
 
     public abstract class BroadcastReceiver : Java.Lang.Object
@@ -324,6 +300,7 @@ namespace Android.Content
         {
             try
             {
+                lock (Syncable) if (!Syncable.Contains(authority)) return;
                 if (_syncService == null)
                 {
                     var type = AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null).ToArray(); } })

@@ -64,7 +64,6 @@ namespace Android.App
         public virtual void OnSaveInstanceState(Bundle outState) { }
         public virtual void OnHiddenChanged(bool hidden) { }
         public virtual void OnConfigurationChanged(Configuration newConfig) { }
-        public virtual void OnLowMemory() { }
 
         internal virtual void CreateView(FragmentManager fm)
         {

@@ -17,13 +17,11 @@ namespace Java.Lang
         protected virtual IntPtr ThresholdClass => IntPtr.Zero;
         protected virtual Type ThresholdType => typeof(Object);
         protected void SetHandle(IntPtr value, JniHandleOwnership transfer) { Handle = value; }
-        public Class Class => Class.FromType(GetType());
         public static T GetObject<T>(IntPtr handle, JniHandleOwnership transfer) where T : class, IJavaObject => null;
         public static T GetObject<T>(IntPtr jnienv, IntPtr handle, JniHandleOwnership transfer) where T : class, IJavaObject => null;
         public void Dispose() { Dispose(true); GC.SuppressFinalize(this); }
         protected virtual void Dispose(bool disposing) { }
         public static implicit operator Object(string value) => value == null ? null : new String(value);
-        public static explicit operator string(Object value) => value?.ToString();
     }
 
     public sealed class String : Object, ICharSequence
@@ -40,9 +38,9 @@ namespace Java.Lang
 
     public sealed class Integer : Object
     {
-        public Integer(int value) { Value = value; }
-        public int Value { get; }
-        public override string ToString() => Value.ToString();
+        readonly int _value;
+        public Integer(int value) { _value = value; }
+        public override string ToString() => _value.ToString();
     }
 
     public sealed class Class : Object
@@ -97,7 +95,6 @@ namespace Java.Lang
         public IntPtr Handle => IntPtr.Zero;
         protected virtual IntPtr ThresholdClass => IntPtr.Zero;
         protected virtual Type ThresholdType => typeof(Throwable);
-        protected void SetHandle(IntPtr value, JniHandleOwnership transfer) { }
         public void Dispose() { }
     }
 
@@ -142,24 +139,11 @@ namespace Java.Lang
         public static void Exit(int status) => Environment.Exit(status);
     }
 
-    public class Thread : Object
-    {
-        public static void Sleep(long millis) => System.Threading.Thread.Sleep((int)millis);
-    }
+    public class Thread : Object { }
 }
 
 namespace Java.Util
 {
-    public sealed class Locale : Java.Lang.Object
-    {
-        readonly System.Globalization.CultureInfo _culture;
-        Locale(System.Globalization.CultureInfo culture) { _culture = culture; }
-        public static Locale Default => new Locale(System.Globalization.CultureInfo.CurrentCulture);
-        public string Language => _culture.TwoLetterISOLanguageName;
-        public string Country => _culture.Name.Contains('-') ? _culture.Name.Substring(_culture.Name.IndexOf('-') + 1) : "";
-        public override string ToString() => _culture.Name.Replace('-', '_');
-    }
-
     public class ArrayList : Java.Lang.Object
     {
         public ArrayList() { }
@@ -179,7 +163,6 @@ namespace Java.Util.Concurrent
         IScheduledFuture ScheduleAtFixedRate(Java.Lang.IRunnable command, long initialDelay, long period, TimeUnit unit);
         void Shutdown();
         IList<Java.Lang.IRunnable> ShutdownNow();
-        bool IsShutdown { get; }
     }
 
     public static class Executors
@@ -204,7 +187,6 @@ namespace Java.Util.Concurrent
             new System.Threading.Thread(Loop) { IsBackground = true, Name = "ScheduledExecutor" }.Start();
         }
 
-        public bool IsShutdown => _shutdown;
 
         static TimeSpan ToSpan(long value, TimeUnit unit) =>
             unit == TimeUnit.Seconds ? TimeSpan.FromSeconds(value) : unit == TimeUnit.Minutes ? TimeSpan.FromMinutes(value) : TimeSpan.FromMilliseconds(value);

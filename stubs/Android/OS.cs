@@ -133,12 +133,8 @@ namespace Android.OS
         public Bundle() { }
         public Bundle(Bundle b) { if (b != null) PutAll(b); }
         public bool IsEmpty => _map.Count == 0;
-        public int Size() => _map.Count;
         public bool ContainsKey(string key) => _map.ContainsKey(key);
-        public void Remove(string key) => _map.Remove(key);
-        public void Clear() => _map.Clear();
         public void PutAll(Bundle b) { foreach (var p in b._map) _map[p.Key] = p.Value; }
-        public Java.Lang.Object Get(string key) => _map.TryGetValue(key, out var v) ? v as Java.Lang.Object ?? (v is string s ? new Java.Lang.String(s) : null) : null;
         internal object GetRaw(string key) => _map.TryGetValue(key, out var v) ? v : null;
         internal void PutRaw(string key, object value) => _map[key] = value;
         T Read<T>(string key, T def) => _map.TryGetValue(key, out var v) && v is T t ? t : def;
@@ -147,8 +143,6 @@ namespace Android.OS
         public string GetString(string key, string defaultValue) => Read(key, defaultValue);
         public void PutInt(string key, int value) => _map[key] = value;
         public int GetInt(string key, int defaultValue = 0) => Read(key, defaultValue);
-        public void PutLong(string key, long value) => _map[key] = value;
-        public long GetLong(string key, long defaultValue = 0) => Read(key, defaultValue);
         public void PutBoolean(string key, bool value) => _map[key] = value;
         public bool GetBoolean(string key, bool defaultValue = false) => Read(key, defaultValue);
         public void PutBundle(string key, Bundle value) => _map[key] = value;
@@ -156,7 +150,7 @@ namespace Android.OS
         public override string ToString() => "Bundle[" + string.Join(", ", _map.Select(p => p.Key + "=" + p.Value)) + "]";
     }
 
-    public enum BuildVersionCodes { IceCreamSandwich = 14, JellyBean = 16, JellyBeanMr1 = 17, JellyBeanMr2 = 18, Kitkat = 19, Lollipop = 21, M = 23, N = 24 }
+    public enum BuildVersionCodes { Kitkat = 19, Lollipop = 21, M = 23 }
 
     public static class Build
     {

@@ -25,8 +25,6 @@ namespace Android.Content.Res
     public class Configuration : Java.Lang.Object
     {
         public Orientation Orientation { get; set; } = Orientation.Portrait;
-        public Java.Util.Locale Locale { get; set; } = Java.Util.Locale.Default;
-        public float FontScale { get; set; } = 1f;
     }
 
     static class ResourceTable

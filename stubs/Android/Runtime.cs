@@ -123,18 +123,18 @@ namespace Android.Runtime
         }
     }
 
-    public class JavaSet<T> : System.Collections.Generic.HashSet<T>
+    public static class JavaSet<T>
     {
         public static System.Collections.Generic.ICollection<T> FromJniHandle(IntPtr handle, JniHandleOwnership transfer) => null;
     }
 
-    public class JavaList<T> : System.Collections.Generic.List<T>
+    public static class JavaList<T>
     {
         public static System.Collections.Generic.IList<T> FromJniHandle(IntPtr handle, JniHandleOwnership transfer) => null;
         public static IntPtr ToLocalJniHandle(System.Collections.Generic.IList<T> items) => IntPtr.Zero;
     }
 
-    public class JavaList : ArrayList
+    public static class JavaList
     {
         public static IList FromJniHandle(IntPtr handle, JniHandleOwnership transfer) => null;
         public static IntPtr ToLocalJniHandle(IList items) => IntPtr.Zero;

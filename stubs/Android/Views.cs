@@ -26,11 +26,11 @@ namespace Android.Views
     public enum GravityFlags { NoGravity = 0, Left = 3, Right = 5, Top = 48, Bottom = 80, CenterHorizontal = 1, CenterVertical = 16, Center = 17, Start = 8388611, End = 8388613, FillHorizontal = 7, FillVertical = 112, Fill = 119 }
 
     public enum LayerType { None = 0, Software = 1, Hardware = 2 }
-    public enum FocusSearchDirection { Backward = 1, Forward = 2, Left = 17, Up = 33, Right = 66, Down = 130 }
-    public enum MotionEventActions { Down = 0, Up = 1, Move = 2, Cancel = 3, Outside = 4, Mask = 255 }
-    public enum WindowFeatures { NoTitle = 1, ActionBar = 8 }
-    [Flags] public enum SoftInput { StateUnspecified = 0, StateHidden = 2, StateAlwaysHidden = 3, StateVisible = 4, StateAlwaysVisible = 5, AdjustResize = 16, AdjustPan = 32, AdjustNothing = 48 }
-    [Flags] public enum WindowManagerFlags { KeepScreenOn = 128, Fullscreen = 1024, ForceNotFullscreen = 2048, Secure = 8192, DimBehind = 2 }
+    public enum FocusSearchDirection { Forward = 2 }
+    public enum MotionEventActions { Down = 0, Up = 1, Move = 2, Cancel = 3 }
+    public enum WindowFeatures { NoTitle = 1 }
+    [Flags] public enum SoftInput { StateUnspecified = 0, StateAlwaysHidden = 3, AdjustResize = 16 }
+    [Flags] public enum WindowManagerFlags { Fullscreen = 1024 }
 
     public interface IViewParent : IJavaObject { }
 
@@ -115,7 +115,7 @@ namespace Android.Views
         protected View(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
         /// <summary>An android: attribute of a layout element, references resolved.</summary>
-        protected internal static string Attr(IAttributeSet attrs, string name)
+        internal static string Attr(IAttributeSet attrs, string name)
         {
             var v = attrs?.GetAttributeValue(XmlAttributeSet.AndroidNamespace, name);
             return v == null ? null : Resources.Instance.Resolve(v);
@@ -183,7 +183,7 @@ namespace Android.Views
         public void SetBackgroundDrawable(Drawable d) => Background = d;
         public void SetLayerType(LayerType layerType, Paint paint) { }
 
-        /// <summary>A tap: OnTouchEvent sees down and up, then the click listeners run.</summary>
+        /// <summary>A tap on the view: its Click handlers and click listener run (none when it is disabled).</summary>
         public virtual bool PerformClick()
         {
             if (!Enabled) return false;
@@ -273,7 +273,6 @@ namespace Android.Views
 
         /// <summary>Nothing moves: the view keeps its state.</summary>
         public void StartAnimation(Android.Views.Animations.Animation animation) { }
-
     }
 
     /// <summary>Drawables drawn over a view.</summary>
@@ -282,7 +281,6 @@ namespace Android.Views
         readonly List<Drawable> _drawables = new List<Drawable>();
         public IReadOnlyList<Drawable> Drawables => _drawables;
         public void Add(Drawable drawable) => _drawables.Add(drawable);
-        public void Remove(Drawable drawable) => _drawables.Remove(drawable);
         public void Clear() => _drawables.Clear();
     }
 
