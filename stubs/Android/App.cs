@@ -33,8 +33,11 @@ namespace Android.App
     {
         static Application _current;
 
-        public Application() { _current = _current ?? this; }
-        public Application(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { _current = _current ?? this; }
+        public Application() { Set(this); }
+        public Application(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { Set(this); }
+
+        /// <summary>The app's own Application class replaces a plain one made before it.</summary>
+        static void Set(Application app) { if (_current == null || _current.GetType() == typeof(Application)) _current = app; }
 
         /// <summary>The running application; a plain one when the app declares none.</summary>
         public static Context Context => _current ?? (_current = new Application());

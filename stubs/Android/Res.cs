@@ -130,11 +130,10 @@ namespace Android.Content.Res
             return entry;
         }
 
-        XElement Value(int id, params string[] kinds)
+        XElement Value(int id)
         {
             var (kind, name) = Entry(id);
-            foreach (var k in kinds.Prepend(kind))
-                if (Values.TryGetValue((k, name), out var e)) return e;
+            if (Values.TryGetValue((kind, name), out var e)) return e;
             throw new NotFoundException(kind + "/" + name + " is in no file of " + System.IO.Path.Combine(Folder, "values"));
         }
 
@@ -164,12 +163,10 @@ namespace Android.Content.Res
         }
 
         public string GetString(int id) => Text(Value(id).Value);
-        public Java.Lang.ICharSequence GetText(int id) => new Java.Lang.String(GetString(id));
-        public string[] GetStringArray(int id) => Value(id, "array").Elements("item").Select(i => Text(i.Value)).ToArray();
+        public string[] GetStringArray(int id) => Value(id).Elements("item").Select(i => Text(i.Value)).ToArray();
         public int GetInteger(int id) => int.Parse(Resolve(Value(id).Value).Trim(), CultureInfo.InvariantCulture);
         public bool GetBoolean(int id) => bool.Parse(Resolve(Value(id).Value).Trim());
         public Color GetColor(int id) => new Color(ParseColor(Resolve(Value(id).Value)));
-        public Color GetColor(int id, Theme theme) => GetColor(id);
         public float GetDimension(int id) => ParseDimension(Resolve(Value(id).Value));
         public int GetDimensionPixelSize(int id) => (int)Math.Round(GetDimension(id));
 
@@ -182,7 +179,6 @@ namespace Android.Content.Res
             if (File.Exists(file) && XDocument.Load(file).Root.Name.LocalName == "animation-list") return new AnimationDrawable { ResourceName = name };
             return new BitmapDrawable(this, Bitmap.CreateBitmap(1, 1, Bitmap.Config.Argb8888)) { ResourceName = name };
         }
-        public Drawable GetDrawable(int id, Theme theme) => GetDrawable(id);
 
         public int GetIdentifier(string name, string defType, string defPackage)
         {
@@ -191,7 +187,7 @@ namespace Android.Content.Res
         }
         public string GetResourceEntryName(int id) => Entry(id).Name;
 
-        /// <summary>The layout file of a layout id, or null when it does not exist.</summary>
+        /// <summary>The root element of a layout id's file, Resources/layout/NAME.xml.</summary>
         internal XElement GetLayout(int id)
         {
             var (kind, name) = Entry(id);
@@ -212,21 +208,13 @@ namespace Android.Content.Res
 
         internal float ParseDimension(string s)
         {
-            var m = Regex.Match(s.Trim(), @"^(-?[\d.]+)\s*(dp|dip|sp|px|pt|in|mm)?$");
+            var m = Regex.Match(s.Trim(), @"^(-?[\d.]+)\s*(dp|dip|sp|px)?$");
             if (!m.Success) throw new NotFoundException("Not a dimension: " + s);
             var v = float.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture);
-            switch (m.Groups[2].Value)
-            {
-                case "dp": case "dip": return v * DisplayMetrics.Density;
-                case "sp": return v * DisplayMetrics.ScaledDensity;
-                case "pt": return v * DisplayMetrics.Xdpi / 72f;
-                case "in": return v * DisplayMetrics.Xdpi;
-                case "mm": return v * DisplayMetrics.Xdpi / 25.4f;
-                default: return v;
-            }
+            var unit = m.Groups[2].Value;
+            return unit == "dp" || unit == "dip" ? v * DisplayMetrics.Density : unit == "sp" ? v * DisplayMetrics.ScaledDensity : v;
         }
 
-        public class Theme : Java.Lang.Object { }
     }
 
     /// <summary>The values of a view's XML attributes for a styleable's attribute ids.</summary>

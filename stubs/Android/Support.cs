@@ -271,8 +271,6 @@ namespace Android.Support.V7.Widget
         public void AddOnItemTouchListener(IOnItemTouchListener listener) => _touchListeners.Add(listener);
         public void RemoveOnItemTouchListener(IOnItemTouchListener listener) => _touchListeners.Remove(listener);
         public new virtual int ComputeVerticalScrollOffset() => 0;
-        public ViewHolder FindViewHolderForAdapterPosition(int position) => position >= 0 && position < _holders.Count ? _holders[position] : null;
-        public ViewHolder GetChildViewHolder(Android.Views.View child) => _holders.FirstOrDefault(h => h.ItemView == child);
 
         /// <summary>Scrolls to an item: the listeners see the scroll, the layout manager the first visible item.</summary>
         public virtual void ScrollToPosition(int position)

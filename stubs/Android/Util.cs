@@ -65,26 +65,15 @@ namespace Android.Util
     {
         public float Density { get; set; } = 1f;
         public float ScaledDensity { get; set; } = 1f;
-        public float Xdpi { get; set; } = 160f;
         public int WidthPixels { get; set; } = 480;
         public int HeightPixels { get; set; } = 800;
     }
 
-    public enum ComplexUnitType { Px = 0, Dip = 1, Sp = 2, Pt = 3, In = 4, Mm = 5 }
+    public enum ComplexUnitType { Px = 0, Dip = 1, Sp = 2 }
 
     public class TypedValue : Java.Lang.Object
     {
-        public static float ApplyDimension(ComplexUnitType unit, float value, DisplayMetrics metrics)
-        {
-            switch (unit)
-            {
-                case ComplexUnitType.Dip: return value * metrics.Density;
-                case ComplexUnitType.Sp: return value * metrics.ScaledDensity;
-                case ComplexUnitType.Pt: return value * metrics.Xdpi / 72f;
-                case ComplexUnitType.In: return value * metrics.Xdpi;
-                case ComplexUnitType.Mm: return value * metrics.Xdpi / 25.4f;
-                default: return value;
-            }
-        }
+        public static float ApplyDimension(ComplexUnitType unit, float value, DisplayMetrics metrics) =>
+            unit == ComplexUnitType.Dip ? value * metrics.Density : unit == ComplexUnitType.Sp ? value * metrics.ScaledDensity : value;
     }
 }
