@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using Apps.Core.Infrastructure;
 using Apps.Core.Infrastructure.Mvvm;
-using Global.Core.Domains.Translations.Extensions;
 using System.Threading.Tasks;
 using Cirrious.MvvmCross.ViewModels;
 using Cirrious.CrossCore;

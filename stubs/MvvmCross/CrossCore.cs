@@ -371,6 +371,18 @@ namespace Cirrious.CrossCore.Core
         }
     }
 
+    public static class MvxDisposableExtensions
+    {
+        /// <summary>
+        /// Disposes the object when it is disposable; anything else, null included, is left.
+        /// </summary>
+        public static void DisposeIfDisposable(this object thing)
+        {
+            var disposable = thing as IDisposable;
+            if (disposable != null) disposable.Dispose();
+        }
+    }
+
     public class MvxValueEventArgs<T> : EventArgs
     {
         public MvxValueEventArgs(T value) { Value = value; }

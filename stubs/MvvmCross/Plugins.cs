@@ -1,6 +1,6 @@
 // Stand-in for MvvmCross 3's plugins: File (IMvxFileStore on the local disk), Json (IMvxJsonConverter on
-// Newtonsoft), and the Email, WebBrowser, PictureChooser and DownloadCache interfaces that the platform
-// part implements.
+// Newtonsoft), and the Email (with its loader), WebBrowser, PictureChooser and DownloadCache interfaces
+// that the platform part implements.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -122,6 +122,21 @@ namespace MvvmCross.Plugins.Email
     public interface IMvxComposeEmailTask
     {
         void ComposeEmail(string to, string cc = null, string subject = null, string body = null, bool isHtml = false, string dialogTitle = null);
+    }
+
+    /// <summary>
+    /// The plugin's loader. The platform part registers its IMvxComposeEmailTask when it starts;
+    /// loading checks that it is there.
+    /// </summary>
+    public class PluginLoader
+    {
+        public static readonly PluginLoader Instance = new PluginLoader();
+
+        public void EnsureLoaded()
+        {
+            if (!Cirrious.CrossCore.Mvx.CanResolve<IMvxComposeEmailTask>())
+                throw new Cirrious.CrossCore.Exceptions.MvxException("The platform registered no IMvxComposeEmailTask");
+        }
     }
 }
 

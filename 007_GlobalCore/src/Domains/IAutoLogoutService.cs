@@ -1,7 +1,5 @@
 using System.Diagnostics.CodeAnalysis;
 using System.Threading.Tasks;
-using Phone.Core.Infrastructure.Extensions;
-using Phone.Core.Infrastructure.Logging;
 using Global.Core.Domains.Auth;
 using MvvmCross.Plugins.Messenger;
 

@@ -1,7 +1,4 @@
 using Global.Core.Domains.Language;
-using Global.Core.ExtCultures;
-using Sport.KeyValues;
-using Phone.Core.Infrastructure.Language;
 
 namespace Global.Core.Domains
 {

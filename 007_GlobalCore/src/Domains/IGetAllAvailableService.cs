@@ -2,7 +2,6 @@ using System.Net.Http;
 using System.Threading;
 using System.Threading.Tasks;
 using Global.Core.WebApi;
-using Phone.Core.Infrastructure.Cache.Infrastructure;
 
 namespace Global.Core.Domains
 {

@@ -1,7 +1,5 @@
 using System.Threading;
 using System.Threading.Tasks;
-using Global.Core.WebApi;
-using Phone.Core.Infrastructure.Cache.Infrastructure;
 
 namespace Global.Core.Domains
 {

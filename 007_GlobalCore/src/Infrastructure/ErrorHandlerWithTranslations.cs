@@ -123,7 +123,7 @@ namespace Global.Core.Infrastructure
 			}
 			catch (Exception exception)
 			{
-				Logger.LogError(exception, shouldNotLogToRemote: false);
+				Logger.LogError(exception);
 			}
 
 			return false;

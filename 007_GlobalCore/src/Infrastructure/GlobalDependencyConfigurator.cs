@@ -6,7 +6,6 @@ using Apps.Core.Trace;
 using Apps.Core.WebApi;
 using Cirrious.CrossCore;
 using Cirrious.CrossCore.Platform;
-using Cirrious.MvvmCross.Binding.Combiners;
 using Cirrious.MvvmCross.Binding.Parse;
 using Cirrious.MvvmCross.Binding.Parse.Binding.Lang;
 using Cirrious.MvvmCross.Localization;
@@ -41,7 +40,6 @@ using Global.Core.Infrastructure.StateMachine;
 using Plugin.Settings;
 using Plugin.Settings.Abstractions;
 using System;
-using Cirrious.MvvmCross.Binding.Binders;
 
 namespace Global.Core.Infrastructure
 {
@@ -187,10 +185,6 @@ namespace Global.Core.Infrastructure
 
             //Ui part
             Mvx.LazyConstructAndRegisterSingleton<IMessageBoxButtonExtractor, MessageBoxButtonExtractor>();
-
-            // Registered under its concrete type, so it must be resolved as
-            // SideMenuConfigurationBootstrapper rather than through an interface.
-            Mvx.LazyConstructAndRegisterSingleton<SideMenuConfigurationBootstrapper, SideMenuConfigurationBootstrapper>();
 
             Mvx.LazyConstructAndRegisterSingleton<IPrerequisiteChecker, PrerequisiteChecker>();
 

@@ -1,4 +1,3 @@
-using Apps.Core.Infrastructure.Tracking;
 using Cirrious.CrossCore;
 using Global.Core.Domains.Auth;
 using Global.Core.Domains.Auth;

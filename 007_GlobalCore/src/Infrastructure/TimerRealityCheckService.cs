@@ -138,8 +138,8 @@ namespace Global.Core.Infrastructure
 
             await
                 legalService.GetRealityCheckTransactionsAsync(cancellationToken: System.Threading.CancellationToken.None,
-                    mvtId: userRealityCheck.LastMvtId,
-                    dateFrom: userRealityCheck.LastLoginDate.GetValueOrDefault());
+                    lastMvtId: userRealityCheck.LastMvtId,
+                    lastLoginDate: userRealityCheck.LastLoginDate.GetValueOrDefault());
         }
 
     }

@@ -1,5 +1,4 @@
 using Apps.Core.Infrastructure.Mvvm;
-using Global.Domains.Payment.Enumerations;
 using System;
 
 namespace Global.Core.Translation

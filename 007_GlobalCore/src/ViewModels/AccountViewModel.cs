@@ -6,22 +6,20 @@ using Apps.Core.Infrastructure.Commands;
 using Apps.Core.Infrastructure.Configuration;
 using Apps.Core.Infrastructure.Mvvm;
 using Apps.Core.Infrastructure.Ui;
-using Global.Common;
 using Global.Core.Domains.Account.Account;
 using Global.Core.Domains.Account.Documents;
 using Global.Core.Domains.Auth;
 using Global.Core.Events;
 using Global.Core.Helpers;
 using Global.Core.Infrastructure.StateMachine;
+using Command = Apps.Core.Infrastructure.Commands.Command;
 using Global.Core.Infrastructure.Ui;
 using Global.Core.Translation;
 using Global.Core.ViewModels.Documents;
 using MvvmCross.Plugins.Messenger;
 using System.Threading.Tasks;
-using Apps.Core.Extensions;
 using Cirrious.CrossCore.Core;
 using Cirrious.MvvmCross.ViewModels;
-using Global.Common.Extensions;
 using Global.Core.Domains.Account.Documents.Model;
 using Global.Core.Domains.Translations;
 
@@ -88,16 +86,16 @@ namespace Global.Core.ViewModels
         }
 
         /// <summary>
-        /// Treats the Ar, Fr and Be channels as one group.
+        /// Treats the French channels (site, mobile site, Android app) as one group.
         /// </summary>
         bool IsFr
         {
             get
             {
-                var channelId = _configurationService.GetApplicationConfiguration().ChannelId;
-                return channelId == ChannelId.Ar
-                       || channelId == ChannelId.Fr
-                       || channelId == ChannelId.Be;
+                var channelId = _configurationService.GetApplicationConfiguration().ChannelId.GetApplicationId();
+                return channelId == ChannelId.EvsavelFr
+                       || channelId == ChannelId.EvsavelFrMobile
+                       || channelId == ChannelId.EvsavelFrAndroidApp;
             }
         }
 

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Threading.Tasks;
-using Apps.Core.Domain.Interfaces.Security;
 using Apps.Core.Events;
 using Apps.Core.Infrastructure;
 using Apps.Core.Infrastructure.Commands;
@@ -14,11 +13,9 @@ using Apps.Core.Infrastructure.Ui;
 using Apps.Core.Tasks;
 using Global.Core.Domains.Account;
 using Cirrious.MvvmCross.ViewModels;
-using Apps.Core.Domain.Interfaces.Security.Entities;
 using Global.Core.Domains.Account.Documents;
 using Global.Core.Domains.Account.Documents.Model;
 using Global.Core.Domains.Translations;
-using Global.Core.Extensions;
 using Global.Core.Infrastructure.Ui.Html;
 using Global.Core.ViewModels.Documents;
 using MvvmCross.Plugins.Messenger;
@@ -57,6 +54,28 @@ namespace Global.Core.ViewModels
         private MvxSubscriptionToken _documentsSendCancelMessageToken;
         private MvxSubscriptionToken _documentsBackToHomeRequested;
         private bool _wasCanceled;
+
+        public DocumentsSendViewModel(IDocumentService documentService, IMessenger messenger, IMessageBoxService dialogService, IMvxCombinedPictureChooserTask pictureChooser, IDocumentsProvider documentsProvider, ITranslationService translationService, IHyperTextService hyperTextService, IPermissionService permissionService)
+        {
+            ShellCustomization = new ShellCustomization(false, false, true);
+            DocumentService = documentService;
+            _messenger = messenger;
+            _dialogService = dialogService;
+            _pictureChooser = pictureChooser;
+            _documentsProvider = documentsProvider;
+            _translationService = translationService;
+            HyperTextService = hyperTextService;
+            _permissionService = permissionService;
+
+            SelectDocumentCommand = new AsyncCommand<DocumentsSendModel>(ExecuteSelectDocument, CanExecuteSelectDocument);
+            SendDocumentsCommand = new AsyncCommand(SendDocumentsAsync, () => !IsBusy);
+            ShowHelpCommand = new Command(ShowHelp);
+            OpenMailtoFrDocumentHelp2Command = new Command(MailtoFrDocumentHelp2Command);
+            OpenMailtoItSupportCommand = new Command(MailtoItSupportCommand);
+            _validationMessageToken = messenger.Subscribe<DocumentValidationResultMessage>(Handle);
+            _documentsSendCancelMessageToken = messenger.Subscribe<DocumentsSendCancelMessage>(Handle);
+            _documentsBackToHomeRequested = messenger.AsyncSubscribeOnMainThread<BackToHomeRequested>(Handle);
+        }
 
         public DocumentsSendModel SelectedDocument
         {
@@ -365,7 +384,7 @@ namespace Global.Core.ViewModels
                     // Reset on each run so that a cancel from an earlier send is not reported
                     // again.
                     _wasCanceled = false;
-                    var result = await this.ExecuteAsync(SendDocumentsInternalAsync, handleCancellation: true);
+                    var result = await this.ExecuteAsync(SendDocumentsInternalAsync);
                     // A null result is treated as a failed run, and every validated document is
                     // reported as failed.
                     if (result == null)

@@ -1,6 +1,5 @@
 using Cirrious.MvvmCross.ViewModels;
 using Global.Core.Events;
-using Apps.Core.Domain.Interfaces;
 using Apps.Core.Infrastructure;
 using Apps.Core.Infrastructure.Mvvm;
 using MvvmCross.Plugins.Messenger;

@@ -2,10 +2,6 @@ using Apps.Core.Infrastructure.Mvvm;
 using Global.Core.Infrastructure.Ui;
 using System;
 using System.Collections.Generic;
-using Global.Core.ViewModels.Openbet;
-using Global.Core.ViewModels.Openbet.Me;
-using Global.Core.ViewModels.Sports;
-using Global.Core.ViewModels.Sports.Sport.Football;
 using Global.Core.ViewModels.Auth;
 using Apps.Core.WebApi;
 namespace Global.Core.ViewModels

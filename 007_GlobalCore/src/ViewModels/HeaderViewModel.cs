@@ -15,7 +15,6 @@ using System;
 using System.Threading.Tasks;
 using System.Windows.Input;
 
-using Apps.Core.Infrastructure.Book;
 
 namespace Global.Core.ViewModels
 {

@@ -1,5 +1,4 @@
 using Apps.Core.Infrastructure.Mvvm;
-using Apps.Core.Presentation.Operators.Mvvm;
 using Cirrious.MvvmCross.ViewModels;
 using System.Collections.ObjectModel;
 using System.Windows.Input;

@@ -1,4 +1,3 @@
-using Apps.Core.Coding.Tasks;
 using System.Threading.Tasks;
 
 namespace Global.Core.ViewModels

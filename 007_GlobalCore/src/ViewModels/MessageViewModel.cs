@@ -17,7 +17,7 @@ namespace Global.Core.ViewModels
             : base(tokenService, usercontext, authService, configurationService, affiliationService, translationService)
         {
             // Back button and hamburger are hidden on this page.
-            ShellCustomization = new ShellCustomization(back: false, hamburger: false);
+            ShellCustomization = new ShellCustomization(hideBack: true);
         }
 
         public void Init(NavigationArgs navigationArgs)

@@ -10,6 +10,7 @@ namespace Global.Core.ViewModels
     using Domains.Auth.Pt;
     using Domains.Translations;
     using Infrastructure.StateMachine;
+    using Command = Apps.Core.Infrastructure.Commands.Command;
     using Infrastructure.Ui;
 
     /// <summary>

@@ -22,7 +22,7 @@ namespace Global.Core.ViewModels
             SetTargetUrl("sso/appRegisterStep1");
             // This is a lambda, so Authenticated is read each time the shell asks, not once at
             // construction.
-            ShellCustomization = new ShellCustomization(hamburger: false, buttonbar: true, txtUsername: () => UserContext.Authenticated);
+            ShellCustomization = new ShellCustomization(hasDeferredConfiguration: () => UserContext.Authenticated);
         }
     }
 }

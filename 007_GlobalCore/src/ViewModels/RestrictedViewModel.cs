@@ -20,8 +20,8 @@ namespace Global.Core.ViewModels
         public RestrictedViewModel(ILegalService legalService)
         {
             this._legalService = legalService;
-            // Back is turned off here, and refresh stays on.
-            ShellCustomization = new ShellCustomization(notificationManager: false, back: false, refresh: true);
+            // Back is turned off here.
+            ShellCustomization = new ShellCustomization(hideBack: true);
             RecheckCommand = new AsyncCommand(this.Recheck);
         }
 

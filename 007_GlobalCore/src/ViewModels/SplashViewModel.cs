@@ -24,7 +24,7 @@ namespace Global.Core.ViewModels
 
             // Only on iOS does this view model show the main view. If the readiness check throws,
             // nothing is shown.
-            if (Apps.Core.Infrastructure.Platforms.Platform.Device == Apps.Core.Infrastructure.Platforms.Device.Ios)
+            if (Apps.Core.Infrastructure.Platforms.Platform.Device == Apps.Core.Infrastructure.Platforms.Device.Touch)
             {
                 this.ShowViewModel(_mainViewModelProvider.MainViewModelType);
             }

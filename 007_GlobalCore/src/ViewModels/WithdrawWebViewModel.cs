@@ -20,8 +20,8 @@ namespace Global.Core.ViewModels
             : base(tokenService, usercontext, authService, configurationService, affiliationService, translationService)
         {
             SetTargetUrl("sso/payments/withdraw");
-            // Back stays on here, unlike the message page. The notification manager is hidden.
-            ShellCustomization = new ShellCustomization(notificationManager: false, back: true);
+            // Back stays on here, unlike the message page.
+            ShellCustomization = new ShellCustomization();
         }
     }
 }

@@ -40,6 +40,7 @@ namespace Apps.Core.Infrastructure.Mvvm
         protected IMessenger Messenger
         {
             get { return _messenger ?? (_messenger = Mvx.Resolve<IMessenger>()); }
+            set { _messenger = value; }
         }
 
         protected IErrorHandler ErrorHandler

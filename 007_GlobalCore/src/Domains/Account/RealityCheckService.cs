@@ -4,7 +4,6 @@ using Global.Core.Domains.Auth;
 using Global.Core.Domains.Legal;
 using Global.Core.Domains.Translations;
 using Global.Core.Helpers;
-using Sport.Common.Helpers;
 using Apps.Core.Infrastructure;
 
 namespace Global.Core.Domains.Account

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using Apps.Core.Cache;
 using Apps.Core.WebApi; 
 using Global.Core.Infrastructure.WebApi;
 

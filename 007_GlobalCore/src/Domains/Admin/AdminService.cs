@@ -18,8 +18,8 @@ namespace Global.Core.Domains.Admin
 
         public Task<bool> ForceIpAsync(string ip, CancellationToken cancellationToken)
         {
-            // Sends {"ip": value} without UTF-8 flagging and returns the server's boolean.
-            return _globalClientFactory.Create().PostAsync<bool>("admin/forceip", new { ip }, cancellationToken ,isUtf8:false);
+            // Sends {"ip": value} and returns the server's boolean.
+            return _globalClientFactory.Create().PostAsync<bool>("admin/forceip", new { ip }, cancellationToken);
         }
 
         public Task<ApiContext> GetContext(CancellationToken cancellationToken)

@@ -1,7 +1,6 @@
 using System.Threading;
 using System.Threading.Tasks;
 using Global.Core.Infrastructure.WebApi;
-using Global.Core.WebApi;
 
 namespace Global.Core.Domains.Admin
 {

@@ -1,21 +1,13 @@
 using System;
-using Apps.Core.Exceptions;
 using Apps.Core.Infrastructure;
-using Apps.Core.Localization;
-using Apps.Core.MvvmCross.Extensions;
-using Apps.Core.Navigation;
 using Apps.Core.Tasks;
 using Apps.Core.WebApi;
 using Global.Core.Events;
 using Global.Core.Infrastructure.WebApi;
 using System.Threading.Tasks;
 using System.Threading;
-using Global.Core.Configuration;
 using Global.Core.Domains.Auth.Recap;
 using MvvmCross.Plugins.Messenger;
-using Sport.Common.Localisation;
-using ApiException = Apps.Core.WebApi.ApiException;
-using ExceptionExtensions = Apps.Core.Infrastructure.ExceptionExtensions;
 using Global.Core.Domains.Language;
 
 namespace Global.Core.Domains.Auth
@@ -221,7 +213,7 @@ namespace Global.Core.Domains.Auth
             var loginTask = LoginAsync(myuserModel, await userInfoTask, CancellationToken.None);
 
             // Waits for both tasks under the helper's timeout.
-            await _asyncHelper.WhenAllWithTimeoutAsync(storeCredentialsTask, loginTask);
+            await _asyncHelper.WhenAllWithTimeoutAsync(new[] { storeCredentialsTask, loginTask });
 
             return myuserModel;
         }
@@ -235,7 +227,7 @@ namespace Global.Core.Domains.Auth
             var storeCredentialsTask = StoreCredentialsAsync(usermodel.Username, string.Empty);
             var loginTask = LoginAsync(usermodel, await userInfoTask, CancellationToken.None);
 
-            await _asyncHelper.WhenAllWithTimeoutAsync(storeCredentialsTask, loginTask);
+            await _asyncHelper.WhenAllWithTimeoutAsync(new[] { storeCredentialsTask, loginTask });
         }
         public virtual async Task LogoutAsync(CancellationToken cancellationToken)
         {

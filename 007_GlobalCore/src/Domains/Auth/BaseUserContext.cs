@@ -1,5 +1,4 @@
 using Apps.Core;
-using Apps.Core.Domains.Language;
 using Apps.Core.Helpers;
 using Apps.Core.Infrastructure;
 using Apps.Core.WebApi;
@@ -11,7 +10,6 @@ using Global.Core.Infrastructure.WebApi;
 using MvvmCross.Plugins.Messenger;
 using System;
 using System.Threading.Tasks;
-using Apps.Core.Infrastructure.WebApi;
 
 namespace Global.Core.Domains.Auth
 {

@@ -158,7 +158,7 @@ namespace Global.Core.Domains.Auth
                         break;
 
                     message = "Félicitations, votre compte a été validé.";
-                    type = SnackbarMessageType.Information;
+                    type = SnackbarMessageType.Info;
                     ok = null;
                     callback = null;
 
@@ -171,7 +171,7 @@ namespace Global.Core.Domains.Auth
                     if (documents.FrNumberOfDaysSinceActivationCodeSent < 8)
                     {
                         message = "Vos documents ont été validés. Un code d'activation vous a été envoyé par courrier.";
-                        type = SnackbarMessageType.Information;
+                        type = SnackbarMessageType.Info;
                         ok = null;
                         callback = null;
                         break;

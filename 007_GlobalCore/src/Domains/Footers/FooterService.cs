@@ -21,9 +21,9 @@ namespace Global.Core.Domains.Footers
 		/// through forceRefresh.
 		/// </summary>
 		public static readonly HttpRequestDescriptor FooterDescriptor =
-			new HttpRequestDescriptor(url: "footer/elements",
-				cacheAge: ExtensionTimeConverter.DaysToMilliSeconds(7),
-				resultType: typeof (List<LanguageModel>));
+			new HttpRequestDescriptor(relativeUri: "footer/elements",
+				cacheDurationInMilliSeconds: ExtensionTimeConverter.DaysToMilliSeconds(7),
+				responseType: typeof (List<LanguageModel>));
 
 		private MvxSubscriptionToken _tkLogin;
 		private MvxSubscriptionToken _tkLogout;

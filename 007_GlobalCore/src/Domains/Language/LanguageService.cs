@@ -102,7 +102,7 @@ namespace Global.Core.Domains.Language {
 
         private Task UpdateUserLanguageAsync(LanguageModel language, CancellationToken cancellationToken) {
             return _globalClientFactory.Create()
-                .PostAsync("language/" + language.SiteCode, cancellationToken, initialLoad: true);
+                .PostAsync("language/" + language.SiteCode, cancellationToken);
         }
 
         public void Dispose() {

@@ -84,6 +84,7 @@ namespace Global.Core.Domains.Legal
 		RejectedPopup,
 		DepositPage,
 		UniverseCasinoRestricted,
-		BannedPlayerPopup
+		BannedPlayerPopup,
+		UserRegulationFailed
 	}
 }

@@ -21,14 +21,14 @@ namespace Global.Core.Domains.Legal
 		/// is pending, checks within that window reuse it.
 		/// </summary>
 		private static readonly HttpRequestDescriptor UniverseIsRestrictedDescriptor =
-			new HttpRequestDescriptor(url: "universe/isrestricted",
-										cacheAge: ExtensionTimeConverter.SecondsToMilliSeconds(15),
-										resultType: typeof(bool));
+			new HttpRequestDescriptor(relativeUri: "universe/isrestricted",
+										cacheDurationInMilliSeconds: ExtensionTimeConverter.SecondsToMilliSeconds(15),
+										responseType: typeof(bool));
 
 		private static readonly HttpRequestDescriptor LegalRedirectionDescriptor =
-			new HttpRequestDescriptor(url: "legal/redirection",
-										cacheAge: ExtensionTimeConverter.SecondsToMilliSeconds(15),
-										resultType: typeof(RedirectionResult));
+			new HttpRequestDescriptor(relativeUri: "legal/redirection",
+										cacheDurationInMilliSeconds: ExtensionTimeConverter.SecondsToMilliSeconds(15),
+										responseType: typeof(RedirectionResult));
 
 		private MvxSubscriptionToken _loggedInToken;
 		private MvxSubscriptionToken _loggedOutToken;
@@ -80,9 +80,9 @@ namespace Global.Core.Domains.Legal
 		public async Task<UserWinningsAndLossesRealityCheck> GetRealityCheckTransactionsAsync(CancellationToken cancellationToken, long lastMvtId, DateTime lastLoginDate)
 		{
 			var _realityCheckTransactionsDescriptor =
-				new HttpRequestDescriptor(url: $"accountRegulation/realityCheckTransactions?lastMvt={lastMvtId}&lastLogin={lastLoginDate.ToString("yyyy-MM-dd HH:mm:ss")}",
-											cacheAge: ExtensionTimeConverter.SecondsToMilliSeconds(30),
-											resultType: typeof(UserWinningsAndLossesRealityCheck));
+				new HttpRequestDescriptor(relativeUri: $"accountRegulation/realityCheckTransactions?lastMvt={lastMvtId}&lastLogin={lastLoginDate.ToString("yyyy-MM-dd HH:mm:ss")}",
+											cacheDurationInMilliSeconds: ExtensionTimeConverter.SecondsToMilliSeconds(30),
+											responseType: typeof(UserWinningsAndLossesRealityCheck));
 			var client = _clientFactory.CreateCacheClient();
 			return await client.GetAsync<UserWinningsAndLossesRealityCheck>(_realityCheckTransactionsDescriptor, cancellationToken);
 		}

@@ -1,4 +1,5 @@
 using Global.Core.Domains.Auth;
+using Global.Core.Domains.Auth.Base;
 
 namespace Global.Core.Domains.Legal
 {

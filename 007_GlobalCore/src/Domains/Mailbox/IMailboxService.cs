@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
-using Global.Core.Domains.Mailbox.Api.Responses;
 using Global.Core.Domains.Mailbox.Models;
 
 namespace Global.Core.Domains.Mailbox

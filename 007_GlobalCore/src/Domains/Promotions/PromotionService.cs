@@ -12,7 +12,7 @@ namespace Global.Core.Domains.Promotions
         /// <summary>
         /// Shared by all calls. A 20-minute timeout equals 1,200,000 ms.
         /// </summary>
-        private static readonly HttpRequestDescriptor PromotionsDescriptor = new HttpRequestDescriptor(relativeUrl: "promotion/all", timeout: 20.MinutesToMilliSeconds(), bodyType: typeof(List<Promotion>));
+        private static readonly HttpRequestDescriptor PromotionsDescriptor = new HttpRequestDescriptor(relativeUri: "promotion/all", cacheDurationInMilliSeconds: 20.MinutesToMilliSeconds(), responseType: typeof(List<Promotion>));
 
         private readonly IGlobalClientFactory _globalClientFactory;
 
@@ -27,7 +27,7 @@ namespace Global.Core.Domains.Promotions
         /// </summary>
         public Task<List<Promotion>> GetAsync(CancellationToken cancellationToken)
         {
-            return _globalClientFactory.CreateCacheClient().GetAsync<List<Promotion>>(PromotionsDescriptor, cancellationToken, doNotUseCacheOnFail: false);
+            return _globalClientFactory.CreateCacheClient().GetAsync<List<Promotion>>(PromotionsDescriptor, cancellationToken);
         }
     }
 }

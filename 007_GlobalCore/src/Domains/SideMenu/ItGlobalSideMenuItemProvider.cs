@@ -7,7 +7,6 @@ using Apps.Core.Infrastructure.Configuration;
 using Apps.Core.Tasks;
 using Global.Core.Domains.Mailbox;
 using Global.Core.Events;
-using Global.Core.Tasks;
 using MvvmCross.Plugins.Messenger;
 
 

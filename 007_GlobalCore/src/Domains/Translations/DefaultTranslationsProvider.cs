@@ -37,19 +37,19 @@ namespace Global.Core.Domains.Translations
         {
             try
             {
-                switch (_configurationService.GetApplicationConfiguration().ChannelId)
+                switch (_configurationService.GetApplicationConfiguration().ChannelId.GetApplicationId())
                 {
-                    case ChannelId.Fr_FR:
-                    case ChannelId.Bjk_FR:
-                    case ChannelId.Wbf_FR:
+                    case ChannelId.EvsavelFr:
+                    case ChannelId.EvsavelFrMobile:
+                    case ChannelId.EvsavelFrAndroidApp:
                         return new FrDefaultTranslations(_configurationService);
-                    case ChannelId.Iteapot_IT:
-                    case ChannelId.Il_IT:
-                    case ChannelId.Ws_IT:
+                    case ChannelId.EvsavelIt:
+                    case ChannelId.EvsavelItMobile:
+                    case ChannelId.EvsavelItAndroidApp:
                         return new ItDefaultTranslations(_configurationService);
-                    case ChannelId.PPWP_PT:
-                    case ChannelId.Br_PT:
-                    case ChannelId.Srb_PT:
+                    case ChannelId.EvsavelPt:
+                    case ChannelId.EvsavelPtMobile:
+                    case ChannelId.EvsavelPtAndroidApp:
                         return new PtDefaultTranslations(_configurationService);
                     default:
                         return Choose(lang);

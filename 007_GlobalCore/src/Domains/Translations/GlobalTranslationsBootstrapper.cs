@@ -34,7 +34,7 @@ namespace Global.Core.Domains.Translations
 
         public override void Initialize()
         {
-            ConfigureUniverse(Universes.Default, GetTranslations, GlobalTranslationsDescriptor);
+            ConfigureUniverse(Universes.@global, GetTranslations, GlobalTranslationsDescriptor);
         }
 
         protected override async Task<TranslationsDictionary> GetTranslations(bool forceRefresh, CancellationToken cancellationToken)

@@ -41,12 +41,12 @@ namespace Global.Core.Infrastructure.ApplicationState
 		private static readonly Dictionary<StateTransition, State> Transitions = new Dictionary<StateTransition, State>
 		{
 			{ new StateTransition(State.Default, Command.LoginUser), State.UserLoggedIn },
-			{ new StateTransition(State.Default, Command.CloseApp), State.AppClosed },
+			{ new StateTransition(State.Default, Command.CloseApp), State.AppClosedNormally },
 			{ new StateTransition(State.Default, Command.CrashApp), State.AppCrashed },
 			{ new StateTransition(State.Default, Command.LogOutUser), State.Default },
 
 			{ new StateTransition(State.UserLoggedIn, Command.LogOutUser), State.Default },
-			{ new StateTransition(State.UserLoggedIn, Command.CloseApp), State.AppClosed },
+			{ new StateTransition(State.UserLoggedIn, Command.CloseApp), State.AppClosedNormally },
 			{ new StateTransition(State.UserLoggedIn, Command.CrashApp), State.AppCrashedWhileUserLoggedIn },
 			{ new StateTransition(State.UserLoggedIn, Command.LoginUser), State.UserLoggedIn },
 

@@ -7,7 +7,6 @@ namespace Global.Core.Infrastructure.WebApi
 	using System.Threading.Tasks;
 	using Apps.Core.Infrastructure;
 	using Apps.Core.WebApi;
-	using Domains._LocalizationUniverse.Currency;
 	using Domains.Auth;
 	using Domains.Language;
 	using Events;

@@ -5,7 +5,6 @@ using Apps.Core.Infrastructure;
 using Apps.Core.Infrastructure.Commands;
 using Apps.Core.Infrastructure.Mvvm;
 using Apps.Core.Infrastructure.Ui;
-using Apps.Core.Infrastructure.Ui.Events;
 using Global.Core.Domains.Auth.It;
 using Global.Core.Domains.Translations;
 using Global.Core.Enums;

@@ -30,9 +30,7 @@ namespace Global.Core.ViewModels.Auth
             // Passes the entered login, password and remember-me choice, plus the token
             // ExecuteAsync supplies, with progress and errors shown during the call.
             return ExecuteAsync(
-                async ct => await this.AuthService.LoginAsync(this.Login, this.Password, this.RememberMe, ct),
-                showProgress: true,
-                showErrors: true);
+                async ct => await this.AuthService.LoginAsync(this.Login, this.Password, this.RememberMe, ct));
         }
     }
 }

@@ -1,5 +1,4 @@
 using Apps.Core.Infrastructure.Navigation;
-using Apps.Core.Presentation.Operators.Mvvm;
 using Cirrious.MvvmCross.ViewModels;
 using System.Windows.Input;
 using Apps.Core.Infrastructure.Mvvm;

@@ -5,6 +5,7 @@ using System.Threading.Tasks;
 using Apps.Core.Infrastructure;
 using Apps.Core.Infrastructure.Commands;
 using Apps.Core.Infrastructure.Ui;
+using Global.Core.Domains;
 using Global.Core.Domains.Auth;
 using Global.Core.Domains.Auth.It;
 using Global.Core.Domains.Translations;

@@ -12,7 +12,6 @@ namespace Global.Core.ViewModels.Auth
 
     using Global.Core.Domains;
     using Global.Core.Domains.Auth;
-    using Global.Core.Domains.Sharepoint;
     using Global.Core.Domains.Translations;
     using Global.Core.Helpers;
 

@@ -93,7 +93,7 @@ namespace Global.Core.ViewModels.Auth
         protected override async Task<PtLoginState> GetLoginState()
         {
             // The token supplied by ExecuteAsync is forwarded to LoginAsync.
-            return await this.ExecuteAsync(ct => this.AuthService.LoginAsync(this.Login, this.Password, this.RememberMe, ct, null), undoToBackButton: true, showConnectionErrors: true);
+            return await this.ExecuteAsync(ct => this.AuthService.LoginAsync(this.Login, this.Password, this.RememberMe, ct, null));
         }
 
         /// <summary>

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Windows.Input;
 using Apps.Core.Infrastructure.Mvvm;
-using Apps.Core.Presentation.Operators.Mvvm;
 using Cirrious.MvvmCross.ViewModels;
 using Global.Core.Domains.Payment;
 

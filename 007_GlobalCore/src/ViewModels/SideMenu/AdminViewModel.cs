@@ -82,7 +82,7 @@ namespace Global.Core.ViewModels.SideMenu
             try
             {
                 // A failed load is only logged, and CurrentIp keeps its placeholder.
-                ApiContext = await this.ExecuteAsync(_adminService.GetContext, showLoader: false, cancellable: true);
+                ApiContext = await this.ExecuteAsync(_adminService.GetContext, showsLoadingBar: false);
             }
             catch (Exception exception)
             {
@@ -174,12 +174,12 @@ namespace Global.Core.ViewModels.SideMenu
             switch (i)
             {
                 case 0:
-                    _snackbarService.AddNotification(snack, SnackbarMessageType.EventAlerts, "", null, 3000);
+                    _snackbarService.AddNotification(snack, SnackbarMessageType.Info, "", null, 3000);
                     i++;
                     break;
                 case 1:
                     // Repeats the message three times back to back, giving a long text.
-                    _snackbarService.AddNotification(new StringBuilder().Insert(0, snack, 3).ToString(), SnackbarMessageType.Status, "", null, 3000);
+                    _snackbarService.AddNotification(new StringBuilder().Insert(0, snack, 3).ToString(), SnackbarMessageType.Info, "", null, 3000);
                     i++;
                     break;
                 case 2:
@@ -204,11 +204,11 @@ namespace Global.Core.ViewModels.SideMenu
             // With no selection the command does nothing.
             if (SelectedIp != null)
             {
-                var response = await this.ExecuteAsync(x=> _adminService.ForceIpAsync(SelectedIp.Ip, x), showLoader: false, cancellable: true);
+                var response = await this.ExecuteAsync(x=> _adminService.ForceIpAsync(SelectedIp.Ip, x), showsLoadingBar: false);
                 await _messageBoxService.ShowAsync("Force Ip", response.ToString(), "OK");
                 // Reloaded after forcing, so CurrentIp and CurrentSiteCode show the context as it
                 // is after the forced IP.
-                ApiContext = await this.ExecuteAsync(_adminService.GetContext, showLoader: false, cancellable: true);
+                ApiContext = await this.ExecuteAsync(_adminService.GetContext, showsLoadingBar: false);
                 _legalService.ForceRefreshOnNextCheck(); //Force here so RegulationFound will be forced on next check
             }
         }

@@ -19,7 +19,7 @@ namespace Global.Core.ViewModels.SideMenu
         public PromotionViewModel(ITokenService tokenService, IUserContext usercontext, IAuthService authService, IConfigurationService configurationService, IAffiliationService affiliationService, ITranslationService translationService)
             : base(tokenService, usercontext, authService, configurationService, affiliationService, translationService)
         {
-            ShellCustomization = new ShellCustomization(showFooter: false, showBalance: false, showHeader: true);
+            ShellCustomization = new ShellCustomization();
         }
 
         public void Init(NavigationArgs navigationArgs)

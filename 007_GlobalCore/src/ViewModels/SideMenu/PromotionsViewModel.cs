@@ -6,7 +6,6 @@ using Apps.Core.Infrastructure.Commands;
 using Apps.Core.Infrastructure.Configuration;
 using Apps.Core.Infrastructure.Mvvm;
 using Global.Core.Domains.Promotions;
-using Global.Core.Infrastructure.ServiceProvider;
 
 namespace Global.Core.ViewModels.SideMenu
 {
@@ -53,7 +52,7 @@ namespace Global.Core.ViewModels.SideMenu
 
         protected override async Task StartAsync()
         {
-            List<Promotion> response = await this.ExecuteAsync(_promotionService.GetAsync, showLoader: false, cancellable: true);
+            List<Promotion> response = await this.ExecuteAsync(_promotionService.GetAsync, showsLoadingBar: false);
             // Whatever the call returns is assigned. A null result shows as empty.
             Promotions = response;
         }

@@ -12,7 +12,6 @@ using Global.Core.Domains.SideMenu;
 using Global.Core.Domains.Translations;
 using Global.Core.Events;
 using MvvmCross.Plugins.Messenger;
-using Sport.Common.Tasks;
 
 namespace Global.Core.ViewModels.SideMenu
 {

@@ -6,7 +6,6 @@ using Apps.Core.Infrastructure;
 using Apps.Core.Infrastructure.Configuration;
 using Apps.Core.Infrastructure.Mvvm;
 using Apps.Core.Infrastructure.Navigation;
-using Apps.Core.Infrastructure.Tracking;
 using Apps.Core.Infrastructure.Ui;
 using Apps.Core.WebApi;
 using Cirrious.CrossCore;
@@ -167,7 +166,7 @@ namespace Global.Core.ViewModels.Webview
         public async void SsoWithdrawSuccess()
         {
             // The caller cannot await this refresh. It runs without a loader and can be cancelled.
-            await this.ExecuteAsync(x => _authService.RefreshUserInfoAsync(x), showLoader : false, cancellable : true);
+            await this.ExecuteAsync(x => _authService.RefreshUserInfoAsync(x), showsLoadingBar: false);
         }
 
         public void SsoExitWithdraw()
@@ -203,8 +202,7 @@ namespace Global.Core.ViewModels.Webview
         private async Task TrySsoDepositSuccessAsync(string amount, bool isFirstDeposit)
         {
             await
-                this.ExecuteAsync(x => _authService.RefreshUserInfoAsync(x), showLoader : false,
-                    cancellable : true);
+                this.ExecuteAsync(x => _authService.RefreshUserInfoAsync(x), showsLoadingBar: false);
 
             double dAmount;
             // Invariant culture, so "12.50" parses as 12.5 on any device locale. "12,50" and null

@@ -1,6 +1,5 @@
 using Apps.Core.Infrastructure.Configuration;
 using Apps.Core.Infrastructure.Mvvm;
-using Apps.Core.Infrastructure.Tracking;
 using Apps.Core.WebApi;
 using Global.Core.Domains.Auth;
 using Global.Core.Domains.Translations;

@@ -6,8 +6,6 @@ using Apps.Core.WebApi;
 using Global.Core.Infrastructure.WebApi;
 using Sport.Common.Json;
 using Global.Core.Domains.Account.Documents.Model;
-using Global.Core.Infrastructure.Client.Rest;
-using Phone.Core.Infrastructure.WebApi;
 
 namespace Global.Core.Domains.Account.Documents
 {

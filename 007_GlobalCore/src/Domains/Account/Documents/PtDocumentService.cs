@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using Global.Core.Domains.Account.Documents.Model;
 using Global.Core.Infrastructure.WebApi;
 using Global.Core.Translation;
-using Phone.Core.Infrastructure.WebApi;
 
 namespace Global.Core.Domains.Account.Documents
 {

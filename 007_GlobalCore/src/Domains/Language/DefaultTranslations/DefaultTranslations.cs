@@ -26,15 +26,15 @@ namespace Global.Core.Domains.Language.DefaultTranslations
 		public string ApiError { get { return ReplaceContextPlaceholders(_apiError); } }
 
 		/// <summary>
-		/// Any universe other than Sport gets the Global set, the same as Universes.Global.
+		/// Any universe other than Sport gets the Global set, the same as Universes.@global.
 		/// </summary>
 		public virtual string DefaultFullTranslations(Universes universe)
 		{
 			switch (universe)
 			{
-				case Universes.Global:
+				case Universes.@global:
 					return DefaultTranslationsGlobal;
-				case Universes.Sport:
+				case Universes.sport:
 					return DefaultTranslationsSport;
 				default:
 					return DefaultTranslationsGlobal;

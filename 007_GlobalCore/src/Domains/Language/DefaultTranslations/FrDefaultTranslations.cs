@@ -69,9 +69,9 @@ namespace Global.Core.Domains.Language.DefaultTranslations
         {
             switch (universe)
             {
-                case Universes.Sport:
+                case Universes.sport:
                     return this.FrTranslationsSport;
-                case Universes.Global:
+                case Universes.@global:
                     return this.FrTranslationsGlobal;
                 default:
                     return this.FrTranslationsGlobal;

@@ -22,11 +22,11 @@ namespace Global.Core.Domains.Language.DefaultTranslations
 
         public override string DefaultFullTranslations(Universes universe)
         {
-            // Only Universes.Sport has its own Italian set. Every other universe, including enum
+            // Only Universes.sport has its own Italian set. Every other universe, including enum
             // values added later, gets the general set.
             switch (universe)
             {
-                case Universes.Sport:
+                case Universes.sport:
                     return ItTranslationsSport;
 
                 default:

@@ -46,14 +46,14 @@ namespace Global.Core.Domains.Language.DefaultTranslations
 		}
 
 		/// <summary>
-		/// Only Universes.Sports gets the sport set. Every other universe, including any added
+		/// Only Universes.sport gets the sport set. Every other universe, including any added
 		/// later, falls back to the global set.
 		/// </summary>
 		public override string DefaultFullTranslations(Universes universe)
 		{
 			switch (universe)
 			{
-				case Universes.Sports:
+				case Universes.sport:
 					return PtTranslationsSport;
 				default:
 					return PtTranslationsGlobal;

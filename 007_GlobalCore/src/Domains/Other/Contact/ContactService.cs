@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Apps.Core.Infrastructure;
-using Apps.Core.Infrastructure.WebApi;
 using Apps.Core.WebApi;
 using Global.Core.Infrastructure.WebApi;
 using Sport.Common.Json;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
-using Global.Core.Domains.Other.Contact.Api.Responses;
 
 namespace Global.Core.Domains.Other.Contact
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using Apps.Core.Infrastructure;
-using Apps.Core.Infrastructure.Ui.Events;
 using Cirrious.MvvmCross.ViewModels;
 using Global.Core.Domains.Account;
 using Global.Core.Domains.Account.Documents;
@@ -92,7 +91,7 @@ namespace Global.Core.ViewModels.Documents.It
                 var userDocuments = await _documentService.GetDocumentsAsync(System.Threading.CancellationToken.None);
                 // If no deposit has been made and the upload hasn't reached the second step, the
                 // information screen is opened on top of this one.
-                if (userDocuments.DepositState == DepositStates.None &&
+                if (userDocuments.DepositState == DepositStates.NoDepositDone &&
                     userDocuments.State < DocumentsStates.SecondUploadDocuments)
                 {
                     ShowViewModel<DocumentInformationViewModel>();
@@ -116,21 +115,21 @@ namespace Global.Core.ViewModels.Documents.It
                 // document state.
                 ShowFirstDepositConfirmation = _userDocument.DepositState == DepositStates.FirstDepositDone;
                 ShowAccountValidation = _userDocument.State == DocumentsStates.ThirdAccountValidation;
-                ShowDaysLeftForDocumentsUploading = _userDocument.State == DocumentsStates.FirstUploadDocuments ||
+                ShowDaysLeftForDocumentsUploading = _userDocument.State == DocumentsStates.FirstAccountCreated ||
                     _userDocument.State == DocumentsStates.SecondUploadDocuments;
 
                 var depositAmount = _userDocument.FirstDepositAmount;
                 // When the amount is blank, any earlier message is left as it was.
                 if (!string.IsNullOrWhiteSpace(depositAmount))
                 {
-                    FirstDepositAmountMessage = _translationService.Get("global", SportMobileTranslationKeys.RG)
+                    FirstDepositAmountMessage = _translationService.Get("global", "RG")
                         .Replace("%depo_amount%", depositAmount);
                 }
 
                 var remainingDays = _userDocument.FrRemainingDaysToUpload;
                 // The %days_left% placeholder is replaced with the raw number of days. For
                 // example, 5 gives "5".
-                ValidateAccountMessage = _translationService.Get("global", SportMobileTranslationKeys.Account_ItDocumentsUploadMiseEnDemeure)
+                ValidateAccountMessage = _translationService.Get("global", "Account_ItDocumentsUploadMiseEnDemeure")
                     .Replace("%days_left%", remainingDays.ToString());
 
                 // The deposit message is hidden whenever the validation notice is shown. True and

@@ -5,14 +5,10 @@ using System.Text.RegularExpressions;
 using System.Threading;
 using System.Threading.Tasks;
 using Apps.Core.Infrastructure;
-using Apps.Core.Infrastructure.Extension;
 using Apps.Core.Infrastructure.Mvvm;
-using Apps.Core.Infrastructure.Mvvm.Presenters.Strategies;
 using Apps.Core.Infrastructure.Navigation;
 using Apps.Core.Infrastructure.Ui;
 using Cirrious.CrossCore.Core;
-using Global.Apps.Shared.Enums;
-using Global.Apps.Shared.Extensions;
 using Global.Core.Domains.Auth;
 using Global.Core.Domains.Auth.Pt;
 using Global.Core.Domains.Legal;
@@ -64,14 +60,7 @@ namespace Global.Core.ViewModels.LegalAuthentication.Pt
             bicFirstFocus = true;
             _authService = authService;
 
-            ShellCustomization = new ShellCustomization(customizeBackButton: false,
-                                                        showPersistentController: true,
-                                                        allowRevisit: true,
-                                                        canBackButtonNavigate: () => true,
-                                                        displayBackButton: true,
-                                                        displayCancelButton: false,
-                                                        customizePostLoginToolbar: false,
-                                                        displayHelpButton: true);
+            ShellCustomization = new ShellCustomization(hasDeferredConfiguration: () => true);
 
             RegulationSubmitCommand = new AsyncCommand(SubmitRegulation, CanSave, true);
             _affiliationService = affiliationService;
@@ -597,11 +586,11 @@ namespace Global.Core.ViewModels.LegalAuthentication.Pt
                         SiteCode = regulationResult.user.SiteCode,
                     });
                 }
-                else if (!regulationResult.legalAuth.IsAllowed && regulationResult.legalAuth.AuthenticationResultDetail == ELoginAuthenticationResultDetail.UserRegulationFailed)
+                else if (!regulationResult.legalAuth.IsAllowed && regulationResult.legalAuth.AuthenticationResultDetail == enmAuthenticationResultDetail.UserRegulationFailed)
                 {
                     // A failed regulation goes to the congratulation screen with the user token.
                     // Any other refused result stays on this screen.
-                    ChangePresentation(new NavigateAndClearHistoryPresentationHint(typeof(PtCongratulationViewModel), new w<string>(UserToken)));
+                    ChangePresentation(new NavigateAndClearHistoryPresentationHint(typeof(PtCongratulationViewModel), new { token = UserToken }));
                 }
 
                 // This runs for every result without a server error, allowed or not, and is not

@@ -16,7 +16,7 @@ namespace Global.Core.ViewModels.SideMenu.Other
         public AboutViewModel(ITokenService tokenService, IUserContext usercontext, IAuthService authService, IConfigurationService configurationService, IAffiliationService affiliationService, ITranslationService translationService)
             : base(tokenService, usercontext, authService, configurationService, affiliationService, translationService)
         {
-            ShellCustomization = new ShellCustomization( showFooter: false, showBalance: false, showHeader: true);
+            ShellCustomization = new ShellCustomization();
             // The relative target is set once in the constructor, so this screen takes no
             // navigation arguments.
             SetTargetUrl("sso/about");

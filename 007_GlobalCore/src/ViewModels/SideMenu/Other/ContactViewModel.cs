@@ -4,7 +4,6 @@ using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Apps.Core.Infrastructure;
 using Apps.Core.Infrastructure.Commands;
-using Apps.Core.Infrastructure.Content;
 using Apps.Core.Infrastructure.Mvvm;
 using Apps.Core.Infrastructure.Navigation;
 using Apps.Core.Infrastructure.Ui;
@@ -16,7 +15,6 @@ using Global.Core.Events;
 using Global.Core.Helpers;
 using Global.Core.Infrastructure.Ui;
 using Global.Core.Infrastructure.Ui.Html;
-using Global.Core.Interfaces;
 using MvvmCross.Plugins.Messenger;
 using Plugin.Settings.Abstractions;
 
@@ -95,16 +93,7 @@ namespace Global.Core.ViewModels.SideMenu.Other
 
         public void Init(bool hideAccountButton)
         {
-            ShellCustomization = new ShellCustomization(
-                hideMenuButton: false,
-                hideMenuShadow: false,
-                hideAccountButton: hideAccountButton,
-                hideBackButton: false,
-                showAccount: false,
-                hideForFastlogin: false,
-                hideNavigationBar: false,
-                hideStatusBar: false,
-                hideSideMenu: true);
+            ShellCustomization = new ShellCustomization(hideAccount: hideAccountButton);
         }
 
         private void HandleSelectedSubCategoryHasChangedAsync()
@@ -125,7 +114,7 @@ namespace Global.Core.ViewModels.SideMenu.Other
 
             var items = await ExecuteAsync(
                 x => _contactService.SendCenterFaqItemsAsync(request, x),
-                blocking: false, handleException: true);
+                showsLoadingBar: false);
             // A null result leaves the previous answers and IsFaqDisplayed as they were.
             if (items == null) return;
             HelpCentreItems = items.Select(i => new ContactFaqItemViewModel(OnItemCollapsed)
@@ -252,7 +241,7 @@ namespace Global.Core.ViewModels.SideMenu.Other
             ValidateEmail();
             Categories = await ExecuteAsync(
                 x => _contactService.LoadCategoriesWithSubcategoriesAsync(x),
-                blocking: false, handleException: true);
+                showsLoadingBar: false);
             // Selecting the first category starts the chain that picks its first subcategory and
             // loads its answers.
             SelectedCategory = Categories == null ? null : Categories.FirstOrDefault();
@@ -271,7 +260,7 @@ namespace Global.Core.ViewModels.SideMenu.Other
 
             var response = await ExecuteAsync(
                 x => _contactService.SendAsync(request, x),
-                blocking: false, handleException: true);
+                showsLoadingBar: false);
             // An empty response shows no confirmation and keeps the form open.
             if (string.IsNullOrEmpty(response)) return;
             // The service result replaces {{result}}, and tags are stripped because the message

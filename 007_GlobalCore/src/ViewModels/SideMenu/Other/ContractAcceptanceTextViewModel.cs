@@ -26,16 +26,7 @@ namespace Global.Core.ViewModels.SideMenu.Other
         {
             // These shell settings match the other side-menu web pages; change them together to
             // keep the pages consistent.
-            ShellCustomization = new ShellCustomization(
-                   hideMenuButton: false,
-                   hideMenuShadow: false,
-                   hideAccountButton: true,
-                   hideBackButton: false,
-                   showAccount: false,
-                   hideForFastlogin: false,
-                   hideNavigationBar: false,
-                   hideStatusBar: false,
-                   hideSideMenu: true);
+            ShellCustomization = new ShellCustomization(hideAccount: true);
             SetTargetUrl("sso/contractTerms");
         }
     }

@@ -24,16 +24,7 @@ namespace Global.Core.ViewModels.SideMenu.Other
             ITranslationService translationService)
             : base(tokenService, usercontext, authService, configurationService, affiliationService, translationService)
         {
-            ShellCustomization = new ShellCustomization(
-               hideMenuButton: false,
-               hideMenuShadow: false,
-               hideAccountButton: true,
-               hideBackButton: false,
-               showAccount: false,
-               hideForFastlogin: false,
-               hideNavigationBar: false,
-               hideStatusBar: false,
-               hideSideMenu: true);
+            ShellCustomization = new ShellCustomization(hideAccount: true);
             // Unlike the sibling pages, this path has no sso/ prefix, and it passes true as a
             // second argument to SetTargetUrl.
             SetTargetUrl("termsAndConditions", true);

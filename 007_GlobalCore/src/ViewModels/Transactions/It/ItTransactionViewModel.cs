@@ -3,7 +3,6 @@ using Apps.Core.Infrastructure.Commands;
 using Global.Core.Domains.Account;
 using Global.Core.Domains.Account.It;
 using Global.Core.Domains.Translations;
-using Global.Core.ViewModels.Managers;
 
 namespace Global.Core.ViewModels.Transactions.It
 {

@@ -1,0 +1,54 @@
+using System;
+using System.Threading.Tasks;
+using Apps.Core.Infrastructure;
+using Global.Core.Domains;
+using Global.Core.Domains.SideMenu;
+using Global.Core.Infrastructure.Data;
+
+namespace Global.Core.Infrastructure.Bootstrappers
+{
+    /// <summary>
+    /// Start-up of the global part: its side-menu items join the menu, the idle time for the
+    /// automatic logout follows the user's interactions, and its cache tables are created.
+    /// </summary>
+    public class GlobalBootstrapper : IGlobalBootstrapper
+    {
+        private readonly ISideMenuService _sideMenuService;
+        private readonly IGlobalSideMenuItemProvider _globalSideMenuItemProvider;
+        private readonly IAutoLogoutService _autoLogoutService;
+        private readonly IGlobalTimestampedDataStorage _globalTimestampedDataStorage;
+        private readonly IErrorHandler _errorHandler;
+
+        public GlobalBootstrapper(ISideMenuService sideMenuService, IGlobalSideMenuItemProvider globalSideMenuItemProvider, IAutoLogoutService autoLogoutService,
+            IGlobalTimestampedDataStorage globalTimestampedDataStorage, IErrorHandler errorHandler)
+        {
+            _sideMenuService = sideMenuService;
+            _globalSideMenuItemProvider = globalSideMenuItemProvider;
+            _autoLogoutService = autoLogoutService;
+            _globalTimestampedDataStorage = globalTimestampedDataStorage;
+            _errorHandler = errorHandler;
+        }
+
+        public void RegisterToProvider()
+        {
+            _sideMenuService.RegisterProvider(_globalSideMenuItemProvider);
+            _autoLogoutService.ListenToUserInteractions();
+        }
+
+        /// <summary>
+        /// Errors are handled and rethrown: start-up stops without its storage.
+        /// </summary>
+        public async Task CreateDatabasesAsync()
+        {
+            try
+            {
+                await _globalTimestampedDataStorage.InitializeTablesAsync().ConfigureAwait(false);
+            }
+            catch (Exception ex)
+            {
+                _errorHandler.Handle(ex);
+                throw;
+            }
+        }
+    }
+}
