@@ -16,6 +16,7 @@ using FortySevenDeg.SwipeListView;
 
 using Sport.AppAndroid.Core.Adapters;
 using Sport.Apps.Core.ViewModels;
+using RealityCheckViewModel = Sport.Apps.Core.ViewModels.RealityCheckViewModel;
 using Sport.Apps.Core.ViewModels.CashOut;
 
 using Android.Support.V4.View;

@@ -44,6 +44,7 @@ using Sport.AppAndroid.Core.Adapters;
 using Sport.Apps.Core.Messages;
 using Sport.Apps.Core.Services;
 using Sport.Apps.Core.ViewModels;
+using RealityCheckViewModel = Sport.Apps.Core.ViewModels.RealityCheckViewModel;
 using Android;
 
 namespace Sport.AppAndroid.Core

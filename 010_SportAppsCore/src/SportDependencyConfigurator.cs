@@ -11,6 +11,7 @@ using Sport.Apps.Core.Infrastructure.Data;
 using Sport.Apps.Core.Infrastructure.Mvvm;
 using Sport.Apps.Core.Services;
 using Sport.Apps.Core.ViewModels;
+using RealityCheckViewModel = Sport.Apps.Core.ViewModels.RealityCheckViewModel;
 using Sport.Apps.Core.ViewModels.Stake.Strategy;
 using Sport.Apps.Core.Vm;
 using Sport.Apps.Core.WebApi;
