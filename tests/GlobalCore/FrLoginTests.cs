@@ -18,9 +18,14 @@ namespace Tests.GlobalCore
     /// documents on the first page; a recap when the server asks for one.
     /// </summary>
     [Collection("Global")]
-    public class FrLoginTests
+    public class FrLoginTests : IDisposable
     {
         private readonly GlobalTestHost _host = new GlobalTestHost();
+
+        public void Dispose()
+        {
+            _host.Dispose();
+        }
 
         private void Server(object loginAnswer, object recapAnswer = null)
         {

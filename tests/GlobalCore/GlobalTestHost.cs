@@ -49,7 +49,7 @@ namespace Tests.GlobalCore
     /// answers the global API from the routes a test gives. Test doubles stand for the platform
     /// only: HTTP, screens (message boxes, snackbars, navigation), secure storage and timers.
     /// </summary>
-    public class GlobalTestHost
+    public class GlobalTestHost : IDisposable
     {
         private static readonly string AppData = Path.Combine(Path.GetTempPath(), "globalcore-tests-" + Guid.NewGuid().ToString("N"));
 
@@ -59,7 +59,15 @@ namespace Tests.GlobalCore
         }
 
         public readonly Dictionary<string, Func<HttpRequestMessage, string, object>> Routes = new Dictionary<string, Func<HttpRequestMessage, string, object>>();
-        public readonly List<string> Requests = new List<string>();
+        private readonly List<string> _requests = new List<string>();
+
+        /// <summary>
+        /// "METHOD path?query" and the body of each request, in order.
+        /// </summary>
+        public List<string> Requests
+        {
+            get { lock (_requests) return _requests.ToList(); }
+        }
         public readonly List<string> Messages = new List<string>();
         public readonly List<Tuple<string, SnackbarMessageType>> Snackbars = new List<Tuple<string, SnackbarMessageType>>();
         public readonly List<Exception> Errors = new List<Exception>();
@@ -72,7 +80,7 @@ namespace Tests.GlobalCore
             MvxSimpleIoCContainer.Initialize();
             Screens = new Screens();
             Mvx.RegisterSingleton<IMvxViewDispatcher>(Screens);
-            foreach (var key in new[] { "Token", "serializedUserContext", "idleStartTime" })
+            foreach (var key in new[] { "Token", "serializedUserContext", "idleStartTime", "settingsUpdateKey" })
                 CrossSettings.Current.Remove(key);
             Route("POST pub/handshake", (r, b) => new { token = "t0", siteCode = "frfr", languageCode = "fr", culture = "fr-FR", currency = "EUR", currencySymbol = "€" });
             Route("GET translation", (r, b) => new Dictionary<string, string>());
@@ -88,6 +96,8 @@ namespace Tests.GlobalCore
             Mvx.RegisterSingleton<IMvxProtectedData>(phone);
             Mvx.RegisterSingleton<ITimestampedDataProvider>(phone);
             Mvx.RegisterSingleton<ITimerFactory>(phone);
+            Mvx.RegisterSingleton<IPingService>(phone);
+            Mvx.RegisterSingleton<IDeviceInfo>(phone);
             Mvx.RegisterSingleton<IMvxMessenger>(new MvxMessengerHub());
             Mvx.RegisterSingleton<IMvxFileStore>(new MvxFileStore(Path.Combine(AppData, Guid.NewGuid().ToString("N"))));
             Mvx.LazyConstructAndRegisterSingleton<IAsyncHelper, AsyncHelper>();
@@ -102,6 +112,15 @@ namespace Tests.GlobalCore
             Mvx.LazyConstructAndRegisterSingleton<IFrAuthApiClient, FrAuthApiClient>();
             // Started at launch by the crash-recovery bootstrapper.
             Get<IApplicationStateMachineService>().Start();
+        }
+
+        /// <summary>
+        /// A log-in sets the app's culture for every thread; other tests get theirs back.
+        /// </summary>
+        public void Dispose()
+        {
+            System.Globalization.CultureInfo.DefaultThreadCurrentCulture = null;
+            System.Globalization.CultureInfo.DefaultThreadCurrentUICulture = null;
         }
 
         public T Get<T>() where T : class
@@ -147,7 +166,7 @@ namespace Tests.GlobalCore
         {
             var body = request.Content == null ? string.Empty : request.Content.ReadAsStringAsync().Result;
             var route = request.Method.Method + " " + request.RequestUri.AbsolutePath.TrimStart('/');
-            lock (Requests) Requests.Add(request.Method.Method + " " + request.RequestUri.PathAndQuery.TrimStart('/') + "\n" + body);
+            lock (_requests) _requests.Add(request.Method.Method + " " + request.RequestUri.PathAndQuery.TrimStart('/') + "\n" + body);
             Func<HttpRequestMessage, string, object> answer;
             if (!Routes.TryGetValue(route, out answer))
                 return new HttpResponseMessage(HttpStatusCode.NotFound) { RequestMessage = request };
@@ -165,7 +184,7 @@ namespace Tests.GlobalCore
         /// The platform services the global part needs from the phone.
         /// </summary>
         private class Phone : IConfigurationService, IHttpHelper, INetworkConnectionService, ILogger, IErrorHandler, ISnackbarService,
-            IMessageBoxService, IMvxProtectedData, ITimestampedDataProvider, ITimerFactory
+            IMessageBoxService, IMvxProtectedData, ITimestampedDataProvider, ITimerFactory, IPingService, IDeviceInfo
         {
             private readonly GlobalTestHost _host;
             private readonly Dictionary<string, string> _protected = new Dictionary<string, string>();
@@ -192,6 +211,9 @@ namespace Tests.GlobalCore
             public void AddOrUpdateHeaders(HttpRequestMessage request) { }
 
             public bool IsConnected() { return true; }
+            public Task<bool> IsApiPingResponding() { return Task.FromResult(true); }
+            public string OSVersion => "10.0";
+            public string GetFormatted() { return "Android 10.0"; }
             public Task<bool> IsWebApiAvailable() { return Task.FromResult(true); }
             public bool IsNetworkConnectedIfNotThenDisplay() { return true; }
             public int ApplyQualityOfServiceOnAutoRefreshes(int refreshDelay) { return refreshDelay; }

@@ -136,7 +136,7 @@ namespace Global.Core.ViewModels.Fr
 
         private static string Format(decimal? amount)
         {
-            return amount.HasValue ? amount.Value.ToString(CultureInfo.CurrentCulture) : string.Empty;
+            return amount.HasValue ? amount.Value.ToString("0.##", CultureInfo.CurrentCulture) : string.Empty;
         }
     }
 }

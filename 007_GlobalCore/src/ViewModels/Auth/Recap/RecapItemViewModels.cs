@@ -135,7 +135,7 @@ namespace Global.Core.ViewModels.Auth.Recap
 
         private string Translate(string key) => this._translationService.Get(TranslationValues.TranslationUniverseKey, key);
 
-        private static string Format(decimal? amount) => amount.HasValue ? amount.Value.ToString(CultureInfo.CurrentCulture) : null;
+        private static string Format(decimal? amount) => amount.HasValue ? amount.Value.ToString("0.##", CultureInfo.CurrentCulture) : null;
 
         private static bool TryParse(string text, out decimal amount) => decimal.TryParse(text, NumberStyles.Number, CultureInfo.CurrentCulture, out amount);
 
