@@ -495,7 +495,7 @@ namespace Sport.AppAndroid.Core
                 _fragments.Add(new SportFragmentInfo
                 {
                     FragmentType = "sport.appandroid.core.views.SportCashoutFragment",
-                    Title = new AppSportTranslationVm(Business.Enumerations.Translations.SportMobileTranslationKeys.Cashout),
+                    Title = new AppSportTranslationVm(Business.Enumerations.Translations.SportMobileTranslationKeys.CashoutLabel),
                     ViewModel = LoadViewModel<SportCashoutViewModel>(),
                     AutomationTestTag = "NavigationBar.Cashout",
                     BadgeCount = _sportUserContext.Authenticated ? _sportUserContext.NumberOfBetsEligibleForCashout : 0
@@ -519,7 +519,7 @@ namespace Sport.AppAndroid.Core
 	            _fragments.Add(new SportFragmentInfo
 	            {
 	                FragmentType = "sport.appandroid.core.views.SportGridsFragment",
-                    Title = new AppSportTranslationVm(Business.Enumerations.Translations.SportMobileTranslationKeys.Grids),
+                    Title = new AppSportTranslationVm(Business.Enumerations.Translations.SportMobileTranslationKeys.Grid),
                     ViewModel = LoadViewModel<SportGridsViewModel>(),
                     AutomationTestTag = "NavigationBar.Grids"
 	            });

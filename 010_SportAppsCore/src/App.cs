@@ -30,7 +30,7 @@ namespace Sport.Apps.Core
 
         private void InitialiseStartNavigation()
         {
-            if (Platform.Device == Device.Android)
+            if (Platform.Device == Device.Droid)
             {
                 RegisterAppStart<SplashViewModel>();
             }

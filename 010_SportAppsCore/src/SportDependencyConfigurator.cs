@@ -45,6 +45,7 @@ namespace Sport.Apps.Core
             
             Mvx.LazyConstructAndRegisterSingleton<IBettingSlipStore, BettingSlipStore>();
             Mvx.LazyConstructAndRegisterSingleton<ITranslationsService, TranslationsService>();
+            Mvx.LazyConstructAndRegisterSingleton<IContentPageService, ContentPageService>();
             Mvx.LazyConstructAndRegisterSingleton<ILiveEventBuilder, LiveEventBuilder>();
             Mvx.LazyConstructAndRegisterSingleton<ISportUserContext, SportUserContext>();
             // Registered as a type, not a singleton, so each resolve of IBettingSlipViewModel gets
@@ -57,6 +58,8 @@ namespace Sport.Apps.Core
             // registered above.
             Mvx.ConstructAndRegisterSingleton<ISportDeepLinkProvider, SportDeepLinkProvider>();
             Mvx.LazyConstructAndRegisterSingleton<IBettingSlipService, BettingSlipService>();
+            // The betting slip view model takes the same slip as the views that read IBettingSlipService.
+            Mvx.LazyConstructAndRegisterSingleton<IRegularBettingSlipService>(() => (IRegularBettingSlipService)Mvx.Resolve<IBettingSlipService>());
             Mvx.LazyConstructAndRegisterSingleton<IRealityCheckService, RealityCheckService>();
             Mvx.LazyConstructAndRegisterSingleton<IRegularFlatRecapStakeLineBuilder, RegularFlatRecapStakeLineBuilder>();
             Mvx.LazyConstructAndRegisterSingleton<IFlatSelectionsHelper, FlatSelectionsHelper>();
@@ -114,7 +117,7 @@ namespace Sport.Apps.Core
             Mvx.LazyConstructAndRegisterSingleton<IStakeConversionStrategy, CommonStakeConversionStrategy>();
             // The reality check view model is a singleton, unlike the betting slip view model, so
             // all views that resolve it share its state.
-            Mvx.LazyConstructAndRegisterSingleton<IRealityCheckViewModel, RealityCheckViewModel>();
+            Mvx.LazyConstructAndRegisterSingleton<IRealityCheckViewModel, Sport.Apps.Core.ViewModels.RealityCheckViewModel>();
             Mvx.LazyConstructAndRegisterSingleton<ICashOutBuilder, CashOutBuilder>();
         }
     }

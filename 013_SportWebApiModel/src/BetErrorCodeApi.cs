@@ -44,6 +44,26 @@ namespace Sport.WebApi.Model
 		ItalyBetClosedDueAamsClosingHours = 300,
 		BetClosedDueTechnicalIssue = 305,
 		UnManagedError = 1000,
-		SecondLogin = 409
+		SecondLogin = 409,
+		/// <summary>
+		/// Account, wallet and cash-out codes.
+		/// </summary>
+		InvalidBet = 320,
+		BetAccountLocked = 330,
+		BetAccountSuspended = 340,
+		BetAccountClosed = 350,
+		NoWalletIdReceived = 360,
+		ErrorCreatingWalletTransaction = 370,
+		WalletAccountLocked = 380,
+		WalletAccountSuspended = 390,
+		WalletAccountNotValid = 400,
+		WalletAccountLocalExposureLimitReached = 410,
+		WalletLimitsReached = 420,
+		WalletPaymentFailed = 430,
+		WalletInsufficientFunds = 440,
+		WalletGenericError = 450,
+		ServiceError = 460,
+		CashOutAmountChanged = 470,
+		PartialCashOutBetErrorCodeApiCompletedByOtherDevice = 480
 	}
 }

@@ -15,6 +15,15 @@ namespace Sport.WebApi.Model
         /// Tennis is 2 though declared last; the values follow the mapped ids, not the declaration
         /// order.
         /// </summary>
-        Tennis = 2
+        Tennis = 2,
+        Volleyball = 23,
+        Water_Polo = 26,
+        Cricket = 34,
+        /// <summary>
+        /// Competition icons that are not a sport: European, world and multi-sport competitions.
+        /// </summary>
+        Uefa = 101,
+        Fifa = 102,
+        Multisport = 103
     }
 }

@@ -135,6 +135,35 @@ namespace Cirrious.MvvmCross.Binding
     }
 }
 
+namespace Cirrious.MvvmCross.Binding.ExtensionMethods
+{
+    using System.Collections;
+
+    public static class MvxEnumerableExtensions
+    {
+        /// <summary>The index of the first element equal to item, or -1.</summary>
+        public static int GetPosition(this IEnumerable items, object item)
+        {
+            var position = 0;
+            foreach (var candidate in items)
+            {
+                if (Equals(candidate, item))
+                    return position;
+                position++;
+            }
+            return -1;
+        }
+
+        public static int Count(this IEnumerable items)
+        {
+            var count = 0;
+            foreach (var item in items)
+                count++;
+            return count;
+        }
+    }
+}
+
 namespace Cirrious.MvvmCross.Binding.Parse.Binding.Lang
 {
     using Cirrious.MvvmCross.Binding;

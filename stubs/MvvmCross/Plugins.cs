@@ -105,6 +105,26 @@ namespace MvvmCross.Plugins.File
     }
 }
 
+namespace MvvmCross.Plugins.File
+{
+    using Cirrious.CrossCore;
+
+    /// <summary>
+    /// Loads the File plugin: registers a file store under the app's data folder unless the
+    /// platform already registered one.
+    /// </summary>
+    public class PluginLoader
+    {
+        public static readonly PluginLoader Instance = new PluginLoader();
+
+        public void EnsureLoaded()
+        {
+            if (!Mvx.CanResolve<IMvxFileStore>())
+                Mvx.RegisterSingleton<IMvxFileStore>(new MvxFileStore(Path.Combine(AppContext.BaseDirectory, "appdata", "files")));
+        }
+    }
+}
+
 namespace MvvmCross.Plugins.Json
 {
     public class MvxJsonConverter : IMvxJsonConverter

@@ -436,6 +436,48 @@ namespace Cirrious.MvvmCross.ViewModels
             Requested?.Invoke(this, new MvxValueEventArgs<T>(request));
         }
     }
+
+    public static class MvxInteractionExtensions
+    {
+        /// <summary>
+        /// Subscribes without keeping the subscriber alive; disposing the token unsubscribes.
+        /// </summary>
+        public static IDisposable WeakSubscribe<T>(this IMvxInteraction<T> interaction, EventHandler<MvxValueEventArgs<T>> handler)
+        {
+            return new MvxWeakInteractionSubscription<T>(interaction, handler);
+        }
+    }
+
+    public sealed class MvxWeakInteractionSubscription<T> : IDisposable
+    {
+        private readonly IMvxInteraction<T> _interaction;
+        private readonly WeakReference _target;
+        private readonly System.Reflection.MethodInfo _method;
+
+        public MvxWeakInteractionSubscription(IMvxInteraction<T> interaction, EventHandler<MvxValueEventArgs<T>> handler)
+        {
+            _interaction = interaction;
+            _target = handler.Target == null ? null : new WeakReference(handler.Target);
+            _method = handler.Method;
+            _interaction.Requested += OnRequested;
+        }
+
+        private void OnRequested(object sender, MvxValueEventArgs<T> args)
+        {
+            var target = _target?.Target;
+            if (_target != null && target == null)
+            {
+                Dispose();
+                return;
+            }
+            _method.Invoke(target, new[] { sender, args });
+        }
+
+        public void Dispose()
+        {
+            _interaction.Requested -= OnRequested;
+        }
+    }
 }
 
 namespace Cirrious.MvvmCross.Views

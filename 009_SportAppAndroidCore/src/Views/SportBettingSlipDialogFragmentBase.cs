@@ -1066,7 +1066,7 @@ namespace Sport.AppAndroid.Core.Views
                     SetCurrentEditStakeValue(string.Empty);
                 }
 
-                if (CurrentEditStake != null && btnConfig.Action == BtnAction.Add)
+                if (CurrentEditStake != null && btnConfig.Action == BtnAction.None)
                 {
 
                     // After a dot, trailing zeros are trimmed before appending. For example,
@@ -1086,15 +1086,15 @@ namespace Sport.AppAndroid.Core.Views
                     // Delete resets the stake to "0" rather than removing one character.
                     SetCurrentEditStakeValue("0");
                 }
-                if (btnConfig.Action == BtnAction.Validate)
+                if (btnConfig.Action == BtnAction.Confirm)
                 {
                     HideAllKeyboards();
                 }
-                if (btnConfig.Action == BtnAction.SwapStake)
+                if (btnConfig.Action == BtnAction.OtherStake)
                 {
                     ShowStakeKeyboard();
                 }
-                // This is set on every press, including Validate and Swap.
+                // This is set on every press, including Confirm and the keypad swaps.
                 _firstClikOnAmountKeyboardDone = true;
             };
         }
@@ -1103,7 +1103,7 @@ namespace Sport.AppAndroid.Core.Views
         {
             return (sender, e) =>
             {
-                if (CurrentEditStake != null && btnConfig.Action == BtnAction.Add)
+                if (CurrentEditStake != null && btnConfig.Action == BtnAction.None)
                 {
                     // On the stake keypad, each key sets the whole value rather than appending to
                     // it.
@@ -1114,11 +1114,11 @@ namespace Sport.AppAndroid.Core.Views
                 {
                     SetCurrentEditStakeValue("0");
                 }
-                if (btnConfig.Action == BtnAction.Validate)
+                if (btnConfig.Action == BtnAction.Confirm)
                 {
                     HideAllKeyboards();
                 }
-                if (btnConfig.Action == BtnAction.SwapAmount)
+                if (btnConfig.Action == BtnAction.OtherAmount)
                 {
                     ShowAmountKeyboard();
                 }

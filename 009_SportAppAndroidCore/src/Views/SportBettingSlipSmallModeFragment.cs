@@ -176,7 +176,7 @@ namespace Sport.AppAndroid.Core.Views
             BettingSlipIsOpeningLock = false;
             IsBettingSlipOpen = false;
             // Undoes the pause published when the dialog was opened.
-            _messenger.Publish(new ChangeStreamingStateMessage(this) { State = StreamingState.Resume });
+            _messenger.Publish(new ChangeStreamingStateMessage(this) { State = StreamingState.Play });
         }
 
         private void BettingSlipOpenRequest(object obj)

@@ -18,7 +18,7 @@ namespace Sport.Apps.Core.Builders
         /// </summary>
         public static AppStickyGroup<AppStickyHeader, AppFlatLine> GetAppStickyGroupNoContent()
         {
-            var appSportTranslationEmptyCalendar = new AppSportTranslationVm(SportTranslationKeys.CalendarNoEvent, null);
+            var appSportTranslationEmptyCalendar = new AppSportTranslationVm(SportMobileTranslationKeys.NoEventsThisDay, null);
             var translateFromKeyConverter = new TranslateFromKeyConverter();
 
             // The translation is converted to HTML markup before the NoEventLine binds it.

@@ -39,7 +39,7 @@ namespace Sport.Apps.Core.Builders
                 appOfferingStickyGroups.Add(new AppStickyGroup<AppStickyHeader, AppFlatLine>(
                     new AppStickyHeader
                     {
-                        HeaderMobileTranslationKey = SportMobileTranslationKeys.HomePopularBetHeader,
+                        HeaderMobileTranslationKey = SportMobileTranslationKeys.PopularBets,
                         HeaderIdSportType = FlatHeaderIdSport.PopularBets
                     }, MapToFlatHomeBox(apiHomeBoxesMarkets.PopularMarkets, true)));
             }
@@ -48,12 +48,12 @@ namespace Sport.Apps.Core.Builders
             {
                 // The "see more" line is added only for last minute markets, and only when the
                 // service reports more exist.
-                var seeMoreType = apiHomeBoxesMarkets.HasMoreLastMinutesMarkets ? FlatLineIdSport.SeeMoreLastMinutes : FlatLineIdSport.None;
+                var seeMoreType = apiHomeBoxesMarkets.HasMoreLastMinutesMarkets ? FlatLineIdSport.SeeMoreBets : FlatLineIdSport.None;
 
                 appOfferingStickyGroups.Add(new AppStickyGroup<AppStickyHeader, AppFlatLine>(
                     new AppStickyHeader
                     {
-                        HeaderMobileTranslationKey = SportMobileTranslationKeys.HomeLastMinuteHeader,
+                        HeaderMobileTranslationKey = SportMobileTranslationKeys.LastMinuteListTitle,
                         HeaderIdSportType = FlatHeaderIdSport.LastMinutes
                     }, MapToFlatHomeBox(apiHomeBoxesMarkets.LastMinutesMarkets, true, seeMoreType)));
             }
@@ -64,7 +64,7 @@ namespace Sport.Apps.Core.Builders
                 appOfferingStickyGroups.Add(new AppStickyGroup<AppStickyHeader, AppFlatLine>(
                     new AppStickyHeader
                     {
-                        HeaderTranslationKey = SportTranslationKeys.CommonFavoriteHeader,
+                        HeaderTranslationKey = SportTranslationKeys.BoxFavorites,
                         HeaderIdSportType = FlatHeaderIdSport.Favorites
                     }, MapToFlatHomeBox(apiHomeBoxesMarkets.FavoritesMarkets, true)));
             }

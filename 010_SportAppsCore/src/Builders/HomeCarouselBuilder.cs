@@ -2,6 +2,7 @@ using System;
 using System.Collections.ObjectModel;
 using System.Globalization;
 using Sport.Apps.Core.Delegates;
+using Delegate = Sport.Apps.Core.Delegates.Delegate;
 using Sport.Apps.Core.Services;
 using Sport.Apps.Core.Vm;
 using Sport.Apps.Core.Vm.Home;

@@ -6,6 +6,7 @@ namespace Sport.Apps.Core.Builders
     using System.Linq;
     using System.Text;
     using Sport.Apps.Core.Delegates;
+    using Delegate = Sport.Apps.Core.Delegates.Delegate;
     using Sport.Apps.Core.Vm;
     using Sport.WebApi.Model;
     using Sport.WebApi.Model.Shared;

@@ -47,7 +47,7 @@ namespace Sport.Apps.Core.Builders
             var appMarketTypeCategory = new AppMarketTypeCategoryVm(selectedFilterAction)
                                             {
                                                 Code = apiMarketTypeCategoryVm.Code,
-                                                Label = apiMarketTypeCategoryVm.Code == CodeAll ? SportTranslationKeys.All.Translate() : apiMarketTypeCategoryVm.Name,
+                                                Label = apiMarketTypeCategoryVm.Code == CodeAll ? SportTranslationKeys.AllMarkets.Translate() : apiMarketTypeCategoryVm.Name,
                                                 Count = apiMarketTypeCategoryVm.MarketTypesCount,
                                                 Position = apiMarketTypeCategoryVm.Position,
                                                 Selected = (apiMarketTypeCategoryVm.Code == CodeAll)
@@ -108,7 +108,7 @@ namespace Sport.Apps.Core.Builders
                 temp.Insert(0, new AppMarketTypeCategoryVm(selectedFilterAction)
                                    {
                                        Code = CodeAll,
-                                       Label = SportTranslationKeys.All.Translate(),
+                                       Label = SportTranslationKeys.AllMarkets.Translate(),
                                        Count = ttlCount,
                                        Position = 0,
                                        Selected = temp.All(categ => !categ.Selected)
@@ -123,7 +123,7 @@ namespace Sport.Apps.Core.Builders
                         temp.Add(new AppMarketTypeCategoryVm(selectedFilterAction)
                         {
                             Code = CodeMultiBoost,
-                            Label = translationsService.TranslateAsync(SportTranslationKeys.MultipleBoost),
+                            Label = translationsService.TranslateAsync((int)SportMobileTranslationKeys.MultipleBoostFilter),
                             Count = mboCount,
                             Position = 1000,
                         });

@@ -4,7 +4,6 @@ using Sport.Apps.Core.Vm;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-using Sport.Apps.Core.ViewModels.ParlaysBet;
 using Sport.Common.Extensions;
 using Sport.WebApi.Model;
 

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using Sport.Apps.Core.Task.AsyncResult;
 using Sport.Apps.Core.Vm;
-using Sport.Common.DataProvider.Translation;
 using Sport.WebApi.Model;
 
 namespace Sport.Apps.Core.Builders

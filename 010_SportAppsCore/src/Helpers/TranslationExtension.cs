@@ -53,8 +53,8 @@ namespace Sport.Apps.Core.Helpers
         {
             switch (errorCodeApi)
             {
-                case BetErrorCodeApi.Success:
-                    return SportTranslationKeys.Success.Translate();
+                case BetErrorCodeApi.Ok:
+                    return SportMobileTranslationKeys.Success.Translate();
                 case BetErrorCodeApi.NoWalletIdReceived:
                     return SportTranslationKeys.NoWalletId.Translate();
                 case BetErrorCodeApi.ErrorCreatingWalletTransaction:
@@ -76,36 +76,36 @@ namespace Sport.Apps.Core.Helpers
                 case BetErrorCodeApi.WalletPaymentFailed:
                     return SportTranslationKeys.WalletPaymentInvalid.Translate();
                 case BetErrorCodeApi.WalletInsufficientFunds:
-                    return SportTranslationKeys.InsufficientFunds.Translate();
+                    return SportTranslationKeys.UserBalanceTooLow.Translate();
                 case BetErrorCodeApi.ServiceError:
                     return SportTranslationKeys.ServiceError.Translate();
                 case BetErrorCodeApi.WalletGenericError:
                     return SportTranslationKeys.WalletUnknownError.Translate();
-                case BetErrorCodeApi.StakeTooLow:
-                    return SportTranslationKeys.StakeTooLow.Translate();
-                case BetErrorCodeApi.StakeTooHigh:
-                    return SportTranslationKeys.StakeTooHigh.Translate();
-                case BetErrorCodeApi.OddsChanged:
-                    return SportTranslationKeys.OddsChanged.Translate();
-                case BetErrorCodeApi.SelectionClosed:
-                    return SportTranslationKeys.SelectionClosed.Translate();
+                case BetErrorCodeApi.BelowCurrencyMinBetLimit:
+                    return SportTranslationKeys.BelowCurrencyMinBetLimit.Translate();
+                case BetErrorCodeApi.BeyondMaxStakeLimit:
+                    return SportTranslationKeys.BeyondMaxStakeLimit.Translate();
+                case BetErrorCodeApi.SelectionOddsChanged:
+                    return SportTranslationKeys.SelectionOddsChanged.Translate();
+                case BetErrorCodeApi.InvalidMarketStatus:
+                    return SportTranslationKeys.InvalidMarketStatus.Translate();
                 case BetErrorCodeApi.BetAccountClosed:
                     return SportTranslationKeys.BetAccountLocked.Translate();
-                case BetErrorCodeApi.MaxWinningsExceeded:
-                    return SportTranslationKeys.MaxWinningsExceeded.Translate();
+                case BetErrorCodeApi.BeyondMaxWinningLimit:
+                    return SportTranslationKeys.BeyondMaxWinningLimit.Translate();
                 case BetErrorCodeApi.CashOutAmountChanged:
                     return SportTranslationKeys.CashOutAmountChanged.Translate();
-                case BetErrorCodeApi.CombinationNotAllowed:
+                case BetErrorCodeApi.SelectionsNotCombinable:
                     return SportTranslationKeys.CombinationNotAllowed.Translate();
-                // These two codes use mobile keys; every other case uses the shared sport keys.
-                case BetErrorCodeApi.GenericBetError:
-                    return SportMobileTranslationKeys.GenericBetError.Translate();
+                case BetErrorCodeApi.UnManagedError:
+                    return SportTranslationKeys.UnManagedError.Translate();
+                // Ok and this code use mobile keys; every other case uses the shared sport keys.
                 case BetErrorCodeApi.PartialCashOutBetErrorCodeApiCompletedByOtherDevice:
                     return SportMobileTranslationKeys.PartialCashOutBetErrorCodeApiCompletedByOtherDevice.Translate();
                 // Any code not listed, including values added to the enum later, shows the
                 // unknown-error text.
                 default:
-                    return SportTranslationKeys.UnknownError.Translate();
+                    return SportTranslationKeys.UnManagedError.Translate();
             }
         }
 

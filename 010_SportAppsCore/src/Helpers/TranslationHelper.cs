@@ -9,7 +9,7 @@ namespace Sport.Apps.Core.Helpers
         /// </summary>
         /// <param name="text">The translateable string to convert/parse</param>
         /// <returns></returns>
-        public static string ConvertToHtml(string text)
+        public static string ConvertToHtml(this string text)
         {
             // Carriage-return/line-feed pairs are turned into br tags so that HtmlTextView keeps
             // the line breaks.

@@ -28,9 +28,9 @@ namespace Sport.Apps.Core.Infrastructure
 
         protected const int DefaultValueMinimumStakeAmount = 0;
 
-        protected const OddsFormat DefaultValueOddsFormat = OddsFormat.Decimal;
+        protected const OddsFormat DefaultValueOddsFormat = OddsFormat.Eu;
 
-        protected const OddsSeparator DefaultValueOddsSeparator = OddsSeparator.Period;
+        protected const OddsSeparator DefaultValueOddsSeparator = OddsSeparator.Dot;
 
         protected const int DefaultValueMaximumNumberOfStakes = 20;
 
@@ -92,9 +92,9 @@ namespace Sport.Apps.Core.Infrastructure
                 MinimumStakeAmount = 0,
                 MaximumPreLiveStakeAmount = 0,
                 MaximumLiveStakeAmount = -1,
-                OddsFormat = OddsFormat.Decimal,
+                OddsFormat = OddsFormat.Eu,
                 MaximumNumberOfStakes = DefaultValueMaximumNumberOfStakes,
-                OddsSeparator = OddsSeparator.Period,
+                OddsSeparator = OddsSeparator.Dot,
                 PreLiveRefreshTimePeriodInSeconds = DefaultValuePreLiveRefreshTimePeriodInSeconds,
                 LiveRefreshTimePeriodInSeconds = DefaultValueRefreshRefreshTimeBsLive,
                 AppliedBetBonusInfo = GetMultipleBonus(true),

@@ -384,7 +384,7 @@ namespace Sport.Apps.Core.Infrastructure
             {
                 // Note that the user bet settings are provided within the batch request if the user is authenticated.
                 if (!authenticated)
-                    userOrDefaultbetSettingsFromApi = await _sportApiClientProxy.GetDefaultBetSettingsAsync(cancellationToken);
+                    userOrDefaultbetSettingsFromApi = await _sportApiClientProxy.GetDefaultBetSettingsAsync(cancellationToken, false);
             }
             if (userOrDefaultbetSettingsFromApi == null)
             {

@@ -153,7 +153,7 @@ namespace Sport.Apps.Core.Services
 			EnsureBetResultApiIsConsistent(ref resultCheck);
 
 			// A failed live check is returned as the final result and the bet is never placed.
-			if (resultCheck.ErrorCodeApi != BetErrorCodeApi.None)
+			if (resultCheck.ErrorCodeApi != BetErrorCodeApi.Ok)
 			{
 				return CreateAppBetPlacementResultVm(resultCheck, selectionsPlaced);
 			}
@@ -215,16 +215,16 @@ namespace Sport.Apps.Core.Services
 			isLive = false;
 			if (!_bettingSlipService.IsUserContextAuthenticated())
 			{
-				return CreateBetPlacementFailedResult(BetErrorCodeApi.InvalidUserContext);
+				return CreateBetPlacementFailedResult(BetErrorCodeApi.WrongUser);
 			}
             if (_bettingSlipService.GetNumberOfSelections() == 0)
             {
-                return CreateBetPlacementFailedResult(BetErrorCodeApi.NoSelection);
+                return CreateBetPlacementFailedResult(BetErrorCodeApi.NoBetToPlace);
             }
 
             if (_bettingSlipService.GetTotalStake() <= 0)
             {
-                return CreateBetPlacementFailedResult(BetErrorCodeApi.NoStake);
+                return CreateBetPlacementFailedResult(BetErrorCodeApi.WrongStake);
             }
             isLive = !_bettingSlipService.CurrentModeIsPreLive();
             // In live mode every selection must be live; in pre-live mode none may be, so mixed

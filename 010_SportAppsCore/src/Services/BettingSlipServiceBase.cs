@@ -8,8 +8,6 @@ using Apps.Core.Infrastructure.Messages;
 using Apps.Core.Infrastructure.Ui;
 using Cirrious.CrossCore;
 using Cirrious.CrossCore.Exceptions;
-using Cirrious.CrossCore.Localization;
-using Cirrious.MvvmCross.Binding.Bindings;
 using Global.Core.Events;
 using Global.Core.Helpers;
 using MvvmCross.Plugins.Messenger;
@@ -148,7 +146,7 @@ namespace Sport.Apps.Core.Services
 
         public IEnumerable<IAppSelectionBettingSlipVm> GetSelectionsWithoutError()
         {
-            return GetSelections().Where(s => s.Status == EnumSelectionStatus.ACTIVE);
+            return GetSelections().Where(s => s.Status == EnumSelectionStatus.Valid);
         }
 
         public IEnumerable<IAppSelectionBettingSlipVm> GetAllSelections()
@@ -243,8 +241,8 @@ namespace Sport.Apps.Core.Services
                 if (GetNumberOfSelections(selection.IsLive) >= SportUserContext.MaximumNumberOfStakes)
                 {
                     _messageBoxService.ShowAsync(
-                        SportTranslationKeys.ERROR_OCCURED.Translate(),
-                        SportTranslationKeys.BETTINGSLIP_TOO_MANY_SELECTIONS.Translate(),
+                        SportTranslationKeys.PopUpTitleError.Translate(),
+                        SportTranslationKeys.BettingSlipMaxSelection.Translate(),
                         "OK");
                     return false;
                 }
@@ -844,14 +842,14 @@ namespace Sport.Apps.Core.Services
                     // singular text, and 0 or less means the bet is not tax-free.
                     if (remaining > 1)
                     {
-                        tooltip = SportMobileTranslationKeys.TAX_INFO_FREE_SELECTIONS.Translate();
+                        tooltip = SportMobileTranslationKeys.AddMoreBetsTaxFreePlural.Translate();
                         tooltip = tooltip.Replace("{selectionsCount}", remaining.ToString());
                         tooltip = tooltip.Replace("{odd}", this.SportUserContext.TaxContext.MinimumOdds.ToString());
                     }
 
                     if (remaining == 1)
                     {
-                        tooltip = SportMobileTranslationKeys.TAX_INFO_FREE_SELECTION.Translate();
+                        tooltip = SportMobileTranslationKeys.AddMoreBetsTaxFreeSingular.Translate();
                         tooltip = tooltip.Replace("{odd}", this.SportUserContext.TaxContext.MinimumOdds.ToString());
                     }
 
@@ -1123,9 +1121,9 @@ namespace Sport.Apps.Core.Services
             string codeDevise = SportUserContext.CurrencyCodeThreeLetters;
             var configCustomKeyBoards = new ConfigCustomKeyBoards();
 
-            string customKeyBoardCancel = SportTranslationKeys.CLEAR.Translate();
-            string customKeyBoardDel = SportTranslationKeys.BETTINGSLIP_DELETE_BUTTON.Translate();
-            string customKeyBoardDone = SportTranslationKeys.BET_DONE.Translate();
+            string customKeyBoardCancel = SportTranslationKeys.Clear.Translate();
+            string customKeyBoardDel = SportTranslationKeys.Delete.Translate();
+            string customKeyBoardDone = SportTranslationKeys.KeyboardCustomValidate.Translate();
 
             //KeyBoard Selected Stake 
             if (codeDevise.Equals("gbp", StringComparison.CurrentCultureIgnoreCase))
@@ -1398,7 +1396,7 @@ namespace Sport.Apps.Core.Services
 
         private void BuildRecapStakes(AppBetPlacementResultVm betPlacementResultVm)
         {
-            _betPlacementRecap = CreateBetPlacementRecap(BetErrorCodeApi.NONE);
+            _betPlacementRecap = CreateBetPlacementRecap(BetErrorCodeApi.Ok);
 
             InitAppBetPlacementResultVm(betPlacementResultVm);
             

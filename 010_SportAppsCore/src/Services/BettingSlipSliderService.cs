@@ -191,7 +191,7 @@ namespace Sport.Apps.Core.Services
 
         internal AppFullSystemCombinationVm GetMultiCombinaison(List<Choice> choices)
         {
-            var combinaisonType = SportTranslationKeys.Multi.Translate();
+            var combinaisonType = SportTranslationKeys.Multiple.Translate();
             var betType = SportTranslationKeys.MultipleBet.Translate();
             var taxationText = SportMobileTranslationKeys.MultipleNetAmount.Translate();
 
@@ -236,7 +236,7 @@ namespace Sport.Apps.Core.Services
                 }
             }
 
-            var combinaisonType = SportTranslationKeys.Simple.Translate();
+            var combinaisonType = SportTranslationKeys.Single.Translate();
             var taxationText = SportMobileTranslationKeys.SimpleNetAmount.Translate();
 
             // One group holding every kept selection id, with the number of bets equal to the

@@ -158,7 +158,7 @@ namespace Sport.Apps.Core.Services
 
         internal AppSystemCombinationVm SystemCombinationToSystemCombinationVm(Combination system, int selectionsCount)
         {
-            var systemType = SportTranslationKeys.System.Translate();
+            var systemType = SportTranslationKeys.SystemStake.Translate();
             var systemCombinaisonNumberOfChoicesCombinations = system.ChoicesCombinations.Count;
             // Fills the name template: "%s%" becomes the translated system word and "%y%" the
             // selection count.

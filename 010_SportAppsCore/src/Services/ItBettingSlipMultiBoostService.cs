@@ -70,7 +70,7 @@ namespace Sport.Apps.Core.Services
                 return result;
             }
 
-            result.WarningTranslationKey = new AppSportTranslationVm(SportMobileTranslationKeys.ErOffertaBoostID1673125);
+            result.WarningTranslationKey = new AppSportTranslationVm(SportMobileTranslationKeys.ItMultipleBonusEventNotEligible);
             return result;
         }
 

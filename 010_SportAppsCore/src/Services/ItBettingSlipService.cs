@@ -218,9 +218,9 @@ namespace Sport.Apps.Core.Services
         {
             var configForKeyboard = new ConfigCustomKeyBoards();
 
-            var closeText = SportTranslationKeys.Close.Translate();
+            var closeText = SportTranslationKeys.PopUpBtnClose.Translate();
             var clearText = SportTranslationKeys.Clear.Translate();
-            var validateText = SportTranslationKeys.BettingSlipValidate.Translate();
+            var validateText = SportTranslationKeys.KeyboardCustomValidate.Translate();
 
             var userMinimumStake = SportUserContext.MinimumStakeAmount;
 

@@ -26,12 +26,12 @@ namespace Sport.Apps.Core.ViewModels
         {
             // "F2" always gives two decimals in the current culture, so a next step of 5 is shown
             // as "5.00".
-            _nextBonusSingularTranslation = new AppSportTranslationVm(SportMobileTranslationKeys.NextMultiBoostStep, s => s.Replace("{nextBoostStepPercentage}", NextBonusPercentage.ToString("F2")));
+            _nextBonusSingularTranslation = new AppSportTranslationVm(SportMobileTranslationKeys.AddMoreEligibleBetsSingular, s => s.Replace("{nextBoostStepPercentage}", NextBonusPercentage.ToString("F2")));
             // Used when two or more selections are still missing. For example, 2 fills
             // {deltaEligibleBets} with "2".
-            _nextBonusPluralTranslation = new AppSportTranslationVm(SportMobileTranslationKeys.NextMultiBoostSteps, s => s.Replace("{nextBoostStepPercentage}", NextBonusPercentage.ToString("F2")).Replace("{deltaEligibleBets}", DeltaSelectionsToNextBonus.ToString()));
-            _bonusRegularTranslation = new AppSportTranslationVm(SportMobileTranslationKeys.MultiBoost, s => s.Replace("{boostPercentage}", Percentage.ToString("F2")));
-            _bonusLimitedTranslation = new AppSportTranslationVm(SportMobileTranslationKeys.LimitedBoost, null);
+            _nextBonusPluralTranslation = new AppSportTranslationVm(SportMobileTranslationKeys.AddMoreEligibleBetsPlural, s => s.Replace("{nextBoostStepPercentage}", NextBonusPercentage.ToString("F2")).Replace("{deltaEligibleBets}", DeltaSelectionsToNextBonus.ToString()));
+            _bonusRegularTranslation = new AppSportTranslationVm(SportMobileTranslationKeys.IncludingMultipleBoost, s => s.Replace("{boostPercentage}", Percentage.ToString("F2")));
+            _bonusLimitedTranslation = new AppSportTranslationVm(SportMobileTranslationKeys.IncludingLimitedBonus, null);
         }
 
         public int Id { get; set; }

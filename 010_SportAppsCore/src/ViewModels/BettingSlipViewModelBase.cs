@@ -28,7 +28,6 @@ using Sport.Business.Enumerations;
 using Sport.Business.Enumerations.Extensions;
 using Sport.Business.Enumerations.Translations;
 using Sport.WebApi.Model;
-using Sport.WebApi.Model.Portable.Vm;
 
 namespace Sport.Apps.Core.ViewModels
 {
@@ -308,7 +307,7 @@ namespace Sport.Apps.Core.ViewModels
                 // This message is appended without a line break, while the high-stake and
                 // max-winnings messages below each get a line break when text is already present.
                 globalErrors +=
-                    TranslationExtension.Translate(SportMobileTranslationKeys.BettingSlip_StakeIsLowerThanMinimum);
+                    TranslationExtension.Translate(SportMobileTranslationKeys.MinimumStakeAmountError);
             }
             if (_bettingSlipService.SomeStakesAreTooHigh)
             {
@@ -316,7 +315,7 @@ namespace Sport.Apps.Core.ViewModels
                 {
                     globalErrors += System.Environment.NewLine;
                 }
-                globalErrors += TranslationExtension.Translate(SportTranslationKeys.BettingSlip_HighStake_Message);
+                globalErrors += TranslationExtension.Translate(SportTranslationKeys.MaximumStakeAmount);
             }
             if (_bettingSlipService.SomePotentialWinningsAreTooHigh)
             {
@@ -325,7 +324,7 @@ namespace Sport.Apps.Core.ViewModels
                     globalErrors += System.Environment.NewLine;
                 }
                 globalErrors +=
-                   TranslationExtension.Translate(SportMobileTranslationKeys.BettingSlip_MaxGain);
+                   TranslationExtension.Translate(SportMobileTranslationKeys.MaximumPotentialWinningExceeded);
             }
 
             if (!string.IsNullOrEmpty(globalErrors))
@@ -587,7 +586,7 @@ namespace Sport.Apps.Core.ViewModels
                 if (_sportUserContext.IsCashoutEnabled && _sportUserContext.Authenticated)
                 {
                     int cashOutCount =
-                        await ExecuteAsync(ct => _apiClientProxy.GetCashOutCountAsync(ct, showLoading: false), false, true);
+                        await ExecuteAsync(ct => _apiClientProxy.GetCashOutCountAsync(ct, forceRefresh: true), false, true);
                     Messenger.Publish(new CashOutCountUpdatedMessage(this, cashOutCount));
                 }
             }
@@ -611,7 +610,7 @@ namespace Sport.Apps.Core.ViewModels
 
         private async Task RefreshSelections(AppBetPlacementResultVm betResult)
         {
-            if (betResult.HasError && betResult.ErrorCodeApi == BetErrorCodeApi.SelectionNotAvailable)
+            if (betResult.HasError && betResult.ErrorCodeApi == BetErrorCodeApi.UnavailableMarket)
             {
                 // we have to refresh selections
                 if (_bettingSlipService.CurrentModeIsPreLive())
@@ -673,7 +672,7 @@ namespace Sport.Apps.Core.ViewModels
                 if (!HandleRecapError(recap))
                 {
                     string message = BuildMessage(recap);
-                    _messageBoxService.ShowAsync(TranslationExtension.Translate(SportTranslationKeys.Error),
+                    _messageBoxService.ShowAsync(TranslationExtension.Translate(SportTranslationKeys.PopUpTitleError),
                         message,
                         "OK");
                     GoToModeBetPlacement();
@@ -708,7 +707,7 @@ namespace Sport.Apps.Core.ViewModels
         protected string BuildMessage(TAppRecapBetPlacementVm recap)
         {
             string message = TranslationExtension.Translate(recap.ErrorCodeApi);
-            if (recap.ErrorCodeApi == BetErrorCodeApi.WageringLimitReached)
+            if (recap.ErrorCodeApi == BetErrorCodeApi.LegalPeriodicWageringLimitExceeded)
             {
                 // A total of zero or less switches to the "limit already reached" wording.
                 if (recap.AppWageringLimitErrorInfoVm.TotalAmount <= 0)
@@ -987,7 +986,7 @@ namespace Sport.Apps.Core.ViewModels
                 if (_bettingSlipService.GetNumberOfPreLiveSelections() > 0 && !BettingInProgress &&
                     !RecapModeActivate)
                 {
-                    await ExecuteAsync(ct => _bettingSlipService.RefreshPreLiveSelectionsAsync(showLoading: false), false, false);
+                    await ExecuteAsync(ct => _bettingSlipService.RefreshPreLiveSelectionsAsync(), false, false);
                     // The refresh is awaited, so the displayed list is updated only if pre-live is
                     // still the current mode when it completes.
                     if (_bettingSlipService.CurrentModeIsPreLive())
@@ -1008,7 +1007,7 @@ namespace Sport.Apps.Core.ViewModels
                 if (_bettingSlipService.GetNumberOfLiveSelections() > 0 && !BettingInProgress &&
                     !RecapModeActivate)
                 {
-                    await ExecuteAsync(ct => _bettingSlipService.RefreshLiveSelectionsAsync(showLoading: false), false, false);
+                    await ExecuteAsync(ct => _bettingSlipService.RefreshLiveSelectionsAsync(), false, false);
                     // The displayed list is updated only if live is still the current mode after
                     // the await.
                     if (!_bettingSlipService.CurrentModeIsPreLive())

@@ -20,7 +20,9 @@ namespace Sport.Apps.Core.ViewModels
 		Delete,
 		OtherAmount,
 		OtherStake,
-		Confirm
+		Confirm,
+		Cancel,
+		Close
 	};
 
 	/// <summary>

@@ -1,19 +1,15 @@
-using Apps.Core.Services;
 using Cirrious.CrossCore;
 using Cirrious.MvvmCross.ViewModels;
 using MvvmCross.Plugins.Messenger;
-using Global.Core.Messages;
-using Global.Core.Services;
 using Sport.Apps.Core.Infrastructure;
 using Sport.Apps.Core.Messages;
 using Sport.Apps.Core.Services;
 using Sport.Apps.Core.Vm;
 using Sport.Apps.Core.WebApi;
 using Sport.Business.Betting;
-using Sport.Common.Helpers;
 using Newtonsoft.Json;
+using Global.Core;
 using Global.Core.ViewModels;
-using Currency = Sport.Business.Enumerations.Currency;
 
 namespace Sport.Apps.Core.ViewModels
 {

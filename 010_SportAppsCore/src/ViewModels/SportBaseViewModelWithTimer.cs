@@ -13,7 +13,6 @@ using Apps.Core.Infrastructure;
 
 using Sport.Apps.Core.Helpers;
 
-using Apps.Core.Extensions;
 
 using SportUserContext = Sport.Apps.Core.Infrastructure.ISportUserContext;
 

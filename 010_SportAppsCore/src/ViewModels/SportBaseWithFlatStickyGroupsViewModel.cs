@@ -1,5 +1,4 @@
 using Apps.Core;
-using Apps.Core.Extensions;
 using Apps.Core.Infrastructure;
 using Apps.Core.Infrastructure.Commands;
 using Apps.Core.Infrastructure.Configuration;
@@ -8,9 +7,7 @@ using Apps.Core.WebApi;
 
 using Cirrious.CrossCore.Core;
 
-using Global.Core.Domains.Alert;
 using Global.Core.Domains.Translations;
-using Sport.Apps.Business.Betting;
 
 using Sport.Apps.Core.Infrastructure;
 
@@ -24,7 +21,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Windows.Input;
 
-using Sport.Apps.Core.Extensions;
 using Sport.Apps.Core.Helpers;
 
 namespace Sport.Apps.Core.ViewModels

@@ -45,7 +45,7 @@ namespace Sport.Apps.Core.ViewModels
             // again. TargetUrl is assumed non-null here.
             if (!_isWebViewLoaded && TargetUrl.ToLower().Contains("ended"))
             {
-                Messenger.Publish(new UpdateSideMenuBadge(this, UpdateSideMenuBadgeTarget.Bets, UpdateSideMenuBadgeAction.Refresh));
+                Messenger.Publish(new UpdateSideMenuBadge(this, UpdateSideMenuBadgeTarget.EndedBets, UpdateSideMenuBadgeAction.Refresh));
             }
 
             _isWebViewLoaded = true;

@@ -1,9 +1,8 @@
 using System;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using Apps.Core.Infrastructure.Services;
+using Apps.Core.Infrastructure.Commands;
 using Cirrious.CrossCore;
-using Global.Core.Messages;
 using MvvmCross.Plugins.Messenger;
 using Sport.Apps.Core.Builders;
 using Sport.Apps.Core.Helpers;
@@ -17,11 +16,9 @@ using Sport.Apps.Core.WebApi.Filters;
 using Sport.Business.Enumerations.Translations;
 using System.Linq;
 using System.Collections.Generic;
-using Apps.Core.Infrastructure.ExtensionMethods;
 using Apps.Core.Infrastructure.Mvvm;
 using Cirrious.CrossCore.Core;
 using Cirrious.MvvmCross.ViewModels;
-using Sport.Apps.Core.Infrastructure.ExtensionMethods;
 using Sport.Apps.Core.Services;
 using Sport.WebApi.Model;
 
@@ -229,7 +226,7 @@ namespace Sport.Apps.Core.ViewModels
             if (IsLoadingData)
                 return;
 
-            OnEventDataLoadingStarted();
+            OnEventDataLoadingStarted(null);
 
             try
             {
@@ -257,7 +254,7 @@ namespace Sport.Apps.Core.ViewModels
                 // Reset in finally so a failed load does not block every later Loading or
                 // ApplyFilterAsync call.
                 IsLoadingData = false;
-                OnEventDataLoadingDone();
+                OnEventDataLoadingDone(null);
             }
            
         }
@@ -381,7 +378,7 @@ namespace Sport.Apps.Core.ViewModels
             if (IsLoadingData)
                 return;
 
-            OnEventDataLoadingStarted();
+            OnEventDataLoadingStarted(null);
             IsLoadingData = true;
             // CounterLoading is raised and lowered around the retried load; the finally block
             // keeps it balanced even when the load throws.
@@ -404,7 +401,7 @@ namespace Sport.Apps.Core.ViewModels
                 // Raised even when loading failed, so LoadDataCompleted listeners always get a
                 // signal after a filter pass.
                 OnLoadDataCompleted(EventArgs.Empty);
-                OnEventDataLoadingDone();
+                OnEventDataLoadingDone(null);
             }
             
         }
@@ -450,7 +447,7 @@ namespace Sport.Apps.Core.ViewModels
         {
             get
             {
-                return _onFiltersStateChanged ?? (_onFiltersStateChanged = new MvxAsyncCommand(async () =>
+                return _onFiltersStateChanged ?? (_onFiltersStateChanged = new AsyncCommand(async () =>
                 {
                     if (!IsVisible) return;
 
@@ -469,7 +466,7 @@ namespace Sport.Apps.Core.ViewModels
 
 	    public string FilersCollapsedLabel
 	    {
-	        get { return SportMobileTranslationKeys.FilterCollapsedLabel.Translate(); }
+	        get { return SportMobileTranslationKeys.FiltersCollapsedLabel.Translate(); }
 	    }
 
 	    private void OnSportUserContextChanged(SportUserContextChanged obj)

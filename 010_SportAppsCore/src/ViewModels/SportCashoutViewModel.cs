@@ -14,11 +14,11 @@ using Cirrious.MvvmCross.ViewModels;
 using Global.Core;
 using Global.Core.Events;
 using Global.Core.Infrastructure;
-using Global.Core.Interfaces;
 
 using MvvmCross.Plugins.Messenger;
 
 using Sport.Apps.Core.Builders;
+using Sport.Apps.Core.Calculators;
 using Sport.Apps.Core.Delegates;
 using Sport.Apps.Core.Helpers;
 using Sport.Apps.Core.Infrastructure;
@@ -186,7 +186,7 @@ namespace Sport.Apps.Core.ViewModels
 				return;
 			}
 
-			OnEventDataLoadingStarted();
+			OnEventDataLoadingStarted(null);
 
 			try
 			{
@@ -237,7 +237,7 @@ namespace Sport.Apps.Core.ViewModels
 			}
 			finally
 			{
-				OnEventDataLoadingDone();
+				OnEventDataLoadingDone(null);
 				_semaphoreSlim.Release();
 				ShouldStopUpdates = false;
 				IsLoadingData = false;
@@ -284,7 +284,7 @@ namespace Sport.Apps.Core.ViewModels
 					var confirmation = new CashoutConfirmationYesNo
 					{
 						Title = SportMobileTranslationKeys.SportMobileBet_Message.Translate().ToUpper(),
-						Text = string.Format(SportMobileTranslationKeys.MobCashOutConfirmationMessage.Translate(),
+						Text = string.Format(SportMobileTranslationKeys.YouAreAboutCashoutWithInitialStake.Translate(),
 							CurrencyExtensions.FormatAmountWithDevise(cashoutPlacementRequest.CashOutAmount),
 							CurrencyExtensions.FormatAmountWithDevise(cashoutPlacementRequest.StakeAmountWithdrawn)),
 						WarningText = cashBackWarningMessage,
@@ -321,7 +321,7 @@ namespace Sport.Apps.Core.ViewModels
 						return;
 					}
 
-					CashOutInProgressText = string.Format(SportMobileTranslationKeys.MobCashOutInProcessMesg.Translate(),
+					CashOutInProgressText = string.Format(SportMobileTranslationKeys.CashoutInProgress.Translate(),
 						CurrencyExtensions.FormatAmountWithDevise(cashoutPlacementRequest.CashOutAmount),
 						CurrencyExtensions.FormatAmountWithDevise(cashoutPlacementRequest.StakeAmountWithdrawn));
 
@@ -369,7 +369,7 @@ namespace Sport.Apps.Core.ViewModels
 							Text = string.Format(SportMobileTranslationKeys.MobCashOutSuccessMesgNew.Translate(),
 							CurrencyExtensions.FormatAmountWithDevise(cashoutPlacementRequest.CashOutAmount),
 							CurrencyExtensions.FormatAmountWithDevise(cashoutPlacementRequest.StakeAmountWithdrawn)),
-							CloseText = SportMobileTranslationKeys.MobCashOutCloseButton.Translate(),
+							CloseText = SportTranslationKeys.PopUpBtnClose.Translate(),
 							ShowSuccessMessage = true,
 							Callback = async x => await ProceedCashOutFinishedAsync()
 						});
@@ -383,13 +383,13 @@ namespace Sport.Apps.Core.ViewModels
 						// succeeded.
 						_lastCashoutPlacementRequest = null;
 						break;
-					case CashOutResult.FindTechnicalError:
+					case CashOutResult.Error:
 						OnErrorViewState();
 						break;
-					case CashOutResult.NoLongerAvailable:
+					case CashOutResult.NotAvailableAnymore:
 						_cashoutOkInteraction.Raise(new CashoutConfirmationOk
 						{
-							Text = SportMobileTranslationKeys.MobCashOutNoLongerAvailableMesg.Translate(),
+							Text = SportMobileTranslationKeys.SorryCashoutIsNotAvailableAnymore.Translate(),
 							Callback = async x => await ProceedCashOutFinishedAsync()
 						});
 						break;
@@ -429,8 +429,8 @@ namespace Sport.Apps.Core.ViewModels
 						var confirmation = new CashoutConfirmationYesNo
 						{
 							Title = SportMobileTranslationKeys.SportMobileBet_Message.Translate(),
-							Text = SportMobileTranslationKeys.MobCashOutRefresh.Translate(),
-							Text2 = string.Format(SportMobileTranslationKeys.MobCashOutSucessUpdate.Translate(),
+							Text = SportMobileTranslationKeys.SorryOfferHasBeenChanged.Translate(),
+							Text2 = string.Format(SportMobileTranslationKeys.ChangedOfferInfo.Translate(),
 								CurrencyExtensions.FormatAmountWithDevise(cashoutPlacementRequest.CashOutAmount),
 								CurrencyExtensions.FormatAmountWithDevise(newStakeToWithdrawValue),
 								CurrencyExtensions.FormatAmountWithDevise(newCashOutAmount)),
@@ -476,7 +476,7 @@ namespace Sport.Apps.Core.ViewModels
 			// otherwise an empty string is returned. SingleOrDefault expects at most one bet per
 			// id.
 			return placementRequestInCashoutBets?.IsCashBack == true
-				? placeCashOutModel.IsTotalCashOut ? SportMobileTranslationKeys.MobCashOutCashBackWarningTotal.Translate() : SportMobileTranslationKeys.MobCashOutCashBackWarningPartial.Translate()
+				? placeCashOutModel.IsTotalCashOut ? SportMobileTranslationKeys.CashBackTotalWarning.Translate() : SportMobileTranslationKeys.CashBackPartialWarning.Translate()
 				: string.Empty;
 		}
 
@@ -560,8 +560,8 @@ namespace Sport.Apps.Core.ViewModels
 
 			var confirmation = new CashoutConfirmationYesNo
 			{
-				Text = SportMobileTranslationKeys.MobCashOutErrorMesg.Translate(),
-				NoTitle = SportTranslationKeys.Close.Translate(),
+				Text = SportMobileTranslationKeys.SorryCashoutError.Translate(),
+				NoTitle = SportTranslationKeys.PopUpBtnClose.Translate(),
 				YesTitle = SportMobileTranslationKeys.Continue.Translate(),
 				Callback = DialogCallback
 			};

@@ -301,7 +301,7 @@ namespace Sport.Apps.Core.ViewModels
 
                 var appFlatLinesSeeOutright = new List<AppFlatLine> {appFlatSeeOutrightButton};
 
-                var outrightNavigationStickyGroup = new AppStickyGroup<AppStickyHeader, AppFlatLine>(new AppStickyHeader { HeaderMobileTranslationKey = SportMobileTranslationKeys.ViewOutright }, appFlatLinesSeeOutright);
+                var outrightNavigationStickyGroup = new AppStickyGroup<AppStickyHeader, AppFlatLine>(new AppStickyHeader { HeaderMobileTranslationKey = SportMobileTranslationKeys.Outright }, appFlatLinesSeeOutright);
                 TmpFlatStickyGroups.Add(outrightNavigationStickyGroup);
                 // A competition that has long-term bets counts as having content even when it has
                 // no upcoming matches.
@@ -317,7 +317,7 @@ namespace Sport.Apps.Core.ViewModels
             if (IsLoadingData)
                 return;
 
-            OnEventDataLoadingStarted();
+            OnEventDataLoadingStarted(null);
 
             try
             {
@@ -349,7 +349,7 @@ namespace Sport.Apps.Core.ViewModels
             finally
             {
                 IsLoadingData = false;
-                OnEventDataLoadingDone();
+                OnEventDataLoadingDone(null);
             }
             
         }

@@ -3,10 +3,7 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
-using Apps.Core.Delegates.Delegate;
 using Apps.Core.Events;
-using Apps.Core.Messages;
-using Apps.Core.Services;
 using Apps.Core.Tasks;
 using Apps.Core.WebApi;
 using Apps.Core.WebApi.BatchRequests;
@@ -16,7 +13,7 @@ using Cirrious.MvvmCross.ViewModels;
 using Global.Core.Domains;
 using MvvmCross.Plugins.Messenger;
 using Sport.Apps.Core.Builders;
-using Sport.Apps.Core.Delegates.Delegate;
+using static Sport.Apps.Core.Delegates.Delegate;
 using Sport.Apps.Core.Enumerations;
 using Sport.Apps.Core.Infrastructure;
 using Sport.Apps.Core.Messages;
@@ -168,11 +165,11 @@ namespace Sport.Apps.Core.ViewModels
                 {
                     // Each section is wrapped so that one failing section cannot stop the others
                     // or abort the rest of Loading.
-                    await _asyncHelper.WhenAllWithTimeoutAsync(
+                    await _asyncHelper.WhenAllWithTimeoutAsync(new[] {
                         ExecuteSafelyAsync(() => LoadLivesAsync(response, forceRefresh, shouldDisplayLoadingBar)),
                         ExecuteSafelyAsync(() => LoadHomeBoxesAsync(response, forceRefresh, shouldDisplayLoadingBar)),
                         ExecuteSafelyAsync(() => LoadCarouselAsync(response, forceRefresh))
-                    );
+                    });
                 }
 
                 await GetPartnerBanner();

@@ -19,10 +19,7 @@ using Sport.Business.Enumerations.Translations;
 using Sport.Common;
 using Sport.Common.Extensions;
 using Sport.Common.Json;
-using Sport.Common.Portable.Messenger;
 using Sport.WebApi.Model;
-using Sport.WebApi.Model.Enumerations;
-using Sport.WebApi.Model.Extensions;
 using Sport.WebApi.Model.Scoreboards;
 using Sport.WebApi.Model.Shared;
 
@@ -221,7 +218,7 @@ namespace Sport.Apps.Core.ViewModels
             // arrives during a load is dropped rather than queued.
             if (IsLoadingData) return;//loading in progress!
 
-            OnEventDataLoadingStarted();
+            OnEventDataLoadingStarted(null);
             try
             {
                 _isLoadingSuccess = false;
@@ -252,7 +249,7 @@ namespace Sport.Apps.Core.ViewModels
                 else
                 {
                     _liteLiveVmComents =
-                        await this.ExecuteAsync(x => _sportApiClientProxy.GetLiveAsync(LiveId, x), false, !isRefresh) as LiteLiveVmComents;
+                        await this.ExecuteAsync(x => _sportApiClientProxy.GetLiveAsync(LiveId, x, forceRefresh), false, !isRefresh) as LiteLiveVmComents;
                 }
 
                 // Success means the request completed, even if the match turns out to be ended or
@@ -303,7 +300,7 @@ namespace Sport.Apps.Core.ViewModels
             finally
             {
                 IsLoadingData = false;
-                OnEventDataLoadingDone();
+                OnEventDataLoadingDone(null);
             }
         }
 
@@ -316,7 +313,7 @@ namespace Sport.Apps.Core.ViewModels
         protected void RedirectToMultiplexPage()
         {
             IsLoadingData = false;
-            OnEventDataLoadingDone();
+            OnEventDataLoadingDone(null);
             KillTimer();
             this.GoBackToRoot();
         }
@@ -639,7 +636,7 @@ namespace Sport.Apps.Core.ViewModels
             if (!CurrentAppLiveVmIsOk()) return;
             if (IsLoadingData) return;//loading in progress!
 
-                OnEventDataLoadingStarted();
+                OnEventDataLoadingStarted(null);
                 try
                 {
                     IsLoadingData = true;
@@ -716,7 +713,7 @@ namespace Sport.Apps.Core.ViewModels
                 finally
                 {
                     IsLoadingData = false;
-                    OnEventDataLoadingDone();
+                    OnEventDataLoadingDone(null);
                 }
             
         }
@@ -724,7 +721,7 @@ namespace Sport.Apps.Core.ViewModels
         #region Scoreboard
         public string ScoreboardCollapsedLabel
         {
-            get { return SportMobileTranslationKeys.MyBet.Translate(); }
+            get { return SportMobileTranslationKeys.LiveScoreboardCollapsedLabel.Translate(); }
         }
         #endregion
 

@@ -1,5 +1,5 @@
+using Apps.Core.Infrastructure.Commands;
 using Apps.Core.Tasks;
-using Apps.Core.Tasks.Extensions;
 using Cirrious.CrossCore;
 using Cirrious.CrossCore.Core;
 using Cirrious.MvvmCross.ViewModels;
@@ -84,7 +84,7 @@ namespace Sport.Apps.Core.ViewModels
             if (IsLoadingData)
                 return;
 
-            OnEventDataLoadingStarted();
+            OnEventDataLoadingStarted(null);
 
             try
             {
@@ -107,7 +107,7 @@ namespace Sport.Apps.Core.ViewModels
             {
                 IsLoadingData = false;
 
-                OnEventDataLoadingDone();
+                OnEventDataLoadingDone(null);
             }
         }
 
@@ -361,7 +361,7 @@ namespace Sport.Apps.Core.ViewModels
             if (IsLoadingData)
                 return;
 
-            OnEventDataLoadingStarted();
+            OnEventDataLoadingStarted(null);
 
             IsLoadingData = true;
             CounterLoading++;
@@ -383,7 +383,7 @@ namespace Sport.Apps.Core.ViewModels
                 IsLoadingData = false;
                 // Raised even when the load failed, so listeners always see the loading end.
                 OnLoadDataCompleted(EventArgs.Empty);
-                OnEventDataLoadingDone();
+                OnEventDataLoadingDone(null);
             }
         }
 
@@ -572,7 +572,7 @@ namespace Sport.Apps.Core.ViewModels
         public ICommand OnFiltersStateChanged
         {
             get {
-                return _onFiltersStateChanged ?? (_onFiltersStateChanged = new MvxAsyncCommand(async () =>
+                return _onFiltersStateChanged ?? (_onFiltersStateChanged = new AsyncCommand(async () =>
                 {
                     if (!IsVisible) return;
                     // Null leaves the cash-out and streaming criteria out of the query when the
@@ -644,7 +644,7 @@ namespace Sport.Apps.Core.ViewModels
         public string FilersCollapsedLabel
         {
             get {
-                return SportMobileTranslationKeys.General_AllFilters.Translate();
+                return SportMobileTranslationKeys.FiltersCollapsedLabel.Translate();
             }
         }
     }

@@ -10,7 +10,6 @@ using Apps.Core.Infrastructure.Mvvm;
 using Apps.Core.MvvmCross.Binding.View;
 using MvvmCross.Plugins.Messenger;
 using Cirrious.MvvmCross.ViewModels;
-using Global.Core.Google.CustomTag;
 using Global.Core.Helpers;
 using Global.Core.ViewModels;
 using Newtonsoft.Json.Linq;
@@ -21,7 +20,6 @@ using Sport.Apps.Core.Messages;
 using Sport.Apps.Core.Services;
 using Sport.Apps.Core.Vm;
 using Sport.Business.Enumerations;
-using Sport.Common.Criterias;
 using Sport.WebApi.Model;
 
 
@@ -151,7 +149,7 @@ namespace Sport.Apps.Core.ViewModels
             if (IsLoadingData)
                 return;
 
-            OnEventDataLoadingStarted();
+            OnEventDataLoadingStarted(null);
             try
             {
                 IsLoadingData = true;
@@ -162,7 +160,7 @@ namespace Sport.Apps.Core.ViewModels
                 // Without a refresh flag, the event is fetched only once and later calls reuse it.
                 if (_apiEventVm == null || isRefresh || forceRefresh)
                 {
-                    _apiEventVm = await ExecuteAsync(ct => _sportApiClientProxy.GetEventAsync(EventId, ct, forceRefresh), showLoadingBar: !isRefresh);
+                    _apiEventVm = await ExecuteAsync(ct => _sportApiClientProxy.GetEventAsync(EventId, ct, forceRefresh), showsLoadingBar: !isRefresh);
                     if (_apiEventVm != null)
                     {
                         // A live event does not build AppEventVm, so IsLoadingSuccess returns
@@ -182,7 +180,7 @@ namespace Sport.Apps.Core.ViewModels
             finally
             {
                 IsLoadingData = false;
-                OnEventDataLoadingDone();
+                OnEventDataLoadingDone(null);
             }
         }
 
@@ -363,7 +361,7 @@ namespace Sport.Apps.Core.ViewModels
             if (IsLoadingData)
                 return;
 
-            OnEventDataLoadingStarted();
+            OnEventDataLoadingStarted(null);
             try
             {
                 IsLoadingData = true;
@@ -375,7 +373,7 @@ namespace Sport.Apps.Core.ViewModels
             finally
             {
                 IsLoadingData = false;
-                OnEventDataLoadingDone();
+                OnEventDataLoadingDone(null);
             }
         }
 

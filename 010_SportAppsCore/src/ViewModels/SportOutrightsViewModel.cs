@@ -8,6 +8,7 @@ using Sport.Apps.Core.Builders;
 using Sport.Apps.Core.Helpers;
 using Sport.Apps.Core.Infrastructure;
 using Sport.Apps.Core.Messages;
+using Sport.Apps.Core.Vm;
 using Sport.Apps.Core.WebApi;
 using Sport.Business.Enumerations.Translations;
 using Sport.WebApi.Model;

@@ -15,7 +15,6 @@ using Apps.Core.MvvmCross.Binding.View;
 using Cirrious.MvvmCross.ViewModels;
 using Global.Core.Helpers;
 using Sport.Apps.Core.Helpers;
-using Sport.Common.Criterias;
 using Sport.WebApi.Model;
 using Sport.Business.Enumerations;
 
@@ -74,7 +73,7 @@ namespace Sport.Apps.Core.ViewModels
 
                 // The loading bar stays hidden here whatever showsLoadingBar says. A null result
                 // leaves both lists as they were.
-                var sportVms = await ExecuteAsync(ct => _sportApiClientProxy.GetSportsAsync(ct, forceRefresh), showLoadingBar:false);
+                var sportVms = await ExecuteAsync(ct => _sportApiClientProxy.GetSportsAsync(ct, forceRefresh), showsLoadingBar:false);
 
                 if (sportVms != null)
                 {

@@ -18,7 +18,7 @@ namespace Sport.Apps.Core.Vm
         public override string Name
         {
             // The name is translated on each read, so it follows the current language.
-            get { return (SportMobileTranslationKeys.AllSport).Translate(); }
+            get { return (SportMobileTranslationKeys.AllSports).Translate(); }
         }
 
         public override string ImageUrl

@@ -81,7 +81,7 @@ namespace Sport.Apps.Core.Vm
         /// </summary>
         public bool IsSuccess
         {
-            get { return _betErrorCodeApi == BetErrorCodeApi.None; }
+            get { return _betErrorCodeApi == BetErrorCodeApi.Ok; }
         }
 
         public BetErrorCodeApi ErrorCodeApi

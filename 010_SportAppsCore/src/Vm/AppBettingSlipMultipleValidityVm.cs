@@ -58,21 +58,21 @@ namespace Sport.Apps.Core.Vm
                 // MinimumOddsLimit as it stands at that later moment.
                 case InvalidityReasonEnum.MultipleOddsBelowLimit:
                     return new AppSportTranslationVm(
-                        translationKey: SportTranslationKeys.BettingSlip_MultipleValidity_MultipleOddsBelowLimitMessage,
-                        funcTranslateFilter: s => s.Replace(
+                        key: SportTranslationKeys.BettingSlip_LowOdd_Message,
+                        translationTransformFunc: s => s.Replace(
                         "%LowOddsLimit%", _sportOddsService.FormatOdds(MinimumOddsLimit, true)));
 
                 case InvalidityReasonEnum.MultipleOddsAboveLimit:
                     return new AppSportTranslationVm(
-                        translationKey: SportTranslationKeys.MultipleMaxOdds,
-                        funcTranslateFilter: s => s.Replace("%cote%", _sportOddsService.FormatOdds(MaximumOddsLimit, true)));
+                        key: SportTranslationKeys.CombiImpossCoteMaxiErr,
+                        translationTransformFunc: s => s.Replace("%cote%", _sportOddsService.FormatOdds(MaximumOddsLimit, true)));
 
                 case InvalidityReasonEnum.SomeSelectionsAreSingleOnly:
                 case InvalidityReasonEnum.SomeSelectionsHaveConflictingKey:
                 case InvalidityReasonEnum.SomeSelectionsHaveConflictingEvent:
                 case InvalidityReasonEnum.InvalidMultipleOdds:
                 case InvalidityReasonEnum.LegameError:
-                    return new AppSportTranslationVm(translationKey: SportTranslationKeys.BettingSlip_MultipleValidity_InvalidMultipleOdds, funcTranslateFilter: null);
+                    return new AppSportTranslationVm(key: SportTranslationKeys.BettingSlip_MultipleValidity_InvalidMultipleOdds, translationTransformFunc: null);
 
                 // None, and any value not listed, gives the empty translation, so callers always
                 // get a non-null object to bind.

@@ -1,5 +1,4 @@
 using Apps.Core.Infrastructure.Commands;
-using Sport.Apps.Core.ViewModels.Flat;
 using Sport.Apps.Core.Delegates;
 using Sport.Apps.Core.Enumerations;
 using Cirrious.MvvmCross.ViewModels;

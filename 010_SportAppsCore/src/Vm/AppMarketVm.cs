@@ -1,7 +1,4 @@
 using System.Collections.Generic;
-using Sport.Apps.Core.ViewModels.Extensions;
-using Sport.Business.Model;
-using Sport.Business.Model.Betting;
 
 namespace Sport.Apps.Core.Vm
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using Sport.Business.Betting.Betting;
 using Sport.WebApi.Model;
 
 namespace Sport.Apps.Core.Vm
@@ -30,13 +29,13 @@ namespace Sport.Apps.Core.Vm
         /// The outcome is derived only from the error code; redirects are triggered for the
         /// not-logged-in and insufficient-balance codes.
         /// </summary>
-        public bool Success => ErrorCodeApi == BetErrorCodeApi.Success;
+        public bool Success => ErrorCodeApi == BetErrorCodeApi.Ok;
 
         public bool SecondChanceToDisplay => SecondChanceVms.Any();
 
-        public bool RedirectToLogin => ErrorCodeApi == BetErrorCodeApi.NotLoggedIn;
+        public bool RedirectToLogin => ErrorCodeApi == BetErrorCodeApi.WrongUser;
 
-        public bool RedirectToDeposit => ErrorCodeApi == BetErrorCodeApi.InsufficientBalance;
+        public bool RedirectToDeposit => ErrorCodeApi == BetErrorCodeApi.UserBalanceTooLow;
 
         /// <summary>
         /// The totals are recomputed on every read. For example, stakes of 2 and 3 with winnings of

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Sport.Business.Betting.Betting;
 
 namespace Sport.Apps.Core.Vm
 {

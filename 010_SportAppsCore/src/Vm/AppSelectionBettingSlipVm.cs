@@ -1,12 +1,7 @@
-using Sport.Apps.Core.Cache;
-using Sport.Apps.Core.DependencyInjection;
 using Sport.Apps.Core.Helpers;
-using Sport.Apps.Core.Properties;
 using Sport.Apps.Core.ViewModels;
-using Sport.Apps.Core.ViewModels.Flat;
 using Sport.Business.Enumerations.Translations;
 using Sport.Common;
-using Sport.Common.Enumerations;
 using Sport.Common.Extensions;
 using Sport.WebApi.Model;
 using System;
@@ -31,7 +26,7 @@ namespace Sport.Apps.Core.Vm
             Handicap = handicap;
             IsHandicapDisplay = isHandicapDisplay;
             PreviousHandicap = handicap;
-            Status = EnumSelectionStatus.ON;
+            Status = EnumSelectionStatus.Valid;
         }
 
         #region Properties

@@ -2,8 +2,6 @@ using System;
 using Apps.Core.Infrastructure;
 using Sport.Apps.Core.Builders.Flat;
 using Sport.Apps.Core.Enumerations;
-using Sport.Business.Betting.Enumerations;
-using Sport.Business.Model.Betting;
 
 namespace Sport.Apps.Core.Vm
 {

@@ -72,7 +72,7 @@ namespace Sport.Apps.Core.Vm
 
         public string GetNamespaceKey()
         {
-            return Universes.SportMobile.ToString();
+            return Universes.sport.ToString();
         }
 
         public string GetTranslationKey()

@@ -21,15 +21,15 @@ namespace Sport.Apps.Core.Vm
 
             switch (enumFromApi)
             {
-                case TopCompetitionIconEnum.CompetitionNotRecognized:
-                case TopCompetitionIconEnum.Ice_Hockey:
-                case TopCompetitionIconEnum.Default_Football:
+                case TopCompetitionIconEnum.Default:
+                case TopCompetitionIconEnum.Hockey:
+                case TopCompetitionIconEnum.Foot:
                 case TopCompetitionIconEnum.Rugby:
                 case TopCompetitionIconEnum.Volleyball:
                 case TopCompetitionIconEnum.Water_Polo:
-                    return MenuItemIcon.Football;
-                case TopCompetitionIconEnum.Basketball:
-                    return MenuItemIcon.Basketball;
+                    return MenuItemIcon.Foot;
+                case TopCompetitionIconEnum.Basket:
+                    return MenuItemIcon.Basket;
                 case TopCompetitionIconEnum.Tennis:
                     return MenuItemIcon.Tennis;
                 case TopCompetitionIconEnum.Cricket:
@@ -37,11 +37,11 @@ namespace Sport.Apps.Core.Vm
                 case TopCompetitionIconEnum.Uefa:
                     return MenuItemIcon.Euro;
                 case TopCompetitionIconEnum.Fifa:
-                    return MenuItemIcon.InternationalCup;
+                    return MenuItemIcon.Cup;
                 case TopCompetitionIconEnum.Multisport:
-                    return MenuItemIcon.MultiSport;
+                    return MenuItemIcon.Sports;
                 default:
-                    return MenuItemIcon.Football;
+                    return MenuItemIcon.Foot;
 
             }
         }

@@ -14,9 +14,7 @@ using Sport.Apps.Core.WebApi.Filters;
 using Sport.Apps.Core.Vm;
 using Sport.Common;
 using Sport.Common.Json;
-using Sport.Common.TrackedResult;
 using Sport.WebApi.Model;
-using Sport.WebApi.Model.Login;
 using Sport.WebApi.Model.Scoreboards;
 using Apps.Core.Infrastructure.Translations;
 using Sport.WebApi.Model.Shared;
@@ -336,7 +334,7 @@ namespace Sport.Apps.Core.WebApi
 
 		public async Task<IEnumerable<EventVm>> GetEventsAsync(CancellationToken cancellationToken, bool forceRefresh, EventsFilterProperties filters = null)
 		{
-			CacheHttpAsync.ICacheHttpRequestDescriptor requestDescriptor;
+			global::Apps.Core.WebApi.CacheHttpAsync.ICacheHttpRequestDescriptor requestDescriptor;
 
 			// If no FilteredEvents descriptor is registered, the result is null, not an empty
 			// sequence, so callers must handle null.

@@ -22,66 +22,66 @@ namespace Sport.Apps.Core.WebApi
         public static readonly Dictionary<SportRequestIds, ICacheHttpRequestDescriptor> Descriptors = new Dictionary<SportRequestIds, ICacheHttpRequestDescriptor>
         {
             { SportRequestIds.HomeBoxesMarkets, new CacheHttpRequestDescriptor("HomeBoxesMarkets", ExtensionTimeConverter.SecondsToMilliSeconds(60), typeof(HomeBoxesMarketsVm), 
-                customSerializationSettings: new SerializationCustomizationSettings().AddJsonConverter(SelectionVmConverter)) },
+                serializationCustomizationSettings: new SerializationCustomizationSettings().AddJsonConverter(SelectionVmConverter)) },
             { SportRequestIds.HomeCarousel, new CacheHttpRequestDescriptor("Carousel", ExtensionTimeConverter.SecondsToMilliSeconds(60), typeof(CarouselVm), 
-                customSerializationSettings: new SerializationCustomizationSettings().AddJsonConverter(new ArticleVmConverter())
+                serializationCustomizationSettings: new SerializationCustomizationSettings().AddJsonConverter(new ArticleVmConverter())
                     .AddJsonConverter(new ScoreboardVmConverter()).AddJsonConverter(SelectionVmConverter)) },
             { SportRequestIds.Sports, new CacheHttpRequestDescriptor("sports", ExtensionTimeConverter.SecondsToMilliSeconds(60), typeof(List<SportVm>), 
-                customSerializationSettings: new SerializationCustomizationSettings().AddJsonConverter(SelectionVmConverter)) },
+                serializationCustomizationSettings: new SerializationCustomizationSettings().AddJsonConverter(SelectionVmConverter)) },
             { SportRequestIds.Event, new CacheHttpRequestDescriptor("events", ExtensionTimeConverter.SecondsToMilliSeconds(60), typeof(EventVm), 
-                formatter: new RequestWithIdUriFormatter(),
-                 customSerializationSettings: new SerializationCustomizationSettings().AddJsonConverter(SelectionVmConverter)) },
+                uriFormatter: new RequestWithIdUriFormatter(),
+                 serializationCustomizationSettings: new SerializationCustomizationSettings().AddJsonConverter(SelectionVmConverter)) },
                
             { SportRequestIds.FilteredEvents, new CacheHttpRequestDescriptor("events", ExtensionTimeConverter.SecondsToMilliSeconds(60), typeof(List<EventVm>), 
-                formatter: new FilteredEventsRequestUriFormatter(),
-                 customSerializationSettings: new SerializationCustomizationSettings().AddJsonConverter(SelectionVmConverter)) },
+                uriFormatter: new FilteredEventsRequestUriFormatter(),
+                 serializationCustomizationSettings: new SerializationCustomizationSettings().AddJsonConverter(SelectionVmConverter)) },
             
             { SportRequestIds.Competition, new CacheHttpRequestDescriptor("competition", ExtensionTimeConverter.SecondsToMilliSeconds(60), typeof(CompetitionVm), 
-                formatter: new RequestWithIdUriFormatter(),
-                customSerializationSettings: new SerializationCustomizationSettings().AddJsonConverter(new CompetitionVmConverter())
+                uriFormatter: new RequestWithIdUriFormatter(),
+                serializationCustomizationSettings: new SerializationCustomizationSettings().AddJsonConverter(new CompetitionVmConverter())
                     .AddJsonConverter(new ScoreboardVmConverter()).AddJsonConverter(SelectionVmConverter)) },
             { SportRequestIds.CompetitionOutrights, new CacheHttpRequestDescriptor("competition/outrights", ExtensionTimeConverter.SecondsToMilliSeconds(60), typeof(CompetitionVm), 
-                formatter: new RequestWithIdUriFormatter(),
-                customSerializationSettings: new SerializationCustomizationSettings().AddJsonConverter(new CompetitionVmConverter())
+                uriFormatter: new RequestWithIdUriFormatter(),
+                serializationCustomizationSettings: new SerializationCustomizationSettings().AddJsonConverter(new CompetitionVmConverter())
                     .AddJsonConverter(new ScoreboardVmConverter()).AddJsonConverter(SelectionVmConverter)) },
             { SportRequestIds.Lives, new CacheHttpRequestDescriptor("lives", ExtensionTimeConverter.SecondsToMilliSeconds(30), typeof(List<LiveResumeVm>), 
-                formatter: new FilteredEventsRequestUriFormatter(),
-                customSerializationSettings: new SerializationCustomizationSettings().AddJsonConverter(new ScoreboardVmConverter()).AddJsonConverter(SelectionVmConverter)) },
+                uriFormatter: new FilteredEventsRequestUriFormatter(),
+                serializationCustomizationSettings: new SerializationCustomizationSettings().AddJsonConverter(new ScoreboardVmConverter()).AddJsonConverter(SelectionVmConverter)) },
             { SportRequestIds.HomeLives, new CacheHttpRequestDescriptor("lives?isHome=true", ExtensionTimeConverter.SecondsToMilliSeconds(30), typeof(List<LiveResumeVm>), 
-                customSerializationSettings: new SerializationCustomizationSettings().AddJsonConverter(new ScoreboardVmConverter()).AddJsonConverter(SelectionVmConverter)) },
+                serializationCustomizationSettings: new SerializationCustomizationSettings().AddJsonConverter(new ScoreboardVmConverter()).AddJsonConverter(SelectionVmConverter)) },
             { SportRequestIds.DefaultBetSettings, new CacheHttpRequestDescriptor("bets/settings", ExtensionTimeConverter.DaysToMilliSeconds(365), typeof(BetSettings), isCacheStoredInStaticDb: true) },
             { SportRequestIds.UserBetSettings, new CacheHttpRequestDescriptor("bets/usersettings", ExtensionTimeConverter.DaysToMilliSeconds(1), typeof(BetSettings)) },
             { SportRequestIds.LeftMenu, new CacheHttpRequestDescriptor("menu", ExtensionTimeConverter.HoursToMilliSeconds(1), typeof(LeftMenu)) },
             { SportRequestIds.Translations, new CacheHttpRequestDescriptor("translations", ExtensionTimeConverter.DaysToMilliSeconds(7), typeof(TranslationsDictionary)) },
             { SportRequestIds.LiteLiveComents, new CacheHttpRequestDescriptor("lives/Get?id={0}&getLiteLive=true", ExtensionTimeConverter.SecondsToMilliSeconds(60), typeof(LiteLiveVmComents),
-                formatter: new RequestWithParamsUriFormatter(),
-                customSerializationSettings: new SerializationCustomizationSettings().AddJsonConverter(SelectionVmConverter))
+                uriFormatter: new RequestWithParamsUriFormatter(),
+                serializationCustomizationSettings: new SerializationCustomizationSettings().AddJsonConverter(SelectionVmConverter))
             },
             { SportRequestIds.TaxSettings, new CacheHttpRequestDescriptor("tax", ExtensionTimeConverter.DaysToMilliSeconds(1), typeof(TaxOnWinningResult), isCacheStoredInStaticDb: false)},
             { SportRequestIds.CashoutCount, new CacheHttpRequestDescriptor("cashout/count", ExtensionTimeConverter.SecondsToMilliSeconds(1), typeof(int))},
             { SportRequestIds.LivesGetEndedLiveRedirect, new CacheHttpRequestDescriptor("lives/GetEndedLiveRedirect?eventId={0}&sportId={1}", ExtensionTimeConverter.SecondsToMilliSeconds(1), typeof(int),
-                formatter: new RequestWithParamsUriFormatter()
+                uriFormatter: new RequestWithParamsUriFormatter()
             ) },
              { SportRequestIds.LivesById, new CacheHttpRequestDescriptor("lives/{0}", ExtensionTimeConverter.SecondsToMilliSeconds(1), typeof(string),
-                formatter: new RequestWithParamsUriFormatter(),
-                customSerializationSettings: new SerializationCustomizationSettings().AddJsonConverter(SelectionVmConverter)
+                uriFormatter: new RequestWithParamsUriFormatter(),
+                serializationCustomizationSettings: new SerializationCustomizationSettings().AddJsonConverter(SelectionVmConverter)
             ) },
 
             { SportRequestIds.CashoutCheck, new CacheHttpRequestDescriptor("cashout/check?stakeId={0}&isLive={1}", ExtensionTimeConverter.SecondsToMilliSeconds(1), typeof(Sport.WebApi.Model.Shared.CashOutCheckResult),
-                formatter: new RequestWithParamsUriFormatter(), customSerializationSettings: new SerializationCustomizationSettings().AddJsonConverter(SelectionVmConverter)
+                uriFormatter: new RequestWithParamsUriFormatter(), serializationCustomizationSettings: new SerializationCustomizationSettings().AddJsonConverter(SelectionVmConverter)
             ) },
 
             { SportRequestIds.CompetitionFavorites, new CacheHttpRequestDescriptor("competitions/stars", ExtensionTimeConverter.SecondsToMilliSeconds(5), typeof(IEnumerable<int>))},
 
             { SportRequestIds.SelectionPreLive, new CacheHttpRequestDescriptor("selections/prelive{0}", 500, typeof(IEnumerable<UpdatedCartSelection>),
-                formatter: new RequestWithParamsUriFormatter())},
+                uriFormatter: new RequestWithParamsUriFormatter())},
             { SportRequestIds.SelectionLive, new CacheHttpRequestDescriptor("selections/live{0}", 500, typeof(IEnumerable<UpdatedCartSelection>),
-                formatter: new RequestWithParamsUriFormatter())},
+                uriFormatter: new RequestWithParamsUriFormatter())},
             { SportRequestIds.BetsTicket, new CacheHttpRequestDescriptor("bets/ticket?stakeId={0}&stakeReference={1}", 500, typeof(Sport.WebApi.Model.Shared.ItStakeVm),
-                formatter: new RequestWithParamsUriFormatter())},
+                uriFormatter: new RequestWithParamsUriFormatter())},
 
             { SportRequestIds.LivesRefresh, new CacheHttpRequestDescriptor("lives/Refresh?liveId={0}&matchId={1}&sportId={2}&lastIdComments={3}&lastIdFunFact={4}&hash={5}{6}", 1000, typeof(string),
-                formatter: new RequestWithParamsUriFormatter(), customSerializationSettings: new SerializationCustomizationSettings().AddJsonConverter(SelectionVmConverter)) },
+                uriFormatter: new RequestWithParamsUriFormatter(), serializationCustomizationSettings: new SerializationCustomizationSettings().AddJsonConverter(SelectionVmConverter)) },
         };
 
         /// <summary>

@@ -231,6 +231,28 @@ namespace Sport.Business.Enumerations.Translations
         StreamingErrorMessageUnauthorized = 1863721,
         StreamingLiveVideoTabLabel = 1863722,
         CashoutDisclaimerLabel = 1871461,
-        StreamingIconLive = 1874836
+        StreamingIconLive = 1874836,
+        /// <summary>
+        /// Betting slip, tax, cash-out and account labels with no earlier key.
+        /// </summary>
+        Info = 1900501,
+        PleaseTryToLogin = 1900502,
+        BetStartBettingError = 1900503,
+        BetNotAllowedForYourCountry = 1900504,
+        NetAmount = 1900505,
+        SimpleNetAmount = 1900506,
+        MultipleNetAmount = 1900507,
+        TAX_INFO_NOT_FREE = 1900508,
+        TAX_INFO_BOOST_WITHOUT_FREE_BET = 1900509,
+        MobileErrorPenaltyShootoutAdd = 1900510,
+        SportMobileBet_Message = 1900511,
+        MobCashOutSuccessMesgNew = 1900512,
+        MobCashOutInsufficientCreditMsg = 1900513,
+        Continue = 1900514,
+        TimelineEvent_Stakes = 1900515,
+        PartialCashOutBetErrorCodeApiCompletedByOtherDevice = 1900516,
+        RG = 1900517,
+        Account_ItDocumentsUploadMiseEnDemeure = 1900518,
+        CashoutCalendarLinkText = 1900519
     }
 }

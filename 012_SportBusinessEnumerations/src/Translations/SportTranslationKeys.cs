@@ -297,6 +297,33 @@ namespace Sport.Business.Enumerations.Translations
         CalendarHighestOdd = 1485942,
         CombiPlusLabel = 1647159,
         CashoutLabel = 1777027,
-        Date = 8285 /*Date*/
+        Date = 8285, /*Date*/
+        /// <summary>
+        /// Betting slip, cash-out and wallet messages with no earlier key.
+        /// </summary>
+        BettingSlip_LowOdd_Message = 1900001,
+        BettingSlip_MultipleValidity_InvalidMultipleOdds = 1900002,
+        WageringLimitAlreadyReached = 1900003,
+        WageringLimit_Labels_PanelFrequencyPlural = 1900004,
+        WageringLimit_Labels_PanelFrequencySingular = 1900005,
+        CombinationNotAllowed = 1900006,
+        Combinations = 1900007,
+        Clear = 1900008,
+        NoText = 1900009,
+        ChoseAlternative_ErrMessage = 1900010,
+        Error_Message = 1900011,
+        LineBetTypeCashOutBetCard = 1900012,
+        MultipleBetTypeCashOutBetCard = 1900013,
+        CashOutAmountChanged = 1900014,
+        ServiceError = 1900015,
+        BetAccountLocked = 1900016,
+        NoWalletId = 1900017,
+        ErrorCreatingWalletTransaction = 1900018,
+        NoWalletAccountOrValidationError = 1900019,
+        WalletAccountLocked = 1900020,
+        WalletAccountLocalExposureLimitReached = 1900021,
+        WalletLimitsReached = 1900022,
+        WalletPaymentInvalid = 1900023,
+        WalletUnknownError = 1900024
     }
 }

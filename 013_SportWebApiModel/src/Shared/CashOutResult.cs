@@ -10,6 +10,8 @@ namespace Sport.WebApi.Model.Shared
         Success = 2,
         OfferChanged = 3,
         NotAvailableAnymore = 4,
-        Suspended = 5
+        Suspended = 5,
+        InsufficientCredit = 6,
+        InternalServerErrorOccured = 7
     }
 }

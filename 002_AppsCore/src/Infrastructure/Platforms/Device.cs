@@ -9,6 +9,8 @@ namespace Apps.Core.Infrastructure.Platforms
 
         Droid = 1,
 
-        Touch = 2
+        Touch = 2,
+
+        WindowsPhone = 3
     }
 }

@@ -3,7 +3,7 @@ using System;
 namespace Global.Core.Domains.SideMenu
 {
 	/// <summary>
-	/// None is 0, so an unset icon reads as None; Cashout is the highest value, at 20.
+	/// None is 0, so an unset icon reads as None; the competition icons Euro and Cricket come last.
 	/// </summary>
 	public enum MenuItemIcon
 	{
@@ -27,6 +27,8 @@ namespace Global.Core.Domains.SideMenu
         Sports = 17,
         Casino = 18,
         MoreProduct = 19,
-		Cashout = 20
+		Cashout = 20,
+		Euro = 21,
+		Cricket = 22
 	}
 }

@@ -3,7 +3,8 @@ using System.Collections.Generic;
 using System.Linq;
 using Cirrious.CrossCore;
 using Global.Core.Domains.Auth;
-using Sport.Apps.Core.Delegates.Delegate;
+using static Sport.Apps.Core.Delegates.Delegate;
+using Sport.Apps.Core.Calculators;
 using Sport.Apps.Core.Enumerations;
 using Sport.Apps.Core.Helpers;
 using Sport.Apps.Core.Services;
@@ -309,7 +310,7 @@ namespace Sport.Apps.Core.Builders.Flat
 		{
 			// We need to build the selectionlabel the special way since we need an another style for the odds only.
 			var formattedSelectionLabel =
-				$"{betDetail.SelectionResources.SelectionLabel} ({SportTranslationKeys.OddsColon.Translate()} {betDetail.Odds})";
+				$"{betDetail.SelectionResources.SelectionLabel} ({SportTranslationKeys.OddsWithSemicolon.Translate()} {betDetail.Odds})";
 
 			return new AppFlatCashOutBetDetail
 			{
@@ -321,7 +322,7 @@ namespace Sport.Apps.Core.Builders.Flat
 				MatchName = betDetail.SelectionResources.EventLabel,
 				MarketLabel = betDetail.SelectionResources.MarketLabel + " :",
 				SelectionLabelWithOdds = formattedSelectionLabel,
-				IsWin = betDetail.EndedBetDetailInfo != null && betDetail.EndedBetDetailInfo.Result == BetDetailResult.Won,
+				IsWin = betDetail.EndedBetDetailInfo != null && betDetail.EndedBetDetailInfo.Result == BetDetailResult.Win,
 				KickOffDate = betDetail.EventDate.ToString("dddd dd MMMM - H:mm"),
 				Status = betDetail.EndedBetDetailInfo != null
 					? CashOutBetDetailStatus.Ended

@@ -237,9 +237,9 @@ namespace Sport.Apps.Core.Builders.Flat
                 BonusAmount = stake.BonusAmount,
                 BonusPercentage = stake.BonusPercentage,
                 BonusTranslationKey = stake.IsBonusAmountLimited
-                    ? new AppSportTranslationVm(SportMobileTranslationKeys.Boost_100DollarsIncluded, null)
+                    ? new AppSportTranslationVm(SportMobileTranslationKeys.IncludingLimitedBonus, null)
                     : new AppSportTranslationVm(
-                        SportMobileTranslationKeys.TotalWinningBoostMessage,
+                        SportMobileTranslationKeys.IncludingMultipleBoost,
                         s => s.Replace("{boostPercentage}", stake.BonusPercentage.ToString("F2"))),
                 ShowBonusInfo = stake.HasBonus,
                 ShowTotalOdds = false
@@ -260,7 +260,7 @@ namespace Sport.Apps.Core.Builders.Flat
             return new TAppFlatRecapStakeLine()
             {
                 FlatStakeLineType = FlatStakeLine.ConfirmationStakeHeader,
-                StakeHeaderInfoText = SportTranslationKeys.Multi.Translate() + " (" + count + " " + SportMobileTranslationKeys.Selections.Translate() + ")"
+                StakeHeaderInfoText = SportTranslationKeys.Multiple.Translate() + " (" + count + " " + SportMobileTranslationKeys.Selections.Translate() + ")"
             };
         }
 

@@ -26,13 +26,13 @@ namespace Sport.Apps.Core.Builders.Flat
             if (forceNormalLayout)
                 selectedMarketLayout = Sport.WebApi.Model.MarketTypeLayout.Normal;
 
-            // Touchbet builds a carousel, Column builds rows by Line, and any other layout falls
+            // Slider builds a carousel, Columns builds rows by Line, and any other layout falls
             // back to the normal one-selection-per-row list.
             switch (selectedMarketLayout)
             {
-                case Sport.WebApi.Model.MarketTypeLayout.Touchbet:
+                case Sport.WebApi.Model.MarketTypeLayout.Slider:
                     return CreateFlatMarketWithSelectionsSliders(appBaseMarketVm);
-                case Sport.WebApi.Model.MarketTypeLayout.Column:
+                case Sport.WebApi.Model.MarketTypeLayout.Columns:
                     return CreateFlatMarketWithSelectionsColumns(appBaseMarketVm, displayAllSelections);
                 default:
                     return CreateFlatMarketWithSelectionsNormal(appBaseMarketVm, displayAllSelections);
@@ -170,7 +170,7 @@ namespace Sport.Apps.Core.Builders.Flat
                 index++;
             }
 
-            // The whole carousel is one flat line, so a Touchbet market never gets see more or see
+            // The whole carousel is one flat line, so a Slider market never gets see more or see
             // less lines.
             appFlatMarkets.AddSafely(marketCarousel);
             return appFlatMarkets;

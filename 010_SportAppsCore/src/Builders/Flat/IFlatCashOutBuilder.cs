@@ -1,4 +1,5 @@
 using Sport.Apps.Core.Delegates;
+using Delegate = Sport.Apps.Core.Delegates.Delegate;
 using Sport.Apps.Core.Vm;
 using Sport.WebApi.Model.Scoreboards;
 using Sport.WebApi.Model.Shared;

@@ -33,7 +33,7 @@ namespace Sport.Apps.Core.Infrastructure.Bootstrappers
 
         /// <summary>
         /// Starts the state machine first, since its current state tells whether the app is
-        /// resuming from a crash (Paused) or starting fresh.
+        /// resuming from a crash (AppRestartedAfterCrash) or starting fresh.
         /// </summary>
         public async Task Initialize()
         {
@@ -41,7 +41,7 @@ namespace Sport.Apps.Core.Infrastructure.Bootstrappers
             {
                 _applicationStateMachineService.Start();
 
-                if (_applicationStateMachineService.Current.CurrentState == State.Paused)
+                if (_applicationStateMachineService.Current.CurrentState == State.AppRestartedAfterCrash)
                 {
                     // The session must be restored before Authenticated is read, otherwise the
                     // check would see the empty pre-crash state.

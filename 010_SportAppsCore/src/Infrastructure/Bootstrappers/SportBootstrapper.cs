@@ -121,9 +121,9 @@ namespace Sport.Apps.Core.Infrastructure.Bootstrappers
             try
             {
                 // The task is kept so its result can be read after the combined wait.
-                var getLivesTask = _sportApiClientProxy.GetLivesAsync();
+                var getLivesTask = _sportApiClientProxy.GetLivesAsync(CancellationToken.None, false);
 
-                var initializers = new Task[] { _bettingSlipService.InitializeSelectionsFromStoreAsync(), getLivesTask };
+                var initializers = new Task[] { _bettingSlipService.InitializeSelectionsFromStoreAsync(CancellationToken.None), getLivesTask };
                 await _asyncHelper.WhenAllWithTimeoutAsync(initializers).ConfigureAwait(false);
 
                 // The wait may time out before this task finishes, so the result is read only when

@@ -22,7 +22,7 @@ namespace Sport.Apps.Core.Infrastructure.Bootstrappers
         {
             // Registers the downloader for the Sport universe with the translations request
             // descriptor.
-            ConfigureUniverse(Universes.Sport, new TranslationDownloader(GetTranslations), SportRequestDescriptors.Descriptors[SportRequestIds.Translations]);
+            ConfigureUniverse(Universes.sport, new TranslationDownloader(GetTranslations), SportRequestDescriptors.Descriptors[SportRequestIds.Translations]);
         }
 
         /// <summary>

@@ -26,7 +26,7 @@ namespace Sport.Apps.Core.ViewModels.CashOut
             // The default callback does nothing, so a dialog whose callback was never set can
             // still be completed.
             Callback = x => Task.FromResult(0);
-            CloseText = SportTranslationKeys.OkText.Translate();
+            CloseText = SportTranslationKeys.BtnOk.Translate();
         }
 
         public Func<bool, Task> Callback { get; set; }
@@ -50,7 +50,7 @@ namespace Sport.Apps.Core.ViewModels.CashOut
         {
             Callback = x => Task.FromResult(0);
             NoTitle = SportTranslationKeys.NoText.Translate();
-            YesTitle = SportMobileTranslationKeys.YesConfirmation.Translate();
+            YesTitle = SportMobileTranslationKeys.Confirm.Translate();
         }
 
         public Func<bool, Task> Callback { get; set; }

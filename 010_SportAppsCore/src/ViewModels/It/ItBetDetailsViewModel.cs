@@ -60,10 +60,10 @@ namespace Sport.Apps.Core.ViewModels.It
             // A result is shown only for Won or Lost. Any other ended result gets odds display
             // only, with no win or lose flag.
             ShowResult = betDetail.EndedBetDetailInfo != null && (
-                betDetail.EndedBetDetailInfo.Result == BetDetailResult.Won ||
-                    betDetail.EndedBetDetailInfo.Result == BetDetailResult.Lost);
-            IsWin = betDetail.EndedBetDetailInfo != null && betDetail.EndedBetDetailInfo.Result == BetDetailResult.Won;
-            IsLose = betDetail.EndedBetDetailInfo != null && betDetail.EndedBetDetailInfo.Result == BetDetailResult.Lost;
+                betDetail.EndedBetDetailInfo.Result == BetDetailResult.Win ||
+                    betDetail.EndedBetDetailInfo.Result == BetDetailResult.Lose);
+            IsWin = betDetail.EndedBetDetailInfo != null && betDetail.EndedBetDetailInfo.Result == BetDetailResult.Win;
+            IsLose = betDetail.EndedBetDetailInfo != null && betDetail.EndedBetDetailInfo.Result == BetDetailResult.Lose;
             ShowOddsResult = betDetail.EndedBetDetailInfo != null;
         }
     }

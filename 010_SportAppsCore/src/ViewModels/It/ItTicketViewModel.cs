@@ -84,7 +84,7 @@ namespace Sport.Apps.Core.ViewModels.It
             get
             {
                 var ticketInfoRegulatorNotification = _translationService.Get("global",
-                    SportMobileTranslationKeys.ItTicketInfoRegulatorNotification);
+                    SportMobileTranslationKeys.TicketInfoRegulatorNotification);
 
                 return ticketInfoRegulatorNotification;
             }
@@ -204,13 +204,13 @@ namespace Sport.Apps.Core.ViewModels.It
         {
             switch (type)
             {
-                case BetTypeEnum.Single:
+                case BetTypeEnum.Simple:
                     // ToLower uses the current culture, which matters for translated names.
-                    return _translationService.Get("sport", SportTranslationKeys.SingleBetName).ToLower();
-                case BetTypeEnum.Combinations:
-                    return _translationService.Get("sport", SportTranslationKeys.CombinationBetName).ToLower();
+                    return _translationService.Get("sport", SportTranslationKeys.Single).ToLower();
+                case BetTypeEnum.Multi:
+                    return _translationService.Get("sport", SportTranslationKeys.Multiple).ToLower();
                 case BetTypeEnum.System:
-                    return _translationService.Get("sport", SportTranslationKeys.SystemBetName).ToLower();
+                    return _translationService.Get("sport", SportTranslationKeys.SystemStake).ToLower();
                 default:
                     return string.Empty;
             }

@@ -32,16 +32,16 @@ namespace Sport.Apps.Core.Vm.Calendar
             double diffByMinutesCast = diffByMinutes;
             if (diffByMinutesCast < TimeSpanExtension.NumOfMinutesInOneHour)
             {
-                return (diffByMinutesCast).ToString("N0") + Translations.MinsAgoLbl.Translate();
+                return (diffByMinutesCast).ToString("N0") + Translations.MinuteAbrev.Translate();
             }
             var diffByHours = diffByMinutes / TimeSpanExtension.NumOfMinutesInOneHour;
             if (diffByHours < 24d)
             {
-                return (diffByHours).ToString("N0") + Translations.HoursAgoLabel.Translate();
+                return (diffByHours).ToString("N0") + Translations.HourAbrev.Translate();
             }
             var diffsByDays = diffByHours / TimeSpanExtension.NumOfHoursInOneDay;
             // 36 hours gives 1.5 days, shown as "2" by "N0".
-            return diffsByDays.ToString("N0") + Translations.DaysAgoLabel.Translate();
+            return diffsByDays.ToString("N0") + Translations.DayAbrev.Translate();
         }
 
         #endregion

@@ -1,11 +1,9 @@
 using System;
-using Sport.Apps.Core.Business.BettorLogicEngine;
 using Sport.Apps.Core.Enumerations;
 using Sport.Apps.Core.Extension;
 using Sport.Apps.Core.Messages;
 using Sport.Apps.Core.Services;
 using Sport.Apps.Core.Vm.Flat;
-using Sport.Business.Enumerations.MarketTypes;
 
 namespace Sport.Apps.Core.Vm.Home
 {

@@ -17,7 +17,7 @@ namespace Sport.Apps.Core.Vm.Live
 
         /// <summary>
         /// With no markets, or a first market with no selections, the result keeps only the event
-        /// Id. Selections stay null, the name stays empty and the layout stays Undefined.
+        /// Id. Selections stay null, the name stays empty and the layout stays Normal.
         /// </summary>
         public static AppLiveLiteMarketVm MapApiMarketToAppLiveLiteEventVm(LiveResumeVm eventFromApi, ISelectionsBuilder selectionsBuilder)
         {
@@ -25,7 +25,7 @@ namespace Sport.Apps.Core.Vm.Live
             var market = eventApi.Markets != null ? eventApi.Markets.FirstOrDefault() : null;
             AppSelectionsVms apiSelectionsToAppSelectionsVm = null;
             var marketName = String.Empty;
-            var marketLayout = MarketTypeLayout.Undefined;
+            var marketLayout = MarketTypeLayout.Normal;
             if (market != null && market.Selections != null)
             {
                 apiSelectionsToAppSelectionsVm = selectionsBuilder.MapSelectionsVm(market.Selections, true);

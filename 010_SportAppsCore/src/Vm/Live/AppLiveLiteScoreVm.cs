@@ -60,7 +60,7 @@ namespace Sport.Apps.Core.Vm.Live
             AppLiveLiteScoreVm liveLiteScore = new AppLiveLiteScoreVm();
             switch (liteScoreboardFromApi.Type)
             {
-                case LiteScoreboardType.NoScored:
+                case LiteScoreboardType.NoScore:
                     liveLiteScore.NoScore = true;
                     break;
                 case LiteScoreboardType.TotalScoreOnly:
@@ -68,13 +68,13 @@ namespace Sport.Apps.Core.Vm.Live
                     liveLiteScore.PeriodScores = new List<AppPeriodScoreVm> { new AppPeriodScoreVm { ScoreContestant1 = liteScoreboardTotalScoreOnly.TotalScore.Contestant1.ToString(), ScoreContestant2 = liteScoreboardTotalScoreOnly.TotalScore.Contestant2.ToString() } };
                     break;
                 // Ended periods come first, then the current score is appended as the last entry.
-                case LiteScoreboardType.TotalScoreWithPeriodScore:
+                case LiteScoreboardType.PeriodScoresOnly:
                     LiteScoreboardPeriodScoresOnly liteScoreboardPeriodScoresOnly = (LiteScoreboardPeriodScoresOnly)liteScoreboardFromApi;
                     liveLiteScore.PeriodScores = AppPeriodScoreVm.GetPeriodScoreVms(liteScoreboardPeriodScoresOnly);
                     liveLiteScore.PeriodScores.Add(new AppPeriodScoreVm { ScoreContestant1 = liteScoreboardPeriodScoresOnly.Score.Contestant1.ToString(), ScoreContestant2 = liteScoreboardPeriodScoresOnly.Score.Contestant2.ToString() });
                     liveLiteScore.ScorePeriodInformation = translationsService.TranslateAsync((int)liteScoreboardPeriodScoresOnly.PeriodType);
                     break;
-                case LiteScoreboardType.TotalScoreWithPenaltyShootoutWhenNeedIt:
+                case LiteScoreboardType.Football:
                     LiteScoreboardFootball footballlite = (LiteScoreboardFootball)liteScoreboardFromApi;
                     // With no shootout, only the total score and the period label are shown.
                     if (footballlite.PenaltyShootout == null)
@@ -97,14 +97,14 @@ namespace Sport.Apps.Core.Vm.Live
 
                     }
                     break;
-                case LiteScoreboardType.TotalScoreOnlyWithPeriod:
+                case LiteScoreboardType.TotalScoreWithPeriod:
                     LiteScoreboardTotalScoreWithPeriod liteScoreboardTotalScoreWithPeriod = (LiteScoreboardTotalScoreWithPeriod)liteScoreboardFromApi;
                     liveLiteScore.PeriodScores = new List<AppPeriodScoreVm> { new AppPeriodScoreVm { ScoreContestant1 = liteScoreboardTotalScoreWithPeriod.TotalScore.Contestant1.ToString(), ScoreContestant2 = liteScoreboardTotalScoreWithPeriod.TotalScore.Contestant2.ToString() } };
                     liveLiteScore.ScorePeriodInformation = translationsService.TranslateAsync((int)liteScoreboardTotalScoreWithPeriod.PeriodType);
                     break;
                 // Here the period label holds the current game score, such as "30-15", and stays
                 // empty when there is no game score.
-                case LiteScoreboardType.PeriodScore:
+                case LiteScoreboardType.Tennis:
                     LiteScoreboardPeriodScoresOnly liteScoreboardTennis = (LiteScoreboardPeriodScoresOnly)liteScoreboardFromApi;
                     liveLiteScore.PeriodScores = AppPeriodScoreVm.GetPeriodScoreVms(liteScoreboardTennis);
                     liveLiteScore.PeriodScores.Add(new AppPeriodScoreVm { ScoreContestant1 = liteScoreboardTennis.Score.Contestant1.ToString(), ScoreContestant2 = liteScoreboardTennis.Score.Contestant2.ToString() });
@@ -132,7 +132,7 @@ namespace Sport.Apps.Core.Vm.Live
 
         /// <summary>
         /// Same mapping as above but without the football shootout case, and
-        /// TotalScoreWithPeriodScore gets no period label. Unlisted types, football included,
+        /// PeriodScoresOnly gets no period label. Unlisted types, football included,
         /// return an empty score.
         /// </summary>
         public static AppLiveLiteScoreVm MapApiLiteScoreboardToAppLiveLiteScoreVm(LiteScoreboardVm liteScoreboardFromApi, ITranslationsService translationsService)
@@ -140,24 +140,24 @@ namespace Sport.Apps.Core.Vm.Live
             AppLiveLiteScoreVm liveLiteScore = new AppLiveLiteScoreVm();
             switch (liteScoreboardFromApi.Type)
             {
-                case LiteScoreboardType.NoScored:
+                case LiteScoreboardType.NoScore:
                     liveLiteScore.NoScore = true;
                     break;
                 case LiteScoreboardType.TotalScoreOnly:
                     LiteScoreboardTotalScoreOnly liteScoreboardTotalScoreOnly = (LiteScoreboardTotalScoreOnly)liteScoreboardFromApi;
                     liveLiteScore.PeriodScores = new List<AppPeriodScoreVm> { new AppPeriodScoreVm { ScoreContestant1 = liteScoreboardTotalScoreOnly.TotalScore.Contestant1.ToString(), ScoreContestant2 = liteScoreboardTotalScoreOnly.TotalScore.Contestant2.ToString() } };
                     break;
-                case LiteScoreboardType.TotalScoreWithPeriodScore:
+                case LiteScoreboardType.PeriodScoresOnly:
                     LiteScoreboardPeriodScoresOnly liteScoreboardPeriodScoresOnly = (LiteScoreboardPeriodScoresOnly)liteScoreboardFromApi;
                     liveLiteScore.PeriodScores = AppPeriodScoreVm.GetPeriodScoreVms(liteScoreboardPeriodScoresOnly);
                     liveLiteScore.PeriodScores.Add(new AppPeriodScoreVm { ScoreContestant1 = liteScoreboardPeriodScoresOnly.Score.Contestant1.ToString(), ScoreContestant2 = liteScoreboardPeriodScoresOnly.Score.Contestant2.ToString() });
                     break;
-                case LiteScoreboardType.TotalScoreOnlyWithPeriod:
+                case LiteScoreboardType.TotalScoreWithPeriod:
                     LiteScoreboardTotalScoreWithPeriod liteScoreboardTotalScoreWithPeriod = (LiteScoreboardTotalScoreWithPeriod)liteScoreboardFromApi;
                     liveLiteScore.PeriodScores = new List<AppPeriodScoreVm> { new AppPeriodScoreVm { ScoreContestant1 = liteScoreboardTotalScoreWithPeriod.TotalScore.Contestant1.ToString(), ScoreContestant2 = liteScoreboardTotalScoreWithPeriod.TotalScore.Contestant2.ToString() } };
                     liveLiteScore.ScorePeriodInformation = translationsService.TranslateAsync((int)liteScoreboardTotalScoreWithPeriod.PeriodType);
                     break;
-                case LiteScoreboardType.PeriodScore:
+                case LiteScoreboardType.Tennis:
                     LiteScoreboardPeriodScoresOnly liteScoreboardTennis = (LiteScoreboardPeriodScoresOnly)liteScoreboardFromApi;
                     liveLiteScore.PeriodScores = AppPeriodScoreVm.GetPeriodScoreVms(liteScoreboardTennis);
                     liveLiteScore.PeriodScores.Add(new AppPeriodScoreVm { ScoreContestant1 = liteScoreboardTennis.Score.Contestant1.ToString(), ScoreContestant2 = liteScoreboardTennis.Score.Contestant2.ToString() });

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Sport.WebApi.Model;
-using Sport.WebApi.Model.Exceptions;
 using Sport.Apps.Core.Vm.Flat;
 using Sport.Apps.Core.Enumerations;
 using Sport.Business.Enumerations.Translations;
@@ -51,7 +50,7 @@ namespace Sport.Apps.Core.Vm.Live
                 {
                     AppStickyHeader appStickyFlatHeaderFlatHeaderVmLive = new AppStickyHeader
                     {
-                        HeaderMobileTranslationKey = SportMobileTranslationKeys.HomeLive,
+                        HeaderMobileTranslationKey = SportMobileTranslationKeys.Live,
                         HeaderIdSportType = FlatHeaderIdSport.Live
                     };
                     _flatStickyGroupLiveEvents = new AppStickyGroup<AppStickyHeader, AppFlatLine>(appStickyFlatHeaderFlatHeaderVmLive, FlatLiveEvents);

@@ -32,8 +32,8 @@ namespace Sport.Apps.Core.Vm.Flat.CashOut
                 // A new translation object is built on every read; the choice depends only on
                 // IsAuthenticated, which is fixed at construction.
                 return IsAuthenticated
-                    ? new AppSportTranslationVm(SportMobileTranslationKeys.CashoutCurrentlyNoCashOutBets, null)
-                    : new AppSportTranslationVm(SportMobileTranslationKeys.CashoutFeatureIsAuthenticatedOnly, null);
+                    ? new AppSportTranslationVm(SportMobileTranslationKeys.NoCashoutBetsAvailable, null)
+                    : new AppSportTranslationVm(SportMobileTranslationKeys.PleaseLoginToSeeYourCashoutBets, null);
             }
         }
 

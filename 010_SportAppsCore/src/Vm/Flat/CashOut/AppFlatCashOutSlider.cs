@@ -1,10 +1,12 @@
 using System;
 using System.Threading.Tasks;
 using System.Windows.Input;
+using Apps.Core.Infrastructure.Commands;
 using Apps.Core.Infrastructure.Platforms;
 using Cirrious.MvvmCross.ViewModels;
 using Global.Core.Helpers;
 using Sport.Apps.Core.Builders;
+using Sport.Apps.Core.Calculators;
 using Sport.Apps.Core.Enumerations;
 using Sport.Apps.Core.Helpers;
 using Sport.Business.Enumerations.Translations;
@@ -39,7 +41,7 @@ namespace Sport.Apps.Core.Vm.Flat.CashOut
                     // Windows Phone slider value is a percent offset from 1: slider 0 gives 1,
                     // slider 50 gives 1.5.
                     return (value + 100)/100;
-                case Device.Android:
+                case Device.Droid:
                     // Android slider runs 0..1 across Min..Max: with Min 2 and Max 12, slider 0.5
                     // gives 7.
                     return (MaxCashOutAmount - MinCashOutAmount) * value + MinCashOutAmount;
@@ -54,7 +56,7 @@ namespace Sport.Apps.Core.Vm.Flat.CashOut
             {
                 case Device.WindowsPhone:
                     return (value - 1) * 100;
-                case Device.Android:
+                case Device.Droid:
                     var diff = MaxCashOutAmount - MinCashOutAmount;
                     // When Min equals Max there is no range, so 0 is returned instead of dividing
                     // by zero.
@@ -98,7 +100,7 @@ namespace Sport.Apps.Core.Vm.Flat.CashOut
             set { if (SetProperty(ref _stakeToWithdraw, value)) RaisePropertyChanged(() => StakeToWithdrawText); }
         }
 
-        private readonly Lazy<string> _cashoutInitialStakeTranslation = new Lazy<string>(() => SportMobileTranslationKeys.CashoutInitialStake.Translate());
+        private readonly Lazy<string> _cashoutInitialStakeTranslation = new Lazy<string>(() => SportMobileTranslationKeys.CashoutWithInitialStake.Translate());
         public string StakeToWithdrawText
         {
             get { return string.Format(_cashoutInitialStakeTranslation.Value, StakeToWithdraw.FormatAmountWithDevise()); }
@@ -202,14 +204,14 @@ namespace Sport.Apps.Core.Vm.Flat.CashOut
             {
                 return HasDonePartialCashout
                     ? SportMobileTranslationKeys.Stake.Translate()
-                    : SportTranslationKeys.CashoutStake.Translate();
+                    : SportTranslationKeys.StakeWithSemicolon.Translate();
             }
         }
         public bool IsSuspended { get; set; }
         /// <summary>
         /// Same translation as the stake label with colons removed and trimmed.
         /// </summary>
-        public string StakeText { get { return SportTranslationKeys.CashoutStake.Translate().Replace(":", "").Trim(); } }
+        public string StakeText { get { return SportTranslationKeys.StakeWithSemicolon.Translate().Replace(":", "").Trim(); } }
         public int Id { get; set; }
         public bool IsLive { get; set; }
         public bool IsPreliveOnLive { get; set; }
@@ -224,7 +226,7 @@ namespace Sport.Apps.Core.Vm.Flat.CashOut
             : base(FlatLineIdSport.CashOutSlider)
         {
             ToggleCashOutStateChangedCommand = new MvxCommand(OnToggleCashOutStateChanged);
-            CashOutClickCommand = new MvxAsyncCommand(OnCashOutClick, CanCashOutClickBeExecuted);
+            CashOutClickCommand = new AsyncCommand(OnCashOutClick, CanCashOutClickBeExecuted);
             StakeTooltipClickCommand = new MvxCommand(OnStakeTooltipClick);
         }
 

@@ -27,7 +27,7 @@ namespace Sport.Apps.Core.Vm.Flat.CashOut
             set { SetProperty(ref _bannerUrl, value); }
         }
 
-        public string CashoutBetsTitle { get { return SportMobileTranslationKeys.CashoutBetsTitle.Translate(); } }
+        public string CashoutBetsTitle { get { return SportMobileTranslationKeys.MyCashoutBets.Translate(); } }
 
         public int CashOutBetsCount
         {

@@ -1,5 +1,4 @@
 using Sport.Apps.Core.Vm.Flat;
-using Sport.WebApi.Model.Aams;
 
 namespace Sport.Apps.Core.Vm.Flat.It
 {

@@ -1,0 +1,6 @@
+namespace Sport.Apps.Core.Builders.Flat
+{
+    public interface IFlatEventsLiveBuilder : IFlatEventsBuilder
+    {
+    }
+}
