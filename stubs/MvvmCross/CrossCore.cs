@@ -389,14 +389,4 @@ namespace Cirrious.CrossCore.Core
 
         public T Value { get; private set; }
     }
-    public static class MvxDisposableExtensions
-    {
-        /// <summary>Disposes the object when it is disposable; does nothing otherwise.</summary>
-        public static void DisposeIfDisposable(this object thing)
-        {
-            var disposable = thing as IDisposable;
-            if (disposable != null)
-                disposable.Dispose();
-        }
-    }
 }

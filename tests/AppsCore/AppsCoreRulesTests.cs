@@ -28,7 +28,7 @@ namespace Tests.AppsCore
         private class Storage : TimestampedDataFileStorage
         {
             public Storage(IMvxFileStore store)
-                : base("test", store, Fake<ITimestampedDataProvider>.Of(), Fake<ITimestampedDataKeyComposer>.Of(("ComposeKey", (Func<string, string>)(k => "fr#" + k))), Fake<ILogger>.Of())
+                : base("test", store, Fake<ITimestampedDataProvider>.Make().Object, Fake<ITimestampedDataKeyComposer>.Make().On("ComposeKey", a => "fr#" + a[0]).Object, Fake<ILogger>.Make().Object)
             {
             }
         }
@@ -55,7 +55,7 @@ namespace Tests.AppsCore
         private class SportBatch : BatchRequestApiClient
         {
             public SportBatch(IApiClientFactory factory, ICachableApiClientProxy proxy)
-                : base(factory, proxy, Fake<IErrorHandler>.Of(), Fake<IAsyncHelper>.Of())
+                : base(factory, proxy, Fake<IErrorHandler>.Make().Object, Fake<IAsyncHelper>.Make().Object)
             {
             }
 
@@ -66,7 +66,7 @@ namespace Tests.AppsCore
         public async Task UncachedRequestsGoOutAsOneMultipartBatchAndAnswersFillTheirSlots()
         {
             HttpRequestMessage sent = null;
-            var client = Fake<IApiClient>.Of(("SendAsync", (Func<HttpRequestMessage, CancellationToken, bool, Task<HttpResponseMessage>>)(async (request, ct, smart) =>
+            Func<HttpRequestMessage, Task<HttpResponseMessage>> batchServer = async request =>
             {
                 sent = request;
                 var parts = await request.Content.ReadAsMultipartAsync();
@@ -77,11 +77,12 @@ namespace Tests.AppsCore
                     answer.Add(new HttpMessageContent(new HttpResponseMessage(HttpStatusCode.OK) { Content = new StringContent("\"" + inner.RequestUri.AbsolutePath + "\"") }));
                 }
                 return new HttpResponseMessage(HttpStatusCode.OK) { Content = answer };
-            })));
-            var factory = Fake<IApiClientFactory>.Of(("get_BaseUri", (Func<Uri>)(() => new Uri("http://127.0.0.1/sport/api/"))), ("Create", (Func<IApiClient>)(() => client)));
-            var proxy = Fake<ICachableApiClientProxy>.Of(
-                ("GetStoredJsonAsync", (Func<IHttpRequestDescriptor, CancellationToken, Task<string>>)((d, ct) => Task.FromResult(d.RelativeUri == "tax" ? "\"cached\"" : null))),
-                ("StoreJsonHttpContentAsync", (Func<string, int, HttpContent, Task<string>>)((u, d, c) => c.ReadAsStringAsync())));
+            };
+            var client = Fake<IApiClient>.Make().On("SendAsync", a => batchServer((HttpRequestMessage)a[0])).Object;
+            var factory = Fake<IApiClientFactory>.Make().Set("BaseUri", new Uri("http://127.0.0.1/sport/api/")).On("Create", a => client).Object;
+            var proxy = Fake<ICachableApiClientProxy>.Make()
+                .On("GetStoredJsonAsync", a => Task.FromResult(((IHttpRequestDescriptor)a[0]).RelativeUri == "tax" ? "\"cached\"" : null))
+                .On("StoreJsonHttpContentAsync", a => ((HttpContent)a[2]).ReadAsStringAsync()).Object;
             var batch = new SimpleBatchRequest(new HttpRequestDescriptor("sports", 0, typeof(string)), new HttpRequestDescriptor("tax", 0, typeof(string)), new HttpRequestDescriptor("menu", 0, typeof(string)));
 
             var response = await new SportBatch(factory, proxy).SendAsync(batch, CancellationToken.None);

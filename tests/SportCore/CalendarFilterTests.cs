@@ -15,6 +15,7 @@ using Sport.Apps.Core.ViewModels;
 using Sport.Apps.Core.WebApi;
 using Sport.Apps.Core.WebApi.Filters;
 using Sport.WebApi.Model;
+using Tests.Support;
 using Xunit;
 
 namespace Tests.SportCore

@@ -17,6 +17,7 @@ using Sport.Apps.Core.Vm;
 using Sport.Apps.Core.WebApi;
 using Sport.Apps.Core.WebApi.BatchRequests;
 using Sport.WebApi.Model;
+using Tests.Support;
 using Xunit;
 
 namespace Tests.SportCore

@@ -1,39 +1,72 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
+using System.Threading.Tasks;
 
 namespace Tests.Support
 {
     /// <summary>
-    /// A test double for an interface: each listed method answers through its delegate, the
-    /// others return default values.
+    /// An implementation of interface T made at run time: members given with On answer with the
+    /// given function, properties keep what is set on them, and every other member returns the
+    /// default value (a completed task for async members). Calls are recorded by member name.
     /// </summary>
     public class Fake<T> : DispatchProxy where T : class
     {
-        private Dictionary<string, Delegate> _methods;
+        private readonly Dictionary<string, Func<object[], object>> _answers = new Dictionary<string, Func<object[], object>>();
+        private readonly Dictionary<string, object> _values = new Dictionary<string, object>();
 
-        public static T Of(params (string method, Delegate answer)[] methods)
+        public List<string> Calls { get; } = new List<string>();
+
+        public T Object { get; private set; }
+
+        public static Fake<T> Make()
         {
             var proxy = Create<T, Fake<T>>();
             var fake = (Fake<T>)(object)proxy;
-            fake._methods = new Dictionary<string, Delegate>();
-            foreach (var (method, answer) in methods) fake._methods[method] = answer;
-            return proxy;
+            fake.Object = proxy;
+            return fake;
         }
 
-        protected override object Invoke(MethodInfo targetMethod, object[] args)
+        public Fake<T> On(string member, Func<object[], object> answer)
         {
-            Delegate answer;
-            if (_methods.TryGetValue(targetMethod.Name, out answer)) return answer.DynamicInvoke(args);
-            var type = targetMethod.ReturnType;
-            if (type == typeof(System.Threading.Tasks.Task)) return System.Threading.Tasks.Task.CompletedTask;
-            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(System.Threading.Tasks.Task<>))
+            _answers[member] = answer;
+            return this;
+        }
+
+        public Fake<T> Set(string property, object value)
+        {
+            _values[property] = value;
+            return this;
+        }
+
+        protected override object Invoke(MethodInfo method, object[] args)
+        {
+            var name = method.Name;
+            Calls.Add(name);
+            if (_answers.TryGetValue(name, out var answer))
+                return answer(args);
+            if (name.StartsWith("set_"))
+            {
+                _values[name.Substring(4)] = args[0];
+                return null;
+            }
+            if (name.StartsWith("get_") && _values.TryGetValue(name.Substring(4), out var value))
+                return value;
+            return DefaultOf(method.ReturnType);
+        }
+
+        private static object DefaultOf(Type type)
+        {
+            if (type == typeof(void)) return null;
+            if (type == typeof(Task)) return Task.CompletedTask;
+            if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(Task<>))
             {
                 var result = type.GetGenericArguments()[0];
-                return typeof(System.Threading.Tasks.Task).GetMethod("FromResult").MakeGenericMethod(result)
-                    .Invoke(null, new[] { result.IsValueType ? Activator.CreateInstance(result) : null });
+                var fromResult = typeof(Task).GetMethod(nameof(Task.FromResult)).MakeGenericMethod(result);
+                return fromResult.Invoke(null, new[] { result.IsValueType ? Activator.CreateInstance(result) : null });
             }
-            return type.IsValueType && type != typeof(void) ? Activator.CreateInstance(type) : null;
+            return type.IsValueType ? Activator.CreateInstance(type) : null;
         }
     }
 }
