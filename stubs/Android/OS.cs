@@ -45,6 +45,8 @@ namespace Android.OS
         System.Threading.Thread _thread;
 
         public static Looper MainLooper { get; } = new Looper();
+        /// <summary>The calling thread's loop: the main one on the UI thread, null elsewhere.</summary>
+        public static Looper MyLooper() => MainLooper.IsCurrentThread ? MainLooper : null;
         public System.Threading.Thread Thread => _thread;
         public bool IsCurrentThread => _thread == System.Threading.Thread.CurrentThread;
 
@@ -134,6 +136,7 @@ namespace Android.OS
         public Bundle(Bundle b) { if (b != null) PutAll(b); }
         public bool IsEmpty => _map.Count == 0;
         public bool ContainsKey(string key) => _map.ContainsKey(key);
+        public ICollection<string> KeySet() => _map.Keys.ToList();
         public void PutAll(Bundle b) { foreach (var p in b._map) _map[p.Key] = p.Value; }
         internal object GetRaw(string key) => _map.TryGetValue(key, out var v) ? v : null;
         internal void PutRaw(string key, object value) => _map[key] = value;

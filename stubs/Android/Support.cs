@@ -1,7 +1,8 @@
 // Part of the Android host stand-in: the support libraries (Android.Support.V4.View/Content/Widget,
 // Android.Support.V7.Widget.RecyclerView and LinearLayoutManager, Android.Support.V13.App) and Play Services'
-// GcmReceiver. RecyclerView builds one holder per adapter item and keeps them as its children; ViewPager
-// instantiates the pages around the current one and tells its listeners when a page is selected.
+// GcmReceiver and GoogleApiAvailability (the device has Play Services). RecyclerView builds one holder per adapter
+// item and keeps them as its children; ViewPager instantiates the pages around the current one and tells its
+// listeners when a page is selected.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -360,5 +361,19 @@ namespace Android.Gms.Gcm
         public GcmReceiver() { }
         protected GcmReceiver(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public override void OnReceive(Context context, Intent intent) { }
+    }
+}
+
+namespace Android.Gms.Common
+{
+    public static class ConnectionResult
+    {
+        public const int Success = 0, ServiceMissing = 1;
+    }
+
+    public class GoogleApiAvailability : Java.Lang.Object
+    {
+        public static GoogleApiAvailability Instance { get; } = new GoogleApiAvailability();
+        public int IsGooglePlayServicesAvailable(Context context) => ConnectionResult.Success;
     }
 }

@@ -166,6 +166,11 @@ namespace Cirrious.MvvmCross.ViewModels
         public IDictionary<string, string> ParameterValues { get; set; }
         public IDictionary<string, string> PresentationValues { get; set; }
         public MvxRequestedBy RequestedBy { get; set; }
+
+        public static MvxViewModelRequest GetDefaultRequest(Type viewModelType)
+        {
+            return new MvxViewModelRequest(viewModelType, null, null, MvxRequestedBy.Unknown);
+        }
     }
 
     public class MvxViewModelRequest<TViewModel> : MvxViewModelRequest

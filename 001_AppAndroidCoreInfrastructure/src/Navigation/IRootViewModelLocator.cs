@@ -1,0 +1,9 @@
+using System;
+
+namespace AppAndroid.Core.Infrastructure.Navigation
+{
+    public interface IRootViewModelLocator
+    {
+        Type GetRootViewModelType();
+    }
+}
