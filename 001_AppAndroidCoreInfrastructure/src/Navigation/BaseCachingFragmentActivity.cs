@@ -742,9 +742,11 @@ namespace AppAndroid.Core.Infrastructure.Navigation
                             .ForEach(x => x.CleanUp());
 
 
-                // The target entry becomes the current tag for its container, and the header
-                // follows it.
-                _currentFragments[fragmentInfos[index].ContentId] = fragmentInfos[index].Tag;
+                // The entry left on top becomes the current tag for its container, and the header
+                // follows it: the target entry, or, when it was popped too, the entry below it (the
+                // last root when none is left).
+                var shown = inclusive ? index - 1 : index;
+                _currentFragments[fragmentInfos[index].ContentId] = shown >= 0 ? fragmentInfos[shown].Tag : _currentRootTag;
                 PrepareHeaderFor(fragmentInfos[index].ContentId);
             }
             catch (Exception e)
@@ -929,10 +931,12 @@ namespace AppAndroid.Core.Infrastructure.Navigation
             else
             {
                 var entry = FragmentManager.GetBackStackEntryAt(count - 2);
-                var targetFragmentTypeName = entry.Name;
+                var previousFragment = GetCurrentFragmentViewAt(count - 2);
+                // The container maps to the tag the fragment below was shown under, as ShowFragment
+                // compares it, not to the entry name, which is the fragment class name.
+                var targetFragmentTypeName = _lookup.FirstOrDefault(l => ReferenceEquals(l.Value.CachedFragment, previousFragment)).Key ?? entry.Name;
 
                 var transaction = FragmentManager.BeginTransaction();
-                var previousFragment = GetCurrentFragmentViewAt(count - 2);
 
 
                 OnFragmentChanging(currentFragmentViewModel.GetTagName(), transaction);
