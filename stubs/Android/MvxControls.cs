@@ -132,8 +132,6 @@ namespace Cirrious.MvvmCross.Binding.Droid.Views
             return GetBindableView(convertView, GetRawItem(position), templateId);
         }
 
-        protected virtual View GetBindableView(View convertView, object dataContext) { return GetBindableView(convertView, dataContext, ItemTemplateId); }
-
         /// <summary>A view of the template bound to the item (the item's text when there is no template).</summary>
         protected virtual View GetBindableView(View convertView, object dataContext, int templateId)
         {
@@ -177,7 +175,6 @@ namespace Cirrious.MvvmCross.Binding.Droid.Views
 
         public IMvxBindingContext BindingContext { get; set; }
         public int TemplateId { get; private set; }
-        public View Content { get { return GetChildAt(0); } }
 
         public object DataContext
         {

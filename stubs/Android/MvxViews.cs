@@ -249,7 +249,10 @@ namespace Cirrious.MvvmCross.Droid.Platform
             return Instance ?? new MvxAndroidSetupSingleton(applicationContext);
         }
 
-        /// <summary>Finds the app's class named Setup that derives from MvxAndroidSetup, creates it with the context and runs it.</summary>
+        /// <summary>
+        /// Finds the app's class named Setup that derives from MvxAndroidSetup (one in the application class's
+        /// assembly first), creates it with the context and runs it.
+        /// </summary>
         public virtual void EnsureInitialized()
         {
             if (_initialized || _initializing) return;
@@ -259,7 +262,8 @@ namespace Cirrious.MvvmCross.Droid.Platform
                 var type = AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic).SelectMany(a =>
                 {
                     try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(t => t != null).ToArray(); }
-                }).FirstOrDefault(t => t.Name == "Setup" && !t.IsAbstract && typeof(MvxAndroidSetup).IsAssignableFrom(t));
+                }).Where(t => t.Name == "Setup" && !t.IsAbstract && typeof(MvxAndroidSetup).IsAssignableFrom(t))
+                    .OrderBy(t => t.Assembly != _applicationContext?.GetType().Assembly).FirstOrDefault();
                 if (type == null) throw new MvxException("Could not find a class named Setup deriving from MvxAndroidSetup");
                 Setup = (MvxAndroidSetup)Activator.CreateInstance(type, _applicationContext);
                 Setup.Initialize();
