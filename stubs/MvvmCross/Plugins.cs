@@ -105,26 +105,6 @@ namespace MvvmCross.Plugins.File
     }
 }
 
-namespace MvvmCross.Plugins.File
-{
-    using Cirrious.CrossCore;
-
-    /// <summary>
-    /// Loads the File plugin: registers a file store under the app's data folder unless the
-    /// platform already registered one.
-    /// </summary>
-    public class PluginLoader
-    {
-        public static readonly PluginLoader Instance = new PluginLoader();
-
-        public void EnsureLoaded()
-        {
-            if (!Mvx.CanResolve<IMvxFileStore>())
-                Mvx.RegisterSingleton<IMvxFileStore>(new MvxFileStore(Path.Combine(AppContext.BaseDirectory, "appdata", "files")));
-        }
-    }
-}
-
 namespace MvvmCross.Plugins.Json
 {
     public class MvxJsonConverter : IMvxJsonConverter
@@ -142,21 +122,6 @@ namespace MvvmCross.Plugins.Email
     public interface IMvxComposeEmailTask
     {
         void ComposeEmail(string to, string cc = null, string subject = null, string body = null, bool isHtml = false, string dialogTitle = null);
-    }
-
-    /// <summary>
-    /// The plugin's loader. The platform part registers its IMvxComposeEmailTask when it starts;
-    /// loading checks that it is there.
-    /// </summary>
-    public class PluginLoader
-    {
-        public static readonly PluginLoader Instance = new PluginLoader();
-
-        public void EnsureLoaded()
-        {
-            if (!Cirrious.CrossCore.Mvx.CanResolve<IMvxComposeEmailTask>())
-                throw new Cirrious.CrossCore.Exceptions.MvxException("The platform registered no IMvxComposeEmailTask");
-        }
     }
 }
 
