@@ -1,0 +1,237 @@
+// The device stand-in: the phone that runs the app. It plays Android's part and no more: it loads the app,
+// creates its [Application] class and its [Activity(MainLauncher = true)] activity as Android reads them from
+// the manifest, runs their lifecycle on the one UI thread it owns, and takes one command a line:
+//   tap ID | type ID TEXT | item ID N | back | wait MS | screen | js NAME ARGS... | quit
+// ID is a resource id name (global_login_button). After each command, once the UI thread is idle, it prints the
+// screen: the activity, its fragments and dialogs, and each shown view nested as laid out.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using Android.App;
+using Android.Content;
+using Android.OS;
+using Android.Views;
+using Android.Webkit;
+using Android.Widget;
+
+namespace Device
+{
+    public class Phone
+    {
+        private readonly TextWriter _output;
+
+        public Phone(TextWriter output)
+        {
+            _output = output;
+        }
+
+        /// <summary>
+        /// Creates the application and starts its launcher activity; returns once the UI thread is idle.
+        /// </summary>
+        public void Boot(string dataDirectory)
+        {
+            Context.DataDirectory = dataDirectory;
+            Plugin.Settings.CrossSettings.FilePath = Path.Combine(dataDirectory, "settings.json");
+            System.Reflection.Assembly.Load("Droid");
+            var host = ActivityHost.Current;
+            var applicationType = ActivityHost.FindApplication() ?? throw new InvalidOperationException("The app has no [Application] class");
+            var launcherType = ActivityHost.FindLauncher() ?? throw new InvalidOperationException("The app has no launcher activity");
+            new Handler(Looper.MainLooper).Post(() =>
+            {
+                var application = host.StartApplication(applicationType);
+                var intent = new Intent(application, launcherType);
+                intent.SetAction(Intent.ActionMain);
+                host.StartActivity(application, intent);
+            });
+            Settle();
+        }
+
+        /// <summary>
+        /// Runs the UI thread until nothing has run on it for a while (the app's answers from the servers have
+        /// arrived and been shown), or at most the given time.
+        /// </summary>
+        public void Settle(int maxMilliseconds = 15000, int quietMilliseconds = 800)
+        {
+            var end = DateTime.UtcNow.AddMilliseconds(maxMilliseconds);
+            var lastWork = DateTime.UtcNow;
+            while (DateTime.UtcNow < end)
+            {
+                if (Looper.MainLooper.Run(TimeSpan.FromMilliseconds(50)) > 0) lastWork = DateTime.UtcNow;
+                else if ((DateTime.UtcNow - lastWork).TotalMilliseconds >= quietMilliseconds) return;
+            }
+        }
+
+        /// <summary>
+        /// Carries out one command line; returns false for quit.
+        /// </summary>
+        public bool Execute(string line)
+        {
+            var parts = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+            if (parts.Length == 0) return true;
+            try
+            {
+                switch (parts[0])
+                {
+                    case "quit":
+                        return false;
+                    case "screen":
+                        break;
+                    case "wait":
+                        Looper.MainLooper.Run(TimeSpan.FromMilliseconds(int.Parse(parts[1])));
+                        break;
+                    case "back":
+                        OnUi(() => ActivityHost.Current.Back());
+                        break;
+                    case "tap":
+                        OnUi(() => Find(parts[1]).PerformClick());
+                        break;
+                    case "type":
+                        OnUi(() =>
+                        {
+                            var field = (TextView)Find(parts[1]);
+                            field.RequestFocus();
+                            field.Text = parts.Length > 2 ? parts[2] : string.Empty;
+                        });
+                        break;
+                    case "item":
+                        OnUi(() => TapItem(Find(parts[1]), int.Parse(parts[2])));
+                        break;
+                    case "js":
+                        CallJavascript(line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries).Skip(1).ToArray());
+                        break;
+                    default:
+                        _output.WriteLine("? unknown command: " + parts[0]);
+                        return true;
+                }
+            }
+            catch (Exception e)
+            {
+                _output.WriteLine("! " + e.Message);
+            }
+            Settle();
+            PrintScreen();
+            return true;
+        }
+
+        private static void OnUi(Action action)
+        {
+            new Handler(Looper.MainLooper).Post(action);
+        }
+
+        private static void TapItem(View list, int position)
+        {
+            var adapterView = list as AdapterView;
+            if (list is Spinner spinner)
+            {
+                spinner.SetSelection(position);
+            }
+            else if (adapterView != null)
+            {
+                adapterView.PerformItemClick(adapterView.GetChildAt(position), position, position);
+            }
+            else
+            {
+                var item = ((ViewGroup)list).GetChildAt(position) ?? throw new ArgumentException("No item " + position);
+                item.PerformClick();
+            }
+        }
+
+        private void CallJavascript(string[] words)
+        {
+            var method = words[0];
+            var args = words.Skip(1).ToArray();
+            var webView = Roots().SelectMany(Shown).OfType<WebView>().LastOrDefault() ?? throw new InvalidOperationException("No web view is shown");
+            var name = webView.JavascriptInterfaces.Keys.FirstOrDefault(n => HasMethod(webView.JavascriptInterfaces[n], method, args.Length))
+                       ?? throw new ArgumentException("The web view's JavaScript interfaces have no method " + method);
+            var result = webView.CallJavascriptInterface(name, method, args);
+            Settle();
+            if (result.IsCompleted && result.Result != null) _output.WriteLine("= " + result.Result);
+        }
+
+        private static bool HasMethod(object target, string method, int arguments)
+        {
+            return target.GetType().GetMethods().Any(m => m.GetCustomAttributes(typeof(JavascriptInterfaceAttribute), true).Any()
+                && ((m.GetCustomAttributes(typeof(Java.Interop.ExportAttribute), true).FirstOrDefault() as Java.Interop.ExportAttribute)?.Name ?? m.Name) == method
+                && m.GetParameters().Length == arguments);
+        }
+
+        /// <summary>
+        /// What is shown, topmost first: pop-ups, dialogs, then the activity's window.
+        /// </summary>
+        private static IEnumerable<View> Roots()
+        {
+            foreach (var popup in PopupWindow.Showing.Reverse()) if (popup.ContentView != null) yield return popup.ContentView;
+            foreach (var dialog in Dialog.Showing.Reverse()) yield return dialog.Window.DecorView;
+            var top = ActivityHost.Current.Top;
+            if (top != null) yield return top.Window.DecorView;
+        }
+
+        private static IEnumerable<View> Shown(View view)
+        {
+            if (view.Visibility != ViewStates.Visible) yield break;
+            yield return view;
+            if (view is ViewGroup group)
+                for (var i = 0; i < group.ChildCount; i++)
+                    foreach (var child in Shown(group.GetChildAt(i))) yield return child;
+        }
+
+        private static View Find(string idName)
+        {
+            var id = Application.Context.Resources.GetIdentifier(idName, "id", null);
+            if (id == 0) throw new ArgumentException("No id named " + idName);
+            return Roots().Select(root => Shown(root).FirstOrDefault(v => v.Id == id)).FirstOrDefault(v => v != null)
+                   ?? throw new ArgumentException(idName + " is not shown");
+        }
+
+        public void PrintScreen()
+        {
+            var top = ActivityHost.Current.Top;
+            var sb = new StringBuilder();
+            sb.AppendLine("== " + (top == null ? "(no activity)" : top.GetType().Name));
+            var fragments = top?.FragmentManager?.Fragments.Where(f => f.IsVisible).Select(f => f.GetType().Name).ToList();
+            if (fragments != null && fragments.Count > 0) sb.AppendLine("fragments: " + string.Join(", ", fragments));
+            foreach (var dialog in Dialog.Showing) sb.AppendLine("dialog:").Append(Describe(dialog.Window.DecorView, 1));
+            foreach (var popup in PopupWindow.Showing) if (popup.ContentView != null) sb.AppendLine("popup:").Append(Describe(popup.ContentView, 1));
+            if (top != null) sb.Append(Describe(top.Window.DecorView, 0));
+            foreach (var intent in ActivityHost.Current.ExternalIntents) sb.AppendLine("intent: " + intent.Action + " " + intent.Data);
+            _output.Write(sb.ToString());
+            _output.Flush();
+        }
+
+        private static string Describe(View view, int depth)
+        {
+            if (view.Visibility != ViewStates.Visible) return string.Empty;
+            var sb = new StringBuilder();
+            var line = Line(view);
+            var group = view as ViewGroup;
+            // Plain containers with no id are not printed; their children are.
+            var printed = line != null;
+            if (printed) sb.Append(new string(' ', depth * 2)).AppendLine(line);
+            if (group != null)
+                for (var i = 0; i < group.ChildCount; i++)
+                    sb.Append(Describe(group.GetChildAt(i), printed ? depth + 1 : depth));
+            return sb.ToString();
+        }
+
+        private static string Line(View view)
+        {
+            string name = null;
+            if (view.Id > 0)
+            {
+                try { name = Application.Context.Resources.GetResourceEntryName(view.Id); }
+                catch (Exception) { name = null; }
+            }
+            var state = new List<string>();
+            if (view is WebView web) state.Add("url=" + web.Url);
+            else if (view is TextView text && !string.IsNullOrEmpty(text.DisplayedText)) state.Add("\"" + text.DisplayedText.Replace("\n", " ") + "\"");
+            if (view is CompoundButton check) state.Add(check.Checked ? "[x]" : "[ ]");
+            if (!view.Enabled) state.Add("disabled");
+            if (view.Selected) state.Add("selected");
+            if (name == null && state.Count == 0 && (view is ViewGroup || view is ImageView)) return null;
+            var type = view.GetType().Name;
+            return (name == null ? type : name + " " + type) + (state.Count > 0 ? " " + string.Join(" ", state) : string.Empty);
+        }
+    }
+}
