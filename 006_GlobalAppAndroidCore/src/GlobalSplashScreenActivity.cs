@@ -4,7 +4,6 @@ using System.Linq;
 using AppAndroid.Core.Adapters;
 using AppAndroid.Core.Infrastructure.Navigation;
 using AppAndroid.Core.Log;
-using AppAndroid.Core.Views.Dialog;
 
 using Android.App;
 using Android.Content.PM;

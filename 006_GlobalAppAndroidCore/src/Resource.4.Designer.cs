@@ -197,6 +197,16 @@ namespace Global.AppAndroid.Core
 			public const int global_transactions_container_footer = 2131493018;
 			public const int register_progressBar = 2131493371;
 			public const int register_webview = 2131493370;
+			public const int global_documents_send_container_footer = 2131493116;
+			public const int global_documents_send_help_close_image = 2131493109;
+			public const int global_documents_send_help_viewPager = 2131493106;
+			public const int global_documents_send_help_viewPagerIndicator = 2131493108;
+			public const int global_documents_sending_completed_frame = 2131493121;
+			public const int global_documents_sending_pending_frame = 2131493117;
+			public const int global_documents_validate_picture_image = 2131493129;
+			public const int global_forgotten_password_container_footer = 2131493150;
+			public const int snackbar_action = 2131493004;
+			public const int snackbar_text = 2131493003;
 		}
 		public partial class Layout
 		{
@@ -249,6 +259,12 @@ namespace Global.AppAndroid.Core
 			public const int global_version_layout = 2130903168;
 			public const int global_withdraw_check_layout = 2130903169;
 			public const int registerfragment = 2130903183;
+			public const int global_document_information = 2130903092;
+			public const int global_documents_send_help_layout = 2130903102;
+			public const int global_documents_send_layout = 2130903103;
+			public const int global_documents_sending_layout = 2130903104;
+			public const int global_documents_validate_picture_layout = 2130903106;
+			public const int global_forgottenpassword_fragment = 2130903115;
 		}
 		public partial class String
 		{

@@ -62,6 +62,7 @@ namespace Android.App
         public FragmentManager FragmentManager => _fragmentManager ?? (_fragmentManager = new FragmentManager(this));
         public Application Application => (Application)Application.Context;
         public bool IsFinishing { get; private set; }
+        public ScreenOrientation RequestedOrientation { get; set; }
         public virtual bool IsDestroyed => State == LifeState.Destroyed;
         public View CurrentFocus => Window.CurrentFocus;
         public override LayoutInflater LayoutInflater => Window.LayoutInflater;
@@ -347,20 +348,18 @@ namespace Android.App
         public string Value { get; set; }
         public string Resource { get; set; }
     }
-
-    [AttributeUsage(AttributeTargets.Class)]
-    public sealed class ContentProviderAttribute : Attribute
-    {
-        public ContentProviderAttribute(string[] authorities) { Authorities = authorities; }
-        public string[] Authorities { get; }
-        public bool Exported { get; set; }
-        public bool Syncable { get; set; }
-        public string Name { get; set; }
-    }
 }
 
 namespace Android
 {
+    public static class Manifest
+    {
+        public static class Permission
+        {
+            public const string Camera = "android.permission.CAMERA";
+        }
+    }
+
     /// <summary>The framework's own resource ids (android.R).</summary>
     public sealed class Resource
     {

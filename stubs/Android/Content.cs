@@ -243,6 +243,16 @@ namespace Android.Content
 
     public class ContentValues : Java.Lang.Object { }
 
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class ContentProviderAttribute : Attribute
+    {
+        public ContentProviderAttribute(string[] authorities) { Authorities = authorities; }
+        public string[] Authorities { get; }
+        public bool Exported { get; set; }
+        public bool Syncable { get; set; }
+        public string Name { get; set; }
+    }
+
     public abstract class ContentProvider : Java.Lang.Object
     {
         public Context Context => Application.Context;
@@ -353,6 +363,8 @@ namespace Android.Content.PM
     public enum LaunchMode { Multiple = 0, SingleTop = 1, SingleTask = 2, SingleInstance = 3 }
 
     [Flags]
+    public enum Permission { Denied = -1, Granted = 0 }
+
     public enum PackageInfoFlags { Activities = 1, MetaData = 128 }
 
     public class PackageInfo : Java.Lang.Object
@@ -376,6 +388,10 @@ namespace Android.Content.PM
         }
 
         internal string PackageName => (string)_manifest.Attribute("package") ?? "app";
+
+        /// <summary>A permission is granted when the manifest asks for it (no runtime prompt on this device).</summary>
+        internal Permission CheckPermission(string permission) =>
+            _manifest.Elements("uses-permission").Any(e => (string)e.Attribute(A + "name") == permission) ? Permission.Granted : Permission.Denied;
 
         public PackageInfo GetPackageInfo(string packageName, PackageInfoFlags flags) => new PackageInfo
         {

@@ -45,11 +45,6 @@ using Cirrious.MvvmCross.Localization;
 
 namespace Cirrious.MvvmCross.Binding.BindingContext
 {
-    public interface IMvxDataConsumer
-    {
-        object DataContext { get; set; }
-    }
-
     public interface IMvxBindingContext : IMvxDataConsumer
     {
         event EventHandler DataContextChanged;
@@ -550,6 +545,8 @@ namespace Cirrious.MvvmCross.Binding.Droid.Target
     public abstract class MvxAndroidTargetBinding : MvxConvertingTargetBinding
     {
         protected MvxAndroidTargetBinding(object target) : base(target) { }
+
+        protected Cirrious.CrossCore.Droid.IMvxAndroidGlobals AndroidGlobals { get { return Mvx.Resolve<Cirrious.CrossCore.Droid.IMvxAndroidGlobals>(); } }
     }
 
     /// <summary>A property of the view; two-way when the view tells of its changes (ChangeEvent).</summary>

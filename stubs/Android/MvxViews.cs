@@ -44,6 +44,15 @@ using Cirrious.MvvmCross.Droid.Views;
 using Cirrious.MvvmCross.ViewModels;
 using Cirrious.MvvmCross.Views;
 
+namespace Cirrious.CrossCore.Droid
+{
+    /// <summary>The application as the binding layer sees it (the setup registers itself).</summary>
+    public interface IMvxAndroidGlobals
+    {
+        Context ApplicationContext { get; }
+    }
+}
+
 namespace Cirrious.CrossCore.Droid.Platform
 {
     public interface IMvxAndroidCurrentTopActivity
@@ -103,7 +112,7 @@ namespace Cirrious.MvvmCross.Droid.Platform
     }
 
     /// <summary>The app's setup: the steps in the order MvvmCross runs them; the app overrides the hooks.</summary>
-    public abstract class MvxAndroidSetup
+    public abstract class MvxAndroidSetup : Cirrious.CrossCore.Droid.IMvxAndroidGlobals
     {
         protected MvxAndroidSetup(Context applicationContext) { ApplicationContext = applicationContext; }
 
@@ -121,6 +130,7 @@ namespace Cirrious.MvvmCross.Droid.Platform
         public virtual void InitializePrimary()
         {
             InitializeIoC();
+            Mvx.RegisterSingleton<Cirrious.CrossCore.Droid.IMvxAndroidGlobals>(this);
             Mvx.RegisterSingleton<IMvxTrace>(CreateDebugTrace());
             var dispatcher = new MvxAndroidViewDispatcher();
             Mvx.RegisterSingleton<IMvxMainThreadDispatcher>(dispatcher);

@@ -19,6 +19,7 @@ namespace Android.Support.V4.Content
     {
         public static int GetColor(Context context, int id) => context.Resources.GetColor(id);
         public static Drawable GetDrawable(Context context, int id) => context.Resources.GetDrawable(id);
+        public static Android.Content.PM.Permission CheckSelfPermission(Context context, string permission) => Android.Content.PM.PackageManager.Instance.CheckPermission(permission);
     }
 }
 

@@ -333,6 +333,12 @@ namespace Cirrious.CrossCore.Platform
 
 namespace Cirrious.CrossCore.Core
 {
+    /// <summary>Something that shows a data context (a binding context).</summary>
+    public interface IMvxDataConsumer
+    {
+        object DataContext { get; set; }
+    }
+
     public interface IMvxMainThreadDispatcher
     {
         bool RequestMainThreadAction(Action action);

@@ -61,7 +61,8 @@ namespace Global.AppAndroid.Core.Infrastructure
 
 		public bool CanHandleShow(MvxViewModelRequest request)
 		{
-			if (!ViewModelsAssemblies.Contains(request.ViewModelType.Assembly))
+			// The universe's view models are built into the same assembly, so the namespace tells the global ones apart.
+			if (!ViewModelsAssemblies.Contains(request.ViewModelType.Assembly) || !request.ViewModelType.Namespace.StartsWith(typeof(HeaderViewModel).Namespace))
 				return false;
 
 			return true;
@@ -83,7 +84,7 @@ namespace Global.AppAndroid.Core.Infrastructure
 		public MvxViewModelRequest CreateIndirection(MvxViewModelRequest request)
 		{
 			var x = _jsonHelper.SerializeObject(request.ParameterValues.ToSimplePropertyDictionary());
-			var tag = new {Type = request.ViewModelType.GetTagName(), Model = x}.ToSimplePropertyDictionary();
+			var tag = new {viewModelTag = request.ViewModelType.GetTagName(), jsonParameters = x}.ToSimplePropertyDictionary();
 			return new MvxViewModelRequest(typeof (GlobalViewModel), new MvxBundle(tag), new MvxBundle(), request.RequestedBy);
 		}
 

@@ -6,6 +6,7 @@ using AppAndroid.Core;
 using AppAndroid.Core.Adapters;
 using AppAndroid.Core.Infrastructure;
 using AppAndroid.Core.Infrastructure.Navigation;
+using AppAndroid.Core.Log;
 using Cirrious.CrossCore;
 using Cirrious.CrossCore.Platform;
 using Cirrious.MvvmCross.Binding;
@@ -25,6 +26,7 @@ using Global.Core.Infrastructure.Services.Update;
 using Global.Core.Infrastructure.Ui;
 using Global.Core.Infrastructure.Ui.Html;
 using MvvmCross.Plugins.PictureChooser;
+using MvvmCross.Plugins.DownloadCache;
 
 namespace Global.AppAndroid.Core.Infrastructure
 {
@@ -48,6 +50,7 @@ namespace Global.AppAndroid.Core.Infrastructure
 			});
 
 			Mvx.LazyConstructAndRegisterSingleton<IErrorHandler, DroidErrorHandler>();
+			Mvx.LazyConstructAndRegisterSingleton<IAndroidLogger, AndroidLogger>();
 			Mvx.RegisterType<IMvxImageHelper<Android.Graphics.Bitmap>, Global.Core.Infrastructure.Mvvm.MyMvxDynamicImageHelper<Android.Graphics.Bitmap>>();
 			Mvx.LazyConstructAndRegisterSingleton<IMessageBoxService, MessageBoxService>();
 			Mvx.LazyConstructAndRegisterSingleton<ITimerRealityCheckService, DroidTimerRealityCheckService>();

@@ -5,7 +5,6 @@ using global::AppAndroid.Core.Infrastructure;
 using Apps.Core.Helpers;
 using Apps.Core.Infrastructure;
 using Apps.Core.Infrastructure.Configuration;
-using Apps.Core.System.Threading;
 using Com.Fenbetix.Etpushsdk;
 using Com.Fenbetix.Etpushsdk.Data;
 using MvvmCross.Plugins.Messenger;

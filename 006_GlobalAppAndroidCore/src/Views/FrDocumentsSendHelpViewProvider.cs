@@ -1,4 +1,3 @@
-using Global.Core.Infrastructure.Layouts;
 
 namespace Global.AppAndroid.Core.Views
 {

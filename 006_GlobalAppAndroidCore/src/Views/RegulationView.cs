@@ -222,7 +222,7 @@ namespace Global.AppAndroid.Core.Views
             float scrollViewHeight = scrollView.Height - keyboardHeight;
             // Uses the parent's Y so the whole row holding the field is centred. Example: height
             // 1000, keyboard 400, field 100 and parent at 900 gives 900 - (600 - 100) / 2 = 650.
-            float scroll = viewToCenter.Parent.GetY() - ((scrollViewHeight - viewToCenter.Height) / 2);
+            float scroll = ((View)viewToCenter.Parent).GetY() - ((scrollViewHeight - viewToCenter.Height) / 2);
             scrollView.SmoothScrollTo(0, (int) scroll);
          }
     }

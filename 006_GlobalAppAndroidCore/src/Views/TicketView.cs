@@ -6,7 +6,6 @@ using Android.Widget;
 using Cirrious.CrossCore;
 using Cirrious.MvvmCross.Binding.Droid.BindingContext;
 using Cirrious.MvvmCross.ViewModels;
-using Apps.Core.Presenters;
 using Global.Core.ViewModels;
 using Apps.Core.Infrastructure.Mvvm;
 using AppAndroid.Core.Views;

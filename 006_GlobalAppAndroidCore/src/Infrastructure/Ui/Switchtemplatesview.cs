@@ -8,6 +8,7 @@ using Android.Widget;
 using AppAndroid.Core.Infrastructure.Navigation;
 using AppAndroid.Core.Infrastructure.Ui;
 using AppAndroid.Core.MvvmCross.Binding;
+using Cirrious.MvvmCross.Droid.Views;
 using Cirrious.MvvmCross.Binding.Droid.Views;
 using Cirrious.MvvmCross.ViewModels;
 

@@ -10,7 +10,6 @@ using Android.OS;
 using Android.Views;
 using Apps.Core.Infrastructure.Ui;
 using Apps.Core.Infrastructure.Mvvm;
-using Apps.Core.Infrastructure.Setting;
 using Cirrious.CrossCore.Plugins;
 using Apps.Core.Infrastructure.Data;
 
@@ -101,7 +100,7 @@ namespace Global.AppAndroid.Core.Infrastructure.Webview
 
                 // Storage goes first, then cookies, then the bridges, so the page sees new values
                 // once it reloads.
-                WebViewHelper.InitWebViewLocalStorage(ViewModel, localStorage, contextLanguage, Universes.Common);
+                WebViewHelper.InitWebViewLocalStorage(ViewModel, localStorage, contextLanguage, Universes.@global);
 
                 WebViewHelper.SetCookies(WebviewTargetUrl, contextLanguage);
 

@@ -22,7 +22,7 @@ namespace Global.AppAndroid.Core.Infrastructure.Webview
         void DestroyJavascriptFromViewModel(WebView webView);
         void SetCookies(string webviewTargetUrl, IContextLanguage contextLanguage);
         void RemoveCookies();
-        void InitializeWebviewSettings(WebView webView, bool verticalScrollBarEnabled, bool setAppCacheEnabled);
+        void InitializeWebviewSettings(WebView webView, bool verticalScrollBarEnabled = true, bool setAppCacheEnabled = false);
         bool IsWebViewLoadedWithNetwork();
     }
 }

@@ -7,7 +7,6 @@ using Android.Net;
 using Android.Webkit;
 using Apps.Core.Infrastructure;
 using Apps.Core.Infrastructure.Translations;
-using Apps.Core.Json;
 using Apps.Core.WebApi;
 using Cirrious.CrossCore;
 using Cirrious.CrossCore.Droid.Platform;
@@ -158,12 +157,12 @@ namespace Global.AppAndroid.Core.Infrastructure.Webview
 
             // Both the URL and the universe name are matched after the caller lowercases the URL,
             // so this only matches if the enum name is lowercase too.
-            var universeString = Universes.SportNameForNotification.ToString();
+            var universeString = Universes.sport.ToString();
 
             if (!urlString.Contains("translations") || !urlString.Contains(universeString))
                 return false;
 
-            var dictionaryTranslations = TranslationService.GetDictionary(Universes.SportNameForNotification);
+            var dictionaryTranslations = TranslationService.GetDictionary(Universes.sport);
 
             // A null dictionary or empty JSON falls through to the normal network request.
             if (dictionaryTranslations == null)

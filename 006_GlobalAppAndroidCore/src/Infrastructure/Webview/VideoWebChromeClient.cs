@@ -5,7 +5,6 @@ using Android.Webkit;
 using Android.Widget;
 using Apps.Core.Infrastructure.Mvvm;
 using Cirrious.CrossCore;
-using Cirrious.CrossCore.UI;
 using Cirrious.MvvmCross.ViewModels;
 
 namespace Global.AppAndroid.Core.Infrastructure.Webview

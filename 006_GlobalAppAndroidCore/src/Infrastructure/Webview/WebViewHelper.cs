@@ -293,7 +293,7 @@ namespace Global.AppAndroid.Core.Infrastructure.Webview
                 return;
 
             var universeShortName = universe.GetUniverseStringNameFromEnum();
-            // The key list is overwritten with one entry, e.g. ["fr.common"], so only the last
+            // The key list is overwritten with one entry, e.g. ["fr.global"], so only the last
             // universe pushed is listed.
             webViewLocalStorage.SetItem("gb.translations.keys", $"[\"{languageCode}.{universeShortName}\"]");
             webViewLocalStorage.SetItem($"gb.translations.data.{languageCode}.{universeShortName}", $"{{\"key\":\"{languageCode}.{universeShortName}\", \"value\":{_jsonHelper.SerializeObject(dictionary)}}}");
@@ -320,7 +320,7 @@ namespace Global.AppAndroid.Core.Infrastructure.Webview
             return false;
         }
 
-        public void InitializeWebviewSettings(Android.Webkit.WebView webView, bool verticalScrollBarEnabled, bool setAppCacheEnabled)
+        public void InitializeWebviewSettings(Android.Webkit.WebView webView, bool verticalScrollBarEnabled = true, bool setAppCacheEnabled = false)
         {
             try
             {

@@ -6,7 +6,6 @@ using Cirrious.MvvmCross.Droid.FullFragging;
 using Cirrious.CrossCore.Exceptions;
 using Cirrious.MvvmCross.ViewModels;
 using Global.AppAndroid.Core.Fragments;
-using Global.AppAndroid.Core.Configuration.Logger;
 using Global.Core.ViewModels.Auth;
 
 namespace Global.AppAndroid.Core.Views.Auth

@@ -5,7 +5,6 @@ using Android.Views;
 using Android.Widget;
 using Cirrious.CrossCore.Exceptions;
 using Cirrious.MvvmCross.Binding.Droid.BindingContext;
-using Global.AppAndroid.Core.Configuration.Logger;
 using Global.Core.ViewModels.Pt;
 
 namespace Global.AppAndroid.Core.Views.Auth

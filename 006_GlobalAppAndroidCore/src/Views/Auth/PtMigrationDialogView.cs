@@ -4,9 +4,7 @@ using Android.OS;
 using Android.Views;
 using Android.Widget;
 using Cirrious.MvvmCross.Binding.Droid.BindingContext;
-using Global.AppAndroid.Core.Configuration.Logger;
 using Global.Core.ViewModels.Auth.Pt;
-using AppAndroid.Core.Configuration.Logger;
 using AppAndroid.Core.Views;
 using Cirrious.CrossCore.Exceptions;
 

@@ -13,7 +13,6 @@ using Cirrious.MvvmCross.Binding.ExtensionMethods;
 using Cirrious.MvvmCross.Droid.Support.RecyclerView;
 using Cirrious.MvvmCross.Droid.FullFragging;
 using Global.Core.ViewModels.SideMenu;
-using AppAndroid.Core.Configuration.Logger;
 using AppAndroid.Core.Infrastructure;
 using Apps.Core.Infrastructure;
 using System.Diagnostics.Contracts;
@@ -48,7 +47,7 @@ namespace Global.AppAndroid.Core.Views.SideMenu
             {
                 var promotionsList = view.FindViewById<MvxRecyclerView>(Resource.Id.global_sidemenu_promotions_list);
 
-                promotionsList.Adapter = new PromotionsListAdapter(this.BindingContext)
+                promotionsList.Adapter = new PromotionsListAdapter((IMvxAndroidBindingContext)BindingContext)
                 {
                     ItemsSource = ViewModel.Promotions
                 };

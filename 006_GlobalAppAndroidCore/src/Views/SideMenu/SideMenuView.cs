@@ -4,13 +4,11 @@ using Android.Views;
 using Cirrious.MvvmCross.Binding.Droid.Views;
 using Cirrious.MvvmCross.Droid.FullFragging;
 using Global.Core.ViewModels.SideMenu;
-using AppAndroid.Core.Configuration.Logger;
 using AppAndroid.Core.Infrastructure;
 using Cirrious.CrossCore;
 using Cirrious.CrossCore.Exceptions;
 using AppAndroid.Core.Adapters;
 using AppAndroid.Core.Views;
-using AppAndroid.Core.Views.SideMenu;
 
 namespace Global.AppAndroid.Core.Views.SideMenu
 {

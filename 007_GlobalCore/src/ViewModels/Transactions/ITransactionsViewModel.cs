@@ -1,6 +1,7 @@
 using Cirrious.MvvmCross.ViewModels;
 using System;
 using System.Collections.ObjectModel;
+using System.ComponentModel;
 using System.Windows.Input;
 
 namespace Global.Core.ViewModels.Transactions
@@ -8,7 +9,7 @@ namespace Global.Core.ViewModels.Transactions
     /// <summary>
     /// Transactions is observable, so bound lists refresh as LoadMoreCommand adds items.
     /// </summary>
-    public interface ITransactionsViewModel : IMvxViewModel
+    public interface ITransactionsViewModel : IMvxViewModel, INotifyPropertyChanged
     {
         event EventHandler AllTransactionsLoaded;
 

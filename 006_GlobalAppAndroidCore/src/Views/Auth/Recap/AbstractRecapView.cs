@@ -1,7 +1,6 @@
 using Cirrious.CrossCore.Exceptions;
 using Android.OS;
 using Android.Views;
-using Global.AppAndroid.Core.Configuration.Logger;
 using AppAndroid.Core.Views;
 using Cirrious.MvvmCross.Droid.FullFragging;
 

@@ -4,7 +4,6 @@ using Cirrious.MvvmCross.Binding.Droid.BindingContext;
 using Cirrious.MvvmCross.Droid.FullFragging;
 using Cirrious.CrossCore.Exceptions;
 using Cirrious.MvvmCross.ViewModels;
-using Global.AppAndroid.Core.Configuration.Logger;
 using Global.Core.ViewModels.Auth.Recap;
 
 namespace Global.AppAndroid.Core.Views.Auth.Recap

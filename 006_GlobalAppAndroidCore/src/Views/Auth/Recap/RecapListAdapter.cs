@@ -5,7 +5,6 @@ using Android.Widget;
 using Cirrious.MvvmCross.Binding.Droid.BindingContext;
 using Cirrious.MvvmCross.Binding.Droid.Views;
 using Cirrious.MvvmCross.Binding.ExtensionMethods;
-using AppAndroid.Core.Configuration.Logger;
 using Cirrious.CrossCore.Exceptions;
 using Global.Core.ViewModels.Auth.Recap;
 

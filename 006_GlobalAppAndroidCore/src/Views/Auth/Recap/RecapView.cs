@@ -8,7 +8,6 @@ using Cirrious.MvvmCross.Binding.ExtensionMethods;
 using Cirrious.MvvmCross.Droid.FullFragging;
 using Cirrious.CrossCore.Exceptions;
 using Cirrious.MvvmCross.ViewModels;
-using Global.AppAndroid.Core.Configuration.Logger;
 using AppAndroid.Core.Views;
 using Global.Core.ViewModels.Auth.Recap;
 

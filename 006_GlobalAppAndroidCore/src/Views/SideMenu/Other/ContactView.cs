@@ -10,7 +10,6 @@ using Cirrious.CrossCore.Exceptions;
 using Cirrious.MvvmCross.ViewModels;
 using Global.AppAndroid.Core.Fragments;
 using Global.Core.ViewModels.SideMenu.Other;
-using Global.AppAndroid.Core.Configuration.Logger;
 using Cirrious.MvvmCross.Droid.FullFragging;
 
 namespace Global.AppAndroid.Core.Views.SideMenu.Other

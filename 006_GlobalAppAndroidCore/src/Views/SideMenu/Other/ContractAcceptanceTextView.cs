@@ -2,7 +2,6 @@ using Android.OS;
 using Cirrious.CrossCore.Exceptions;
 using Cirrious.MvvmCross.Droid.FullFragging;
 using Cirrious.MvvmCross.ViewModels;
-using Global.AppAndroid.Core.Configuration.Logger;
 using Global.AppAndroid.Core.Infrastructure.Webview;
 using Global.Core.ViewModels.SideMenu.Other;
 

@@ -2,7 +2,6 @@ using Android.OS;
 using Android.Views;
 using Cirrious.CrossCore.Exceptions;
 using Cirrious.MvvmCross.Droid.FullFragging;
-using Global.AppAndroid.Core.Configuration.Logger;
 using Global.AppAndroid.Core.Infrastructure;
 using Global.Core.ViewModels.SideMenu.Other;
 using Global.AppAndroid.Core.Views.SideMenu.Other;

@@ -1,0 +1,97 @@
+using System;
+using System.Collections.Generic;
+using Android.OS;
+using Apps.Core.Infrastructure.Navigation;
+using Cirrious.CrossCore;
+using Cirrious.MvvmCross.Droid.Views;
+using Cirrious.MvvmCross.Platform;
+using Cirrious.MvvmCross.ViewModels;
+using Cirrious.MvvmCross.Views;
+using Global.AppAndroid.Core.Infrastructure;
+
+namespace AppAndroid.Core.Infrastructure.Navigation
+{
+    /// <summary>
+    /// The app's presenter. A view model registered at a fragment host is shown by that host, with
+    /// the request in the fragment's arguments; a global view model with no host yet is shown inside
+    /// a GlobalActivity (the global presenter's indirection); any other starts its own activity.
+    /// Presentation hints go to the host of the view model they name, else to the top activity.
+    /// </summary>
+    public class DroidPresenter : MvxAndroidViewPresenter, IFragmentsPresenter
+    {
+        private const string ViewModelRequestKey = "__mvxViewModelRequest";
+
+        private readonly Dictionary<Type, IFragmentHost> _hosts = new Dictionary<Type, IFragmentHost>();
+        private readonly IDroidGlobalPresenter _globalPresenter;
+
+        public DroidPresenter(IDroidGlobalPresenter globalPresenter)
+        {
+            _globalPresenter = globalPresenter;
+        }
+
+        public void RegisterViewModelAtHost<TViewModel>(IFragmentHost host) where TViewModel : IMvxViewModel
+        {
+            _hosts[typeof(TViewModel)] = host;
+        }
+
+        public void UnRegisterViewModelAtHost<TViewModel>() where TViewModel : IMvxViewModel
+        {
+            _hosts.Remove(typeof(TViewModel));
+        }
+
+        private IFragmentHost HostOf(Type viewModelType)
+        {
+            IFragmentHost host;
+            return viewModelType != null && _hosts.TryGetValue(viewModelType, out host) ? host : Activity as IFragmentHost;
+        }
+
+        public override void Show(MvxViewModelRequest request)
+        {
+            IFragmentHost host;
+            if (_hosts.TryGetValue(request.ViewModelType, out host))
+            {
+                var bundle = new Bundle();
+                bundle.PutString(ViewModelRequestKey, Mvx.Resolve<IMvxNavigationSerializer>().Serializer.SerializeObject(request));
+                host.Show(request, bundle);
+            }
+            else if (!_globalPresenter.IsGlobalActivy && _globalPresenter.CanHandleShow(request))
+                base.Show(_globalPresenter.CreateIndirection(request));
+            else
+                base.Show(request);
+        }
+
+        public override void ChangePresentation(MvxPresentationHint hint)
+        {
+            var close = hint as MvxClosePresentationHint;
+            var backTo = hint as BackToViewModelPresentationHint;
+            var navigate = hint as NavigateAndClearHistoryPresentationHint;
+            IFragmentHost host;
+            if (close != null)
+            {
+                if (_hosts.TryGetValue(close.ViewModelToClose.GetType(), out host))
+                    host.Close(close.ViewModelToClose);
+                else
+                    base.Close(close.ViewModelToClose);
+            }
+            else if (hint is BackToRootPresentationHint)
+                HostOf(null)?.BackToRoot();
+            else if (hint is BackToUniverseRootPresentationHint)
+            {
+                if (_globalPresenter.IsGlobalActivy)
+                    HostOf(null)?.BackToRoot();
+            }
+            else if (backTo != null)
+                HostOf(backTo.ViewModelType)?.BackToView(backTo.ViewModelType);
+            else if (navigate != null)
+            {
+                host = HostOf(navigate.ViewModelType);
+                if (host != null)
+                    host.NavigateAndClearHostHistory(navigate.ViewModelType, navigate.Parameters);
+                else
+                    Show(new MvxViewModelRequest(navigate.ViewModelType, new MvxBundle(navigate.Parameters.ToSimplePropertyDictionary()), null, MvxRequestedBy.Unknown));
+            }
+            else
+                base.ChangePresentation(hint);
+        }
+    }
+}
