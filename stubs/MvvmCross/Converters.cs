@@ -32,7 +32,7 @@ namespace Cirrious.CrossCore.Converters
     {
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            return value is TFrom || value == null && !typeof(TFrom).IsValueType ? Convert((TFrom)value, targetType, parameter, culture) : MvxBindingConstant.UnsetValue;
+            return MvxConverterInput.Fits<TFrom>(value) ? Convert((TFrom)value, targetType, parameter, culture) : MvxBindingConstant.UnsetValue;
         }
 
         protected virtual object Convert(TFrom value, Type targetType, object parameter, CultureInfo culture)
@@ -50,7 +50,7 @@ namespace Cirrious.CrossCore.Converters
     {
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            return value is TFrom || value == null && !typeof(TFrom).IsValueType ? (object)Convert((TFrom)value, targetType, parameter, culture) : MvxBindingConstant.UnsetValue;
+            return MvxConverterInput.Fits<TFrom>(value) ? (object)Convert((TFrom)value, targetType, parameter, culture) : MvxBindingConstant.UnsetValue;
         }
 
         protected virtual TTo Convert(TFrom value, Type targetType, object parameter, CultureInfo culture)
@@ -66,6 +66,16 @@ namespace Cirrious.CrossCore.Converters
         protected virtual TFrom ConvertBack(TTo value, Type targetType, object parameter, CultureInfo culture)
         {
             throw new NotImplementedException();
+        }
+    }
+
+    internal static class MvxConverterInput
+    {
+        /// <summary>A value the converter takes: a T, null for a reference or nullable type, or an enum's underlying number (Document.Statut for DocumentStatus).</summary>
+        public static bool Fits<T>(object value)
+        {
+            return value is T || value == null && (!typeof(T).IsValueType || Nullable.GetUnderlyingType(typeof(T)) != null)
+                || value != null && typeof(T).IsEnum && value.GetType() == Enum.GetUnderlyingType(typeof(T));
         }
     }
 
