@@ -14,6 +14,7 @@
 //   host.Finish(activity)             what Activity.Finish calls: pauses, stops and destroys it, and resumes the
 //                                     one below.
 //   host.Back()                       the back key: OnBackPressed of the top activity (or cancels its top dialog).
+//   host.RemoveTask()                 the app swiped away from the recent apps: activities destroyed, services told.
 //   host.Activities / host.Top        the activity stack, bottom first.
 //   Dialog.Showing                    the dialogs that are shown.
 using System;
@@ -90,6 +91,7 @@ namespace Android.App
 
         public virtual void OnUserInteraction() { }
         public virtual void OnConfigurationChanged(Configuration newConfig) { }
+        public virtual ScreenOrientation RequestedOrientation { get; set; } = ScreenOrientation.Unspecified;
         public virtual bool DispatchTouchEvent(MotionEvent ev) { OnUserInteraction(); return false; }
 
         protected virtual void OnCreate(Bundle savedInstanceState) { }
@@ -232,6 +234,17 @@ namespace Android.App
             return true;
         }
 
+        /// <summary>The user removes the app from the recent apps: its activities are destroyed, then each started service hears OnTaskRemoved.</summary>
+        public virtual void RemoveTask()
+        {
+            new Handler(Looper.MainLooper).Post(() =>
+            {
+                var root = Activities.FirstOrDefault()?.Intent;
+                foreach (var a in Activities.Reverse()) Destroy(a);
+                foreach (var s in Context.StartedServices()) s.OnTaskRemoved(root);
+            });
+        }
+
         /// <summary>Brings the task back after MoveTaskToBack.</summary>
         public virtual void BringToFront()
         {
@@ -259,6 +272,7 @@ namespace Android.App
         public virtual void OnCreate() { }
         public virtual StartCommandResult OnStartCommand(Intent intent, StartCommandFlags flags, int startId) => StartCommandResult.Sticky;
         public abstract IBinder OnBind(Intent intent);
+        public virtual void OnTaskRemoved(Intent rootIntent) { }
         public virtual void OnDestroy() { }
     }
 

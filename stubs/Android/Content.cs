@@ -67,6 +67,8 @@ namespace Android.Content
 
         public virtual void StartActivity(Intent intent) => ActivityHost.Current.StartActivity(this, intent);
 
+        internal static List<Service> StartedServices() { lock (Services) return Services.Values.ToList(); }
+
         /// <summary>Creates the service on first start (OnCreate), then hands it the intent (OnStartCommand), on the UI loop.</summary>
         public virtual ComponentName StartService(Intent service)
         {

@@ -281,9 +281,19 @@ namespace Android.Support.V7.Widget
         }
         public void SmoothScrollToPosition(int position)
         {
-            foreach (var l in _scrollListeners.ToList()) l.OnScrollStateChanged(this, ScrollState = ScrollStateSettling);
+            SetScrollState(ScrollStateSettling);
             ScrollToPosition(position);
-            foreach (var l in _scrollListeners.ToList()) l.OnScrollStateChanged(this, ScrollState = ScrollStateIdle);
+            SetScrollState(ScrollStateIdle);
+        }
+
+        /// <summary>The scroll state changed; called before the scroll listeners hear it.</summary>
+        public virtual void OnScrollStateChanged(int state) { }
+
+        void SetScrollState(int state)
+        {
+            ScrollState = state;
+            OnScrollStateChanged(state);
+            foreach (var l in _scrollListeners.ToList()) l.OnScrollStateChanged(this, state);
         }
 
         public override bool OnInterceptTouchEvent(MotionEvent ev) => _touchListeners.ToList().Any(l => l.OnInterceptTouchEvent(this, ev));

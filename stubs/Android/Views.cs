@@ -379,7 +379,7 @@ namespace Android.Views
 
         public View Inflate(int resource, ViewGroup root) => Inflate(resource, root, root != null);
 
-        public View Inflate(int resource, ViewGroup root, bool attachToRoot)
+        public virtual View Inflate(int resource, ViewGroup root, bool attachToRoot)
         {
             var xml = Resources.Instance.GetLayout(resource);
             if (xml.Name.LocalName == "merge")
@@ -512,16 +512,26 @@ namespace Android.Views
             InflatedId = Resources.IdOf(attrs.GetAttributeValue(XmlAttributeSet.AndroidNamespace, "inflatedId"));
             Visibility = ViewStates.Gone;
         }
+        WeakReference<View> _inflated;
         public int LayoutResource { get; set; }
         public int InflatedId { get; set; }
+        /// <summary>The inflater Inflate uses; by default the one of the stub's context.</summary>
+        public LayoutInflater LayoutInflater { get; set; }
+        /// <summary>Once inflated, the stub passes its visibility on to the inflated view.</summary>
+        public override ViewStates Visibility
+        {
+            get => base.Visibility;
+            set { base.Visibility = value; if (_inflated != null && _inflated.TryGetTarget(out var view)) view.Visibility = value; }
+        }
         public View Inflate()
         {
             var parent = Parent as ViewGroup ?? throw new Java.Lang.IllegalStateException("ViewStub must have a non-null ViewGroup viewParent");
             var index = parent.IndexOfChild(this);
             parent.RemoveView(this);
-            var view = LayoutInflater.From(Context).Inflate(LayoutResource, parent, false);
+            var view = (LayoutInflater ?? LayoutInflater.From(Context)).Inflate(LayoutResource, parent, false);
             if (InflatedId != 0) view.Id = InflatedId;
             parent.AddView(view, index, LayoutParameters);
+            _inflated = new WeakReference<View>(view);
             return view;
         }
     }
