@@ -1,5 +1,4 @@
 using Apps.Core.Infrastructure;
-using Apps.Core.ViewModels;
 using AppAndroid.Core;
 using AppAndroid.Core.Infrastructure.Navigation;
 using Cirrious.CrossCore;

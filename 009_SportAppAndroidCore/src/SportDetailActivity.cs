@@ -30,7 +30,6 @@ using Sport.AppAndroid.Core.Views;
 using System.ComponentModel;
 using System.Collections.Generic;
 using System.Linq;
-using AppAndroid.Core.Extensions;
 
 namespace Sport.AppAndroid.Core
 {
@@ -161,14 +160,14 @@ namespace Sport.AppAndroid.Core
 
         protected override void OnResume()
         {
-            RegisterDialogFragment<RealityCheckView, RealityCheckViewModel, HeaderView>(registerExisting: true);
+            RegisterDialogFragment<RealityCheckView, RealityCheckViewModel, HeaderView>(null, false);
 
             // The activity handles orientation and screen size changes itself, so this layout
             // setup is applied on resume and again in OnConfigurationChanged.
             var orientation = Resources.Configuration.Orientation;
             switch (orientation)
             {
-                case Orientation.Landscape:
+                case Android.Content.Res.Orientation.Landscape:
                     // Both calls pass the same thirteen flags except the last one, which is true
                     // only in landscape.
                     ViewModel.SetShellCustomization(new ShellCustomization(false, false, false, false, false, false, false, null, true, false, false, false, true));
@@ -210,7 +209,7 @@ namespace Sport.AppAndroid.Core
             var orientation = Resources.Configuration.Orientation;
             switch (orientation)
             {
-                case Orientation.Landscape:
+                case Android.Content.Res.Orientation.Landscape:
                     ViewModel.SetShellCustomization(new ShellCustomization(false, false, false, false, false, false, false, null, true, false, false, false, true));
                     PrepareHeaderFor(ViewModel);
                     Window.AddFlags(WindowManagerFlags.Fullscreen);

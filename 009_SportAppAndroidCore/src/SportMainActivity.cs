@@ -11,7 +11,6 @@ using Android.Support.V4.Widget;
 using AppAndroid.Core;
 using AppAndroid.Core.Helpers;
 using com.refractored;
-using Dk.Ostebaronen.Droid.ViewPagerIndicator;
 using Apps.Core.Events;
 using Apps.Core.Infrastructure;
 using AppAndroid.Core.Infrastructure;
@@ -30,7 +29,6 @@ using Global.Core.Domains.Legal;
 using Global.Core.Domains.Translations;
 using Global.Core.Events;
 using Global.Core.Infrastructure;
-using Global.Core.Mvx;
 using Global.Core.ViewModels;
 using Global.Core.ViewModels.SideMenu;
 using MvvmCross.Plugins.Messenger;
@@ -160,11 +158,11 @@ namespace Sport.AppAndroid.Core
             // A logoff caused by a language change is skipped here, so the tabs are not rebuilt
             // twice. A login always rebuilds them with languageChanged true, so every tab view
             // model shows its loader.
-            if (!message.IsTriggeredByLanguageChange && message.ActionType == SportUserContextChangedActionType.IsLoggedOff)
+            if (!message.IsTriggeredByLanguageChange && message.ActionType == SportUserContextChangedActionType.LoggedOut)
             {
                 InitActivity(initBettingSlip: false);
             }
-            if (message.ActionType == SportUserContextChangedActionType.IsLoggedIn)
+            if (message.ActionType == SportUserContextChangedActionType.LoggedIn)
             {
                 // The betting slip is already set up in OnCreate, so a rebuild must not create it
                 // again.
@@ -174,8 +172,8 @@ namespace Sport.AppAndroid.Core
             // badges follow the tabs actually shown.
             if (_isCashoutEnabled)
             {
-                if (message.ActionType == SportUserContextChangedActionType.DataLoaded ||
-                    message.ActionType == SportUserContextChangedActionType.DataUpdated)
+                if (message.ActionType == SportUserContextChangedActionType.None ||
+                    message.ActionType == SportUserContextChangedActionType.DisplayedTabsChanged)
                 {
                     CashoutViewModelUpdated();
                 }
@@ -359,7 +357,7 @@ namespace Sport.AppAndroid.Core
                 Messenger.Unsubscribe<HamburgerMenuToggleRequested>(_hamburgerMenuToken);
             _hamburgerMenuToken
                 = Messenger.SubscribeOnMainThread<HamburgerMenuToggleRequested>(HandleOpenMenu);
-		    RegisterDialogFragment<RealityCheckView, RealityCheckViewModel, HeaderView>(null);
+		    RegisterDialogFragment<RealityCheckView, RealityCheckViewModel, HeaderView>(null, false);
             base.OnResume();
 
             // Deep linking to home waits until resume, when the pager and drawer exist.
@@ -564,7 +562,7 @@ namespace Sport.AppAndroid.Core
 	                var vm = f.ViewModel as SportBaseViewModel;
 	                if (vm != null)
 	                {
-	                    vm.Loading(showLoader: true, useDelay: true, hideTabBar: false);
+	                    vm.Loading(showsLoadingBar: true);
 	                }
 	            }
 	        }

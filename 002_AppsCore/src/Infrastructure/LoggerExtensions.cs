@@ -4,9 +4,9 @@ namespace Apps.Core.Infrastructure
 {
     public static class LoggerExtensions
     {
-        public static void LogError(this Exception exception)
+        public static void LogError(this Exception exception, bool isFatal = false)
         {
-            Logger.LogError(exception);
+            Logger.LogError(exception, isFatal);
         }
     }
 }

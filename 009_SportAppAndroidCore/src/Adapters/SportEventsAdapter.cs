@@ -42,12 +42,12 @@ namespace Sport.AppAndroid.Core.Adapters
         {
             switch (header.HeaderIdSportType)
             {
-                case FlatHeaderIdSport.LiveHeaderSports:
+                case FlatHeaderIdSport.Live:
                     return Resource.Layout.sport_lives_header_item;
-                case FlatHeaderIdSport.PopularHeaderSports:
-                case FlatHeaderIdSport.FancyHeaderSports:
+                case FlatHeaderIdSport.PopularBets:
+                case FlatHeaderIdSport.Favorites:
                     return Resource.Layout.sport_popular_header_item;
-                case FlatHeaderIdSport.HeaderEmpty:
+                case FlatHeaderIdSport.Empty:
                     return Resource.Layout.sport_empty;
                 default:
                     return Resource.Layout.sport_normal_header_item;

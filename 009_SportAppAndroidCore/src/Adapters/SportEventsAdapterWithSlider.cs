@@ -33,7 +33,7 @@ namespace Sport.AppAndroid.Core.Adapters
                 // For flat lines, the template id passed in is replaced by the one chosen from the
                 // line itself.
                 templateId = SportElementLayoutSelector.GetFlatTemplateId(flatLine);
-                if (flatLine.FlatLineIdType == FlatLineIdSport.MarketTripleSelection)
+                if (flatLine.FlatLineIdType == FlatLineIdSport.MarketCarousel)
                 {
                     var view = base.GetBindableView(convertView, dataContext, templateId);
                     var viewPager = view.FindViewById<ViewPager>(Resource.Id.caroussel_market_selection_viewPager);

@@ -8,7 +8,6 @@ using AppAndroid.Core.MvvmCross.Binding;
 using Cirrious.CrossCore;
 using Cirrious.MvvmCross.Droid.FullFragging.Fragments;
 using Global.Core.ViewModels;
-using Sport.AppAndroid.Core.Constants;
 using Sport.Apps.Core.ViewModels;
 
 namespace Sport.AppAndroid.Core.Adapters

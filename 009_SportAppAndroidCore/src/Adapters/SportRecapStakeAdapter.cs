@@ -48,13 +48,13 @@ namespace Sport.AppAndroid.Core.Adapters
                 case FlatStakeLine.ConfirmationHeaderDetails:
                     templateId = Resource.Layout.sport_bettingslip_recap_flat_confirmation_header_details;
                     break;
-                case FlatStakeLine.StandardHeader:
+                case FlatStakeLine.ConfirmationStakeHeader:
                     templateId = Resource.Layout.sport_bettingslip_recap_flat_header_item;
                     break;
-                case FlatStakeLine.Selections:
+                case FlatStakeLine.ConfirmationSelectionLine:
                     templateId = Resource.Layout.sport_bettingslip_recap_flat_selection_item;
                     break;
-                case FlatStakeLine.Footer:
+                case FlatStakeLine.ConfirmationStakeFooter:
                     templateId = Resource.Layout.sport_bettingslip_recap_flat_footer_item;
                     break;
                 case FlatStakeLine.ConfirmationFooter:
@@ -63,7 +63,7 @@ namespace Sport.AppAndroid.Core.Adapters
                  case FlatStakeLine.SecondChanceHeader:
                     templateId = Resource.Layout.sport_bettingslip_recap_flat_secondchance_header;
                     break;
-                case FlatStakeLine.SecondChanceSelection:
+                case FlatStakeLine.SecondChanceSelectionLine:
                     templateId = Resource.Layout.sport_bettingslip_recap_flat_secondchance_selection_item;
                     break;
                 default:

@@ -288,14 +288,14 @@ namespace Sport.AppAndroid.Core.Adapters {
                 return Resource.Layout.sport_normal_header_item;
             }
             switch (header.HeaderIdSportType) {
-                case FlatHeaderIdSport.LivesHeader:
+                case FlatHeaderIdSport.Live:
                     return Resource.Layout.sport_lives_header_item;
-                case FlatHeaderIdSport.PopularLeagueHeader:
-                case FlatHeaderIdSport.PopularEventHeader:
+                case FlatHeaderIdSport.Favorites:
+                case FlatHeaderIdSport.PopularBets:
                     return Resource.Layout.sport_popular_header_item;
-                case FlatHeaderIdSport.AlphabeticalHeader:
+                case FlatHeaderIdSport.Normal:
                     return Resource.Layout.sport_normal_header_item;
-                case FlatHeaderIdSport.EmptyHeader:
+                case FlatHeaderIdSport.Empty:
                     return Resource.Layout.sport_empty;
                 default:
                     return Resource.Layout.sport_normal_header_item;

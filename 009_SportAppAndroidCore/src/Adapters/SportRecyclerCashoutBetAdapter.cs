@@ -100,7 +100,7 @@ namespace Sport.AppAndroid.Core.Adapters
 
             switch (flatLineIdType)
             {
-                case FlatLineIdSport.FlatCashOutSlider:
+                case FlatLineIdSport.CashOutSlider:
                     var seekbar = view.FindViewById<SeekBar>(Resource.Id.sport_cashout_slider);
                     var linearLayout = view.FindViewById<LinearLayout>(Resource.Id.sport_slider_block);
 

@@ -125,7 +125,7 @@ namespace Sport.AppAndroid.Core.Adapters
             }
             else
             {
-                var flatLineId = FlatLineIdSport.Unknown;
+                var flatLineId = FlatLineIdSport.None;
 	 
                 var flatLine = dataContext as AppFlatLine;
                 if (flatLine != null)

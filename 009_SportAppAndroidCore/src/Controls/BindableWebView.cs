@@ -116,7 +116,7 @@ namespace Sport.AppAndroid.Core.Controls {
 					} catch (Exception ex) {
 						_errorHandler.Handle(ex);
 					}
-				} else if(message.ActionType == SportUserContextChangedActionType.ColossusIsAvailableToggled) {
+				} else if(message.ActionType == SportUserContextChangedActionType.DisplayedTabsChanged) {
 					// Reloads with fresh storage unless this is a grid page while the toggle is
 					// on.
 					if (!(ViewModel is SportGridsWebViewModel) || !_sportUserContext.IsColossusAvailableToggled) {
@@ -216,7 +216,7 @@ namespace Sport.AppAndroid.Core.Controls {
 		}
 
 		void InitWebViewLocalStorage(IWebViewLocalStorage webViewLocalStorage) {
-			var universes = new List<Universes> {Universes.Sport, Universes.SportLive};
+			var universes = new List<Universes> {Universes.sport};
 			var userContext = Mvx.Resolve<ISportUserContext>();
 			_webViewHelper.InitWebViewLocalStorage(ViewModel, webViewLocalStorage, userContext, universes);
 		}

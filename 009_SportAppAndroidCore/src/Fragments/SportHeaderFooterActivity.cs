@@ -9,7 +9,6 @@ using Cirrious.CrossCore;
 using Cirrious.MvvmCross.Binding.BindingContext;
 using Cirrious.MvvmCross.Droid.FullFragging.Fragments;
 using Cirrious.MvvmCross.ViewModels;
-using Global.AppAndroid.Core.Infrastructure.MvxStuff.Request;
 using Global.Core.ViewModels;
 using Sport.Apps.Core.Messages;
 
@@ -56,9 +55,9 @@ namespace Sport.AppAndroid.Core.Fragments
             where TViewModel : IMvxViewModel
         {
             // Registers the view model against this host first, then the fragment under the view
-            // model's tag name; the cached variant passes false as the last flag.
+            // model's tag name; the cached variant passes false as the cache flag.
             Presenter.RegisterViewModelAtHost<TViewModel>(this);
-            RegisterFragment<TFragment, TViewModel>(typeof (TViewModel).GetTagName(),false, false);
+            RegisterFragment<TFragment, TViewModel>(typeof (TViewModel).GetTagName(),false, false, false);
         }
 
         public override void Finish()
@@ -73,9 +72,9 @@ namespace Sport.AppAndroid.Core.Fragments
             where TViewModel : IMvxViewModel
         {
             Presenter.RegisterViewModelAtHost<TViewModel>(this);
-            // Same as RegisterFragment, except that true in the last flag selects the uncached
+            // Same as RegisterFragment, except that true in the cache flag selects the uncached
             // registration.
-            RegisterFragment<TFragment, TViewModel>(typeof(TViewModel).GetTagName(), false, true);
+            RegisterFragment<TFragment, TViewModel>(typeof(TViewModel).GetTagName(), false, true, false);
         }
 
         protected bool? Show<TViewModel>(MvxViewModelRequest request, Bundle bundle, int contentId)

@@ -5,9 +5,6 @@ using Sport.Apps.Core.Vm;
 using AppFlatHomeCarousel = Sport.Apps.Core.Vm.Home.AppFlatHomeCarousel;
 using CalendarEventMarketLine = Sport.Apps.Core.Vm.Calendar.EventMarketLine;
 using LiveCalendarEventMarketLine = Sport.Apps.Core.Vm.Calendar.LiveEventMarketLine;
-using DoubleOdd = Sport.Apps.Core.Vm.Odds.DoubleOdd;
-using SingleOdd = Sport.Apps.Core.Vm.Odds.SingleOdd;
-using TripleOdd = Sport.Apps.Core.Vm.Odds.TripleOdd;
 
 namespace Sport.AppAndroid.Core.Helpers
 {
@@ -20,75 +17,73 @@ namespace Sport.AppAndroid.Core.Helpers
         {
             switch (appFlatLine.FlatLineIdType)
             {
-                case FlatLineIdSport.MarketTypeCategoriesFilter:
+                case FlatLineIdSport.MarketTypeCategoryFilter:
                     var appFlatMarketTypeCategoriesVm = appFlatLine as AppFlatMarketTypeCategoriesVm;
                     // Falls back to the empty layout when the line is not that view model or has
                     // nothing to show, so the row renders blank.
                     return (appFlatMarketTypeCategoriesVm != null && appFlatMarketTypeCategoriesVm.HasItemsToDisplay ? Resource.Layout.sport_flat_market_type_categories_filter_item : Resource.Layout.sport_empty);
-                case FlatLineIdSport.Event:
+                case FlatLineIdSport.MatchHeader:
                     return Resource.Layout.sport_flat_match_header;
-                case FlatLineIdSport.Market:
+                case FlatLineIdSport.MarketHeader:
                     return Resource.Layout.sport_flat_market_header_item;
-                case FlatLineIdSport.MarketInfo:
+                case FlatLineIdSport.BettorLogic:
                    return Resource.Layout.sport_flat_bettorlogic_item;
-                case FlatLineIdSport.Selection:
+                case FlatLineIdSport.SelectionX1:
                     return Resource.Layout.sport_flat_market_x1_item;
-                case FlatLineIdSport.DoubleSelectionLine:
+                case FlatLineIdSport.SelectionX2:
                     return Resource.Layout.sport_flat_market_x2_item;
-                case FlatLineIdSport.TripleSelectionLine:
+                case FlatLineIdSport.SelectionX3:
                     return Resource.Layout.sport_flat_market_x3_item;
-                case FlatLineIdSport.SeeMoreMarketButton:
+                case FlatLineIdSport.SeeMore:
                     return Resource.Layout.sport_flat_market_see_more_item;
-                case FlatLineIdSport.SeeLessMarketButton:
+                case FlatLineIdSport.SeeLess:
                     return Resource.Layout.sport_flat_market_see_less_item;
-                case FlatLineIdSport.SelectionsInCarousel:
+                case FlatLineIdSport.MarketCarousel:
                     return Resource.Layout.sport_flat_market_triple_selection_carousel_layout;
-                case FlatLineIdSport.EventSuspended:
+                case FlatLineIdSport.Suspended:
                     return Resource.Layout.sport_flat_market_suspended_layout;
-                case FlatLineIdSport.HomeCarouselLine:
+                case FlatLineIdSport.HomeCarousel:
                     var homeCarouselLine = appFlatLine as AppFlatHomeCarousel;
                     // A line of another type casts to null, which selects the plain carousel item.
                     return GetHomeCarouselTemplateId(homeCarouselLine);
-                case FlatLineIdSport.CalendarDateCompetitionHeader:
+                case FlatLineIdSport.PreLiveCompetitionHeader:
                     return Resource.Layout.sport_date_competition_header_item;
-                case FlatLineIdSport.CalendarEventMarket:
-                case FlatLineIdSport.LiveCalendarEventMarket:
-                    // Both calendar market types are cast to the same line type. A null cast
-                    // result reaches NumOfSelections and throws.
+                case FlatLineIdSport.EventMarket:
+                    // A null cast result reaches NumOfSelections and throws.
                     var eventMarketLine = appFlatLine as CalendarEventMarketLine;
                     return GetEventMarketTemplateId(eventMarketLine);
-                case FlatLineIdSport.LiveCalendarEventLiteScoreMarket:
+                case FlatLineIdSport.LiveEventMarket:
                     var liveEvenMarketLine = appFlatLine as LiveCalendarEventMarketLine;
                     return GetLiveEventMarketTemplateId(liveEvenMarketLine);
-                case FlatLineIdSport.CalendarEventMarketSelection:
-                    return Resource.Layout.sport_flat_market_bet_now_item;
-                case FlatLineIdSport.LiveCalendarEventMarketSelection:
-                    return Resource.Layout.sport_flat_market_bet_now_no_event_item;
-                case FlatLineIdSport.LiveCalendarDateCompetitionHeader:
-                    return Resource.Layout.sport_live_flat_competition_item;
-                case FlatLineIdSport.LiveCalendarEventLiteScore:
-                    return Resource.Layout.sport_live_flat_liteScore_item;
-                case FlatLineIdSport.LiveSeeMoreMarketButton:
-                    return Resource.Layout.sport_lives_see_more_item;
-                case FlatLineIdSport.PreLiveSeeMoreMarketButton:
-                    return Resource.Layout.sport_prelives_see_more_item;
-                case FlatLineIdSport.HomeNoContent:
-                    return Resource.Layout.sport_home_nocontent;
                 case FlatLineIdSport.BetNow:
+                    return Resource.Layout.sport_flat_market_bet_now_item;
+                case FlatLineIdSport.BetNowNoEvent:
+                    return Resource.Layout.sport_flat_market_bet_now_no_event_item;
+                case FlatLineIdSport.LiveCompetitionHeader:
+                    return Resource.Layout.sport_live_flat_competition_item;
+                case FlatLineIdSport.LiteLiveEvent:
+                    return Resource.Layout.sport_live_flat_liteScore_item;
+                case FlatLineIdSport.SeeMoreLive:
+                    return Resource.Layout.sport_lives_see_more_item;
+                case FlatLineIdSport.SeeMoreBets:
+                    return Resource.Layout.sport_prelives_see_more_item;
+                case FlatLineIdSport.NoContent:
+                    return Resource.Layout.sport_home_nocontent;
+                case FlatLineIdSport.SeeOutright:
                     return Resource.Layout.sport_outrights_bet_now_item;
                 case FlatLineIdSport.EventTitle:
                     return Resource.Layout.sport_event_title;
-                case FlatLineIdSport.NoEventsAvailable:
+                case FlatLineIdSport.NoEventAvailable:
                     return Resource.Layout.sport_no_event_available;
-                case FlatLineIdSport.CashoutTitleViewModel:
+                case FlatLineIdSport.CashOutTitle:
                     return Resource.Layout.sport_cashout_title_layout;
-                case FlatLineIdSport.CashoutSliderViewModel:
+                case FlatLineIdSport.CashOutSlider:
                     return Resource.Layout.sport_cashout_slider_layout;
-                case FlatLineIdSport.CashoutBetDetailsViewModel:
+                case FlatLineIdSport.CashOutBetDetails:
                     return Resource.Layout.sport_cashout_bet_detail_layout;
-                case FlatLineIdSport.CashoutBetEmptyMessageViewModel:
+                case FlatLineIdSport.CashOutNoBets:
                     return Resource.Layout.sport_cashout_nobets_layout;
-                case FlatLineIdSport.Undefined:
+                case FlatLineIdSport.None:
                 default:
                     // Thrown for Undefined and for any value without a case, so every new
                     // FlatLineIdSport value needs a case here.

@@ -51,7 +51,7 @@ namespace Sport.AppAndroid.Core.Infrastucture
                                ConfigurationHelper.GetDecimal(context.GetString(Resource.String.maximumLiveStakeAmount), -1),
                            OddsFormat =
                                ConfigurationHelper.GetOddsFormat(context.GetString(Resource.String.oddsFormat),
-                                   OddsFormat.decimalComma),
+                                   OddsFormat.Eu),
                            MaximumNumberOfStakes =
                                ConfigurationHelper.GetInt(context.GetString(Resource.String.maximumNumberOfStakes), 20),
                            OddsSeparator = OddsSeparatorsByLanguage["default"],

@@ -82,7 +82,7 @@ namespace Sport.AppAndroid.Core.ScheduledTasks
         {
             try
             {
-                var bettingPermissionResponse =  await _sportApiClientProxy.GetBettingAllowedAsync();
+                var bettingPermissionResponse =  await _sportApiClientProxy.GetBettingAllowedAsync(System.Threading.CancellationToken.None);
 
                 if (AllowBettingResponse != null)
                 {

@@ -4,10 +4,8 @@ namespace Sport.AppAndroid.Core.Views {
     using Android.Views;
     using Android.Widget;
 
-    using Binding;
 
     using Helpers;
-    using Animations;
 
 
     using Cirrious.CrossCore;
@@ -17,7 +15,6 @@ namespace Sport.AppAndroid.Core.Views {
     using Cirrious.MvvmCross.ViewModels;
     using global::Apps.Core.Infrastructure;
     using Apps.Core.Vm;
-    using Apps.Core.Vm.Stake;
     using Apps.Core.ViewModels;
     using Apps.Core.ViewModels.Stake;
 

@@ -1,18 +1,12 @@
 using Android.Views;
-using AppAndroid.Core.Infrastructure.Display;
 using Apps.Core.Helpers;
 using Cirrious.MvvmCross.ViewModels;
-using Global.AppAndroid.Core.Infrastructure.Flat;
-using Sport.Apps.Core.Enums;
 using Sport.Apps.Core.Helpers;
 using Sport.Apps.Core.ViewModels.It;
 using Sport.Apps.Core.Vm;
-using Sport.Apps.Core.Vm.Bs;
 using Sport.Apps.Core.Vm.Flat;
 using Sport.Apps.Core.Vm.Flat.It;
-using Sport.Apps.Core.Vm.Sta;
 using Sport.AppAndroid.Core.Adapters;
-using Sport.AppAndroid.Core.Adapters.Home;
 
 namespace Sport.AppAndroid.Core.Views
 {

@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using Android.Support.V7.Widget;
 using Android.Views;
-using Apps.Core.Exceptions;
 using Apps.Core.Infrastructure;
 using AppAndroid.Core.Helpers;
 using Cirrious.CrossCore.Droid.Platform;

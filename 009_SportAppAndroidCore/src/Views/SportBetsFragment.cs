@@ -2,7 +2,6 @@ using System;
 using Android.OS;
 using Android.Runtime;
 using Android.Webkit;
-using Apps.Core.States;
 using Cirrious.MvvmCross.Droid.FullFragging;
 using Cirrious.MvvmCross.ViewModels;
 using Global.AppAndroid.Core.Infrastructure.Webview;

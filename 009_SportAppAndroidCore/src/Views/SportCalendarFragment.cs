@@ -14,7 +14,6 @@ using MvvmCross.Plugins.Messenger;
 using Sport.AppAndroid.Core.Adapters;
 using Sport.AppAndroid.Core.Controls;
 using Sport.Apps.Core.ViewModels;
-using Sport.Apps.Core.ViewModels.Base;
 using System;
 using System.Collections.Generic;
 

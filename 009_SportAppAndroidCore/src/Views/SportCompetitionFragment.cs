@@ -9,7 +9,6 @@ using Cirrious.MvvmCross.ViewModels;
 using Sport.AppAndroid.Core.Adapters;
 using Sport.AppAndroid.Core.Controls;
 using Sport.Apps.Core.ViewModels;
-using Sport.Apps.Core.ViewModels.Base;
 using System.Collections.Generic;
 
 namespace Sport.AppAndroid.Core.Views

@@ -116,7 +116,7 @@ namespace Sport.AppAndroid.Core.Views
             {
                 // In landscape only the scoreboard stays visible, on a black background; the
                 // market list and separator are hidden but keep their layout space.
-                case Orientation.Landscape:
+                case Android.Content.Res.Orientation.Landscape:
                     if (_marketList != null)
                         _marketList.Visibility = ViewStates.Invisible;
                     if (_imageSeparator != null)

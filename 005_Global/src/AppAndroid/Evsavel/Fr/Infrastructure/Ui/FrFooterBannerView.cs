@@ -9,6 +9,7 @@ using Android.Util;
 using Android.Widget;
 using Global.Core.Infrastructure.Ui.Html;
 using Cirrious.CrossCore;
+using Resource = Sport.AppAndroid.Evsavel.Fr.Resource;
 
 #endregion
 
@@ -84,7 +85,7 @@ namespace Global.AppAndroid.Evsavel.Fr.Infrastructure.Ui
         private static void OnClick(object sender, EventArgs eventArgs)
         {
             var hyperTextService = Mvx.Resolve<IHyperTextService>();
-            hyperTextService.Open(new HtmlUrl("http://www.joueurs-info-service.fr/"));
+            hyperTextService.Open(new HtmlUrl("http://www.joueurs-info-service.fr/", null));
         }
     }
 }
