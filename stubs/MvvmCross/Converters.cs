@@ -32,7 +32,7 @@ namespace Cirrious.CrossCore.Converters
     {
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            return value is TFrom || value == null && !typeof(TFrom).IsValueType ? Convert((TFrom)value, targetType, parameter, culture) : MvxBindingConstant.UnsetValue;
+            return value is TFrom || value == null && default(TFrom) == null ? Convert((TFrom)value, targetType, parameter, culture) : MvxBindingConstant.UnsetValue;
         }
 
         protected virtual object Convert(TFrom value, Type targetType, object parameter, CultureInfo culture)
@@ -50,7 +50,7 @@ namespace Cirrious.CrossCore.Converters
     {
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            return value is TFrom || value == null && !typeof(TFrom).IsValueType ? (object)Convert((TFrom)value, targetType, parameter, culture) : MvxBindingConstant.UnsetValue;
+            return value is TFrom || value == null && default(TFrom) == null ? (object)Convert((TFrom)value, targetType, parameter, culture) : MvxBindingConstant.UnsetValue;
         }
 
         protected virtual TTo Convert(TFrom value, Type targetType, object parameter, CultureInfo culture)
@@ -60,7 +60,7 @@ namespace Cirrious.CrossCore.Converters
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            return value is TTo || value == null && !typeof(TTo).IsValueType ? (object)ConvertBack((TTo)value, targetType, parameter, culture) : MvxBindingConstant.UnsetValue;
+            return value is TTo || value == null && default(TTo) == null ? (object)ConvertBack((TTo)value, targetType, parameter, culture) : MvxBindingConstant.UnsetValue;
         }
 
         protected virtual TFrom ConvertBack(TTo value, Type targetType, object parameter, CultureInfo culture)
