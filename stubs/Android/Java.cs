@@ -140,6 +140,15 @@ namespace Java.Lang
     }
 
     public class Thread : Object { }
+
+    /// <summary>The app's memory: what the runtime holds and how much of it is free.</summary>
+    public class Runtime : Object
+    {
+        static readonly Runtime Instance = new Runtime();
+        public static Runtime GetRuntime() => Instance;
+        public long TotalMemory() => System.GC.GetGCMemoryInfo().TotalCommittedBytes;
+        public long FreeMemory() => System.Math.Max(0, TotalMemory() - System.GC.GetTotalMemory(false));
+    }
 }
 
 namespace Java.Util

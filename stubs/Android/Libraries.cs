@@ -1,5 +1,5 @@
 // Part of the Android host stand-in: the Android-only libraries the app uses - AppsFlyer (tracking, written to
-// the log), ViewPagerIndicator's CirclePageIndicator, SwipeListView and PagerSlidingTabStrip (tabs for a
+// the log), Google Tag Manager's data layer (pushes written to the log), ViewPagerIndicator's CirclePageIndicator, SwipeListView and PagerSlidingTabStrip (tabs for a
 // ViewPager's pages; tapping a tab selects its page).
 using System;
 using System.Linq;
@@ -17,10 +17,41 @@ namespace Com.Appsflyer
     {
         public static AppsFlyerLib Instance { get; } = new AppsFlyerLib();
         public string DevKey { get; private set; }
+        public string CustomerUserId { get; private set; }
         public void StartTracking(Application application, string key)
         {
             DevKey = key;
             Log.Info("AppsFlyer", "tracking started");
+        }
+        public void SetCustomerUserId(string id) { CustomerUserId = id; }
+        public void TrackEvent(Context context, string eventName, System.Collections.Generic.IDictionary<string, Java.Lang.Object> eventValues)
+        {
+            Log.Info("AppsFlyer", eventName + " " + string.Join(", ", (eventValues ?? new System.Collections.Generic.Dictionary<string, Java.Lang.Object>()).Select(p => p.Key + "=" + p.Value)));
+        }
+    }
+}
+
+namespace Android.Gms.Tagmanager
+{
+    public class TagManager : Java.Lang.Object
+    {
+        static readonly TagManager Instance = new TagManager();
+        public static TagManager GetInstance(Context context) => Instance;
+        public DataLayer DataLayer { get; } = new DataLayer();
+    }
+
+    public class DataLayer : Java.Lang.Object
+    {
+        public static System.Collections.Generic.IDictionary<string, Java.Lang.Object> MapOf(params Java.Lang.Object[] keysAndValues)
+        {
+            var map = new System.Collections.Generic.Dictionary<string, Java.Lang.Object>();
+            for (var i = 0; i + 1 < keysAndValues.Length; i += 2) map[keysAndValues[i].ToString()] = keysAndValues[i + 1];
+            return map;
+        }
+
+        public void Push(System.Collections.Generic.IDictionary<string, Java.Lang.Object> update)
+        {
+            Log.Info("GoogleTagManager", string.Join(", ", update.Select(p => p.Key + "=" + p.Value)));
         }
     }
 }

@@ -1,5 +1,5 @@
 // Part of the Android host stand-in: Android.OS - the UI thread's message loop (Looper, Handler), Bundle,
-// Build and Process.
+// Build (the phone the device plays), StatFs (the disk holding a path) and Process.
 //
 // The UI loop, as the device drives it:
 //   Looper.MainLooper                 the one UI loop. The thread that pumps it becomes the UI thread and gets
@@ -157,10 +157,22 @@ namespace Android.OS
 
     public static class Build
     {
+        public const string Manufacturer = "Device", Model = "Stand-in phone", Display = "MRA58K";
+
         public static class VERSION
         {
+            public const string Release = "6.0";
             public static BuildVersionCodes SdkInt => BuildVersionCodes.M;
         }
+    }
+
+    /// <summary>The size and free space of the disk that holds a path.</summary>
+    public class StatFs : Java.Lang.Object
+    {
+        readonly System.IO.DriveInfo _drive;
+        public StatFs(string path) { _drive = new System.IO.DriveInfo(System.IO.Path.GetPathRoot(System.IO.Path.GetFullPath(path))); }
+        public long TotalBytes => _drive.TotalSize;
+        public long AvailableBytes => _drive.AvailableFreeSpace;
     }
 
     public static class Process

@@ -164,6 +164,15 @@ namespace Cirrious.MvvmCross.Binding.ExtensionMethods
             return -1;
         }
 
+        /// <summary>The element at position, or null past the end.</summary>
+        public static object ElementAt(this IEnumerable items, int position)
+        {
+            foreach (var item in items)
+                if (position-- == 0)
+                    return item;
+            return null;
+        }
+
         public static int Count(this IEnumerable items)
         {
             var count = 0;

@@ -66,6 +66,8 @@ namespace Global.AppAndroid.Core.Infrastructure
 			Mvx.LazyConstructAndRegisterSingleton<IPushNotificationService, PushNotificationDroidService>();
 			Mvx.LazyConstructAndRegisterSingleton<ISnackbarService, DroidSnackbarService>();
 			Mvx.LazyConstructAndRegisterSingleton<IPermissionService, DroidPermissionService>();
+			Mvx.LazyConstructAndRegisterSingleton<IAffiliationService, ThirdParties.AppsFlyerAffiliationService>();
+			Mvx.LazyConstructAndRegisterSingleton<IGoogleTagManagerService, ThirdParties.DroidGoogleTagManagerService>();
 
 			Mvx.LazyConstructAndRegisterSingleton<ISideMenuItemTemplateProvider, SideMenuItemTemplateProvider>();
 			Mvx.LazyConstructAndRegisterSingleton<IMvxCombinedPictureChooserTask, MvxCombinedPictureChooserTask>();

@@ -6,6 +6,7 @@ using Android.Support.V4.View;
 using Android.Views;
 using AppAndroid.Core.MvvmCross.Binding;
 using Cirrious.CrossCore;
+using Cirrious.MvvmCross.Binding.BindingContext;
 using Cirrious.MvvmCross.Droid.FullFragging.Fragments;
 using Global.Core.ViewModels;
 using Sport.Apps.Core.ViewModels;
@@ -127,7 +128,7 @@ namespace Sport.AppAndroid.Core.Adapters
 
         public View GetCustomTabView(ViewGroup parent, int position)
         {
-            return _context.BindingInflate(Resource.Layout.sport_container_tabs_title, GetSportfragmentInfoAtPosition(position));
+            return ((IMvxBindingContextOwner)_context).BindingInflate(Resource.Layout.sport_container_tabs_title, GetSportfragmentInfoAtPosition(position));
         }
 
         public delegate void MyEventHandlerGoToThisIndexPosition(IndexArgs e);
