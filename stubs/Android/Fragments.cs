@@ -65,9 +65,12 @@ namespace Android.App
         public virtual void OnHiddenChanged(bool hidden) { }
         public virtual void OnConfigurationChanged(Configuration newConfig) { }
 
+        /// <summary>The frame of a &lt;fragment&gt; tag that the fragment was inflated from.</summary>
+        internal ViewGroup LayoutContainer;
+
         internal virtual void CreateView(FragmentManager fm)
         {
-            var container = Id == 0 ? null : fm.FindContainer(Id);
+            var container = LayoutContainer ?? (Id == 0 ? null : fm.FindContainer(Id));
             var view = OnCreateView(LayoutInflater, container, null);
             View = view;
             if (view != null)
@@ -207,6 +210,21 @@ namespace Android.App
             Move(f);
         }
 
+        /// <summary>A fragment of a layout's &lt;fragment&gt; tag: created, with its view in the tag's frame, as the layout is inflated.</summary>
+        internal void AddLayoutFragment(Fragment f, ViewGroup frame, string tag)
+        {
+            f.LayoutContainer = frame;
+            AddFragment(f, frame.Id, tag);
+            if (f.State == Initial)
+            {
+                f.Activity = _host; f.FragmentManager = this;
+                f.OnAttach(_host);
+                f.OnCreate(null);
+                f.State = Created;
+            }
+            if (f.View == null) f.CreateView(this);
+        }
+
         internal void RemoveFragment(Fragment f, bool keep)
         {
             _added.Remove(f);
@@ -251,7 +269,7 @@ namespace Android.App
                         f.OnAttach(_host);
                         f.OnCreate(null);
                         break;
-                    case Created: f.CreateView(this); break;
+                    case Created: if (f.View == null) f.CreateView(this); break;
                     case ViewCreated: f.Started(); break;
                     case Started: f.OnResume(); break;
                 }

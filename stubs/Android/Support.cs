@@ -159,8 +159,26 @@ namespace Android.Support.V4.Widget
         public void SetDrawerLockMode(int lockMode) => DrawerLockMode = lockMode;
         public void SetScrimColor(int color) { }
         public bool IsDrawerOpen(int gravity) => _open.Contains(gravity);
-        public void OpenDrawer(int gravity) { if (_open.Add(gravity)) DrawerOpened?.Invoke(this, EventArgs.Empty); }
-        public void CloseDrawer(int gravity) { if (_open.Remove(gravity)) DrawerClosed?.Invoke(this, EventArgs.Empty); }
+        public void OpenDrawer(int gravity) { if (_open.Add(gravity)) { ShowDrawers(); DrawerOpened?.Invoke(this, EventArgs.Empty); } }
+        public void CloseDrawer(int gravity) { if (_open.Remove(gravity)) { ShowDrawers(); DrawerClosed?.Invoke(this, EventArgs.Empty); } }
+
+        /// <summary>A child laid out at the start (or end) edge is that side's drawer: out of sight while closed.</summary>
+        public override void AddView(Android.Views.View child, int index, LayoutParams @params)
+        {
+            base.AddView(child, index, @params);
+            ShowDrawers();
+        }
+
+        void ShowDrawers()
+        {
+            for (var i = 0; i < ChildCount; i++)
+            {
+                var child = GetChildAt(i);
+                var gravity = child.Attributes?.GetAttributeValue(Android.Util.XmlAttributeSet.AndroidNamespace, "layout_gravity");
+                var side = gravity == "start" || gravity == "left" ? Android.Support.V4.View.GravityCompat.Start : gravity == "end" || gravity == "right" ? Android.Support.V4.View.GravityCompat.End : 0;
+                if (side != 0) child.Visibility = _open.Contains(side) ? ViewStates.Visible : ViewStates.Invisible;
+            }
+        }
     }
 }
 
@@ -213,7 +231,9 @@ namespace Android.Support.V7.Widget
             internal RecyclerView Owner;
             internal int ScrolledTo;
             public int ItemCount => Owner?.GetAdapter()?.ItemCount ?? 0;
-            public int ChildCount => Owner?.ChildCount ?? 0;
+            /// <summary>The items on screen: a screenful from the first visible one (all are laid out, not all are seen).</summary>
+            public int ChildCount => Math.Max(0, Math.Min(Owner?.ChildCount ?? 0, ScrolledTo + Screenful) - ScrolledTo);
+            const int Screenful = 10;
             public virtual void ScrollToPosition(int position) => ScrolledTo = position;
         }
 

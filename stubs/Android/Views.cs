@@ -3,7 +3,8 @@
 // measured or drawn. LayoutInflater builds view trees from Resources/layout/NAME.xml: an element names
 // Android.Widget.X, Android.Views.X, Android.Webkit.X or a fully qualified class (case-insensitive namespace),
 // constructed with (Context, IAttributeSet); a LayoutInflater.IFactory set on the inflater is asked first, which
-// is where a binding layer creates and binds its views.
+// is where a binding layer creates and binds its views. A <fragment class="..." android:id="..."/> becomes a frame
+// with that id, holding the fragment that the activity's fragment manager creates there during the inflation.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -413,6 +414,11 @@ namespace Android.Views
                     if (includeId != null && parent.ChildCount == before + 1) parent.GetChildAt(before).Id = Resources.IdOf(includeId);
                     continue;
                 }
+                if (name == "fragment")
+                {
+                    InflateFragment(e, parent);
+                    continue;
+                }
                 var attrs = new XmlAttributeSet(e);
                 var view = CreateViewFromTag(e, attrs);
                 var lp = parent.GenerateLayoutParams(attrs);
@@ -420,6 +426,16 @@ namespace Android.Views
                 view.FinishInflate();
                 parent.AddView(view, lp);
             }
+        }
+
+        void InflateFragment(XElement e, ViewGroup parent)
+        {
+            var attrs = new XmlAttributeSet(e);
+            var frame = new Android.Widget.FrameLayout(Context, attrs);
+            parent.AddView(frame, parent.GenerateLayoutParams(attrs));
+            var className = (string)e.Attribute("class") ?? attrs.GetAttributeValue(XmlAttributeSet.AndroidNamespace, "name");
+            var activity = Context as Android.App.Activity ?? throw new InflateException("<fragment> needs an activity to inflate " + className);
+            activity.FragmentManager.AddLayoutFragment(Android.App.Fragment.Instantiate(activity, className), frame, attrs.GetAttributeValue(XmlAttributeSet.AndroidNamespace, "tag"));
         }
 
         View CreateViewFromTag(XElement e, XmlAttributeSet attrs)

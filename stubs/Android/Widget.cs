@@ -546,8 +546,10 @@ namespace Android.Widget
         public ListView(Context context) : base(context) { }
         public ListView(Context context, IAttributeSet attrs) : base(context, attrs) { }
         protected ListView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-        public void AddHeaderView(View v) => _headers.Add(v);
-        public void AddFooterView(View v) => _footers.Add(v);
+        public void AddHeaderView(View v) { _headers.Add(v); Rewrap(); }
+        public void AddFooterView(View v) { _footers.Add(v); Rewrap(); }
+        /// <summary>Headers and footers added after the adapter wrap it then (as from Android 4.4).</summary>
+        void Rewrap() { if (Adapter != null) Adapter = (Adapter as HeaderViewListAdapter)?.WrappedAdapter ?? Adapter; }
         protected override IListAdapter Wrap(IListAdapter adapter) => adapter != null && _headers.Count + _footers.Count > 0 ? new HeaderViewListAdapter(_headers, _footers, adapter) : adapter;
     }
 

@@ -3,7 +3,8 @@
 // the manifest, runs their lifecycle on the one UI thread it owns, and takes one command a line:
 //   tap ID | type ID TEXT | item ID N | back | wait MS | screen | js NAME ARGS... | quit
 // ID is a resource id name (global_login_button). After each command, once the UI thread is idle, it prints the
-// screen: the activity, its fragments and dialogs, and each shown view nested as laid out.
+// screen: the activity, its fragments and dialogs, and each shown view nested as laid out (of a pager, the page
+// shown).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -28,7 +29,8 @@ namespace Device
         }
 
         /// <summary>
-        /// Creates the application and starts its launcher activity; returns once the UI thread is idle.
+        /// Creates the application and starts its launcher activity, prints the launcher's screen; returns once the
+        /// UI thread is idle.
         /// </summary>
         public void Boot(string dataDirectory)
         {
@@ -44,6 +46,8 @@ namespace Device
                 var intent = new Intent(application, launcherType);
                 intent.SetAction(Intent.ActionMain);
                 host.StartActivity(application, intent);
+                // Printed once the launcher is up, before its first navigation (posted as it is created) runs.
+                new Handler(Looper.MainLooper).Post(PrintScreen);
             });
             Settle();
         }
@@ -122,6 +126,9 @@ namespace Device
 
         private static void TapItem(View list, int position)
         {
+            // A scroll view holds its items in its one child (the tabs of a tab strip).
+            if (list is HorizontalScrollView || list is ScrollView)
+                list = ((ViewGroup)list).GetChildAt(0);
             var adapterView = list as AdapterView;
             if (list is Spinner spinner)
             {
@@ -172,9 +179,23 @@ namespace Device
         {
             if (view.Visibility != ViewStates.Visible) yield break;
             yield return view;
+            foreach (var child in OnScreen(view))
+                foreach (var shown in Shown(child)) yield return shown;
+        }
+
+        /// <summary>
+        /// The children on screen: of a pager, only its current page.
+        /// </summary>
+        private static IEnumerable<View> OnScreen(View view)
+        {
+            if (view is Android.Support.V4.View.ViewPager pager)
+            {
+                if (pager.CurrentPageView != null) yield return pager.CurrentPageView;
+                yield break;
+            }
             if (view is ViewGroup group)
                 for (var i = 0; i < group.ChildCount; i++)
-                    foreach (var child in Shown(group.GetChildAt(i))) yield return child;
+                    yield return group.GetChildAt(i);
         }
 
         private static View Find(string idName)
@@ -190,7 +211,8 @@ namespace Device
             var top = ActivityHost.Current.Top;
             var sb = new StringBuilder();
             sb.AppendLine("== " + (top == null ? "(no activity)" : top.GetType().Name));
-            var fragments = top?.FragmentManager?.Fragments.Where(f => f.IsVisible).Select(f => f.GetType().Name).ToList();
+            var shown = top == null ? new HashSet<View>() : new HashSet<View>(Shown(top.Window.DecorView));
+            var fragments = top?.FragmentManager?.Fragments.Where(f => f.IsVisible && shown.Contains(f.View)).Select(f => f.GetType().Name).ToList();
             if (fragments != null && fragments.Count > 0) sb.AppendLine("fragments: " + string.Join(", ", fragments));
             foreach (var dialog in Dialog.Showing) sb.AppendLine("dialog:").Append(Describe(dialog.Window.DecorView, 1));
             foreach (var popup in PopupWindow.Showing) if (popup.ContentView != null) sb.AppendLine("popup:").Append(Describe(popup.ContentView, 1));
@@ -205,13 +227,11 @@ namespace Device
             if (view.Visibility != ViewStates.Visible) return string.Empty;
             var sb = new StringBuilder();
             var line = Line(view);
-            var group = view as ViewGroup;
             // Plain containers with no id are not printed; their children are.
             var printed = line != null;
             if (printed) sb.Append(new string(' ', depth * 2)).AppendLine(line);
-            if (group != null)
-                for (var i = 0; i < group.ChildCount; i++)
-                    sb.Append(Describe(group.GetChildAt(i), printed ? depth + 1 : depth));
+            foreach (var child in OnScreen(view))
+                sb.Append(Describe(child, printed ? depth + 1 : depth));
             return sb.ToString();
         }
 

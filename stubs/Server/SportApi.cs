@@ -175,7 +175,7 @@ namespace Server
                 }
                 articles.Add(article);
             }
-            return new CarouselVm(5, articles.Count) { Articles = articles };
+            return new CarouselVm(5000, articles.Count) { Articles = articles };
         }
 
         /// <summary>events?Date=yyyy-MM-dd&amp;TimeZone=-120&amp;HasLive=&amp;SportIds=&amp;CashOut=&amp;LiveStreaming=: the day's matches to come.</summary>

@@ -16,6 +16,8 @@ namespace AppAndroid.Core.Infrastructure.Navigation
     /// the request in the fragment's arguments; a global view model with no host yet is shown inside
     /// a GlobalActivity (the global presenter's indirection); any other starts its own activity.
     /// Presentation hints go to the host of the view model they name, else to the top activity.
+    /// The launcher shows the start-up view model itself: the first navigation, asked from it, opens
+    /// the app's root view model.
     /// </summary>
     public class DroidPresenter : MvxAndroidViewPresenter, IFragmentsPresenter
     {
@@ -23,10 +25,12 @@ namespace AppAndroid.Core.Infrastructure.Navigation
 
         private readonly Dictionary<Type, IFragmentHost> _hosts = new Dictionary<Type, IFragmentHost>();
         private readonly IDroidGlobalPresenter _globalPresenter;
+        private readonly IRootViewModelLocator _rootViewModelLocator;
 
-        public DroidPresenter(IDroidGlobalPresenter globalPresenter)
+        public DroidPresenter(IDroidGlobalPresenter globalPresenter, IRootViewModelLocator rootViewModelLocator)
         {
             _globalPresenter = globalPresenter;
+            _rootViewModelLocator = rootViewModelLocator;
         }
 
         public void RegisterViewModelAtHost<TViewModel>(IFragmentHost host) where TViewModel : IMvxViewModel
@@ -47,6 +51,9 @@ namespace AppAndroid.Core.Infrastructure.Navigation
 
         public override void Show(MvxViewModelRequest request)
         {
+            if (Activity is MvxSplashScreenActivity)
+                request = MvxViewModelRequest.GetDefaultRequest(_rootViewModelLocator.GetRootViewModelType());
+
             IFragmentHost host;
             if (_hosts.TryGetValue(request.ViewModelType, out host))
             {

@@ -1,5 +1,6 @@
 using Apps.Core.Log;
 using System;
+using System.Net;
 
 namespace Apps.Core.Infrastructure
 {
@@ -30,9 +31,8 @@ namespace Apps.Core.Infrastructure
 
         public static void LogError(Exception exception, bool isFatal = false)
         {
-            // Only an exception whose exact type is WebException and whose status passes this
-            // check is reported. Every other exception is dropped here.
-            if (!LoggerHelper.ShouldNetworkExceptionMustBeLogged(exception))
+            // Network failures are reported only for the statuses that the check keeps.
+            if (exception is WebException && !LoggerHelper.ShouldNetworkExceptionMustBeLogged(exception))
             {
                 return;
             }

@@ -8,7 +8,7 @@ namespace Apps.Core.Infrastructure.Mvvm
     /// </summary>
     public class ShellCustomization
     {
-        public ShellCustomization(bool isClosable = false, bool hasMenu = false, bool canGoBackInScope = false, bool isBackToHome = false,
+        public ShellCustomization(bool hasMenu = false, bool isClosable = false, bool canGoBackInScope = false, bool isBackToHome = false,
             bool isRestricted = false, bool hideAccount = false, bool hideShell = false, Func<bool> hasDeferredConfiguration = null,
             bool GoBackOnAccountClick = false, bool clearOnNavigate = false, bool hideBack = false, bool isBrandLogoClickable = false,
             bool gotoHome = false)
@@ -74,7 +74,7 @@ namespace Apps.Core.Infrastructure.Mvvm
             bool? GoBackOnAccountClick = null, bool? clearOnNavigate = null, bool? hideBack = null, bool? isBrandLogoClickable = null,
             bool? gotoHome = null)
         {
-            return new ShellCustomization(isClosable ?? source.IsClosable, hasMenu ?? source.HasMenu, canGoBackInScope ?? source.CanGoBackInScope,
+            return new ShellCustomization(hasMenu ?? source.HasMenu, isClosable ?? source.IsClosable, canGoBackInScope ?? source.CanGoBackInScope,
                 isBackToHome ?? source.IsBackToHome, isRestricted ?? source.IsRestricted, hideAccount ?? source.HideAccount,
                 hideShell ?? source.HideShell, hasDeferredConfiguration ?? source.IsBackToRoot, GoBackOnAccountClick ?? source.GoBackOnAccountClick,
                 clearOnNavigate ?? source.HideBanner, hideBack ?? source.HideBack, isBrandLogoClickable ?? source.IsBrandLogoClickable,

@@ -9,7 +9,8 @@ namespace Global.Core.Infrastructure.Bootstrappers
 {
     /// <summary>
     /// Start-up of the global part: its side-menu items join the menu, the idle time for the
-    /// automatic logout follows the user's interactions, and its cache tables are created.
+    /// automatic logout follows the user's interactions, the installed version is read and its
+    /// cache tables are created (flushed on the first launch of a new version).
     /// </summary>
     public class GlobalBootstrapper : IGlobalBootstrapper
     {
@@ -17,15 +18,17 @@ namespace Global.Core.Infrastructure.Bootstrappers
         private readonly IGlobalSideMenuItemProvider _globalSideMenuItemProvider;
         private readonly IAutoLogoutService _autoLogoutService;
         private readonly IGlobalTimestampedDataStorage _globalTimestampedDataStorage;
+        private readonly IFirstLoadService _firstLoadService;
         private readonly IErrorHandler _errorHandler;
 
         public GlobalBootstrapper(ISideMenuService sideMenuService, IGlobalSideMenuItemProvider globalSideMenuItemProvider, IAutoLogoutService autoLogoutService,
-            IGlobalTimestampedDataStorage globalTimestampedDataStorage, IErrorHandler errorHandler)
+            IGlobalTimestampedDataStorage globalTimestampedDataStorage, IFirstLoadService firstLoadService, IErrorHandler errorHandler)
         {
             _sideMenuService = sideMenuService;
             _globalSideMenuItemProvider = globalSideMenuItemProvider;
             _autoLogoutService = autoLogoutService;
             _globalTimestampedDataStorage = globalTimestampedDataStorage;
+            _firstLoadService = firstLoadService;
             _errorHandler = errorHandler;
         }
 
@@ -42,7 +45,9 @@ namespace Global.Core.Infrastructure.Bootstrappers
         {
             try
             {
+                _firstLoadService.Initialize();
                 await _globalTimestampedDataStorage.InitializeTablesAsync().ConfigureAwait(false);
+                await _firstLoadService.HandleFirstLaunchAsync().ConfigureAwait(false);
             }
             catch (Exception ex)
             {
