@@ -90,11 +90,11 @@ namespace Android.Content.Res
         static string _folder;
         Dictionary<(string Kind, string Name), XElement> _values;
 
-        /// <summary>The folder that holds values/ and layout/. Set by the device before the app starts.</summary>
+        /// <summary>The folder that holds values/ and layout/. Set by the device before the app starts (values are read again).</summary>
         public static string Folder
         {
             get => _folder ?? System.IO.Path.Combine(AppContext.BaseDirectory, "Resources");
-            set => _folder = value;
+            set { _folder = value; Instance._values = null; }
         }
 
         public DisplayMetrics DisplayMetrics { get; } = new DisplayMetrics();

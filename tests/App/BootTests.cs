@@ -1,0 +1,83 @@
+using System;
+using System.IO;
+using System.Linq;
+using Android.App;
+using Android.Content;
+using Android.Content.Res;
+using Cirrious.CrossCore;
+using Device;
+using Server;
+using Tests.Support;
+using Xunit;
+
+namespace Tests.App
+{
+    /// <summary>
+    /// The app boots on the phone as the device boots it, against the server stand-in on a free
+    /// loopback port (its configuration strings point there): the splash, the start-up against the
+    /// server, then the main screen with the server's home boxes and lives; the sports tab lists
+    /// the server's sports.
+    /// </summary>
+    public class BootTests
+    {
+        [Fact]
+        public void TheAppStartsOnTheHomeOfTheServersDataAndTheSportsTabListsTheSports()
+        {
+            var server = ServerApp.Start();
+            var store = server.Store();
+            var folder = Path.Combine(Path.GetTempPath(), "boot-tests-" + Guid.NewGuid().ToString("N"));
+            var dataDirectory = Context.DataDirectory;
+            var screen = new StringWriter();
+            var phone = new Phone(screen);
+            try
+            {
+                Resources.Folder = PointResourcesAt(server.BaseUrl(), Path.Combine(folder, "Resources"));
+                UiThread.Run(() =>
+                {
+                    phone.Boot(Path.Combine(folder, "data"));
+                    phone.PrintScreen();
+                });
+
+                var home = screen.ToString();
+                Assert.True(home.Contains("== SportMainActivity"), home);
+                Assert.Contains("== SplashScreen", home);
+                home = home.Substring(home.IndexOf("== SportMainActivity", StringComparison.Ordinal));
+                var popular = store.OpenEvents().Where(e => e.Popular && !store.IsLive(e) && !e.Outright);
+                var lives = store.OpenEvents().Where(store.IsLive).OrderBy(e => e.Competition.Top ? 0 : 1).Take(store.Setting<int>("homeLives"));
+                foreach (var e in popular.Concat(lives))
+                    Assert.Contains("\"" + e.Name + "\"", home);
+
+                screen.GetStringBuilder().Clear();
+                UiThread.Run(() => phone.Execute("item sport_tabs 1"));
+                var sports = screen.ToString();
+                Assert.Contains("sport_sports_accordion", sports);
+                foreach (var sport in store.Sports)
+                    Assert.Contains("sport_sports_sport_name TextView \"" + sport.Name + "\"", sports);
+            }
+            finally
+            {
+                UiThread.Run(() => ActivityHost.Current.RemoveTask());
+                ActivityHost.Current = new ActivityHost();
+                MvxSingleton.ClearAllSingletons();
+                Resources.Folder = null;
+                Context.DataDirectory = dataDirectory;
+                server.StopAsync().Wait();
+                Directory.Delete(folder, true);
+            }
+        }
+
+        /// <summary>
+        /// A copy of the app's resources whose server addresses are those of the given server.
+        /// </summary>
+        private static string PointResourcesAt(string baseUrl, string folder)
+        {
+            foreach (var file in Directory.GetFiles(Resources.Folder, "*", SearchOption.AllDirectories))
+            {
+                var copy = Path.Combine(folder, Path.GetRelativePath(Resources.Folder, file));
+                Directory.CreateDirectory(Path.GetDirectoryName(copy));
+                File.WriteAllText(copy, File.ReadAllText(file).Replace("http://127.0.0.1:5080/", baseUrl));
+            }
+            return folder;
+        }
+    }
+}
