@@ -1,4 +1,5 @@
 using AppAndroid.Core.Infrastructure;
+using AppAndroid.Core.Infrastructure.Ui;
 using Apps.Core.Infrastructure;
 using Apps.Core.Infrastructure.Configuration;
 using Apps.Core.Infrastructure.Data;
@@ -44,6 +45,8 @@ namespace AppAndroid.Core.Configuration
             Mvx.LazyConstructAndRegisterSingleton<IApplicationService, ApplicationService>();
             Mvx.LazyConstructAndRegisterSingleton<IDeepLinkingService, DeepLinkingService>();
             Mvx.LazyConstructAndRegisterSingleton<IKeyboardService, DroidKeyboardService>();
+            Mvx.LazyConstructAndRegisterSingleton<ILoadingBarAdapter, DroidLoadingBarAdapter>();
+            Mvx.LazyConstructAndRegisterSingleton<ILoadingBarService, LoadingBarService>();
         }
 
         /// <summary>
