@@ -259,6 +259,8 @@ namespace Android.Views
         protected virtual void OnLayout(bool changed, int left, int top, int right, int bottom) { }
         protected virtual void OnSizeChanged(int w, int h, int oldw, int oldh) { }
         protected virtual void OnDraw(Canvas canvas) { }
+        /// <summary>Draws the view's own content (the device draws each view on screen).</summary>
+        public void Draw(Canvas canvas) => OnDraw(canvas);
         protected virtual void OnFinishInflate() { }
         internal void FinishInflate() => OnFinishInflate();
         protected virtual void OnAttachedToWindow() { }

@@ -62,9 +62,22 @@ namespace Device
             var lastWork = DateTime.UtcNow;
             while (DateTime.UtcNow < end)
             {
-                if (Looper.MainLooper.Run(TimeSpan.FromMilliseconds(50)) > 0) lastWork = DateTime.UtcNow;
+                if (Looper.MainLooper.Run(TimeSpan.FromMilliseconds(50)) > 0)
+                {
+                    lastWork = DateTime.UtcNow;
+                    Draw();
+                }
                 else if ((DateTime.UtcNow - lastWork).TotalMilliseconds >= quietMilliseconds) return;
             }
+        }
+
+        /// <summary>
+        /// A frame: each view on screen draws itself, as the display does after the UI thread's work.
+        /// </summary>
+        private static void Draw()
+        {
+            var canvas = new Android.Graphics.Canvas();
+            foreach (var view in Roots().SelectMany(Shown).ToList()) view.Draw(canvas);
         }
 
         /// <summary>
@@ -89,7 +102,7 @@ namespace Device
                         OnUi(() => ActivityHost.Current.Back());
                         break;
                     case "tap":
-                        OnUi(() => Find(parts[1]).PerformClick());
+                        OnUi(() => Tap(Find(parts[1])));
                         break;
                     case "type":
                         OnUi(() =>
@@ -122,6 +135,16 @@ namespace Device
         private static void OnUi(Action action)
         {
             new Handler(Looper.MainLooper).Post(action);
+        }
+
+        /// <summary>
+        /// A finger on the view: the touch goes to it (down, then up) and, unless a touch handler takes it, clicks it.
+        /// </summary>
+        private static void Tap(View view)
+        {
+            var down = view.DispatchTouchEvent(MotionEvent.Obtain(0, 0, MotionEventActions.Down, 0, 0, 0));
+            var up = view.DispatchTouchEvent(MotionEvent.Obtain(0, 0, MotionEventActions.Up, 0, 0, 0));
+            if (!down && !up) view.PerformClick();
         }
 
         private static void TapItem(View list, int position)
