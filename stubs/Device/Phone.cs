@@ -1,7 +1,7 @@
 // The device stand-in: the phone that runs the app. It plays Android's part and no more: it loads the app,
 // creates its [Application] class and its [Activity(MainLauncher = true)] activity as Android reads them from
 // the manifest, runs their lifecycle on the one UI thread it owns, and takes one command a line:
-//   tap ID | type ID TEXT | item ID N | back | wait MS | screen | js NAME ARGS... | quit
+//   tap ID [N] | type ID TEXT | item ID N | back | wait MS | screen | js NAME ARGS... | quit
 // ID is a resource id name (global_login_button). After each command, once the UI thread is idle, it prints the
 // screen: the activity, its fragments and dialogs, and each shown view nested as laid out (of a pager, the page
 // shown).
@@ -102,7 +102,7 @@ namespace Device
                         OnUi(() => ActivityHost.Current.Back());
                         break;
                     case "tap":
-                        OnUi(() => Tap(Find(parts[1])));
+                        OnUi(() => Tap(Find(parts[1], parts.Length > 2 ? int.Parse(parts[2]) : 0)));
                         break;
                     case "type":
                         OnUi(() =>
@@ -132,9 +132,17 @@ namespace Device
             return true;
         }
 
+        /// <summary>
+        /// The user's touch or key, on the UI thread: as every one, it reaches the top activity first (its user
+        /// interaction).
+        /// </summary>
         private static void OnUi(Action action)
         {
-            new Handler(Looper.MainLooper).Post(action);
+            new Handler(Looper.MainLooper).Post(() =>
+            {
+                ActivityHost.Current.Top?.OnUserInteraction();
+                action();
+            });
         }
 
         /// <summary>
@@ -221,11 +229,14 @@ namespace Device
                     yield return group.GetChildAt(i);
         }
 
-        private static View Find(string idName)
+        /// <summary>
+        /// The shown view with that id, topmost first; of several (the rows of a list), the N-th.
+        /// </summary>
+        private static View Find(string idName, int n = 0)
         {
             var id = Application.Context.Resources.GetIdentifier(idName, "id", null);
             if (id == 0) throw new ArgumentException("No id named " + idName);
-            return Roots().Select(root => Shown(root).FirstOrDefault(v => v.Id == id)).FirstOrDefault(v => v != null)
+            return Roots().SelectMany(root => Shown(root).Where(v => v.Id == id)).ElementAtOrDefault(n)
                    ?? throw new ArgumentException(idName + " is not shown");
         }
 

@@ -228,6 +228,11 @@ namespace Apps.Core.Infrastructure.Mvvm
         /// </summary>
         public virtual void CleanUp()
         {
+            CancelCalls();
+        }
+
+        private void CancelCalls()
+        {
             var old = Interlocked.Exchange(ref _cancellationTokenSource, new CancellationTokenSource());
             old.Cancel();
             old.Dispose();
@@ -240,7 +245,9 @@ namespace Apps.Core.Infrastructure.Mvvm
                 _messenger.Unsubscribe<LanguageChanged>(_languageChangedToken);
                 _languageChangedToken = null;
             }
-            _cancellationTokenSource.Cancel();
+            // A disposed view model may be shown again (the betting slip's is, dialog after dialog): its later
+            // calls get a new token.
+            CancelCalls();
         }
     }
 }
