@@ -102,18 +102,18 @@ namespace Device
                         OnUi(() => ActivityHost.Current.Back());
                         break;
                     case "tap":
-                        OnUi(() => Tap(Find(parts[1], parts.Length > 2 ? int.Parse(parts[2]) : 0)));
+                        OnUi(() => Tap(Touch(Find(parts[1], parts.Length > 2 ? int.Parse(parts[2]) : 0))));
                         break;
                     case "type":
                         OnUi(() =>
                         {
-                            var field = (TextView)Find(parts[1]);
+                            var field = (TextView)Touch(Find(parts[1]));
                             field.RequestFocus();
                             field.Text = parts.Length > 2 ? parts[2] : string.Empty;
                         });
                         break;
                     case "item":
-                        OnUi(() => TapItem(Find(parts[1]), int.Parse(parts[2])));
+                        OnUi(() => TapItem(Touch(Find(parts[1])), int.Parse(parts[2])));
                         break;
                     case "js":
                         CallJavascript(line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries).Skip(1).ToArray());
@@ -133,16 +133,18 @@ namespace Device
         }
 
         /// <summary>
-        /// The user's touch or key, on the UI thread: as every one, it reaches the top activity first (its user
-        /// interaction).
+        /// A finger on the screen reaches the top activity first (Activity.DispatchTouchEvent, which tells
+        /// the activity of the user's interaction), then the view.
         /// </summary>
+        private static View Touch(View view)
+        {
+            ActivityHost.Current.Top?.DispatchTouchEvent(MotionEvent.Obtain(0, 0, MotionEventActions.Up, 0, 0, 0));
+            return view;
+        }
+
         private static void OnUi(Action action)
         {
-            new Handler(Looper.MainLooper).Post(() =>
-            {
-                ActivityHost.Current.Top?.OnUserInteraction();
-                action();
-            });
+            new Handler(Looper.MainLooper).Post(action);
         }
 
         /// <summary>
@@ -230,14 +232,14 @@ namespace Device
         }
 
         /// <summary>
-        /// The shown view with that id, topmost first; of several (the rows of a list), the N-th.
+        /// The shown view with that id name; with an index, the index-th of them (from 0) in screen order.
         /// </summary>
-        private static View Find(string idName, int n = 0)
+        private static View Find(string idName, int index = 0)
         {
             var id = Application.Context.Resources.GetIdentifier(idName, "id", null);
             if (id == 0) throw new ArgumentException("No id named " + idName);
-            return Roots().SelectMany(root => Shown(root).Where(v => v.Id == id)).ElementAtOrDefault(n)
-                   ?? throw new ArgumentException(idName + " is not shown");
+            return Roots().SelectMany(root => Shown(root).Where(v => v.Id == id)).ElementAtOrDefault(index)
+                   ?? throw new ArgumentException(idName + (index > 0 ? " " + index : "") + " is not shown");
         }
 
         public void PrintScreen()
