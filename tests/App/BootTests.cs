@@ -69,7 +69,7 @@ namespace Tests.App
         /// <summary>
         /// A copy of the app's resources whose server addresses are those of the given server.
         /// </summary>
-        private static string PointResourcesAt(string baseUrl, string folder)
+        internal static string PointResourcesAt(string baseUrl, string folder)
         {
             foreach (var file in Directory.GetFiles(Resources.Folder, "*", SearchOption.AllDirectories))
             {

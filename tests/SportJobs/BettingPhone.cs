@@ -1,0 +1,85 @@
+using System;
+using System.IO;
+using Android.App;
+using Android.Content;
+using Android.Content.Res;
+using Cirrious.CrossCore;
+using Device;
+using Microsoft.AspNetCore.Builder;
+using Server;
+using Tests.App;
+using Tests.Support;
+
+namespace Tests.SportJobs
+{
+    /// <summary>
+    /// The app booted on the phone as the boot test boots it, against the server stand-in on a free port; one per
+    /// test class of the betting jobs.
+    /// </summary>
+    public sealed class BettingPhone : IDisposable
+    {
+        private readonly WebApplication _server = ServerApp.Start();
+        private readonly string _folder = Path.Combine(Path.GetTempPath(), "betting-tests-" + Guid.NewGuid().ToString("N"));
+        private readonly string _dataDirectory = Context.DataDirectory;
+        private readonly StringWriter _screen = new StringWriter();
+        private Phone _phone;
+
+        public BettingPhone()
+        {
+            Resources.Folder = BootTests.PointResourcesAt(_server.BaseUrl(), Path.Combine(_folder, "Resources"));
+            Boot();
+        }
+
+        public Store Store => _server.Store();
+
+        /// <summary>
+        /// Carries out the device commands; the screen printed after the last one.
+        /// </summary>
+        public string Do(params string[] lines)
+        {
+            foreach (var line in lines)
+            {
+                _screen.GetStringBuilder().Clear();
+                UiThread.Run(() => _phone.Execute(line));
+            }
+            return _screen.ToString();
+        }
+
+        /// <summary>
+        /// The app is swiped away and started again on the same phone storage.
+        /// </summary>
+        public string Restart()
+        {
+            Stop();
+            Boot();
+            return _screen.ToString();
+        }
+
+        private void Boot()
+        {
+            _phone = new Phone(_screen);
+            UiThread.Run(() =>
+            {
+                _phone.Boot(Path.Combine(_folder, "data"));
+                _screen.GetStringBuilder().Clear();
+                _phone.PrintScreen();
+            });
+        }
+
+        private static void Stop()
+        {
+            UiThread.Run(() => ActivityHost.Current.RemoveTask());
+            ActivityHost.Current = new ActivityHost();
+            MvxSingleton.ClearAllSingletons();
+        }
+
+        public void Dispose()
+        {
+            Stop();
+            Resources.Folder = null;
+            Context.DataDirectory = _dataDirectory;
+            _server.StopAsync().Wait();
+            Directory.Delete(_folder, true);
+        }
+    }
+}
