@@ -95,10 +95,11 @@ namespace Tests.GlobalCore
             messenger.Publish(new Apps.Core.Events.ConnectivityChanged(this, true));
             await GlobalTestHost.WaitUntil(() => timer.Starts == 1);
             messenger.Publish(new LoggedOut(this));
+            await GlobalTestHost.WaitUntil(() => timer.Stops == 1);
             await timer.SetPopupResultAsync(true);
 
+            await GlobalTestHost.WaitUntil(() => timer.Starts == 2);
             Assert.Equal(1, timer.Stops);
-            Assert.Equal(2, timer.Starts);
         }
 
         /// <summary>
