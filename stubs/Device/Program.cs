@@ -8,7 +8,14 @@ namespace Device
     {
         public static int Main(string[] args)
         {
-            var dataDirectory = args.Length > 1 && args[0] == "--data" ? args[1] : Path.Combine(AppContext.BaseDirectory, "data");
+            // --data DIR: the phone's storage for the app; --resources DIR: the app's resources (for another copy of
+            // its settings, such as the servers' address).
+            var dataDirectory = Path.Combine(AppContext.BaseDirectory, "data");
+            for (var i = 0; i + 1 < args.Length; i += 2)
+            {
+                if (args[i] == "--data") dataDirectory = args[i + 1];
+                else if (args[i] == "--resources") Android.Content.Res.Resources.Folder = args[i + 1];
+            }
             var phone = new Phone(Console.Out);
             phone.Boot(dataDirectory);
             phone.PrintScreen();
