@@ -94,7 +94,9 @@ namespace Android.App
         public virtual ScreenOrientation RequestedOrientation { get; set; } = ScreenOrientation.Unspecified;
         public virtual bool DispatchTouchEvent(MotionEvent ev) { OnUserInteraction(); return false; }
 
-        protected virtual void OnCreate(Bundle savedInstanceState) { }
+        /// <summary>As Android's: the fragments are told the activity is created here, so fragments added later in a
+        /// subclass's OnCreate are created (and have their view model) once their transaction runs.</summary>
+        protected virtual void OnCreate(Bundle savedInstanceState) { FragmentManager.Dispatch(FragmentManager.Created); }
         protected virtual void OnPostCreate(Bundle savedInstanceState) { }
         protected virtual void OnStart() { }
         protected virtual void OnRestart() { }

@@ -89,18 +89,18 @@ namespace Device
                         OnUi(() => ActivityHost.Current.Back());
                         break;
                     case "tap":
-                        OnUi(() => Find(parts[1]).PerformClick());
+                        OnUi(() => Touch(Find(parts[1])).PerformClick());
                         break;
                     case "type":
                         OnUi(() =>
                         {
-                            var field = (TextView)Find(parts[1]);
+                            var field = (TextView)Touch(Find(parts[1]));
                             field.RequestFocus();
                             field.Text = parts.Length > 2 ? parts[2] : string.Empty;
                         });
                         break;
                     case "item":
-                        OnUi(() => TapItem(Find(parts[1]), int.Parse(parts[2])));
+                        OnUi(() => TapItem(Touch(Find(parts[1])), int.Parse(parts[2])));
                         break;
                     case "js":
                         CallJavascript(line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries).Skip(1).ToArray());
@@ -117,6 +117,16 @@ namespace Device
             Settle();
             PrintScreen();
             return true;
+        }
+
+        /// <summary>
+        /// A finger on the screen reaches the top activity first (Activity.DispatchTouchEvent, which tells
+        /// the activity of the user's interaction), then the view.
+        /// </summary>
+        private static View Touch(View view)
+        {
+            ActivityHost.Current.Top?.DispatchTouchEvent(MotionEvent.Obtain(0, 0, MotionEventActions.Up, 0, 0, 0));
+            return view;
         }
 
         private static void OnUi(Action action)

@@ -1094,9 +1094,11 @@ namespace AppAndroid.Core.Infrastructure.Navigation
 
         public ShellCustomization GetShellCustomizationWithHamburger()
         {
-            // A new instance is created on each call. Non-home activities get null.
+            // A new instance is created on each call. Non-home activities get null. The account
+            // button of the home opens the account (or the log-in), as the root view model's own
+            // shell says; it does not close the home.
             if (IsHomeActivity)
-                return new ShellCustomization(true, false, false, true, false, false, false, null, true, false, false, false, false);
+                return new ShellCustomization(true, false, false, true, false, false, false, null, false, false, false, false, false);
             else
                 return null;
         }

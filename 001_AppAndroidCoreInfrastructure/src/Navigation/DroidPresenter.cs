@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Collections.Generic;
 using Android.OS;
 using Apps.Core.Infrastructure.Navigation;
@@ -75,7 +76,10 @@ namespace AppAndroid.Core.Infrastructure.Navigation
             IFragmentHost host;
             if (close != null)
             {
-                if (_hosts.TryGetValue(close.ViewModelToClose.GetType(), out host))
+                // A view model registered under its interface (ILoginViewModel) is closed by that host too.
+                host = _hosts.TryGetValue(close.ViewModelToClose.GetType(), out host) ? host
+                    : _hosts.Where(h => h.Key.IsInstanceOfType(close.ViewModelToClose)).Select(h => h.Value).FirstOrDefault();
+                if (host != null)
                     host.Close(close.ViewModelToClose);
                 else
                     base.Close(close.ViewModelToClose);
