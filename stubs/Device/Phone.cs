@@ -194,7 +194,8 @@ namespace Device
         }
 
         /// <summary>
-        /// The children on screen: of a pager, only its current page.
+        /// The children on screen: of a pager, only its current page; of fragments stacked in one container,
+        /// only the last one added (it covers the others).
         /// </summary>
         private static IEnumerable<View> OnScreen(View view)
         {
@@ -204,8 +205,13 @@ namespace Device
                 yield break;
             }
             if (view is ViewGroup group)
-                for (var i = 0; i < group.ChildCount; i++)
-                    yield return group.GetChildAt(i);
+            {
+                var fragmentViews = new HashSet<View>(ActivityHost.Current.Top?.FragmentManager?.Fragments.Select(f => f.View).Where(v => v != null) ?? Enumerable.Empty<View>());
+                var children = Enumerable.Range(0, group.ChildCount).Select(group.GetChildAt).ToList();
+                var topFragment = children.LastOrDefault(c => c.Visibility == ViewStates.Visible && fragmentViews.Contains(c));
+                foreach (var child in children)
+                    if (child == topFragment || !fragmentViews.Contains(child)) yield return child;
+            }
         }
 
         private static View Find(string idName)

@@ -941,7 +941,9 @@ namespace AppAndroid.Core.Infrastructure.Navigation
 
                 OnFragmentChanging(currentFragmentViewModel.GetTagName(), transaction);
 
-                FragmentManager.PopBackStack();
+                // Popped at once: the uncovered view model told below may close itself (a log-in
+                // that finds the user logged in), and that close must see this one done.
+                FragmentManager.PopBackStackImmediate();
                 transaction.Commit();
                 _currentFragments.Remove(contentId);
                 _currentFragments[contentId] = targetFragmentTypeName;

@@ -89,10 +89,14 @@ namespace Global.Core.ViewModels.Auth.Recap
                 return;
             }
 
+            // Items whose validation result has no text of its own (an activation code refused)
+            // fall back to the answer's message, or to the generic error (a recap has none).
             var errors = this._authService.BaseLoginModel?.Errors;
-            var message = loginState.NeedRecap && errors != null && errors.Any()
+            var message = loginState.NeedRecap && errors != null
                 ? string.Join("\n", errors.Select(e => e.GetErrorMessage(this._translationService)).Where(m => !string.IsNullOrEmpty(m)))
-                : this.Translate(loginState.Message);
+                : null;
+            if (string.IsNullOrEmpty(message))
+                message = this.Translate(loginState.Message ?? TranslationValues.GenericErrorMessage);
             await this.ShowErrorAsync(message);
         }
 
