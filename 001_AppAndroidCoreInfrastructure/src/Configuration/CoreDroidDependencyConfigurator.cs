@@ -47,6 +47,7 @@ namespace AppAndroid.Core.Configuration
             Mvx.LazyConstructAndRegisterSingleton<IKeyboardService, DroidKeyboardService>();
             Mvx.LazyConstructAndRegisterSingleton<ILoadingBarAdapter, DroidLoadingBarAdapter>();
             Mvx.LazyConstructAndRegisterSingleton<ILoadingBarService, LoadingBarService>();
+            Mvx.LazyConstructAndRegisterSingleton<IWebViewLocalStorage, WebViewDictionaryLocalStorage>();
         }
 
         /// <summary>

@@ -91,6 +91,41 @@ namespace Global.AppAndroid.Core.Infrastructure.Webview
 
         #endregion
 
+        /// <summary>
+        /// The page gets the app's storage, cookies and bridges before it first loads, and is kept in
+        /// step with log-in, log-out, registration, language and connectivity while the screen lives.
+        /// </summary>
+        public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
+        {
+            var view = base.OnCreateView(inflater, container, savedInstanceState);
+            if (_baseWebViewModel != ViewModel)
+            {
+                _baseWebViewModel = ViewModel;
+                InitWebViewLocalStorage();
+            }
+            if (_messenger == null)
+            {
+                _messenger = Mvx.Resolve<IMessenger>();
+                _loggedOutToken = _messenger.SubscribeOnMainThread<LoggedOut>(LogoutHandler);
+                _loggedInToken = _messenger.SubscribeOnMainThread<LoggedIn>(LoginHandler);
+                _registerInToken = _messenger.SubscribeOnMainThread<RegisterIn>(RegisterHandler);
+                _languageChanged = _messenger.SubscribeOnMainThread<Apps.Core.Infrastructure.Messages.LanguageChanged>(LanguageChangedHandler);
+                _connectivityChangedSubscription = _messenger.SubscribeOnMainThread<ConnectivityChanged>(ConnectivityChangedWebView);
+            }
+            return view;
+        }
+
+        public override void OnDestroy()
+        {
+            _loggedOutToken?.Dispose();
+            _loggedInToken?.Dispose();
+            _registerInToken?.Dispose();
+            _languageChanged?.Dispose();
+            _connectivityChangedSubscription?.Dispose();
+            _messenger = null;
+            base.OnDestroy();
+        }
+
         protected virtual void InitWebViewLocalStorage()
         {
             try
