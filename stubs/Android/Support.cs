@@ -337,7 +337,9 @@ namespace Android.Support.V7.Widget
                 (holder.ItemView.Parent as ViewGroup)?.RemoveView(holder.ItemView);
                 AddView(holder.ItemView);
             }
-            foreach (var l in _scrollListeners.ToList()) l.OnScrolled(this, 0, 0);
+            // As Android's, the listeners hear of the new items after the layout that follows the change, not
+            // during it.
+            new Android.OS.Handler(Android.OS.Looper.MainLooper).Post(() => { foreach (var l in _scrollListeners.ToList()) l.OnScrolled(this, 0, 0); });
         }
 
         internal void Rebind(int position)

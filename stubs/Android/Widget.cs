@@ -559,8 +559,43 @@ namespace Android.Widget
         public Spinner(Context context, IAttributeSet attrs) : base(context, attrs) { }
         protected Spinner(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         ISpinnerAdapter _adapter;
-        public override ISpinnerAdapter Adapter { get => _adapter; set { _adapter = value; if (value?.Count > 0) SetSelection(0); } }
+        Observer _observer;
+        public override ISpinnerAdapter Adapter
+        {
+            get => _adapter;
+            set
+            {
+                _adapter?.UnregisterDataSetObserver(_observer);
+                _adapter = value;
+                _adapter?.RegisterDataSetObserver(_observer ?? (_observer = new Observer(this)));
+                Refresh();
+            }
+        }
         public Java.Lang.Object SelectedItem => SelectedItemPosition < 0 ? null : _adapter?.GetItem(SelectedItemPosition);
+
+        /// <summary>As Android's, the spinner shows the view of its selected item (the first once there are items).</summary>
+        public override void SetSelection(int position) { base.SetSelection(position); ShowSelected(); }
+
+        void Refresh()
+        {
+            var count = _adapter?.Count ?? 0;
+            if (count > 0 && (SelectedItemPosition < 0 || SelectedItemPosition >= count)) SetSelection(0);
+            else ShowSelected();
+        }
+
+        void ShowSelected()
+        {
+            RemoveAllViews();
+            if (_adapter != null && SelectedItemPosition >= 0 && SelectedItemPosition < _adapter.Count) AddView(_adapter.GetView(SelectedItemPosition, null, this));
+        }
+
+        sealed class Observer : DataSetObserver
+        {
+            readonly Spinner _spinner;
+            public Observer(Spinner spinner) { _spinner = spinner; }
+            public override void OnChanged() => _spinner.Refresh();
+            public override void OnInvalidated() => _spinner.Refresh();
+        }
     }
 
     /// <summary>A floating view; PopupWindow.Showing lists those on screen.</summary>
