@@ -1,4 +1,5 @@
 using System.Globalization;
+using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using Apps.Core.Infrastructure.Commands;
 using Apps.Core.Infrastructure.Mvvm;
@@ -108,9 +109,9 @@ namespace Global.Core.ViewModels.Fr
             AmountToKeep = Format(limits.AmountToKeep);
         }
 
-        private void SetLimit(ref string field, string value)
+        private void SetLimit(ref string field, string value, [CallerMemberName] string propertyName = null)
         {
-            if (!SetProperty(ref field, value))
+            if (!SetProperty(ref field, value, propertyName))
                 return;
             RaisePropertyChanged(() => WeeklyMaxBetHasError);
             RaisePropertyChanged(() => WeeklyMaxDepositHasError);

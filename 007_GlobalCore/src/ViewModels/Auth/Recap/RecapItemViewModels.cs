@@ -4,6 +4,7 @@ namespace Global.Core.ViewModels.Auth.Recap
     using System.Collections.Generic;
     using System.Globalization;
     using System.Linq;
+    using System.Runtime.CompilerServices;
     using System.Windows.Input;
 
     using Apps.Core.Infrastructure.Commands;
@@ -127,9 +128,9 @@ namespace Global.Core.ViewModels.Auth.Recap
             };
         }
 
-        private void SetLimit(ref string field, string value)
+        private void SetLimit(ref string field, string value, [CallerMemberName] string propertyName = null)
         {
-            this.SetProperty(ref field, value);
+            this.SetProperty(ref field, value, propertyName);
             this.OnChange(null, null);
         }
 
