@@ -941,7 +941,9 @@ namespace AppAndroid.Core.Infrastructure.Navigation
 
                 OnFragmentChanging(currentFragmentViewModel.GetTagName(), transaction);
 
-                FragmentManager.PopBackStack();
+                // Popped at once: the uncovered view model told below may close itself (a log-in
+                // that finds the user logged in), and that close must see this one done.
+                FragmentManager.PopBackStackImmediate();
                 transaction.Commit();
                 _currentFragments.Remove(contentId);
                 _currentFragments[contentId] = targetFragmentTypeName;
@@ -1094,9 +1096,11 @@ namespace AppAndroid.Core.Infrastructure.Navigation
 
         public ShellCustomization GetShellCustomizationWithHamburger()
         {
-            // A new instance is created on each call. Non-home activities get null.
+            // A new instance is created on each call. Non-home activities get null. The account
+            // button of the home opens the account (or the log-in), as the root view model's own
+            // shell says; it does not close the home.
             if (IsHomeActivity)
-                return new ShellCustomization(true, false, false, true, false, false, false, null, true, false, false, false, false);
+                return new ShellCustomization(true, false, false, true, false, false, false, null, false, false, false, false, false);
             else
                 return null;
         }
