@@ -177,6 +177,8 @@ namespace Global.AppAndroid.Core
 			public const int global_limits_container_footer = 2131493187;
 			public const int global_login_container_footer = 2131493220;
 			public const int global_mailbox_container_footer = 2131493311;
+			public const int mailbox_messagelist = 2131493308;
+			public const int mailbox_messagelistitem_canceldelete_btn = 2131493313;
 			public const int global_main_layout = 2131493221;
 			public const int global_other_container_footer = 2131493321;
 			public const int global_promotions_container_footer = 2131493330;
@@ -190,6 +192,7 @@ namespace Global.AppAndroid.Core
 			public const int global_sidemenu_contact_container_footer = 2131493294;
 			public const int global_sidemenu_language_container_footer = 2131493304;
 			public const int global_sidemenu_promotions_list = 2131493329;
+			public const int sidemenulist = 2131493306;
 			public const int global_tooltip = 2131493334;
 			public const int global_tooltip_textview = 2131493335;
 			public const int global_transactionListView = 2131493017;
@@ -247,6 +250,7 @@ namespace Global.AppAndroid.Core
 			public const int global_sidemenu_contact_layout = 2130903146;
 			public const int global_sidemenu_item = 2130903149;
 			public const int global_sidemenu_languages_layout = 2130903151;
+			public const int global_sidemenu_layout = 2130903152;
 			public const int global_sidemenu_mailbox_layout = 2130903153;
 			public const int global_sidemenu_mailbox_list_item_layout = 2130903155;
 			public const int global_sidemenu_mailbox_unread_list_item_layout = 2130903156;

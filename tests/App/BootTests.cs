@@ -59,6 +59,7 @@ namespace Tests.App
                 UiThread.Run(() => ActivityHost.Current.RemoveTask());
                 ActivityHost.Current = new ActivityHost();
                 MvxSingleton.ClearAllSingletons();
+                SportJobs.BettingPhone.ForgetServer();
                 Resources.Folder = null;
                 Context.DataDirectory = dataDirectory;
                 server.StopAsync().Wait();

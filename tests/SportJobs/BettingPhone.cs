@@ -32,6 +32,8 @@ namespace Tests.SportJobs
 
         public Store Store => _server.Store();
 
+        public string BaseUrl => _server.BaseUrl();
+
         /// <summary>
         /// Carries out the device commands; the screen printed after the last one.
         /// </summary>
@@ -71,6 +73,17 @@ namespace Tests.SportJobs
             UiThread.Run(() => ActivityHost.Current.RemoveTask());
             ActivityHost.Current = new ActivityHost();
             MvxSingleton.ClearAllSingletons();
+            ForgetServer();
+        }
+
+        /// <summary>
+        /// The sport requests' shared descriptors outlive an app in this process: they take the server of the
+        /// next app booted.
+        /// </summary>
+        internal static void ForgetServer()
+        {
+            foreach (var descriptor in Sport.Apps.Core.WebApi.SportRequestDescriptors.Descriptors.Values)
+                descriptor.BaseUri = null;
         }
 
         public void Dispose()

@@ -160,6 +160,10 @@ namespace Apps.Core.WebApi
 		public async Task<Apps.Core.WebApi.CacheHttpAsync.HttpResponseDescriptor> SendAsync(Apps.Core.WebApi.CacheHttpAsync.ICacheHttpRequestDescriptor requestDescriptor, CancellationToken cancellationToken, bool intelligentCacheUsage)
 		{
 		    EnsureBaseUriIsSet(requestDescriptor);
+		    // The shared descriptors (SportRequestDescriptors) are sent again on each refresh, and a
+		    // request message goes out only once: a GET gets a new one.
+		    if (requestDescriptor?.HttpMethod == HttpMethod.Get)
+		        requestDescriptor.RenewHttpRequestMessage();
             return await HandleAsync(() => _httpClient.SendAsync(requestDescriptor, cancellationToken, intelligentCacheUsage));
 		}
 

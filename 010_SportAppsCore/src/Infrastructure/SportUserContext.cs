@@ -116,6 +116,8 @@ namespace Sport.Apps.Core.Infrastructure
             // Loads the configured defaults first, so that CurrentBetSettings has a value if the
             // batch request returns nothing.
             await ReloadLeftMenuAndBetSettings(CancellationToken.None, true);
+            // As after the other reloads, the side menu reads the sport items again.
+            Messenger.Publish(new RefreshRequest(this));
         }
         private void ReloadConfigDefaultBetSettings()
         {

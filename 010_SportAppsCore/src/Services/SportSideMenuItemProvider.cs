@@ -48,9 +48,13 @@ namespace Sport.Apps.Core.Services
             _errorHandler = errorHandler;
         }
 
+        /// <summary>
+        /// The sport items are read again when the sport user context asks for it (RefreshRequest,
+        /// once it has reloaded the side-menu data after a log-in, log-out or favourite change).
+        /// </summary>
         public SideMenuRefreshMode IsHandleDirectRefreshOnly()
         {
-            return SideMenuRefreshMode.UserContextDrivenRefreshMode;
+            return SideMenuRefreshMode.OnDemandRefreshMode;
         }
 
         /// <summary>

@@ -257,6 +257,8 @@ namespace Global.Core.ViewModels.SideMenu
         protected override async Task OnLanguageChangedAsync()
         {
             await base.OnLanguageChangedAsync();
+            // The version label reads its title from the texts, as the header's buttons do.
+            RaisePropertyChanged(() => VersionName);
             // Only the user-context part is reloaded in the new language. Every current item,
             // including on-demand ones, is then told that the language changed.
             await SetMenuItemsAsync(_userContext.Authenticated, SideMenuRefreshMode.UserContextDrivenRefreshMode, true);
