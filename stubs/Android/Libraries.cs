@@ -1,6 +1,6 @@
 // Part of the Android host stand-in: the Android-only libraries the app uses - AppsFlyer (tracking, written to
-// the log), Google Tag Manager's data layer (pushes written to the log), ViewPagerIndicator's CirclePageIndicator, SwipeListView and PagerSlidingTabStrip (tabs for a
-// ViewPager's pages; tapping a tab selects its page).
+// the log), Google Tag Manager's data layer (pushes written to the log), ViewPagerIndicator's CirclePageIndicator, SwipeListView (rows swiped open show their back view) and
+// PagerSlidingTabStrip (tabs for a ViewPager's pages; tapping a tab selects its page).
 using System;
 using System.Linq;
 using Android.App;
@@ -116,15 +116,42 @@ namespace FortySevenDeg.SwipeListView
         public int[] ReverseSortedPositions { get; }
     }
 
-    /// <summary>A list whose rows have a front and a back view; a row can be opened (swiped) and dismissed.</summary>
+    /// <summary>
+    /// A list whose rows have a front view and, under it, a back view (the ids its swipeFrontView and swipeBackView
+    /// attributes name). A row swiped open (OpenAnimate, the device's "swipe ID N") shows its back view until it is
+    /// closed; a tap on a row's front or back view is told to the list's handlers with the row's position.
+    /// </summary>
     public class SwipeListView : ListView
     {
-        public SwipeListView(Context context, IAttributeSet attrs) : base(context, attrs) { }
+        readonly int _frontId, _backId;
+        public SwipeListView(Context context, IAttributeSet attrs) : base(context, attrs)
+        {
+            _frontId = attrs?.GetAttributeResourceValue(null, "swipeFrontView", 0) ?? 0;
+            _backId = attrs?.GetAttributeResourceValue(null, "swipeBackView", 0) ?? 0;
+        }
         protected SwipeListView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
         public event EventHandler<SwipeListViewClickedEventArgs> FrontViewClicked;
         public event EventHandler<SwipeListViewClickedEventArgs> BackViewClicked;
         public event EventHandler<SwipeListViewDismissedEventArgs> Dismissed;
-        public void CloseAnimate(int position) { }
+
+        protected override void OnItemViewAdded(View view, int position)
+        {
+            var front = _frontId == 0 ? null : view.FindViewById(_frontId);
+            var back = _backId == 0 ? null : view.FindViewById(_backId);
+            if (front != null) front.Click += (s, e) => FrontViewClicked?.Invoke(this, new SwipeListViewClickedEventArgs(position));
+            if (back == null) return;
+            back.Visibility = ViewStates.Gone;
+            back.Click += (s, e) => BackViewClicked?.Invoke(this, new SwipeListViewClickedEventArgs(position));
+        }
+
+        public void OpenAnimate(int position) => ShowBack(position, true);
+        public void CloseAnimate(int position) => ShowBack(position, false);
+
+        void ShowBack(int position, bool shown)
+        {
+            var back = _backId == 0 ? null : GetChildAt(position)?.FindViewById(_backId);
+            if (back != null) back.Visibility = shown ? ViewStates.Visible : ViewStates.Gone;
+        }
     }
 }
 

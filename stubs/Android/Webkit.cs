@@ -1,14 +1,21 @@
 // Part of the Android host stand-in: Android.Webkit (web views, their clients, settings and cookies) and
 // Android.Net (Uri, MailTo, UrlQuerySanitizer, ConnectivityManager).
 // A web view runs no script: LoadUrl records the url, keeps the history and tells its WebViewClient that the
-// page started, asks it whether to intercept the request, and tells it that the page finished (on the UI loop).
+// page started, asks it whether to intercept the request, else fetches the page from its server, and tells it
+// that the page finished (on the UI loop); the device shows the page's text. Of what the site's scripts do, the
+// part the server sees is done: a page is asked for with the cookies of its host and, as their calls carry it,
+// the app's token from the page's local storage bridge (androidLocalStorage "bootstrap-tokens") as X-CLIENT.
 // AddJavascriptInterface keeps the objects by name; CallJavascriptInterface calls one of their
-// [JavascriptInterface]/[Export] methods on a worker thread, as the page's own script would.
+// [JavascriptInterface]/[Export] methods on a worker thread, as the page's own script would, once the page's
+// form for that call (data-android="method") is sent, as its script sends it first.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Http;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using System.Threading.Tasks;
 using Android.Content;
 using Android.Graphics;
@@ -102,8 +109,15 @@ namespace Android.Webkit
         public WebView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs) { }
         protected WebView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
+        static readonly HttpClient Http = new HttpClient { Timeout = TimeSpan.FromSeconds(15) };
+
         public WebSettings Settings { get; } = new WebSettings();
         public string Url => _index < 0 ? null : _history[_index];
+        /// <summary>The page fetched from its server (null until it is, or when it could not be).</summary>
+        public string Html { get; private set; }
+        /// <summary>The text of the page's body, as it reads.</summary>
+        public string PageText => Html == null ? null : Regex.Replace(WebUtility.HtmlDecode(Regex.Replace(
+            Regex.Replace(Html, "(?s)<head.*?</head>|<script.*?</script>", ""), "<[^>]*>", " ")), @"\s+", " ").Trim();
         /// <summary>The data given to LoadData (no page is fetched for it).</summary>
         public string Data { get; private set; }
         public int Progress { get; private set; }
@@ -141,16 +155,18 @@ namespace Android.Webkit
         void Load(string url, IDictionary<string, string> headers)
         {
             Progress = 0;
+            Html = null;
             Post(() =>
             {
                 if (IsDestroyed || Url != url) return;
                 _client.OnPageStarted(this, url, null);
-                Task.Run(() => _client.ShouldInterceptRequest(this, new WebResourceRequest(url, headers))).ContinueWith(t =>
+                Task.Run(() => _client.ShouldInterceptRequest(this, new WebResourceRequest(url, headers)) == null ? Send(HttpMethod.Get, url, headers) : null).ContinueWith(t =>
                 {
                     if (t.IsFaulted) Log.Error("WebView", t.Exception.ToString());
                     Post(() =>
                     {
                         if (IsDestroyed || Url != url) return;
+                        Html = t.IsFaulted ? null : t.Result;
                         Progress = 100;
                         _chrome.OnProgressChanged(this, 100);
                         _client.OnPageFinished(this, url);
@@ -159,6 +175,28 @@ namespace Android.Webkit
             });
         }
 
+
+        /// <summary>The page's request to its server, with its host's cookies and the app's token; null when it fails.</summary>
+        string Send(HttpMethod method, string url, IDictionary<string, string> headers)
+        {
+            if (!url.StartsWith("http")) return null;
+            var request = new HttpRequestMessage(method, url);
+            foreach (var header in headers ?? new Dictionary<string, string>()) request.Headers.TryAddWithoutValidation(header.Key, header.Value);
+            var cookies = CookieManager.Instance.GetCookie(url);
+            if (cookies != null) request.Headers.TryAddWithoutValidation("Cookie", cookies);
+            if (_interfaces.ContainsKey("androidLocalStorage"))
+                request.Headers.TryAddWithoutValidation("X-CLIENT", CallJavascriptInterface("androidLocalStorage", "getItem", "bootstrap-tokens").Result as string);
+            try
+            {
+                var response = Http.SendAsync(request).Result;
+                return response.IsSuccessStatusCode ? response.Content.ReadAsStringAsync().Result : null;
+            }
+            catch (AggregateException e)
+            {
+                Log.Error("WebView", url + ": " + e.InnerException?.Message);
+                return null;
+            }
+        }
 
         public void StopLoading() { }
         public bool CanGoBack() => _index > 0;
@@ -189,7 +227,14 @@ namespace Android.Webkit
                 .FirstOrDefault(x => (x.GetCustomAttribute<Java.Interop.ExportAttribute>()?.Name ?? x.Name) == method && x.GetParameters().Length == args.Length)
                 ?? throw new ArgumentException("No method " + method + " with " + args.Length + " arguments on the JavaScript interface " + name);
             var values = m.GetParameters().Select((p, i) => Convert(args[i], p.ParameterType)).ToArray();
-            return Task.Run(() => m.Invoke(target, values));
+            var form = Html == null ? null : Regex.Match(Html, "<form[^>]*data-android=\"" + Regex.Escape(method) + "\"[^>]*>");
+            var action = form == null || !form.Success ? null : Regex.Match(form.Value, "action=\"([^\"]*)\"").Groups[1].Value;
+            var page = Url;
+            return Task.Run(() =>
+            {
+                if (action != null) Send(HttpMethod.Post, new Uri(new Uri(page), action).ToString(), null);
+                return m.Invoke(target, values);
+            });
         }
 
         static object Convert(string value, Type type)

@@ -461,6 +461,13 @@ namespace Android.Widget
             ItemClick(this, new ItemClickEventArgs(this, view, position, id));
             return true;
         }
+        /// <summary>The position of the item whose view is or holds the given view (-1 if none does).</summary>
+        public int GetPositionForView(View view)
+        {
+            while (view != null && view.Parent != this) view = view.Parent as View;
+            return view == null ? -1 : IndexOfChild(view);
+        }
+
         public virtual void SetSelection(int position)
         {
             if (SelectedItemPosition == position) return;
@@ -531,10 +538,14 @@ namespace Android.Widget
                 if (v == null) continue;
                 (v.Parent as ViewGroup)?.RemoveView(v);
                 AddView(v);
+                OnItemViewAdded(v, position);
             }
             if (EmptyView != null) EmptyView.Visibility = count == 0 ? ViewStates.Visible : ViewStates.Gone;
             Scroll?.Invoke(this, new ScrollEventArgs(this, 0, count, count));
         }
+
+        /// <summary>The view of the item at position has just been added.</summary>
+        protected virtual void OnItemViewAdded(View view, int position) { }
 
         public void SmoothScrollToPosition(int position) { }
         public override void SetSelection(int position) => base.SetSelection(position);

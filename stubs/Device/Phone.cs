@@ -1,7 +1,7 @@
 // The device stand-in: the phone that runs the app. It plays Android's part and no more: it loads the app,
 // creates its [Application] class and its [Activity(MainLauncher = true)] activity as Android reads them from
 // the manifest, runs their lifecycle on the one UI thread it owns, and takes one command a line:
-//   tap ID [N] | type ID TEXT | item ID N | back | wait MS | screen | js NAME ARGS... | quit
+//   tap ID [N] | type ID TEXT | item ID N | swipe ID N | back | wait MS | screen | js NAME ARGS... | quit
 // ID is a resource id name (global_login_button). After each command, once the UI thread is idle, it prints the
 // screen: the activity, its fragments and dialogs, and each shown view nested as laid out (of a pager, the page
 // shown).
@@ -114,6 +114,9 @@ namespace Device
                         break;
                     case "item":
                         OnUi(() => TapItem(Touch(Find(parts[1])), int.Parse(parts[2])));
+                        break;
+                    case "swipe":
+                        OnUi(() => ((FortySevenDeg.SwipeListView.SwipeListView)Touch(Find(parts[1]))).OpenAnimate(int.Parse(parts[2])));
                         break;
                     case "js":
                         CallJavascript(line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries).Skip(1).ToArray());
@@ -286,7 +289,11 @@ namespace Device
                 catch (Exception) { name = null; }
             }
             var state = new List<string>();
-            if (view is WebView web) state.Add("url=" + web.Url);
+            if (view is WebView web)
+            {
+                state.Add("url=" + web.Url);
+                if (!string.IsNullOrEmpty(web.PageText)) state.Add("\"" + web.PageText + "\"");
+            }
             else if (view is TextView text && !string.IsNullOrEmpty(text.DisplayedText)) state.Add("\"" + text.DisplayedText.Replace("\n", " ") + "\"");
             if (view is CompoundButton check) state.Add(check.Checked ? "[x]" : "[ ]");
             if (!view.Enabled) state.Add("disabled");

@@ -107,7 +107,7 @@ namespace Server
             r.Map("GET", Api, "partnerbanner/{place}", q => Reply.Json((string)s.Content["banners"][q.Args["place"]] ?? throw new KeyNotFoundException(q.Args["place"])));
             r.Map("GET", Api, "crosslinks/getallavailable", q => Reply.Json(new CrossLinks
             {
-                Links = s.Content["crosslinks"].ToObject<List<Global.Core.MobileAppUniverseLink>>().Select(l => { l.WebAppUrl = q.Abs(l.WebAppUrl); return l; }).ToList()
+                Links = s.Content["crosslinks"].ToObject<List<Global.Core.MobileAppUniverseLink>>().Select(l => { l.WebAppUrl = q.Abs(l.WebAppUrl); l.LogoUrl = q.Abs(l.LogoUrl); return l; }).ToList()
             }));
             r.Map("GET", Api, "content/page/{code}", q => Reply.Json(ContentPage(s, q.Args["code"])));
             r.Map("GET", Api, "payments/depositUrl", q => Reply.Json(q.Abs($"web/sso/payments/deposit?ok={q.Q("ok")}&ko={q.Q("ko")}")), Access.User);
@@ -510,7 +510,7 @@ namespace Server
             var promotion = s.Content["promotions"].FirstOrDefault(p => (string)p["ContentCode"] == code) ?? throw new KeyNotFoundException("Unknown page " + code);
             return new ContentPage
             {
-                Code = code, Title = (string)promotion["Title"], PageMode = (int)promotion["Type"] == 2 ? EnumPageMode.Challenge : EnumPageMode.Rules, LanguageCode = "fr",
+                Code = code, Title = (string)promotion["Title"], PageMode = (int)promotion["Type"] == 5 ? EnumPageMode.Challenge : EnumPageMode.Rules, LanguageCode = "fr",
                 ContentPageDetails = new List<ContentPageDetail> { new ContentPageDetail { Id = 1, Title = (string)promotion["Title"], Text = (string)promotion["ContentText"] } }
             };
         }

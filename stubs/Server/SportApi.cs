@@ -348,8 +348,8 @@ namespace Server
                 Icon = Enum.TryParse<TopCompetitionIconEnum>(c.Sport.Icon, out var icon) ? icon : TopCompetitionIconEnum.Default
             }).ToList(),
             Favorites = (user?.Favorites ?? new List<int>()).Select(id => new KeyValuePair<int, string>(id, s.Competitions[id].Name)).ToList(),
-            OngoingStake = user?.Bets.Count(b => !b.Closed) ?? 0,
-            EndedStakesSinceLastVisitCount = user?.Bets.Count(b => b.Closed) ?? 0,
+            OngoingStake = (int)((user?.Bets.Where(b => !b.Closed).Sum(b => b.Stake) ?? 0) * 100),
+            EndedStakesSinceLastVisitCount = user?.Bets.Count(b => b.Closed && b.ClosedAt > user.EndedBetsSeen) ?? 0,
             IsCashoutEnabled = s.Setting<BetSettings>("settings").IsCashoutEnabled,
             NumberOfBetsEligibleForCashout = user == null ? 0 : CashOutBets(s, user).Count()
         };
@@ -580,6 +580,7 @@ namespace Server
             bet.Stake -= withdrawn;
             bet.CashedOut += amount;
             bet.Closed = bet.Stake <= 0;
+            bet.ClosedAt = s.Now;
             s.AddTransaction(user, "cashout", bet.Closed ? "Cash-out total" : "Cash-out partiel", amount, null, bet.Reference);
             return new CashOutResultVm { Result = CashOutResult.Success, CashOutUpdateVm = CashOutUpdate(s, user, m.States) };
         }

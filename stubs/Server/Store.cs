@@ -119,6 +119,7 @@ namespace Server
         public decimal CashedOut;
         public List<KeyValuePair<int, decimal>> Selections;
         public bool Closed;
+        public DateTime ClosedAt;
         public decimal Odds => Selections.Aggregate(1m, (o, s) => o * s.Value);
     }
 
@@ -138,6 +139,7 @@ namespace Server
         [JsonIgnore] public int Failures;
         [JsonIgnore] public bool Locked;
         [JsonIgnore] public DateTime? LastLogin;
+        [JsonIgnore] public DateTime EndedBetsSeen;
         [JsonIgnore] public List<BetData> Bets = new List<BetData>();
         [JsonIgnore] public List<KeyValuePair<DateTime, Global.Core.Domains.Account.Limits.Fr.FrUserLimits>> PendingLimits =
             new List<KeyValuePair<DateTime, Global.Core.Domains.Account.Limits.Fr.FrUserLimits>>();

@@ -2,6 +2,7 @@ using Android.Content;
 using Android.Views;
 using Cirrious.MvvmCross.Binding.Droid.BindingContext;
 using Cirrious.MvvmCross.Binding.Droid.Views;
+using FortySevenDeg.SwipeListView;
 using Global.Core.Domains.Mailbox;
 
 namespace Global.AppAndroid.Core.Adapters
@@ -27,6 +28,20 @@ namespace Global.AppAndroid.Core.Adapters
             if (message != null) return message.IsNew ? 0 : 1;
             // When the item is not a message yet, the type falls back to 0 (unread).
             return 0;
+        }
+
+        /// <summary>
+        /// A row swiped open shows its delete and the cancel, which closes the row again: the
+        /// message stays.
+        /// </summary>
+        public override View GetView(int position, View convertView, ViewGroup parent)
+        {
+            var view = base.GetView(position, convertView, parent);
+            var cancel = view.FindViewById(Resource.Id.mailbox_messagelistitem_canceldelete_btn);
+            var list = parent as SwipeListView;
+            if (cancel != null && list != null && view != convertView)
+                cancel.Click += (sender, e) => list.CloseAnimate(list.GetPositionForView((View)sender));
+            return view;
         }
 
         protected override View GetBindableView(View convertView, object dataContext, int templateId)

@@ -1,6 +1,7 @@
 using System.Collections;
 using Android.Content;
 using Android.Util;
+using Android.Widget;
 using Cirrious.MvvmCross.Binding.Droid.Views;
 using FortySevenDeg.SwipeListView;
 
@@ -8,22 +9,31 @@ namespace AppAndroid.Core.MvvmCross.Binding.Views
 {
     /// <summary>
     /// A swipe list whose rows are its ItemsSource, each shown with local:MvxItemTemplate and bound to
-    /// its item.
+    /// its item; an adapter set later (one choosing its own templates) takes the items the list had.
     /// </summary>
     public class BindableSwipeListView : SwipeListView
     {
-        private readonly MvxAdapter _adapter;
-
         public BindableSwipeListView(Context context, IAttributeSet attrs) : base(context, attrs)
         {
-            _adapter = new MvxAdapter(context) { ItemTemplateId = attrs.GetAttributeResourceValue(null, "MvxItemTemplate", 0) };
-            Adapter = _adapter;
+            Adapter = new MvxAdapter(context) { ItemTemplateId = attrs.GetAttributeResourceValue(null, "MvxItemTemplate", 0) };
+        }
+
+        public override IListAdapter Adapter
+        {
+            get { return base.Adapter; }
+            set
+            {
+                var adapter = value as IMvxAdapter;
+                if (adapter != null && adapter.ItemsSource == null)
+                    adapter.ItemsSource = ItemsSource;
+                base.Adapter = value;
+            }
         }
 
         public IEnumerable ItemsSource
         {
-            get { return _adapter.ItemsSource; }
-            set { _adapter.ItemsSource = value; }
+            get { return (Adapter as IMvxAdapter)?.ItemsSource; }
+            set { ((IMvxAdapter)Adapter).ItemsSource = value; }
         }
     }
 }
