@@ -168,6 +168,11 @@ namespace Sport.AppAndroid.Core
                 // again.
                 InitActivity(initBettingSlip: false, languageChanged: true);
             }
+            // The settings turned the cash-out or grids tab on or off.
+            if (message.ActionType == SportUserContextChangedActionType.DisplayedTabsChanged)
+            {
+                InitActivity(initBettingSlip: false);
+            }
             // Uses the flag captured at the last InitViewPager, not the live context value, so
             // badges follow the tabs actually shown.
             if (_isCashoutEnabled)
