@@ -1,12 +1,11 @@
 using System;
 using System.IO;
 using System.Linq;
-using Android.App;
 using Android.Content;
 using Android.Content.Res;
-using Cirrious.CrossCore;
 using Device;
 using Server;
+using Tests.SportJobs;
 using Tests.Support;
 using Xunit;
 
@@ -56,9 +55,7 @@ namespace Tests.App
             }
             finally
             {
-                UiThread.Run(() => ActivityHost.Current.RemoveTask());
-                ActivityHost.Current = new ActivityHost();
-                MvxSingleton.ClearAllSingletons();
+                BettingPhone.Stop();
                 Resources.Folder = null;
                 Context.DataDirectory = dataDirectory;
                 server.StopAsync().Wait();

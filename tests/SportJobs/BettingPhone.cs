@@ -7,6 +7,7 @@ using Cirrious.CrossCore;
 using Device;
 using Microsoft.AspNetCore.Builder;
 using Server;
+using Sport.Apps.Core.WebApi;
 using Tests.App;
 using Tests.Support;
 
@@ -66,11 +67,16 @@ namespace Tests.SportJobs
             });
         }
 
-        private static void Stop()
+        /// <summary>
+        /// The app's process ends: its task, its singletons, and the server address its shared request descriptors
+        /// were sent to (the next phone may boot against another server; a new process loads them anew).
+        /// </summary>
+        internal static void Stop()
         {
             UiThread.Run(() => ActivityHost.Current.RemoveTask());
             ActivityHost.Current = new ActivityHost();
             MvxSingleton.ClearAllSingletons();
+            foreach (var descriptor in SportRequestDescriptors.Descriptors.Values) descriptor.BaseUri = null;
         }
 
         public void Dispose()

@@ -160,6 +160,8 @@ namespace Apps.Core.WebApi
 		public async Task<Apps.Core.WebApi.CacheHttpAsync.HttpResponseDescriptor> SendAsync(Apps.Core.WebApi.CacheHttpAsync.ICacheHttpRequestDescriptor requestDescriptor, CancellationToken cancellationToken, bool intelligentCacheUsage)
 		{
 		    EnsureBaseUriIsSet(requestDescriptor);
+		    // A shared descriptor is sent again once its cached answer is old: each send gets a new message.
+		    requestDescriptor?.RenewHttpRequestMessage();
             return await HandleAsync(() => _httpClient.SendAsync(requestDescriptor, cancellationToken, intelligentCacheUsage));
 		}
 
