@@ -275,6 +275,9 @@ namespace Device
             // Plain containers with no id are not printed; their children are.
             var printed = line != null;
             if (printed) sb.Append(new string(' ', depth * 2)).AppendLine(line);
+            // A web view's page: its text, under it.
+            if (view is WebView web && !string.IsNullOrEmpty(web.PageText))
+                sb.Append(new string(' ', depth * 2 + 2)).AppendLine("page \"" + web.PageText + "\"");
             foreach (var child in OnScreen(view))
                 sb.Append(Describe(child, printed ? depth + 1 : depth));
             return sb.ToString();
@@ -289,11 +292,7 @@ namespace Device
                 catch (Exception) { name = null; }
             }
             var state = new List<string>();
-            if (view is WebView web)
-            {
-                state.Add("url=" + web.Url);
-                if (!string.IsNullOrEmpty(web.PageText)) state.Add("\"" + web.PageText + "\"");
-            }
+            if (view is WebView web) state.Add("url=" + web.Url);
             else if (view is TextView text && !string.IsNullOrEmpty(text.DisplayedText)) state.Add("\"" + text.DisplayedText.Replace("\n", " ") + "\"");
             if (view is CompoundButton check) state.Add(check.Checked ? "[x]" : "[ ]");
             if (!view.Enabled) state.Add("disabled");

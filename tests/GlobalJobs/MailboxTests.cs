@@ -56,7 +56,7 @@ namespace Tests.GlobalJobs
             Menu.LogIn(_phone, user);
 
             var page = _phone.Do("tap MenuButton", "item sidemenulist " + Menu.Mailbox, "tap front3 0");
-            Assert.Contains("url=" + _phone.BaseUrl + "web/sso/message/" + message.Id + " \"" + message.Subject, page);
+            Assert.Matches(Regex.Escape("url=" + _phone.BaseUrl + "web/sso/message/" + message.Id) + @"\s+page " + Regex.Escape("\"" + message.Subject), page);
             Assert.False(message.IsNew);
             var menu = _phone.Do("back", "back", "tap MenuButton");
             Assert.Matches(Regex.Escape(Menu.Item("Messagerie")) + @"\s+" + Regex.Escape(Menu.Badge(unread - 1)), menu);

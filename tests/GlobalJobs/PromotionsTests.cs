@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Text.RegularExpressions;
 using Tests.SportJobs;
 using Xunit;
 
@@ -45,7 +46,7 @@ namespace Tests.GlobalJobs
             {
                 var page = _phone.Do("item global_sidemenu_promotions_list " + i);
                 var kind = (int)running[i]["Type"] == 5 ? "challenge" : "promotion";
-                Assert.Contains("url=" + _phone.BaseUrl + "web/sso/" + kind + "/" + running[i]["Id"] + " \"" + running[i]["Title"], page);
+                Assert.Matches(Regex.Escape("url=" + _phone.BaseUrl + "web/sso/" + kind + "/" + running[i]["Id"]) + @"\s+page " + Regex.Escape("\"" + running[i]["Title"]), page);
                 _phone.Do("back");
             }
             Assert.Contains(running, p => (int)p["Type"] == 5);
