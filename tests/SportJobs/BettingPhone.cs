@@ -46,6 +46,27 @@ namespace Tests.SportJobs
         }
 
         /// <summary>
+        /// Carries out the device commands, then lets the app run until its screen shows what is awaited (answers
+        /// that come later, such as after a delay the server sets), at most 15 s; the screen printed last.
+        /// </summary>
+        public string DoUntil(Func<string, bool> shown, params string[] lines)
+        {
+            var screen = Do(lines);
+            for (var end = DateTime.UtcNow.AddSeconds(15); !shown(screen) && DateTime.UtcNow < end;)
+                screen = Do("wait 100");
+            return screen;
+        }
+
+        /// <summary>
+        /// jdupont logs in from the home's account button; the screen printed back on the home.
+        /// </summary>
+        public string LogIn()
+        {
+            return Do("tap btnMyAccount", "type global_login_login jdupont", "type global_login_pwd Paris2024!",
+                "type global_login_birthdate 12/04/1985", "tap global_login_signin_btn");
+        }
+
+        /// <summary>
         /// The app is swiped away and started again on the same phone storage.
         /// </summary>
         public string Restart()

@@ -98,8 +98,8 @@ namespace Sport.Apps.Core.Services
 
 	            var currentSelectedSystem = _bettingSlipService.GetSelectedSystem();
 	            // A system bet is only added when it has a positive stake and a system is
-	            // selected; otherwise system fields stay zero or null.
-	            if (currentSystemStake > 0 && currentSelectedSystem != null)
+	            // selected among those offered; otherwise system fields stay zero or null.
+	            if (currentSystemStake > 0 && currentSelectedSystem != null && _bettingSlipService.SystemIsAvailable())
 	            {
 		            // add system bet
 		            requestSystemStake = currentSystemStake;
