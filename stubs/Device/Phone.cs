@@ -115,6 +115,10 @@ namespace Device
                     case "item":
                         OnUi(() => TapItem(Touch(Find(parts[1])), int.Parse(parts[2])));
                         break;
+                    case "drag":
+                        // drag ID VALUE: a finger moves the seek bar's thumb to that value and lets go.
+                        OnUi(() => ((SeekBar)Touch(Find(parts[1]))).Drag(int.Parse(parts[2])));
+                        break;
                     case "js":
                         CallJavascript(line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries).Skip(1).ToArray());
                         break;
