@@ -222,7 +222,7 @@ namespace Android.Widget
 
         public SeekBar(Context context) : base(context) { }
         public SeekBar(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public Drawable Thumb { get; set; }
+        public Drawable Thumb { get; set; } = new Drawable();
         public event EventHandler<ProgressChangedEventArgs> ProgressChanged;
         public event EventHandler<StopTrackingTouchEventArgs> StopTrackingTouch;
 

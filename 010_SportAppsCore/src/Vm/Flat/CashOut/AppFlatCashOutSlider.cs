@@ -37,12 +37,12 @@ namespace Sport.Apps.Core.Vm.Flat.CashOut
         {
             switch (Platform.Device)
             {
-                case Device.WindowsPhone:
-                    // Windows Phone slider value is a percent offset from 1: slider 0 gives 1,
-                    // slider 50 gives 1.5.
-                    return (value + 100)/100;
                 case Device.Droid:
-                    // Android slider runs 0..1 across Min..Max: with Min 2 and Max 12, slider 0.5
+                    // Android seek bar value (whole) is a percent offset from 1: slider 0 gives 1,
+                    // slider 50 gives 1.5, as the cash-out adapter reads and sets its progress.
+                    return (value + 100)/100;
+                case Device.WindowsPhone:
+                    // Windows Phone slider runs 0..1 across Min..Max: with Min 2 and Max 12, slider 0.5
                     // gives 7.
                     return (MaxCashOutAmount - MinCashOutAmount) * value + MinCashOutAmount;
                 default:
@@ -54,9 +54,9 @@ namespace Sport.Apps.Core.Vm.Flat.CashOut
         {
             switch (Platform.Device)
             {
-                case Device.WindowsPhone:
-                    return (value - 1) * 100;
                 case Device.Droid:
+                    return (value - 1) * 100;
+                case Device.WindowsPhone:
                     var diff = MaxCashOutAmount - MinCashOutAmount;
                     // When Min equals Max there is no range, so 0 is returned instead of dividing
                     // by zero.
