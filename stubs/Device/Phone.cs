@@ -1,7 +1,7 @@
 // The device stand-in: the phone that runs the app. It plays Android's part and no more: it loads the app,
 // creates its [Application] class and its [Activity(MainLauncher = true)] activity as Android reads them from
 // the manifest, runs their lifecycle on the one UI thread it owns, and takes one command a line:
-//   tap ID [N] | type ID TEXT | item ID N | swipe ID N | back | wait MS | screen | js NAME ARGS... | quit
+//   tap ID [N] | type ID TEXT | item ID N | swipe ID N | drag ID VALUE | back | wait MS | screen | js NAME ARGS... | quit
 // ID is a resource id name (global_login_button). After each command, once the UI thread is idle, it prints the
 // screen: the activity, its fragments and dialogs, and each shown view nested as laid out (of a pager, the page
 // shown).
@@ -117,6 +117,10 @@ namespace Device
                         break;
                     case "swipe":
                         OnUi(() => ((FortySevenDeg.SwipeListView.SwipeListView)Touch(Find(parts[1]))).OpenAnimate(int.Parse(parts[2])));
+                        break;
+                    case "drag":
+                        // drag ID VALUE: a finger moves the seek bar's thumb to that value and lets go.
+                        OnUi(() => ((SeekBar)Touch(Find(parts[1]))).Drag(int.Parse(parts[2])));
                         break;
                     case "js":
                         CallJavascript(line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries).Skip(1).ToArray());
