@@ -139,6 +139,8 @@ namespace Android.App
         public Activity Top { get { lock (_stack) return _stack.LastOrDefault(); } }
         /// <summary>Intents that no activity of the app handles (browser, dialler, mail, share...), oldest first.</summary>
         public IReadOnlyList<Intent> ExternalIntents { get { lock (_external) return _external.ToList(); } }
+        /// <summary>The outside activity of that intent (camera, gallery...) has given its result back and closed.</summary>
+        public virtual void Returned(Intent intent) { lock (_external) _external.Remove(intent); }
         /// <summary>True after MoveTaskToBack, until an activity is started.</summary>
         public bool InBackground { get; private set; }
 

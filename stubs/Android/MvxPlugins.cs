@@ -85,12 +85,16 @@ namespace MvvmCross.Plugins.PictureChooser.Droid
 
     /// <summary>
     /// Asks the host for a picture (camera or gallery intent). The picture arrives through Deliver (a null stream
-    /// means the user gave up), which calls the waiting callbacks once.
+    /// means the user gave up), which calls the waiting callbacks once; the camera or gallery is then closed.
     /// </summary>
     public class MvxPictureChooserTask : IMvxPictureChooserTask
     {
         private Action<Stream> _pictureAvailable;
         private Action _assumeCancelled;
+        private Intent _intent;
+
+        /// <summary>The camera or gallery is open for the app, waiting for a picture.</summary>
+        public bool IsWaiting => _intent != null;
 
         public void ChoosePictureFromLibrary(int maxPixelDimension, int percentQuality, Action<Stream> pictureAvailable, Action assumeCancelled)
         {
@@ -106,6 +110,7 @@ namespace MvvmCross.Plugins.PictureChooser.Droid
         {
             _pictureAvailable = pictureAvailable;
             _assumeCancelled = assumeCancelled;
+            _intent = intent;
             MvvmCross.Plugins.Email.Droid.MvxIntents.Start(intent);
         }
 
@@ -113,8 +118,10 @@ namespace MvvmCross.Plugins.PictureChooser.Droid
         {
             var available = _pictureAvailable;
             var cancelled = _assumeCancelled;
+            if (_intent != null) ActivityHost.Current.Returned(_intent);
             _pictureAvailable = null;
             _assumeCancelled = null;
+            _intent = null;
             if (picture == null) cancelled?.Invoke();
             else available?.Invoke(picture);
         }

@@ -583,11 +583,12 @@ namespace Android.Widget
             else ShowSelected();
         }
 
-        void ShowSelected()
+        /// <summary>As Android's, in the layout that follows the change (after the UI thread's current work).</summary>
+        void ShowSelected() => new Android.OS.Handler(Android.OS.Looper.MainLooper).Post(() =>
         {
             RemoveAllViews();
             if (_adapter != null && SelectedItemPosition >= 0 && SelectedItemPosition < _adapter.Count) AddView(_adapter.GetView(SelectedItemPosition, null, this));
-        }
+        });
 
         sealed class Observer : DataSetObserver
         {

@@ -1,7 +1,7 @@
 // The device stand-in: the phone that runs the app. It plays Android's part and no more: it loads the app,
 // creates its [Application] class and its [Activity(MainLauncher = true)] activity as Android reads them from
 // the manifest, runs their lifecycle on the one UI thread it owns, and takes one command a line:
-//   tap ID [N] | type ID TEXT | item ID N | back | wait MS | screen | js NAME ARGS... | quit
+//   tap ID [N] | type ID TEXT | item ID N | back | wait MS | screen | js NAME ARGS... | picture FILE|cancel | scroll ID N | quit
 // ID is a resource id name (global_login_button). After each command, once the UI thread is idle, it prints the
 // screen: the activity, its fragments and dialogs, and each shown view nested as laid out (of a pager, the page
 // shown).
@@ -115,6 +115,12 @@ namespace Device
                     case "item":
                         OnUi(() => TapItem(Touch(Find(parts[1])), int.Parse(parts[2])));
                         break;
+                    case "picture":
+                        AnswerPicture(line.Trim().Substring("picture".Length).Trim());
+                        break;
+                    case "scroll":
+                        Scroll(Find(parts[1]), int.Parse(parts[2].Trim()));
+                        break;
                     case "js":
                         CallJavascript(line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries).Skip(1).ToArray());
                         break;
@@ -188,6 +194,30 @@ namespace Device
             var result = webView.CallJavascriptInterface(name, method, args);
             Settle();
             if (result.IsCompleted && result.Result != null) _output.WriteLine("= " + result.Result);
+        }
+
+        /// <summary>
+        /// The camera or gallery that the app opened gives back the picture in that file, or nothing (cancel).
+        /// </summary>
+        private static void AnswerPicture(string file)
+        {
+            var chooser = Cirrious.CrossCore.Mvx.Resolve<MvvmCross.Plugins.PictureChooser.IMvxPictureChooserTask>() as MvvmCross.Plugins.PictureChooser.Droid.MvxPictureChooserTask;
+            if (chooser == null || !chooser.IsWaiting) throw new InvalidOperationException("No camera or gallery is open");
+            var picture = file == "cancel" ? null : new MemoryStream(File.ReadAllBytes(file));
+            OnUi(() => chooser.Deliver(picture));
+        }
+
+        /// <summary>
+        /// A finger drags the list until its item N is on screen.
+        /// </summary>
+        private static void Scroll(View view, int position)
+        {
+            var list = view as Android.Support.V7.Widget.RecyclerView ?? throw new ArgumentException("Not a scrolling list");
+            OnUi(() =>
+            {
+                Touch(list);
+                list.ScrollToPosition(position);
+            });
         }
 
         private static bool HasMethod(object target, string method, int arguments)

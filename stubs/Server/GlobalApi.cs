@@ -225,7 +225,9 @@ namespace Server
             else
             {
                 user.Failures = 0;
-                if (user.TermsToAccept || !user.Activated)
+                // A user not yet activated plays on while the documents are sent and checked; only terms to accept ask
+                // for the recap first.
+                if (user.TermsToAccept)
                 {
                     model.Status = LoginStatus.NeedRecap;
                     model.Recap = RecapOf(s, user);
@@ -236,13 +238,13 @@ namespace Server
             return Reply.Json(model);
         }
 
-        /// <summary>What the user must see before going on: the terms to accept, the activation code still to enter.</summary>
+        /// <summary>What the user must see before going on: the terms to accept, the activation code (once sent) still to enter.</summary>
         private static RecapModel RecapOf(Store s, UserData user)
         {
             var items = new List<RecapItem>();
             if (user.TermsToAccept)
                 items.Add(new TandCRecapItem { ItemType = "TandCRecapItem", Label = "J'accepte les conditions générales et la politique de confidentialité." });
-            if (!user.Activated)
+            if (!user.Activated && user.ActivationCode != null)
                 items.Add(new ActivationCodeRecapItem
                 {
                     ItemType = "ActivationRecapItem", LimitDate = s.Started.Date.AddDays(30 - user.CreatedDaysAgo),
@@ -333,7 +335,11 @@ namespace Server
 
         #region Account
 
-        /// <summary>The documents and the account's state: created, documents sent, documents validated, confirmed by the activation code.</summary>
+        /// <summary>
+        /// The documents and the account's state: created, documents sent, documents validated, confirmed by the
+        /// activation code. Documents are due within 30 days of the account's creation, the code (sent when the
+        /// last document was validated) within 30 days of its sending.
+        /// </summary>
         private static UserDocument Documents(Store s, UserData u)
         {
             var days = u.CreatedDaysAgo + (s.Now - s.Started).TotalDays;
@@ -343,13 +349,15 @@ namespace Server
                 DateUpload = s.Started.Date.AddDays(-d.DaysAgo), DateTraitement = d.Statut == 0 ? (DateTime?)null : s.Started.Date.AddDays(1 - d.DaysAgo)
             }).ToList();
             var deposits = u.Transactions.Count(t => t.Kind == "deposit");
+            var validated = documents.Where(d => d.Statut == 1 && d.DateTraitement != null).Select(d => d.DateTraitement.Value).DefaultIfEmpty(s.Started.Date.AddDays(-u.CreatedDaysAgo)).Max();
+            var codeSent = (s.Now - validated).TotalDays;
             return new UserDocument
             {
                 State = u.Activated ? DocumentsStates.FourthAccountConfirmed
                     : documents.Count(d => d.Statut == 1) >= 2 ? DocumentsStates.ThirdAccountValidation
                     : documents.Any() ? DocumentsStates.SecondUploadDocuments : DocumentsStates.FirstAccountCreated,
-                FrRemainingDaysToUpload = Math.Max(0, Math.Floor(30 - days)), FrRemainingDaysToActivate = Math.Max(0, Math.Floor(30 - days)),
-                FrNumberOfDaysSinceActivationCodeSent = Math.Floor(days), FrMinimumNumberOfDaysForCodeRegeneration = 15, IsUserActivated = u.Activated,
+                FrRemainingDaysToUpload = Math.Max(0, Math.Floor(30 - days)), FrRemainingDaysToActivate = Math.Max(0, Math.Floor(30 - codeSent)),
+                FrNumberOfDaysSinceActivationCodeSent = Math.Floor(codeSent), FrMinimumNumberOfDaysForCodeRegeneration = 15, IsUserActivated = u.Activated,
                 UserFirstName = u.FirstName, UserLastName = u.LastName, UserAddress = u.Address, UserZipCode = u.ZipCode, UserTown = u.Town,
                 Documents = documents, ValidFileExtensions = "jpg,jpeg,png,pdf", ValidFileSize = "5",
                 HasPendingDocuments = documents.Any(d => d.Statut == 0), HasRefusedDocuments = documents.Any(d => d.Statut == 2),

@@ -1,12 +1,16 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using Android.App;
 using Android.Content;
 using Android.Content.Res;
+using Apps.Core.WebApi.CacheHttpAsync;
 using Cirrious.CrossCore;
 using Device;
 using Microsoft.AspNetCore.Builder;
 using Server;
+using Sport.Apps.Core.WebApi;
 using Tests.App;
 using Tests.Support;
 
@@ -71,6 +75,21 @@ namespace Tests.SportJobs
             UiThread.Run(() => ActivityHost.Current.RemoveTask());
             ActivityHost.Current = new ActivityHost();
             MvxSingleton.ClearAllSingletons();
+            ForgetStatics();
+        }
+
+        /// <summary>
+        /// The app's process ends with it, as on Android: the sport requests it keeps in statics forget the server they
+        /// were sent to and the messages already sent (the next app's server has another port).
+        /// </summary>
+        private static void ForgetStatics()
+        {
+            var message = typeof(CacheHttpRequestDescriptor).GetField("_httpRequestMessage", BindingFlags.NonPublic | BindingFlags.Instance);
+            foreach (var descriptor in SportRequestDescriptors.Descriptors.Values.OfType<CacheHttpRequestDescriptor>())
+            {
+                descriptor.BaseUri = null;
+                message.SetValue(descriptor, null);
+            }
         }
 
         public void Dispose()

@@ -12,7 +12,8 @@ namespace Global.Core.ViewModels
 {
     /// <summary>
     /// The documents screen: the state of the account's documents and the documents already sent,
-    /// fetched on each start, with the way to send new ones. Markets add their own notices.
+    /// fetched on each start and again once new ones were sent, with the way to send new ones.
+    /// Markets add their own notices.
     /// </summary>
     public abstract class BaseDocumentsViewModel : NavigationViewModel, IDocumentsViewModel
     {
@@ -22,6 +23,7 @@ namespace Global.Core.ViewModels
         private string _templates;
         private int _templateHeight;
         private bool _isDocumentsUpperSectionVisible = true;
+        private readonly MvvmCross.Plugins.Messenger.MvxSubscriptionToken _documentsSentToken;
 
         protected BaseDocumentsViewModel(IDocumentService documentService, IErrorHandler errorHandler)
         {
@@ -29,6 +31,8 @@ namespace Global.Core.ViewModels
             _documentService = documentService;
             _errorHandler = errorHandler;
             SendDocumentsCommand = new Command(() => ShowViewModel<IDocumentsSendViewModel>());
+            // The sending screen goes back to this one: the documents it sent are then listed, waiting for checking.
+            _documentsSentToken = Messenger.AsyncSubscribeOnMainThread<DocumentsSentMessage>(m => m.Success != null && m.Success.Count > 0 ? StartAsync() : Task.FromResult(0));
         }
 
         public UserDocument UserDocument => _userDocument;

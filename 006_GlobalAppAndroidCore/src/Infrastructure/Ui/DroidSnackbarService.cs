@@ -10,7 +10,7 @@ using Cirrious.CrossCore.Droid.Platform;
 namespace Global.AppAndroid.Core.Infrastructure.Ui
 {
     /// <summary>
-    /// Shows each notification as a bar at the bottom of the top activity: its message and, when it
+    /// Shows each notification as a bar at the bottom of the top activity: its message (HTML) and, when it
     /// has a button label, a button that runs the callback and closes the bar.
     /// </summary>
     public class DroidSnackbarService : SnackbarServiceBase
@@ -40,7 +40,7 @@ namespace Global.AppAndroid.Core.Infrastructure.Ui
                 _popupTimeout = popupTimeout;
 
                 var bar = new LinearLayout(activity);
-                bar.AddView(new TextView(activity) { Id = Resource.Id.snackbar_text, Text = message });
+                bar.AddView(new TextView(activity) { Id = Resource.Id.snackbar_text, TextFormatted = Android.Text.Html.FromHtml(message) });
                 if (!string.IsNullOrEmpty(button))
                 {
                     var action = new Button(activity) { Id = Resource.Id.snackbar_action, Text = button };
