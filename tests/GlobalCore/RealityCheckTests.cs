@@ -87,9 +87,11 @@ namespace Tests.GlobalCore
         {
             var service = await LoggedInWithRealityCheckAsync();
             var timer = new CountingTimerService(_host.Get<Apps.Core.Infrastructure.IMessenger>(), service, _host.Get<IErrorHandler>());
-            timer.RegisterLoginFireAndForget();
             var messenger = _host.Get<Apps.Core.Infrastructure.IMessenger>();
-            await GlobalTestHost.WaitUntil(() => messenger.HasSubscriptionsFor<LoggedIn>());
+            // Other services listen to the log-in too: the timer's own subscriptions (resume is its last) are awaited.
+            var resumeSubscriptions = messenger.CountSubscriptionsFor<Apps.Core.Events.ResumeActivity>();
+            timer.RegisterLoginFireAndForget();
+            await GlobalTestHost.WaitUntil(() => messenger.CountSubscriptionsFor<Apps.Core.Events.ResumeActivity>() > resumeSubscriptions);
 
             messenger.Publish(new LoggedIn(this, "jean", 7));
             messenger.Publish(new Apps.Core.Events.ConnectivityChanged(this, true));
