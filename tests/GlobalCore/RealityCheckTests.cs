@@ -87,11 +87,10 @@ namespace Tests.GlobalCore
         {
             var service = await LoggedInWithRealityCheckAsync();
             var timer = new CountingTimerService(_host.Get<Apps.Core.Infrastructure.IMessenger>(), service, _host.Get<IErrorHandler>());
-            var messenger = _host.Get<Apps.Core.Infrastructure.IMessenger>();
-            // Other services listen to the log-in too: the timer's own subscriptions (resume is its last) are awaited.
-            var resumeSubscriptions = messenger.CountSubscriptionsFor<Apps.Core.Events.ResumeActivity>();
             timer.RegisterLoginFireAndForget();
-            await GlobalTestHost.WaitUntil(() => messenger.CountSubscriptionsFor<Apps.Core.Events.ResumeActivity>() > resumeSubscriptions);
+            var messenger = _host.Get<Apps.Core.Infrastructure.IMessenger>();
+            // The timer subscribes on the thread pool, ResumeActivity last (other services also hear LoggedIn).
+            await GlobalTestHost.WaitUntil(() => messenger.HasSubscriptionsFor<Apps.Core.Events.ResumeActivity>());
 
             messenger.Publish(new LoggedIn(this, "jean", 7));
             messenger.Publish(new Apps.Core.Events.ConnectivityChanged(this, true));

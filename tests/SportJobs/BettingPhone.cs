@@ -1,11 +1,8 @@
 using System;
 using System.IO;
-using System.Linq;
-using System.Reflection;
 using Android.App;
 using Android.Content;
 using Android.Content.Res;
-using Apps.Core.WebApi.CacheHttpAsync;
 using Cirrious.CrossCore;
 using Device;
 using Microsoft.AspNetCore.Builder;
@@ -50,6 +47,27 @@ namespace Tests.SportJobs
         }
 
         /// <summary>
+        /// Carries out the device commands, then lets the app run until its screen shows what is awaited (answers
+        /// that come later, such as after a delay the server sets), at most 15 s; the screen printed last.
+        /// </summary>
+        public string DoUntil(Func<string, bool> shown, params string[] lines)
+        {
+            var screen = Do(lines);
+            for (var end = DateTime.UtcNow.AddSeconds(15); !shown(screen) && DateTime.UtcNow < end;)
+                screen = Do("wait 100");
+            return screen;
+        }
+
+        /// <summary>
+        /// jdupont logs in from the home's account button; the screen printed back on the home.
+        /// </summary>
+        public string LogIn()
+        {
+            return Do("tap btnMyAccount", "type global_login_login jdupont", "type global_login_pwd Paris2024!",
+                "type global_login_birthdate 12/04/1985", "tap global_login_signin_btn");
+        }
+
+        /// <summary>
         /// The app is swiped away and started again on the same phone storage.
         /// </summary>
         public string Restart()
@@ -70,26 +88,16 @@ namespace Tests.SportJobs
             });
         }
 
-        private static void Stop()
+        /// <summary>
+        /// The app's process ends: its task, its singletons, and the server address its shared request descriptors
+        /// were sent to (the next phone may boot against another server; a new process loads them anew).
+        /// </summary>
+        internal static void Stop()
         {
             UiThread.Run(() => ActivityHost.Current.RemoveTask());
             ActivityHost.Current = new ActivityHost();
             MvxSingleton.ClearAllSingletons();
-            ForgetStatics();
-        }
-
-        /// <summary>
-        /// The app's process ends with it, as on Android: the sport requests it keeps in statics forget the server they
-        /// were sent to and the messages already sent (the next app's server has another port).
-        /// </summary>
-        private static void ForgetStatics()
-        {
-            var message = typeof(CacheHttpRequestDescriptor).GetField("_httpRequestMessage", BindingFlags.NonPublic | BindingFlags.Instance);
-            foreach (var descriptor in SportRequestDescriptors.Descriptors.Values.OfType<CacheHttpRequestDescriptor>())
-            {
-                descriptor.BaseUri = null;
-                message.SetValue(descriptor, null);
-            }
+            foreach (var descriptor in SportRequestDescriptors.Descriptors.Values) descriptor.BaseUri = null;
         }
 
         public void Dispose()
