@@ -18,8 +18,8 @@ namespace Tests.GlobalJobs
         [Fact]
         public void TheMailboxListsTheUsersMessagesADeleteRemovesOneAndACancelledOneKeepsIt()
         {
-            var user = _phone.Store.Users.First(u => u.Messages.Count > 1);
-            Menu.LogIn(_phone, user);
+            var user = Menu.User(_phone);
+            _phone.LogIn();
             var mailbox = _phone.Do("tap MenuButton", "item sidemenulist " + Menu.Mailbox);
             var subjects = user.Messages.OrderBy(m => m.DaysAgo).Select(m => m.Subject).ToList();
             Assert.Matches(string.Join(@"[\s\S]*", subjects.Select(t => Regex.Escape("mailbox_messagelistitem_title TextView \"" + t + "\""))), mailbox);
@@ -50,10 +50,10 @@ namespace Tests.GlobalJobs
         [Fact]
         public void AMessageOpenedIsReadTheBadgeGoesDownAndThePagesDeleteDeletesIt()
         {
-            var user = _phone.Store.Users.First(u => u.Messages.Count(m => m.IsNew) > 1);
+            var user = Menu.User(_phone);
             var unread = user.Messages.Count(m => m.IsNew);
             var message = user.Messages.Where(m => m.IsNew).OrderBy(m => m.DaysAgo).First();
-            Menu.LogIn(_phone, user);
+            _phone.LogIn();
 
             var page = _phone.Do("tap MenuButton", "item sidemenulist " + Menu.Mailbox, "tap front3 0");
             Assert.Matches(Regex.Escape("url=" + _phone.BaseUrl + "web/sso/message/" + message.Id) + @"\s+page " + Regex.Escape("\"" + message.Subject), page);
