@@ -252,6 +252,7 @@ namespace Global.AppAndroid.Core
             RegisterFragment<AdminView, AdminViewModel>(bundle, false);
             RegisterFragment<VersionView, VersionViewModel>(bundle, false);
             RegisterFragment<DocumentsValidatePictureView, DocumentsValidatePictureViewModel>(bundle, false);
+            RegisterFragment<RestrictedView, RestrictedViewModel>(bundle, false);
 
             // Custom
             RegisterFragment<LimitsView, Global.Core.ViewModels.Fr.FrLimitsViewModel>(bundle, false);

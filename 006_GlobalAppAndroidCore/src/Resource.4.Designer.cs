@@ -244,6 +244,7 @@ namespace Global.AppAndroid.Core
 			public const int global_recap_patronymicname = 2130903139;
 			public const int global_recap_termsandconditions = 2130903140;
 			public const int global_regulation_layout = 2130903141;
+			public const int global_restricted = 2130903142;
 			public const int global_sidemenu_contact_layout = 2130903146;
 			public const int global_sidemenu_item = 2130903149;
 			public const int global_sidemenu_languages_layout = 2130903151;

@@ -5,15 +5,17 @@
 //   ActivityHost.Current              the host; the device may set its own subclass (all members are virtual).
 //   ActivityHost.FindApplication() /  the class marked [Application] and the activity marked
 //   ActivityHost.FindLauncher()       [Activity(MainLauncher = true)] in the loaded assemblies.
-//   host.StartApplication(type)       creates the Application (its (IntPtr, JniHandleOwnership) or empty
-//                                     constructor) and runs OnCreate.
+//   host.StartApplication(type)       a new process of the app: creates the Application (its (IntPtr,
+//                                     JniHandleOwnership) or empty constructor) and runs OnCreate.
 //   host.StartActivity(context, intent)  what Context.StartActivity calls: on the UI loop, creates the intent's
 //                                     activity (Activator), pauses and stops the one on top, runs
-//                                     OnCreate/OnStart/OnPostCreate/OnResume. Intents without an activity class
+//                                     OnCreate/OnStart/OnPostCreate/OnResume. An intent without an activity class
+//                                     goes to the app's activity whose intent filter takes it (Resolve); the others
 //                                     (ACTION_VIEW of a web page, ACTION_DIAL...) are kept in ExternalIntents.
 //   host.Finish(activity)             what Activity.Finish calls: pauses, stops and destroys it, and resumes the
 //                                     one below.
-//   host.Back()                       the back key: OnBackPressed of the top activity (or cancels its top dialog).
+//   host.Back()                       the back key: to the top activity's focused view, else its OnBackPressed (or
+//                                     cancels its top dialog).
 //   host.RemoveTask()                 the app swiped away from the recent apps: activities destroyed, services told.
 //   host.Activities / host.Top        the activity stack, bottom first.
 //   Dialog.Showing                    the dialogs that are shown.
@@ -94,6 +96,16 @@ namespace Android.App
         public virtual ScreenOrientation RequestedOrientation { get; set; } = ScreenOrientation.Unspecified;
         public virtual bool DispatchTouchEvent(MotionEvent ev) { OnUserInteraction(); return false; }
 
+        /// <summary>A key goes to the focused view first; the back key's release that no view takes is OnBackPressed.</summary>
+        public virtual bool DispatchKeyEvent(KeyEvent e)
+        {
+            OnUserInteraction();
+            if (Window.CurrentFocus?.DispatchKeyEvent(e) == true) return true;
+            if (e.KeyCode != Keycode.Back || e.Action != KeyEventActions.Up) return false;
+            OnBackPressed();
+            return true;
+        }
+
         /// <summary>As Android's: the fragments are told the activity is created here, so fragments added later in a
         /// subclass's OnCreate are created (and have their view model) once their transaction runs.</summary>
         protected virtual void OnCreate(Bundle savedInstanceState) { FragmentManager.Dispatch(FragmentManager.Created); }
@@ -152,6 +164,7 @@ namespace Android.App
 
         public virtual Application StartApplication(Type type)
         {
+            ContentResolver.NewProcess();
             var ctor = type.GetConstructor(new[] { typeof(IntPtr), typeof(JniHandleOwnership) });
             var app = ctor != null ? (Application)ctor.Invoke(new object[] { IntPtr.Zero, JniHandleOwnership.DoNotTransfer }) : (Application)Activator.CreateInstance(type);
             app.OnCreate();
@@ -160,9 +173,19 @@ namespace Android.App
 
         protected virtual Activity Create(Type type) => (Activity)Activator.CreateInstance(type);
 
+        /// <summary>
+        /// The app's activity whose [IntentFilter] takes an intent that names none: the filter lists the intent's
+        /// action and each of its categories, DEFAULT included (startActivity adds it), and, for a link, its scheme
+        /// and host.
+        /// </summary>
+        public static Type Resolve(Intent intent) => LoadedTypes().FirstOrDefault(t => !t.IsAbstract && typeof(Activity).IsAssignableFrom(t)
+            && t.GetCustomAttributes<IntentFilterAttribute>().Any(f => f.Actions.Contains(intent.Action)
+                && intent.Categories.Append(Intent.CategoryDefault).All(c => f.Categories?.Contains(c) == true)
+                && (intent.Data == null ? f.DataScheme == null : f.DataScheme == intent.Data.Scheme && (f.DataHost == null || f.DataHost == intent.Data.Host))));
+
         public virtual void StartActivity(Context from, Intent intent)
         {
-            var target = intent.Component?.Type;
+            var target = intent.Component?.Type ?? (intent.Action == null ? null : Resolve(intent));
             if (target == null || !typeof(Activity).IsAssignableFrom(target))
             {
                 lock (_external) _external.Add(intent);
@@ -259,7 +282,7 @@ namespace Android.App
         {
             var dialog = Dialog.Showing.LastOrDefault();
             if (dialog != null) dialog.OnBackPressed();
-            else Top?.OnBackPressed();
+            else if (Top?.DispatchKeyEvent(new KeyEvent(KeyEventActions.Down, Keycode.Back)) == false) Top?.DispatchKeyEvent(new KeyEvent(KeyEventActions.Up, Keycode.Back));
         }
     }
 

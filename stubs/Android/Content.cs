@@ -110,7 +110,8 @@ namespace Android.Content
             ActionMain = "android.intent.action.MAIN", ActionChooser = "android.intent.action.CHOOSER",
             ExtraText = "android.intent.extra.TEXT", ExtraSubject = "android.intent.extra.SUBJECT", ExtraEmail = "android.intent.extra.EMAIL",
             ExtraCc = "android.intent.extra.CC", ExtraIntent = "android.intent.extra.INTENT", ExtraTitle = "android.intent.extra.TITLE",
-            CategoryLauncher = "android.intent.category.LAUNCHER";
+            CategoryLauncher = "android.intent.category.LAUNCHER", CategoryDefault = "android.intent.category.DEFAULT",
+            CategoryBrowsable = "android.intent.category.BROWSABLE";
 
         Bundle _extras;
 
@@ -277,6 +278,14 @@ namespace Android.Content
         static readonly Dictionary<string, System.Threading.Timer> PeriodicSyncs = new Dictionary<string, System.Threading.Timer>();
         static readonly HashSet<string> Syncable = new HashSet<string>();
         readonly List<(string Uri, bool Descendants, Android.Database.ContentObserver Observer)> _observers = new List<(string, bool, Android.Database.ContentObserver)>();
+
+        /// <summary>A new process of the app: its observers are gone and its sync service is made again for the next sync
+        /// (the periodic syncs are the system's and go on).</summary>
+        internal static void NewProcess()
+        {
+            lock (Instance._observers) Instance._observers.Clear();
+            lock (Syncable) _syncService = null;
+        }
 
         public void RegisterContentObserver(Android.Net.Uri uri, bool notifyForDescendents, Android.Database.ContentObserver observer)
         { lock (_observers) _observers.Add((uri.ToString(), notifyForDescendents, observer)); }

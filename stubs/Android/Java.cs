@@ -1,6 +1,6 @@
 // Part of the Android host stand-in: Java.Lang, Java.Util(.Concurrent), Java.Net and Java.Interop, as the app
 // and the push SDK binding call them. There is no Java VM: a Java.Lang.Object is a plain .NET object whose
-// Handle stays IntPtr.Zero; wrapping a handle (GetObject) yields null, as for a null Java reference.
+// Handle stays IntPtr.Zero, unless it wraps a Java object of JNIEnv (GetObject), or null for a null reference.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -17,8 +17,8 @@ namespace Java.Lang
         protected virtual IntPtr ThresholdClass => IntPtr.Zero;
         protected virtual Type ThresholdType => typeof(Object);
         protected void SetHandle(IntPtr value, JniHandleOwnership transfer) { Handle = value; }
-        public static T GetObject<T>(IntPtr handle, JniHandleOwnership transfer) where T : class, IJavaObject => null;
-        public static T GetObject<T>(IntPtr jnienv, IntPtr handle, JniHandleOwnership transfer) where T : class, IJavaObject => null;
+        public static T GetObject<T>(IntPtr handle, JniHandleOwnership transfer) where T : class, IJavaObject => (T)JNIEnv.Wrap(handle, typeof(T));
+        public static T GetObject<T>(IntPtr jnienv, IntPtr handle, JniHandleOwnership transfer) where T : class, IJavaObject => (T)JNIEnv.Wrap(handle, typeof(T));
         public void Dispose() { Dispose(true); GC.SuppressFinalize(this); }
         protected virtual void Dispose(bool disposing) { }
         public static implicit operator Object(string value) => value == null ? null : new String(value);

@@ -44,7 +44,15 @@ namespace Android.Views
         public float GetY() => _y;
     }
 
-    public class KeyEvent : Java.Lang.Object { }
+    public enum Keycode { Back = 4 }
+    public enum KeyEventActions { Down = 0, Up = 1 }
+
+    public class KeyEvent : Java.Lang.Object
+    {
+        public KeyEvent(KeyEventActions action, Keycode code) { Action = action; KeyCode = code; }
+        public KeyEventActions Action { get; }
+        public Keycode KeyCode { get; }
+    }
 
     public class ContextThemeWrapper : ContextWrapper
     {
@@ -73,6 +81,13 @@ namespace Android.Views
         {
             public FocusChangeEventArgs(bool hasFocus) { HasFocus = hasFocus; }
             public bool HasFocus { get; }
+        }
+        public class KeyEventArgs : EventArgs
+        {
+            public KeyEventArgs(bool handled, Keycode keyCode, KeyEvent e) { Handled = handled; KeyCode = keyCode; Event = e; }
+            public bool Handled { get; set; }
+            public Keycode KeyCode { get; }
+            public KeyEvent Event { get; }
         }
         public class LayoutChangeEventArgs : EventArgs
         {
@@ -174,6 +189,8 @@ namespace Android.Views
         public event EventHandler<LongClickEventArgs> LongClick;
         public event EventHandler<TouchEventArgs> Touch;
         public event EventHandler<FocusChangeEventArgs> FocusChange;
+        public event EventHandler<KeyEventArgs> KeyPress;
+        public bool FocusableInTouchMode { get; set; }
         public event EventHandler<LayoutChangeEventArgs> LayoutChange;
 
         public void SetOnClickListener(IOnClickListener l) { _onClick = l; Clickable = true; }
@@ -201,6 +218,15 @@ namespace Android.Views
             return OnTouchEvent(e);
         }
         public virtual bool OnTouchEvent(MotionEvent e) => false;
+
+        /// <summary>A key for the focused view: true when its KeyPress handler takes it.</summary>
+        public virtual bool DispatchKeyEvent(KeyEvent e)
+        {
+            if (KeyPress == null) return false;
+            var args = new KeyEventArgs(true, e.KeyCode, e);
+            KeyPress(this, args);
+            return args.Handled;
+        }
 
         public bool RequestFocus()
         {

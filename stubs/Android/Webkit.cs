@@ -247,6 +247,7 @@ namespace Android.Net
         readonly System.Uri _u;
         Uri(string s) { _s = s; System.Uri.TryCreate(s, UriKind.Absolute, out _u); }
         public static Uri Parse(string uriString) => new Uri(uriString);
+        public string Scheme => _u?.Scheme;
         public string Host => string.IsNullOrEmpty(_u?.Host) ? null : _u.Host;
         public string Authority => string.IsNullOrEmpty(_u?.Authority) ? null : _u.IsDefaultPort ? _u.Host : _u.Authority;
         public string Path => _u == null ? null : System.Uri.UnescapeDataString(_u.AbsolutePath);

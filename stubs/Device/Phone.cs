@@ -1,7 +1,7 @@
 // The device stand-in: the phone that runs the app. It plays Android's part and no more: it loads the app,
 // creates its [Application] class and its [Activity(MainLauncher = true)] activity as Android reads them from
 // the manifest, runs their lifecycle on the one UI thread it owns, and takes one command a line:
-//   tap ID [N] | type ID TEXT | item ID N | back | wait MS | screen | js NAME ARGS... | quit
+//   tap ID [N] | type ID TEXT | item ID N | back | wait MS | screen | js NAME ARGS... | open URI | quit
 // ID is a resource id name (global_login_button). After each command, once the UI thread is idle, it prints the
 // screen: the activity, its fragments and dialogs, and each shown view nested as laid out (of a pager, the page
 // shown).
@@ -29,6 +29,22 @@ namespace Device
         }
 
         /// <summary>
+        /// What starts the app: with a link (--open URI), the view intent a link sends, which goes to the activity
+        /// whose intent filter takes it; otherwise the launcher's intent. Either carries the extras (--extra NAME
+        /// VALUE), as a push notification opening the app puts its own in the launcher's.
+        /// </summary>
+        public string LaunchLink { get; set; }
+        public IDictionary<string, string> LaunchExtras { get; } = new Dictionary<string, string>();
+
+        /// <summary>
+        /// A link followed outside the app (in a browser, a mail): a view intent, browsable, in a new task.
+        /// </summary>
+        private static Intent ViewIntent(string link)
+        {
+            return new Intent(Intent.ActionView, Android.Net.Uri.Parse(link)).AddCategory(Intent.CategoryBrowsable).AddFlags(ActivityFlags.NewTask);
+        }
+
+        /// <summary>
         /// Creates the application and starts its launcher activity, prints the launcher's screen; returns once the
         /// UI thread is idle.
         /// </summary>
@@ -43,8 +59,8 @@ namespace Device
             new Handler(Looper.MainLooper).Post(() =>
             {
                 var application = host.StartApplication(applicationType);
-                var intent = new Intent(application, launcherType);
-                intent.SetAction(Intent.ActionMain);
+                var intent = LaunchLink != null ? ViewIntent(LaunchLink) : new Intent(application, launcherType).SetAction(Intent.ActionMain);
+                foreach (var extra in LaunchExtras) intent.PutExtra(extra.Key, extra.Value);
                 host.StartActivity(application, intent);
                 // Printed once the launcher is up, before its first navigation (posted as it is created) runs.
                 new Handler(Looper.MainLooper).Post(PrintScreen);
@@ -101,19 +117,26 @@ namespace Device
                     case "back":
                         OnUi(() => ActivityHost.Current.Back());
                         break;
+                    // The view is looked up here, on the UI thread between two runs of its loop: a view that isn't shown
+                    // is the command's error, not the app's.
                     case "tap":
-                        OnUi(() => Tap(Touch(Find(parts[1], parts.Length > 2 ? int.Parse(parts[2]) : 0))));
+                        var tapped = Find(parts[1], parts.Length > 2 ? int.Parse(parts[2]) : 0);
+                        OnUi(() => Tap(Touch(tapped)));
                         break;
                     case "type":
+                        var field = (TextView)Find(parts[1]);
                         OnUi(() =>
                         {
-                            var field = (TextView)Touch(Find(parts[1]));
-                            field.RequestFocus();
+                            Touch(field).RequestFocus();
                             field.Text = parts.Length > 2 ? parts[2] : string.Empty;
                         });
                         break;
                     case "item":
-                        OnUi(() => TapItem(Touch(Find(parts[1])), int.Parse(parts[2])));
+                        var list = Find(parts[1]);
+                        OnUi(() => TapItem(Touch(list), int.Parse(parts[2])));
+                        break;
+                    case "open":
+                        OnUi(() => Application.Context.StartActivity(ViewIntent(parts[1])));
                         break;
                     case "js":
                         CallJavascript(line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries).Skip(1).ToArray());

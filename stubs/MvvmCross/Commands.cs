@@ -59,7 +59,9 @@ namespace Cirrious.MvvmCross.ViewModels
 
         private static T Cast(object parameter)
         {
-            if (parameter == null || parameter is T) return (T)parameter;
+            // No parameter (a click) gives the type's default: false for a bool command.
+            if (parameter == null) return default(T);
+            if (parameter is T) return (T)parameter;
             return (T)MvxSimpleValueConverter.FromString(parameter.ToString(), typeof(T));
         }
 

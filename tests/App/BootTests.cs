@@ -23,7 +23,7 @@ namespace Tests.App
         [Fact]
         public void TheAppStartsOnTheHomeOfTheServersDataAndTheSportsTabListsTheSports()
         {
-            var server = ServerApp.Start();
+            var server = StartServer();
             var store = server.Store();
             var folder = Path.Combine(Path.GetTempPath(), "boot-tests-" + Guid.NewGuid().ToString("N"));
             var dataDirectory = Context.DataDirectory;
@@ -64,6 +64,19 @@ namespace Tests.App
                 server.StopAsync().Wait();
                 Directory.Delete(folder, true);
             }
+        }
+
+        private static string _serverUrl = "http://127.0.0.1:0";
+
+        /// <summary>
+        /// The server stand-in, on the one loopback address of this test run: the app keeps its requests' routes,
+        /// with the server's address, in static fields, as a phone's process knows one server.
+        /// </summary>
+        internal static Microsoft.AspNetCore.Builder.WebApplication StartServer()
+        {
+            var server = ServerApp.Start(_serverUrl);
+            _serverUrl = server.BaseUrl().TrimEnd('/');
+            return server;
         }
 
         /// <summary>

@@ -115,9 +115,10 @@ namespace Tests.GlobalCore
 
         [Theory]
         [InlineData(2, false, true, "http://127.0.0.1/store", "Mettez à jour Paris FR")]
-        [InlineData(1, false, false, null, null)]
-        [InlineData(1, true, true, "http://127.0.0.1/m", "Service interrompu")]
-        public async Task AnUpdateIsProposedOnlyWhenMandatoryOrInEmergency(int updateType, bool emergency, bool proposed, string url, string text)
+        [InlineData(1, false, true, "http://127.0.0.1/store", "Mettez à jour Paris FR")]
+        [InlineData(3, false, false, null, null)]
+        [InlineData(3, true, true, "http://127.0.0.1/m", "Service interrompu")]
+        public async Task AnUpdateIsProposedUnlessOnlyRecommendedAndBlocksWhenMandatoryOrInEmergency(int updateType, bool emergency, bool proposed, string url, string text)
         {
             _host.Route("GET pub/update", (r, b) => new
             {
@@ -135,9 +136,9 @@ namespace Tests.GlobalCore
             Assert.Equal(text, result?.Text);
             if (result != null)
             {
-                Assert.True(result.IsBlocking);
+                Assert.Equal(updateType == 2 || emergency, result.IsBlocking);
                 result.LastShow = DateTime.Now;
-                Assert.True(updates.UpdatePopupHasToBeShown(result));
+                Assert.Equal(result.IsBlocking, updates.UpdatePopupHasToBeShown(result));
             }
         }
 

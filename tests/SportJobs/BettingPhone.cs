@@ -16,16 +16,24 @@ namespace Tests.SportJobs
     /// The app booted on the phone as the boot test boots it, against the server stand-in on a free port; one per
     /// test class of the betting jobs.
     /// </summary>
-    public sealed class BettingPhone : IDisposable
+    public class BettingPhone : IDisposable
     {
-        private readonly WebApplication _server = ServerApp.Start();
+        private readonly WebApplication _server = BootTests.StartServer();
         private readonly string _folder = Path.Combine(Path.GetTempPath(), "betting-tests-" + Guid.NewGuid().ToString("N"));
         private readonly string _dataDirectory = Context.DataDirectory;
         private readonly StringWriter _screen = new StringWriter();
         private Phone _phone;
 
-        public BettingPhone()
+        public BettingPhone() : this(null)
         {
+        }
+
+        /// <summary>
+        /// The server's data made ready before the app first starts (a job that the server's first answers open).
+        /// </summary>
+        protected BettingPhone(Action<Store> prepare)
+        {
+            prepare?.Invoke(Store);
             Resources.Folder = BootTests.PointResourcesAt(_server.BaseUrl(), Path.Combine(_folder, "Resources"));
             Boot();
         }
@@ -46,18 +54,20 @@ namespace Tests.SportJobs
         }
 
         /// <summary>
-        /// The app is swiped away and started again on the same phone storage.
+        /// The app is swiped away and started again on the same phone storage; the launch, if given, sets up how
+        /// (a link, the extras of a push).
         /// </summary>
-        public string Restart()
+        public string Restart(Action<Phone> launch = null)
         {
             Stop();
-            Boot();
+            Boot(launch);
             return _screen.ToString();
         }
 
-        private void Boot()
+        private void Boot(Action<Phone> launch = null)
         {
             _phone = new Phone(_screen);
+            launch?.Invoke(_phone);
             UiThread.Run(() =>
             {
                 _phone.Boot(Path.Combine(_folder, "data"));

@@ -5,8 +5,8 @@ namespace AppAndroid.Core.Views
 {
     /// <summary>
     /// Dialog fragment that shows the view model registered for TInterface, shared with the services
-    /// that prepare it, instead of a new one. Without such a registration it loads one from its
-    /// request.
+    /// that prepare it, instead of a new one, and starts it. Without such a registration it loads one
+    /// from its request.
     /// </summary>
     public abstract class MvxBaseSharedDialogFragment<TInterface, TViewModel> : MvxBaseDialogFragment<TViewModel>
         where TInterface : class
@@ -16,7 +16,11 @@ namespace AppAndroid.Core.Views
         {
             TInterface shared;
             if (Mvx.TryResolve(out shared) && shared is TViewModel)
+            {
+                // Started at each showing, as the loader starts a view model it makes: its content is read again.
+                ((TViewModel)shared).Start();
                 return (TViewModel)shared;
+            }
 
             return base.ResolveViewModel();
         }

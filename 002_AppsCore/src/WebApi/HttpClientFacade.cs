@@ -118,6 +118,11 @@ namespace Apps.Core.WebApi
             HttpResponseDescriptor httpResponse = null;
             try
             {
+                // A descriptor kept for its route (the static ones) comes back with its message sent
+                // once already, which cannot be sent again: a GET gets a new message.
+                if (request.HttpMethod == HttpMethod.Get)
+                    request.RenewHttpRequestMessage();
+
                 // Headers are applied before the connectivity check, so they are set even when the
                 // call then throws.
                 _httpHelper.AddOrUpdateHeaders(request.HttpRequestMessage);

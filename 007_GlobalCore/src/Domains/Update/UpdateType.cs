@@ -12,6 +12,7 @@ namespace Global.Core.Domains.Update
 	{
 		None = 0,
 		NotMandatory = 1,
-		Mandatory = 2
+		Mandatory = 2,
+		Recommended = 3
 	}
 }

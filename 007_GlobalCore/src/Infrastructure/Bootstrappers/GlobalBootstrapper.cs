@@ -9,8 +9,9 @@ namespace Global.Core.Infrastructure.Bootstrappers
 {
     /// <summary>
     /// Start-up of the global part: its side-menu items join the menu, the idle time for the
-    /// automatic logout follows the user's interactions, the installed version is read and its
-    /// cache tables are created (flushed on the first launch of a new version).
+    /// automatic logout follows the user's interactions, the reality-check timer waits for the
+    /// log-in, the installed version is read and its cache tables are created (flushed on the first
+    /// launch of a new version).
     /// </summary>
     public class GlobalBootstrapper : IGlobalBootstrapper
     {
@@ -20,9 +21,11 @@ namespace Global.Core.Infrastructure.Bootstrappers
         private readonly IGlobalTimestampedDataStorage _globalTimestampedDataStorage;
         private readonly IFirstLoadService _firstLoadService;
         private readonly IErrorHandler _errorHandler;
+        private readonly ITimerRealityCheckService _timerRealityCheckService;
 
         public GlobalBootstrapper(ISideMenuService sideMenuService, IGlobalSideMenuItemProvider globalSideMenuItemProvider, IAutoLogoutService autoLogoutService,
-            IGlobalTimestampedDataStorage globalTimestampedDataStorage, IFirstLoadService firstLoadService, IErrorHandler errorHandler)
+            IGlobalTimestampedDataStorage globalTimestampedDataStorage, IFirstLoadService firstLoadService, IErrorHandler errorHandler,
+            ITimerRealityCheckService timerRealityCheckService)
         {
             _sideMenuService = sideMenuService;
             _globalSideMenuItemProvider = globalSideMenuItemProvider;
@@ -30,12 +33,14 @@ namespace Global.Core.Infrastructure.Bootstrappers
             _globalTimestampedDataStorage = globalTimestampedDataStorage;
             _firstLoadService = firstLoadService;
             _errorHandler = errorHandler;
+            _timerRealityCheckService = timerRealityCheckService;
         }
 
         public void RegisterToProvider()
         {
             _sideMenuService.RegisterProvider(_globalSideMenuItemProvider);
             _autoLogoutService.ListenToUserInteractions();
+            _timerRealityCheckService.RegisterLoginFireAndForget();
         }
 
         /// <summary>

@@ -45,11 +45,13 @@ namespace Sport.Apps.Core.Infrastructure.Bootstrappers
         public async Task Initialize()
         {
             _pluginBootstrapper.Initialize();
-            await Task.WhenAll(_globalBootstrapper.CreateDatabasesAsync(), _sportBootstrapper.CreateDatabasesAsync()).ConfigureAwait(false);
-
+            // The providers join before the first wait, while the launcher is being set up: a link it saves is
+            // opened by the first screen.
             _globalBootstrapper.RegisterToProvider();
             _sideMenuConfigurationBootstrapper.RegisterToProvider();
             _marketingBootstrapper.RegisterToProviderForDeepLinking();
+            await Task.WhenAll(_globalBootstrapper.CreateDatabasesAsync(), _sportBootstrapper.CreateDatabasesAsync()).ConfigureAwait(false);
+
             _translationService.Initialize(new List<ITranslationBootstrapper> { _globalTranslationsBootstrapper, _sportTranslationsBootstrapper });
 
             await _crashRecoveryBootstrapper.Initialize().ConfigureAwait(false);

@@ -216,7 +216,7 @@ namespace Global.Core.Infrastructure.Services.Update
 
                 // No version data, or a recommended update that is not an emergency, gives no
                 // result.
-                bool areUpdateInfoIncomplete = updateInfo?.CurrentVersion == null || (updateInfo.CurrentVersion.UpdateType == UpdateType.NotMandatory && !updateInfo.CurrentVersion.IsEmergency);
+                bool areUpdateInfoIncomplete = updateInfo?.CurrentVersion == null || (updateInfo.CurrentVersion.UpdateType == UpdateType.Recommended && !updateInfo.CurrentVersion.IsEmergency);
                 if (areUpdateInfoIncomplete)
                     return null;
 
