@@ -1,12 +1,11 @@
 using System;
 using System.IO;
 using System.Linq;
-using Android.App;
 using Android.Content;
 using Android.Content.Res;
-using Cirrious.CrossCore;
 using Device;
 using Server;
+using Tests.SportJobs;
 using Tests.Support;
 using Xunit;
 
@@ -23,7 +22,7 @@ namespace Tests.App
         [Fact]
         public void TheAppStartsOnTheHomeOfTheServersDataAndTheSportsTabListsTheSports()
         {
-            var server = StartServer();
+            var server = ServerApp.Start();
             var store = server.Store();
             var folder = Path.Combine(Path.GetTempPath(), "boot-tests-" + Guid.NewGuid().ToString("N"));
             var dataDirectory = Context.DataDirectory;
@@ -56,27 +55,12 @@ namespace Tests.App
             }
             finally
             {
-                UiThread.Run(() => ActivityHost.Current.RemoveTask());
-                ActivityHost.Current = new ActivityHost();
-                MvxSingleton.ClearAllSingletons();
+                BettingPhone.Stop();
                 Resources.Folder = null;
                 Context.DataDirectory = dataDirectory;
                 server.StopAsync().Wait();
                 Directory.Delete(folder, true);
             }
-        }
-
-        private static string _serverUrl = "http://127.0.0.1:0";
-
-        /// <summary>
-        /// The server stand-in, on the one loopback address of this test run: the app keeps its requests' routes,
-        /// with the server's address, in static fields, as a phone's process knows one server.
-        /// </summary>
-        internal static Microsoft.AspNetCore.Builder.WebApplication StartServer()
-        {
-            var server = ServerApp.Start(_serverUrl);
-            _serverUrl = server.BaseUrl().TrimEnd('/');
-            return server;
         }
 
         /// <summary>

@@ -9,29 +9,6 @@ using Xunit;
 namespace Tests.App
 {
     /// <summary>
-    /// How the start-up jobs are reached on the phone: the server's answers come in their time, so a screen is
-    /// awaited, and the log-in is the user's own, from the home's account button.
-    /// </summary>
-    internal static class StartUpSteps
-    {
-        public static string Until(this BettingPhone phone, string shown) => phone.Until(screen => screen.Contains(shown));
-
-        public static string Until(this BettingPhone phone, Func<string, bool> done)
-        {
-            var screen = phone.Do("screen");
-            for (var end = DateTime.UtcNow.AddSeconds(30); !done(screen) && DateTime.UtcNow < end;)
-                screen = phone.Do("wait 250");
-            return screen;
-        }
-
-        public static string LogIn(this BettingPhone phone)
-        {
-            return phone.Do("tap btnMyAccount", "type global_login_login jdupont", "type global_login_pwd Paris2024!",
-                "type global_login_birthdate 12/04/1985", "tap global_login_signin_btn");
-        }
-    }
-
-    /// <summary>
     /// A link to the app (evsavelsport://PAGE/ID) opens its page, whether it starts the app or reaches it
     /// running; a page the app doesn't know leaves it on the home.
     /// </summary>
@@ -159,7 +136,7 @@ namespace Tests.App
 
             _phone.LogIn();
             store.AddTransaction(user, "win", "Gain Lyon - Nice", 12.5m, null, "S-0000102");
-            var popUp = _phone.Until("reality_check_continue");
+            var popUp = _phone.DoUntil(screen => screen.Contains("reality_check_continue"), "screen");
             Assert.Contains("reality_check_message TextView \"Vous jouez depuis 1 minutes. Gains : 12,50 €. Pertes : 0,00 €.\"", popUp);
             var playing = _phone.Do("tap reality_check_continue");
             Assert.DoesNotContain("dialog:", playing);
@@ -168,9 +145,8 @@ namespace Tests.App
             // Logged out from the account screen (the timer stops), then in again: the pop-up's stop logs out.
             _phone.Do("tap btnMyAccount", "tap account_logoutButton");
             _phone.LogIn();
-            _phone.Until("reality_check_logout");
-            _phone.Do("tap reality_check_logout");
-            var loggedOut = _phone.Until(screen => !screen.Contains(Balance));
+            _phone.DoUntil(screen => screen.Contains("reality_check_logout"), "screen");
+            var loggedOut = _phone.DoUntil(screen => !screen.Contains(Balance), "tap reality_check_logout");
             Assert.DoesNotContain(Balance, loggedOut);
             Assert.DoesNotContain("dialog:", loggedOut);
             Assert.DoesNotContain(store.Sessions.Values, s => s.User == user);
@@ -204,7 +180,7 @@ namespace Tests.App
         [Fact]
         public void TheRestrictedScreenHoldsTheUserUntilARecheckFindsAccess()
         {
-            var restricted = _phone.Until(Restricted);
+            var restricted = _phone.DoUntil(screen => screen.Contains(Restricted), "screen");
             Assert.Contains("global_restricted_title TextView \"Ce service n'est pas accessible depuis votre pays.\"", restricted);
             Assert.Contains(Restricted, _phone.Do("back"));
 

@@ -7,6 +7,7 @@ using Cirrious.CrossCore;
 using Device;
 using Microsoft.AspNetCore.Builder;
 using Server;
+using Sport.Apps.Core.WebApi;
 using Tests.App;
 using Tests.Support;
 
@@ -18,7 +19,7 @@ namespace Tests.SportJobs
     /// </summary>
     public class BettingPhone : IDisposable
     {
-        private readonly WebApplication _server = BootTests.StartServer();
+        private readonly WebApplication _server = ServerApp.Start();
         private readonly string _folder = Path.Combine(Path.GetTempPath(), "betting-tests-" + Guid.NewGuid().ToString("N"));
         private readonly string _dataDirectory = Context.DataDirectory;
         private readonly StringWriter _screen = new StringWriter();
@@ -54,6 +55,27 @@ namespace Tests.SportJobs
         }
 
         /// <summary>
+        /// Carries out the device commands, then lets the app run until its screen shows what is awaited (answers
+        /// that come later, such as after a delay the server sets), at most 15 s; the screen printed last.
+        /// </summary>
+        public string DoUntil(Func<string, bool> shown, params string[] lines)
+        {
+            var screen = Do(lines);
+            for (var end = DateTime.UtcNow.AddSeconds(15); !shown(screen) && DateTime.UtcNow < end;)
+                screen = Do("wait 100");
+            return screen;
+        }
+
+        /// <summary>
+        /// jdupont logs in from the home's account button; the screen printed back on the home.
+        /// </summary>
+        public string LogIn()
+        {
+            return Do("tap btnMyAccount", "type global_login_login jdupont", "type global_login_pwd Paris2024!",
+                "type global_login_birthdate 12/04/1985", "tap global_login_signin_btn");
+        }
+
+        /// <summary>
         /// The app is swiped away and started again on the same phone storage; the launch, if given, sets up how
         /// (a link, the extras of a push).
         /// </summary>
@@ -76,11 +98,16 @@ namespace Tests.SportJobs
             });
         }
 
-        private static void Stop()
+        /// <summary>
+        /// The app's process ends: its task, its singletons, and the server address its shared request descriptors
+        /// were sent to (the next phone may boot against another server; a new process loads them anew).
+        /// </summary>
+        internal static void Stop()
         {
             UiThread.Run(() => ActivityHost.Current.RemoveTask());
             ActivityHost.Current = new ActivityHost();
             MvxSingleton.ClearAllSingletons();
+            foreach (var descriptor in SportRequestDescriptors.Descriptors.Values) descriptor.BaseUri = null;
         }
 
         public void Dispose()
