@@ -286,9 +286,15 @@ namespace Device
                 catch (Exception) { name = null; }
             }
             var state = new List<string>();
-            if (view is WebView web) state.Add("url=" + web.Url);
+            if (view is WebView web)
+            {
+                state.Add("url=" + web.Url);
+                // A page given as data (LoadData) shows its text.
+                if (!string.IsNullOrEmpty(web.Data)) state.Add("\"" + System.Text.RegularExpressions.Regex.Replace(web.Data, "<[^>]*>", "").Trim() + "\"");
+            }
             else if (view is TextView text && !string.IsNullOrEmpty(text.DisplayedText)) state.Add("\"" + text.DisplayedText.Replace("\n", " ") + "\"");
             if (view is CompoundButton check) state.Add(check.Checked ? "[x]" : "[ ]");
+            if (view is ImageView image && image.Drawable?.ResourceName != null) state.Add("image=" + image.Drawable.ResourceName);
             if (!view.Enabled) state.Add("disabled");
             if (view.Selected) state.Add("selected");
             if (name == null && state.Count == 0 && (view is ViewGroup || view is ImageView)) return null;

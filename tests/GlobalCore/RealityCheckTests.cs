@@ -89,7 +89,8 @@ namespace Tests.GlobalCore
             var timer = new CountingTimerService(_host.Get<Apps.Core.Infrastructure.IMessenger>(), service, _host.Get<IErrorHandler>());
             timer.RegisterLoginFireAndForget();
             var messenger = _host.Get<Apps.Core.Infrastructure.IMessenger>();
-            await GlobalTestHost.WaitUntil(() => messenger.HasSubscriptionsFor<LoggedIn>());
+            // The timer subscribes on the thread pool, to ResumeActivity last (the legal service listens for LoggedIn too).
+            await GlobalTestHost.WaitUntil(() => messenger.HasSubscriptionsFor<Apps.Core.Events.ResumeActivity>());
 
             messenger.Publish(new LoggedIn(this, "jean", 7));
             messenger.Publish(new Apps.Core.Events.ConnectivityChanged(this, true));

@@ -1,8 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Android.App;
 using Android.Content;
 using Android.Content.Res;
+using Apps.Core.WebApi.CacheHttpAsync;
 using Cirrious.CrossCore;
 using Device;
 using Microsoft.AspNetCore.Builder;
@@ -28,6 +31,11 @@ namespace Tests.SportJobs
         {
             Resources.Folder = BootTests.PointResourcesAt(_server.BaseUrl(), Path.Combine(_folder, "Resources"));
             Boot();
+            if (Descriptors.Any(d => d.BaseUri != null && d.BaseUri != _server.BaseUrl() + "sport/api/"))
+            {
+                ForgetServer();
+                Restart();
+            }
         }
 
         public Store Store => _server.Store();
@@ -66,6 +74,18 @@ namespace Tests.SportJobs
             });
         }
 
+        /// <summary>
+        /// The app's shared request descriptors keep the server of the first boot in this process (a new process
+        /// would make them anew); they are made to forget it for a boot against another server.
+        /// </summary>
+        private static IEnumerable<ICacheHttpRequestDescriptor> Descriptors => Sport.Apps.Core.WebApi.SportRequestDescriptors.Descriptors.Values;
+
+        private static void ForgetServer()
+        {
+            foreach (var descriptor in Descriptors)
+                descriptor.BaseUri = null;
+        }
+
         private static void Stop()
         {
             UiThread.Run(() => ActivityHost.Current.RemoveTask());
@@ -75,6 +95,7 @@ namespace Tests.SportJobs
 
         public void Dispose()
         {
+            ForgetServer();
             Stop();
             Resources.Folder = null;
             Context.DataDirectory = _dataDirectory;

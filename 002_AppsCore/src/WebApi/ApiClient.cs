@@ -103,6 +103,7 @@ namespace Apps.Core.WebApi
 					prd.SerializationCustomizationSettings,
 					prd.IsCacheStoredInStaticDb);
 			}
+			cacheHttpRequestDescriptor.RenewHttpRequestMessage();
 
 			return await HandleAsync<T>(() => _httpClient.GetAsync(cacheHttpRequestDescriptor, cancellationToken));
 		}
@@ -160,6 +161,7 @@ namespace Apps.Core.WebApi
 		public async Task<Apps.Core.WebApi.CacheHttpAsync.HttpResponseDescriptor> SendAsync(Apps.Core.WebApi.CacheHttpAsync.ICacheHttpRequestDescriptor requestDescriptor, CancellationToken cancellationToken, bool intelligentCacheUsage)
 		{
 		    EnsureBaseUriIsSet(requestDescriptor);
+		    requestDescriptor?.RenewHttpRequestMessage();
             return await HandleAsync(() => _httpClient.SendAsync(requestDescriptor, cancellationToken, intelligentCacheUsage));
 		}
 
