@@ -1,15 +1,13 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using Android.App;
 using Android.Content;
 using Android.Content.Res;
-using Apps.Core.WebApi.CacheHttpAsync;
 using Cirrious.CrossCore;
 using Device;
 using Microsoft.AspNetCore.Builder;
 using Server;
+using Sport.Apps.Core.WebApi;
 using Tests.App;
 using Tests.Support;
 
@@ -31,11 +29,6 @@ namespace Tests.SportJobs
         {
             Resources.Folder = BootTests.PointResourcesAt(_server.BaseUrl(), Path.Combine(_folder, "Resources"));
             Boot();
-            if (Descriptors.Any(d => d.BaseUri != null && d.BaseUri != _server.BaseUrl() + "sport/api/"))
-            {
-                ForgetServer();
-                Restart();
-            }
         }
 
         public Store Store => _server.Store();
@@ -75,27 +68,19 @@ namespace Tests.SportJobs
         }
 
         /// <summary>
-        /// The app's shared request descriptors keep the server of the first boot in this process (a new process
-        /// would make them anew); they are made to forget it for a boot against another server.
+        /// The app's process ends: its task, its singletons, and the server address its shared request descriptors
+        /// were sent to (the next phone may boot against another server; a new process loads them anew).
         /// </summary>
-        private static IEnumerable<ICacheHttpRequestDescriptor> Descriptors => Sport.Apps.Core.WebApi.SportRequestDescriptors.Descriptors.Values;
-
-        private static void ForgetServer()
-        {
-            foreach (var descriptor in Descriptors)
-                descriptor.BaseUri = null;
-        }
-
-        private static void Stop()
+        internal static void Stop()
         {
             UiThread.Run(() => ActivityHost.Current.RemoveTask());
             ActivityHost.Current = new ActivityHost();
             MvxSingleton.ClearAllSingletons();
+            foreach (var descriptor in SportRequestDescriptors.Descriptors.Values) descriptor.BaseUri = null;
         }
 
         public void Dispose()
         {
-            ForgetServer();
             Stop();
             Resources.Folder = null;
             Context.DataDirectory = _dataDirectory;

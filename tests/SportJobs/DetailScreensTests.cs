@@ -225,4 +225,28 @@ namespace Tests.SportJobs
             Assert.DoesNotContain(match, FavouritesBox(box => !box.Contains(match)));
         }
     }
+
+    /// <summary>
+    /// The cash-out tab's banner opens the page that explains cash-out, with the server's content.
+    /// </summary>
+    public class CashoutDiscoverTests : IClassFixture<BettingPhone>
+    {
+        private readonly BettingPhone _phone;
+
+        public CashoutDiscoverTests(BettingPhone phone)
+        {
+            _phone = phone;
+        }
+
+        [Fact]
+        public void TheCashoutBannerOpensTheDiscoverPageWithTheServersContent()
+        {
+            FavouriteCompetitionTests.LogIn(_phone);
+            var text = (string)_phone.Store.Content["contentPages"]["discover-cashout"]["details"][0][1];
+
+            var screen = _phone.Do("item sport_tabs 3", "tap sport_cashout_banner_image");
+            Assert.Contains("fragments: HeaderView, SportCashoutDiscoverFragment", screen);
+            Assert.Contains("discover_cashout_webview CustomWebView url=data:text/html \"" + Regex.Replace(text, "<[^>]*>", "").Trim() + "\"", screen);
+        }
+    }
 }
