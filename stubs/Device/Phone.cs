@@ -294,7 +294,8 @@ namespace Device
             }
             else if (view is TextView text && !string.IsNullOrEmpty(text.DisplayedText)) state.Add("\"" + text.DisplayedText.Replace("\n", " ") + "\"");
             if (view is CompoundButton check) state.Add(check.Checked ? "[x]" : "[ ]");
-            if (view is ImageView image && image.Drawable?.ResourceName != null) state.Add("image=" + image.Drawable.ResourceName);
+            if (view is ImageView image && (image.ImageResourceId != 0 || image.Drawable?.ResourceName != null))
+                state.Add("image=" + (image.ImageResourceId != 0 ? Application.Context.Resources.GetResourceEntryName(image.ImageResourceId) : image.Drawable.ResourceName));
             if (!view.Enabled) state.Add("disabled");
             if (view.Selected) state.Add("selected");
             if (name == null && state.Count == 0 && (view is ViewGroup || view is ImageView)) return null;

@@ -3,6 +3,8 @@ using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Server;
+using Sport.Apps.Core.Helpers;
+using Sport.Business.Enumerations.Translations;
 using Xunit;
 
 namespace Tests.SportJobs
@@ -193,7 +195,8 @@ namespace Tests.SportJobs
 
         private static string Box(string home)
         {
-            var start = home.IndexOf("TextView \"Favoris\"", StringComparison.Ordinal);
+            // The box's title as the app writes it.
+            var start = home.IndexOf("TextView \"" + SportTranslationKeys.BoxFavorites.Translate() + "\"", StringComparison.Ordinal);
             var end = start < 0 ? -1 : home.IndexOf("global_footer", start, StringComparison.Ordinal);
             return end < 0 ? string.Empty : home.Substring(start, end - start);
         }
