@@ -54,6 +54,9 @@ namespace Tests.GlobalJobs
             Assert.Contains("sport_sidemenu_list_item_label_text_id TextView \"Mes favoris\"", menu);
             foreach (var favorite in user.Favorites)
                 Assert.Contains(Menu.SportItem(store.Competitions[favorite].Name), menu);
+            // The favourite, under its title after the promotions, opens its competition.
+            Assert.Contains("sport_competition_header_competition_name TextView \"" + store.Competitions[user.Favorites[0]].Name + "\"",
+                _phone.Do("item sidemenulist " + (Menu.Mailbox + 3)));
         }
     }
 }
