@@ -51,6 +51,7 @@ namespace Device
         /// </summary>
         public void Boot(string dataDirectory)
         {
+            WebRequests.Listen();
             Context.DataDirectory = dataDirectory;
             Plugin.Settings.CrossSettings.FilePath = Path.Combine(dataDirectory, "settings.json");
             System.Reflection.Assembly.Load("Droid");
@@ -70,8 +71,8 @@ namespace Device
         }
 
         /// <summary>
-        /// Runs the UI thread until nothing has run on it for a while (the app's answers from the servers have
-        /// arrived and been shown), or at most the given time.
+        /// Runs the UI thread until no web request of the app is on its way and nothing has run on it for a while
+        /// (the app's answers from the servers have arrived and been shown), or at most the given time.
         /// </summary>
         public void Settle(int maxMilliseconds = 15000, int quietMilliseconds = 800)
         {
@@ -84,6 +85,7 @@ namespace Device
                     lastWork = DateTime.UtcNow;
                     Draw();
                 }
+                else if (WebRequests.InFlight > 0) lastWork = DateTime.UtcNow;
                 else if ((DateTime.UtcNow - lastWork).TotalMilliseconds >= quietMilliseconds) return;
             }
         }
