@@ -337,6 +337,9 @@ namespace Sport.AppAndroid.Evsavel.Fr
 			public const int global_finalize_order_label = 2131493252;
 			public const int global_footer = 2131493132;
 			public const int global_footer_fragment = 2131493136;
+			public const int global_footer_icon = 2131750601;
+			public const int global_footer_icons = 2131750602;
+			public const int global_footer_links = 2131750600;
 			public const int global_forgotten_password_Layout = 2131493138;
 			public const int global_forgotten_password_btn = 2131493146;
 			public const int global_forgotten_password_container_footer = 2131493150;

@@ -136,6 +136,8 @@ namespace Android.Content
         public Intent PutExtra(string name, string value) { X.PutString(name, value); return this; }
         public Intent PutExtra(string name, string[] value) { X.PutRaw(name, value); return this; }
         public Intent PutExtra(string name, Java.Lang.Object value) { X.PutRaw(name, value); return this; }
+        public Java.Lang.Object GetParcelableExtra(string name) => _extras?.GetRaw(name) as Java.Lang.Object;
+        public string[] GetStringArrayExtra(string name) => _extras?.GetRaw(name) as string[];
 
         public static Intent CreateChooser(Intent target, string title) => new Intent(ActionChooser).PutExtra(ExtraIntent, target).PutExtra(ExtraTitle, title);
 

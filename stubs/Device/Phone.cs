@@ -4,7 +4,7 @@
 //   tap ID [N] | type ID TEXT | item ID N | swipe ID N | back | wait MS | screen | js NAME ARGS... | quit
 // ID is a resource id name (global_login_button). After each command, once the UI thread is idle, it prints the
 // screen: the activity, its fragments and dialogs, and each shown view nested as laid out (of a pager, the page
-// shown).
+// shown), then the intents handed to other apps (of a chooser, the intent inside: a mail's address, a number).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -262,9 +262,21 @@ namespace Device
             foreach (var dialog in Dialog.Showing) sb.AppendLine("dialog:").Append(Describe(dialog.Window.DecorView, 1));
             foreach (var popup in PopupWindow.Showing) if (popup.ContentView != null) sb.AppendLine("popup:").Append(Describe(popup.ContentView, 1));
             if (top != null) sb.Append(Describe(top.Window.DecorView, 0));
-            foreach (var intent in ActivityHost.Current.ExternalIntents) sb.AppendLine("intent: " + intent.Action + " " + intent.Data);
+            foreach (var intent in ActivityHost.Current.ExternalIntents) sb.AppendLine("intent: " + Describe(intent));
             _output.Write(sb.ToString());
             _output.Flush();
+        }
+
+        /// <summary>
+        /// An intent handed to another app: its action and data; of a chooser, also the intent offered in it, with its
+        /// data or the mail's address, as the user reads it before choosing.
+        /// </summary>
+        private static string Describe(Intent intent)
+        {
+            var line = intent.Action + " " + intent.Data;
+            if (intent.Action != Intent.ActionChooser || !(intent.GetParcelableExtra(Intent.ExtraIntent) is Intent inner)) return line;
+            var to = inner.GetStringArrayExtra(Intent.ExtraEmail);
+            return line.TrimEnd() + " " + inner.Action + " " + (inner.Data?.ToString() ?? (to == null ? "" : "mailto:" + string.Join(",", to)));
         }
 
         private static string Describe(View view, int depth)

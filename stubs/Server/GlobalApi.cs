@@ -99,7 +99,7 @@ namespace Server
             {
                 Id = (int)sc["id"], SubjectId = (int)c["id"], CategoryLabel = (string)c["label"], SubCategoryLabel = (string)sc["label"], Pos = i + 1, Pos1 = i + 1, Statut = 1
             })).ToList()));
-            r.Map("POST", Api, "help/contact/send", q => Contact(s, q.Read<ContactRequest>()));
+            r.Map("POST", Api, "help/contact/send", q => Contact(s, q.Read<ContactRequest>(), q.User));
             r.Map("POST", Api, "help/contact/sendCenterFaqItems", q => Reply.Json(Subcategory(s, q.Read<FaqItemsRequest>().SubSubjectId)["faq"]
                 .Select(f => new HelpCentreItem { Label = (string)f[0], Text = (string)f[1] }).ToList()));
             r.Map("GET", Api, "help/contact/getcontactusdetails", q => Reply.Json(ContactDetails(s, q)));
@@ -464,9 +464,10 @@ namespace Server
         private static JToken Subcategory(Store s, int id) =>
             s.Content["help"].SelectMany(c => c["subs"]).FirstOrDefault(sc => (int)sc["id"] == id) ?? throw new KeyNotFoundException("Unknown subcategory " + id);
 
-        /// <summary>POST help/contact/send: a question with a valid e-mail and a known subject is recorded and numbered.</summary>
-        private static Reply Contact(Store s, ContactRequest request)
+        /// <summary>POST help/contact/send: a question with a valid e-mail (a user's own, logged in) and a known subject is recorded and numbered.</summary>
+        private static Reply Contact(Store s, ContactRequest request, UserData user)
         {
+            request.Email = request.Email ?? user?.Email;
             if (string.IsNullOrWhiteSpace(request.Question) || request.Email == null || !Regex.IsMatch(request.Email, @"^[^@\s]+@[^@\s]+\.[^@\s]+$"))
                 return Reply.Error(400, "Adresse e-mail ou question manquante.");
             if (!s.Content["help"].Any(c => (int)c["id"] == request.SubjectId))

@@ -38,7 +38,7 @@ namespace Global.Core.ViewModels
             Links = new ObservableCollection<FooterLinkViewModel>();
             Disclaimers = new ObservableCollection<FooterDisclamerViewModel>();
             OpenLinkCommand = new Command<object>(OpenLink);
-            OpenDisclamerCommand = new Command<HtmlHyperText>(_hyperTextService.Open);
+            OpenDisclamerCommand = new Command<FooterDisclamerViewModel>(OpenDisclaimer);
             UpdatedReverseCommand = new ReverseCommand();
             _loggedInToken = messenger.AsyncSubscribeOnMainThread<LoggedIn>(Handle);
             _loggedOutToken = messenger.AsyncSubscribeOnMainThread<LoggedOut>(Handle);
@@ -102,6 +102,16 @@ namespace Global.Core.ViewModels
             var url = (item as FooterLinkViewModel)?.Url ?? (item as FooterIconViewModel)?.Link ?? item as string;
             if (!string.IsNullOrWhiteSpace(url))
                 _hyperTextService.Open(HtmlHyperText.Create(url));
+        }
+
+        /// <summary>
+        /// A disclaimer tapped opens its first link, if it has one.
+        /// </summary>
+        private void OpenDisclaimer(FooterDisclamerViewModel disclaimer)
+        {
+            var link = disclaimer?.HyperTexts.FirstOrDefault();
+            if (link != null)
+                _hyperTextService.Open(link);
         }
 
         public override void Dispose()
