@@ -18,12 +18,8 @@ namespace Tests.GlobalJobs
 
         public static string Badge(int count) => "global_sidemenu_list_item_badge TextView \"" + count + "\"";
 
-        /// <summary>Logs the user in from the home's account button; the home is shown again.</summary>
-        public static string LogIn(BettingPhone phone, UserData user)
-        {
-            return phone.Do("tap btnMyAccount", "type global_login_login " + user.Login, "type global_login_pwd " + user.Password,
-                "type global_login_birthdate " + string.Join("/", user.BirthDate.Split('-').Reverse()), "tap global_login_signin_btn");
-        }
+        /// <summary>The user the phone logs in.</summary>
+        public static UserData User(BettingPhone phone) => phone.Store.Users.Single(u => u.Login == "jdupont");
     }
 
     /// <summary>The side menu opened from the home, logged out and logged in.</summary>
@@ -49,8 +45,8 @@ namespace Tests.GlobalJobs
             Assert.DoesNotContain(Menu.Item("Messagerie"), menu);
             Assert.DoesNotContain(Menu.SportItem("Paris en cours"), menu);
 
-            var user = store.Users.First(u => u.Messages.Any(m => m.IsNew) && u.Favorites.Any());
-            Menu.LogIn(_phone, user);
+            var user = Menu.User(_phone);
+            _phone.LogIn();
             menu = _phone.Do("tap MenuButton");
             Assert.Matches(Regex.Escape(Menu.Item("Messagerie")) + @"\s+" + Regex.Escape(Menu.Badge(user.Messages.Count(m => m.IsNew))), menu);
             Assert.Contains(Menu.SportItem("Paris en cours"), menu);

@@ -103,6 +103,7 @@ namespace Apps.Core.WebApi
 					prd.SerializationCustomizationSettings,
 					prd.IsCacheStoredInStaticDb);
 			}
+			cacheHttpRequestDescriptor.RenewHttpRequestMessage();
 
 			return await HandleAsync<T>(() => _httpClient.GetAsync(cacheHttpRequestDescriptor, cancellationToken));
 		}
