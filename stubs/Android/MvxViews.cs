@@ -318,7 +318,9 @@ namespace Cirrious.MvvmCross.Droid.Views
     {
         protected Activity Activity { get { return Mvx.Resolve<IMvxAndroidCurrentTopActivity>().Activity; } }
 
-        public virtual void Show(MvxViewModelRequest request) { Show(MvxViewModelLoading.CreateIntent(request)); }
+        public virtual void Show(MvxViewModelRequest request) { Show(CreateIntentForRequest(request)); }
+
+        protected Intent CreateIntentForRequest(MvxViewModelRequest request) { return MvxViewModelLoading.CreateIntent(request); }
 
         protected virtual void Show(Intent intent)
         {

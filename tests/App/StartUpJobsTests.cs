@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using Android.App;
 using JavaLibraries.Etpushsdk;
 using Newtonsoft.Json.Linq;
 using Plugin.Settings;
@@ -34,6 +35,8 @@ namespace Tests.App
 
             var home = _phone.Do("open evsavelsport://nothing");
             Assert.Contains("== SportMainActivity\nfragments: HeaderView, SportBettingSlipSmallModeFragment, SportHomeFragment\n", home.Replace("\r", ""));
+            // The home already open came back, the register page above it closed: no second home is stacked.
+            Assert.Single(ActivityHost.Current.Activities);
         }
     }
 

@@ -91,6 +91,29 @@ namespace Tests.SportJobs
     }
 
     /// <summary>
+    /// The header's back button returns to the screen before: from a match (a detail screen) and from the log-in (a
+    /// global screen) to the home.
+    /// </summary>
+    public class HeaderBackTests : IClassFixture<BettingPhone>
+    {
+        private readonly BettingPhone _phone;
+
+        public HeaderBackTests(BettingPhone phone)
+        {
+            _phone = phone;
+        }
+
+        [Fact]
+        public void TheHeadersBackButtonReturnsToTheScreenBefore()
+        {
+            Assert.StartsWith("== SportDetailActivity", _phone.Do("tap sport_calendar_match_threecol"));
+            Assert.StartsWith("== SportMainActivity", _phone.Do("tap btnBack"));
+            Assert.StartsWith("== GlobalActivity", _phone.Do("tap btnMyAccount"));
+            Assert.StartsWith("== SportMainActivity", _phone.Do("tap btnBack"));
+        }
+    }
+
+    /// <summary>
     /// A competition's outrights, from its page: each pick with its odds; an odds button fills the small slip.
     /// </summary>
     public class OutrightsScreenTests : IClassFixture<BettingPhone>
@@ -183,14 +206,11 @@ namespace Tests.SportJobs
             return user;
         }
 
-        /// <summary>The home's favourites box once the home, shown again, has read the server's.</summary>
+        /// <summary>The home's favourites box once the home, shown again by one back, has read the server's.</summary>
         private string FavouritesBox(Func<string, bool> until)
         {
-            var screen = _phone.Do("back");
-            while (!screen.StartsWith("== SportMainActivity"))
-                screen = _phone.Do("back");
-            screen = DetailScreens.Awaited(_phone, "item sport_tabs 0", s => Box(s).Length > 0 && until(Box(s)));
-            return Box(screen);
+            Assert.StartsWith("== SportMainActivity", _phone.Do("back"));
+            return Box(DetailScreens.Awaited(_phone, "item sport_tabs 0", s => Box(s).Length > 0 && until(Box(s))));
         }
 
         private static string Box(string home)

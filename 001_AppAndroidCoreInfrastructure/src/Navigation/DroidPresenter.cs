@@ -1,14 +1,19 @@
 using System;
 using System.Linq;
 using System.Collections.Generic;
+using Android.Content;
 using Android.OS;
+using Apps.Core.Events;
+using Apps.Core.Infrastructure;
 using Apps.Core.Infrastructure.Navigation;
+using Apps.Core.Infrastructure.Ui;
 using Cirrious.CrossCore;
 using Cirrious.MvvmCross.Droid.Views;
 using Cirrious.MvvmCross.Platform;
 using Cirrious.MvvmCross.ViewModels;
 using Cirrious.MvvmCross.Views;
 using Global.AppAndroid.Core.Infrastructure;
+using MvvmCross.Plugins.Messenger;
 
 namespace AppAndroid.Core.Infrastructure.Navigation
 {
@@ -18,7 +23,8 @@ namespace AppAndroid.Core.Infrastructure.Navigation
     /// a GlobalActivity (the global presenter's indirection); any other starts its own activity.
     /// Presentation hints go to the host of the view model they name, else to the top activity.
     /// The launcher shows the start-up view model itself: the first navigation, asked from it, opens
-    /// the app's root view model.
+    /// the app's root view model. A back asked by a view model (the header's back and close) goes to
+    /// the top activity: its own back handling, a close closing its scope, else the back key's.
     /// </summary>
     public class DroidPresenter : MvxAndroidViewPresenter, IFragmentsPresenter
     {
@@ -32,6 +38,16 @@ namespace AppAndroid.Core.Infrastructure.Navigation
         {
             _globalPresenter = globalPresenter;
             _rootViewModelLocator = rootViewModelLocator;
+            Mvx.Resolve<IMessenger>().SubscribeOnMainThread<BackRequested>(Back, MvxReference.Strong);
+        }
+
+        private void Back(BackRequested message)
+        {
+            var handler = Activity as IBackHandlerView;
+            if (handler != null)
+                handler.HandleBack(message.IsClosingTransaction);
+            else
+                Activity?.OnBackPressed();
         }
 
         public void RegisterViewModelAtHost<TViewModel>(IFragmentHost host) where TViewModel : IMvxViewModel
@@ -53,7 +69,13 @@ namespace AppAndroid.Core.Infrastructure.Navigation
         public override void Show(MvxViewModelRequest request)
         {
             if (Activity is MvxSplashScreenActivity)
-                request = MvxViewModelRequest.GetDefaultRequest(_rootViewModelLocator.GetRootViewModelType());
+            {
+                // The root screen is opened once: a link followed while the app runs brings back the one
+                // already open (the screens above it closed), which takes the link as it resumes.
+                var root = MvxViewModelRequest.GetDefaultRequest(_rootViewModelLocator.GetRootViewModelType());
+                base.Show(CreateIntentForRequest(root).AddFlags(ActivityFlags.ClearTop | ActivityFlags.SingleTop));
+                return;
+            }
 
             IFragmentHost host;
             if (_hosts.TryGetValue(request.ViewModelType, out host))
