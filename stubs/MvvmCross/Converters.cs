@@ -173,8 +173,10 @@ namespace Cirrious.MvvmCross.Binding.ExtensionMethods
             return null;
         }
 
+        /// <summary>The number of items; none while the source isn't set (an adapter before its items are bound).</summary>
         public static int Count(this IEnumerable items)
         {
+            if (items == null) return 0;
             var count = 0;
             foreach (var item in items)
                 count++;

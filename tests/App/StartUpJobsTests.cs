@@ -32,6 +32,10 @@ namespace Tests.App
             Assert.Contains("fragments: HeaderView, RegisterView", register);
             Assert.Contains("/web/sso/appRegisterStep1", register);
 
+            var promotions = _phone.Restart(p => p.LaunchLink = "evsavelsport://promotions");
+            Assert.Contains("global_sidemenu_promotions_title TextView \"Promotions\"", promotions);
+            Assert.DoesNotContain("##", promotions);
+
             var home = _phone.Do("open evsavelsport://nothing");
             Assert.Contains("== SportMainActivity\nfragments: HeaderView, SportBettingSlipSmallModeFragment, SportHomeFragment\n", home.Replace("\r", ""));
         }

@@ -7,6 +7,7 @@ using Apps.Core.Infrastructure.Navigation;
 using Cirrious.CrossCore;
 using Cirrious.MvvmCross.Localization;
 using Cirrious.MvvmCross.ViewModels;
+using Global.Core.Domains.Translations;
 using MvvmCross.Plugins.Messenger;
 
 namespace Apps.Core.Infrastructure.Mvvm
@@ -24,6 +25,7 @@ namespace Apps.Core.Infrastructure.Mvvm
         private INetworkConnectionService _networkConnectionService;
         private IMvxLanguageBinder _textSource;
         private MvxSubscriptionToken _languageChangedToken;
+        private MvxSubscriptionToken _translationsReadyToken;
         private CancellationTokenSource _cancellationTokenSource = new CancellationTokenSource();
         private bool _isBusy;
 
@@ -34,6 +36,9 @@ namespace Apps.Core.Infrastructure.Mvvm
             {
                 _messenger = messenger;
                 _languageChangedToken = messenger.AsyncSubscribe<LanguageChanged>(_ => OnLanguageChangedAsync());
+                // A screen shown before the texts are loaded (opened by a link or a push) reads them again once
+                // they are.
+                _translationsReadyToken = messenger.Subscribe<TranslationsReadyMessage>(_ => RaisePropertyChanged(() => TextSource));
             }
         }
 
@@ -244,6 +249,7 @@ namespace Apps.Core.Infrastructure.Mvvm
             {
                 _messenger.Unsubscribe<LanguageChanged>(_languageChangedToken);
                 _languageChangedToken = null;
+                _messenger.Unsubscribe<TranslationsReadyMessage>(_translationsReadyToken);
             }
             // A disposed view model may be shown again (the betting slip's is, dialog after dialog): its later
             // calls get a new token.
