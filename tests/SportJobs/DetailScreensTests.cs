@@ -114,6 +114,7 @@ namespace Tests.SportJobs
             Assert.Contains("sport_competition_header_competition_name TextView \"" + competition.Name + "\"", screen);
             foreach (var e in competition.Events.Where(e => !e.Outright))
                 Assert.Contains("\"" + e.Name + "\"", screen);
+            Assert.Matches("bet_now_outright Button \"[^#\"]+\"", screen);
 
             screen = _phone.Do("tap bet_now_outright");
             Assert.Contains("fragments: HeaderView, SportBettingSlipSmallModeFragment, SportOutrightsFragment", screen);
