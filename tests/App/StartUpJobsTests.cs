@@ -33,6 +33,10 @@ namespace Tests.App
             Assert.Contains("fragments: HeaderView, RegisterView", register);
             Assert.Contains("/web/sso/appRegisterStep1", register);
 
+            var promotions = _phone.Restart(p => p.LaunchLink = "evsavelsport://promotions");
+            Assert.Contains("global_sidemenu_promotions_title TextView \"Promotions\"", promotions);
+            Assert.DoesNotContain("##", promotions);
+
             var home = _phone.Do("open evsavelsport://nothing");
             Assert.Contains("== SportMainActivity\nfragments: HeaderView, SportBettingSlipSmallModeFragment, SportHomeFragment\n", home.Replace("\r", ""));
             // The home already open came back, the register page above it closed: no second home is stacked.
