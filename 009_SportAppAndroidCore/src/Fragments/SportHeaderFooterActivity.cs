@@ -84,9 +84,10 @@ namespace Sport.AppAndroid.Core.Fragments
             if (typeof (TViewModel) != request.ViewModelType)
                 return null;
 
-            // Header and footer fragments are shown without a back stack entry, so back never pops
-            // them (as in GlobalActivity); all other fragments are added to the back stack.
-            if (typeof (TViewModel) == typeof (HeaderViewModel) || typeof (IFooterViewModel).IsAssignableFrom(typeof (TViewModel)))
+            // Header, side menu and footer fragments are shown without a back stack entry, so back
+            // never pops them (as in GlobalActivity); all other fragments are added to the back stack.
+            if (typeof (TViewModel) == typeof (HeaderViewModel) || typeof (TViewModel) == typeof (Global.Core.ViewModels.SideMenu.SideMenuViewModel)
+                || typeof (IFooterViewModel).IsAssignableFrom(typeof (TViewModel)))
                 ShowFragment(request.ViewModelType.GetTagName(), contentId, bundle, false);
             else
                 ShowFragment(request.ViewModelType.GetTagName(), contentId, bundle,
