@@ -176,7 +176,24 @@ namespace Java.Util.Concurrent
 
     public static class Executors
     {
-        public static IScheduledExecutorService NewSingleThreadScheduledExecutor() => new SingleThreadScheduledExecutor();
+        static readonly List<SingleThreadScheduledExecutor> Started = new List<SingleThreadScheduledExecutor>();
+
+        public static IScheduledExecutorService NewSingleThreadScheduledExecutor()
+        {
+            var executor = new SingleThreadScheduledExecutor();
+            lock (Started) Started.Add(executor);
+            return executor;
+        }
+
+        /// <summary>The app's process ends: the threads of every executor it started end with it.</summary>
+        public static void EndAll()
+        {
+            lock (Started)
+            {
+                foreach (var executor in Started) executor.ShutdownNow();
+                Started.Clear();
+            }
+        }
     }
 
     /// <summary>Runs its tasks one at a time on one background thread, at their due times.</summary>

@@ -55,6 +55,12 @@ namespace Android.OS
         /// <summary>When the earliest queued work falls due (now or later); null when nothing is queued.</summary>
         public DateTime? NextDue { get { lock (_queue) return _queue.Count == 0 ? (DateTime?)null : _queue.Min(i => i.Due); } }
 
+        /// <summary>The app's process ends: the work it posted and has not run yet goes with it.</summary>
+        public void DropPending()
+        {
+            lock (_queue) _queue.Clear();
+        }
+
         internal void Enqueue(Action action, TimeSpan delay)
         {
             lock (_queue)

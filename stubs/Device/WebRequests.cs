@@ -7,7 +7,7 @@ using System.Threading;
 
 namespace Device
 {
-    internal sealed class WebRequests : IObserver<DiagnosticListener>, IObserver<KeyValuePair<string, object>>
+    public sealed class WebRequests : IObserver<DiagnosticListener>, IObserver<KeyValuePair<string, object>>
     {
         private static int _inFlight;
         private static int _listening;

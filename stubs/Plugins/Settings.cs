@@ -20,16 +20,24 @@ namespace Plugin.Settings
 {
     public static class CrossSettings
     {
-        private static readonly Lazy<ISettings> Implementation = new Lazy<ISettings>(() => new FileSettings(FilePath));
+        private static readonly object Lock = new object();
+        private static FileSettings _current;
 
         /// <summary>
         /// The settings file; the host points it into the app's data folder before first use.
         /// </summary>
         public static string FilePath = Path.Combine(AppContext.BaseDirectory, "appdata", "settings.json");
 
+        /// <summary>
+        /// The settings of the file FilePath names (an app started on another data folder reads that one's).
+        /// </summary>
         public static ISettings Current
         {
-            get { return Implementation.Value; }
+            get
+            {
+                lock (Lock)
+                    return _current != null && _current.Location == FilePath ? _current : _current = new FileSettings(FilePath);
+            }
         }
     }
 
@@ -37,6 +45,8 @@ namespace Plugin.Settings
     {
         private readonly string _path;
         private readonly Dictionary<string, string> _values;
+
+        public string Location => _path;
 
         public FileSettings(string path)
         {

@@ -4,6 +4,7 @@ using System.Linq;
 using Android.Content;
 using Android.Content.Res;
 using Device;
+using Plugin.Settings;
 using Server;
 using Tests.SportJobs;
 using Tests.Support;
@@ -26,6 +27,7 @@ namespace Tests.App
             var store = server.Store();
             var folder = Path.Combine(Path.GetTempPath(), "boot-tests-" + Guid.NewGuid().ToString("N"));
             var dataDirectory = Context.DataDirectory;
+            var settingsFile = CrossSettings.FilePath;
             var screen = new StringWriter();
             var phone = new Phone(screen);
             try
@@ -58,6 +60,7 @@ namespace Tests.App
                 BettingPhone.Stop();
                 Resources.Folder = null;
                 Context.DataDirectory = dataDirectory;
+                CrossSettings.FilePath = settingsFile;
                 server.StopAsync().Wait();
                 Directory.Delete(folder, true);
             }

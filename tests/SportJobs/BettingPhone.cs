@@ -1,11 +1,15 @@
 using System;
 using System.IO;
+using System.Threading;
 using Android.App;
 using Android.Content;
 using Android.Content.Res;
+using Android.OS;
+using Java.Util.Concurrent;
 using Cirrious.CrossCore;
 using Device;
 using Microsoft.AspNetCore.Builder;
+using Plugin.Settings;
 using Server;
 using Sport.Apps.Core.WebApi;
 using Tests.App;
@@ -22,6 +26,7 @@ namespace Tests.SportJobs
         private readonly WebApplication _server = ServerApp.Start();
         private readonly string _folder = Path.Combine(Path.GetTempPath(), "betting-tests-" + Guid.NewGuid().ToString("N"));
         private readonly string _dataDirectory = Context.DataDirectory;
+        private readonly string _settingsFile = CrossSettings.FilePath;
         private readonly StringWriter _screen = new StringWriter();
         private Phone _phone;
 
@@ -101,12 +106,16 @@ namespace Tests.SportJobs
         }
 
         /// <summary>
-        /// The app's process ends: its task, its singletons, and the server address its shared request descriptors
-        /// were sent to (the next phone may boot against another server; a new process loads them anew).
+        /// The app's process ends: its task, its timers' threads, the answers it awaits and the work it posted, its
+        /// singletons, and the server address its shared request descriptors were sent to (the next phone may boot
+        /// against another server; a new process loads them anew).
         /// </summary>
         internal static void Stop()
         {
             UiThread.Run(() => ActivityHost.Current.RemoveTask());
+            Executors.EndAll();
+            for (var end = DateTime.UtcNow.AddSeconds(10); WebRequests.InFlight > 0 && DateTime.UtcNow < end;) Thread.Sleep(20);
+            UiThread.Run(() => Looper.MainLooper.DropPending());
             ActivityHost.Current = new ActivityHost();
             MvxSingleton.ClearAllSingletons();
             foreach (var descriptor in SportRequestDescriptors.Descriptors.Values) descriptor.BaseUri = null;
@@ -117,6 +126,7 @@ namespace Tests.SportJobs
             Stop();
             Resources.Folder = null;
             Context.DataDirectory = _dataDirectory;
+            CrossSettings.FilePath = _settingsFile;
             _server.StopAsync().Wait();
             Directory.Delete(_folder, true);
         }
