@@ -1,5 +1,6 @@
 using System;
 using System.Net.Http;
+using System.Threading;
 using Sport.Common.Json;
 
 namespace Apps.Core.WebApi.CacheHttpAsync
@@ -120,13 +121,15 @@ namespace Apps.Core.WebApi.CacheHttpAsync
 
         #region HttpRequestMesage
 
-        private HttpRequestMessage _httpRequestMessage;
+        // One message per request on its way: a shared descriptor (a static one) may be sent by two
+        // screens at once, and each send renews, fills and sends its own message.
+        private readonly AsyncLocal<HttpRequestMessage> _httpRequestMessage = new AsyncLocal<HttpRequestMessage>();
         public HttpRequestMessage HttpRequestMessage
         {
-            protected set { _httpRequestMessage = value; }
+            protected set { _httpRequestMessage.Value = value; }
             // Built once and reused. The Uri is read at that moment, so changing BaseUri
             // afterwards has no effect until RenewHttpRequestMessage runs.
-            get { return _httpRequestMessage ?? (_httpRequestMessage = GetHttpRequestMessage(HttpMethod, Uri)); }
+            get { return _httpRequestMessage.Value ?? (_httpRequestMessage.Value = GetHttpRequestMessage(HttpMethod, Uri)); }
         }
 
         /// <summary>
@@ -148,8 +151,7 @@ namespace Apps.Core.WebApi.CacheHttpAsync
         {
             // The new message is built from the current HttpMethod and Uri, so it reflects any
             // BaseUri change.
-            _httpRequestMessage = null;
-            _httpRequestMessage = GetHttpRequestMessage(HttpMethod, Uri);
+            _httpRequestMessage.Value = GetHttpRequestMessage(HttpMethod, Uri);
         }
 
         #endregion
