@@ -71,8 +71,9 @@ namespace Device
         }
 
         /// <summary>
-        /// Runs the UI thread until no web request of the app is on its way and nothing has run on it for a while
-        /// (the app's answers from the servers have arrived and been shown), or at most the given time.
+        /// Runs the UI thread until no web request of the app is on its way, no work waits for a background thread,
+        /// and nothing has run on it for a while (the app's answers from the servers have arrived and been shown), or
+        /// at most the given time.
         /// </summary>
         public void Settle(int maxMilliseconds = 15000, int quietMilliseconds = 800)
         {
@@ -85,7 +86,7 @@ namespace Device
                     lastWork = DateTime.UtcNow;
                     Draw();
                 }
-                else if (WebRequests.InFlight > 0) lastWork = DateTime.UtcNow;
+                else if (WebRequests.InFlight > 0 || System.Threading.ThreadPool.PendingWorkItemCount > 0) lastWork = DateTime.UtcNow;
                 else if ((DateTime.UtcNow - lastWork).TotalMilliseconds >= quietMilliseconds) return;
             }
         }
