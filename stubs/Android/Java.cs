@@ -181,7 +181,11 @@ namespace Java.Util.Concurrent
         public static IScheduledExecutorService NewSingleThreadScheduledExecutor()
         {
             var executor = new SingleThreadScheduledExecutor();
-            lock (Started) Started.Add(executor);
+            lock (Started)
+            {
+                Started.RemoveAll(e => e.IsShutdown);
+                Started.Add(executor);
+            }
             return executor;
         }
 
@@ -207,6 +211,8 @@ namespace Java.Util.Concurrent
 
         readonly List<Future> _tasks = new List<Future>();
         bool _shutdown;
+
+        internal bool IsShutdown { get { lock (_tasks) return _shutdown; } }
 
         public SingleThreadScheduledExecutor()
         {
