@@ -326,6 +326,8 @@ namespace Android.Support.V7.Widget
             _holders.Clear();
             RemoveAllViews();
             var count = _adapter?.ItemCount ?? 0;
+            // As Android's, the position scrolled to stays within the new items (a cleared list is back at the top).
+            if (_layout != null) _layout.ScrolledTo = Math.Max(0, Math.Min(_layout.ScrolledTo, count - 1));
             for (var i = 0; i < count; i++)
             {
                 var type = _adapter.GetItemViewType(i);

@@ -116,7 +116,8 @@ namespace Device
                     case "screen":
                         break;
                     case "wait":
-                        Looper.MainLooper.Run(TimeSpan.FromMilliseconds(int.Parse(parts[1])));
+                        // The views that the work made are drawn, as after the work that Settle runs.
+                        if (Looper.MainLooper.Run(TimeSpan.FromMilliseconds(int.Parse(parts[1]))) > 0) Draw();
                         break;
                     case "back":
                         OnUi(() => ActivityHost.Current.Back());

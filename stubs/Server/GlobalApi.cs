@@ -127,7 +127,7 @@ namespace Server
                 : new RedirectionResult { IsForbidden = true, HasRedirection = true, TargetUrl = q.Abs("web/" + (string)s.Content["forbiddenRedirect"]) }));
             r.Map("GET", Api, "admin/context", q => Reply.Json(new ApiContext
             {
-                SiteCode = q.Session.SiteCode, Language = q.Session.LanguageCode, Ip = q.Session.Ip, CountryFromIp = q.Session.Country,
+                SiteCode = q.Session.SiteCode, Language = q.Session.LanguageCode, Ip = q.Session.Ip ?? q.Remote, CountryFromIp = q.Session.Country,
                 RegulationCode = (string)s.Content["regulator"], ApiVersion = typeof(GlobalApi).Assembly.GetName().Version.ToString(),
                 WebApiBaseUrlUniverse = q.Abs("sport/api/"), WebApiBaseUrlGlobal = q.Abs("global/api/"),
                 WebAppBaseUrlUniverse = q.Abs("web/sport/"), WebAppSsoBaseUrlUniverse = q.Abs("web/sso/")

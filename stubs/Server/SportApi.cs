@@ -155,7 +155,8 @@ namespace Server
                 if (type == "Competition")
                 {
                     var c = Find(s.Competitions, link);
-                    article = new ArticleCompetitionVm(title, picture, q.Abs(""), title) { Sport = Sport(c.Sport, false), CompetitionName = c.Name, LinkId = c.Id };
+                    article = new ArticleCompetitionVm(title, picture, q.Abs(""), title) { Sport = Sport(c.Sport, false), CompetitionName = c.Name, LinkId = c.Id,
+                        Date = s.Events.Values.Where(e => e.Competition.Id == c.Id).Select(e => e.Date).DefaultIfEmpty().Min() };
                 }
                 else
                 {

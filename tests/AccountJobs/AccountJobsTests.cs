@@ -163,6 +163,8 @@ namespace Tests.AccountJobs
             var all = _phone.Do("scroll global_transactionListView 24");
             Assert.Equal(user.Transactions.Count, Rows(all));
             Assert.Contains("\"" + user.Transactions.OrderBy(t => t.Date).ThenBy(t => t.Id).First().Label + "\"", all);
+            // Another filter starts again at the top: its first page until the next scroll.
+            Assert.Equal(25, Rows(_phone.Do("item global_transaction_filter_list 2")));
         }
     }
 }

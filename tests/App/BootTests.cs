@@ -1,9 +1,11 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using Android.Content;
 using Android.Content.Res;
 using Device;
+using Newtonsoft.Json.Linq;
 using Plugin.Settings;
 using Server;
 using Tests.SportJobs;
@@ -25,6 +27,11 @@ namespace Tests.App
         {
             var server = ServerApp.Start();
             var store = server.Store();
+            // The competition's slide first on the carousel: it shows the date of the competition's first event.
+            var carousel = (JArray)store.Sport["carousel"];
+            var competition = carousel.First(a => (string)a["type"] == "Competition");
+            competition.Remove();
+            carousel.AddFirst(competition);
             var folder = Path.Combine(Path.GetTempPath(), "boot-tests-" + Guid.NewGuid().ToString("N"));
             var dataDirectory = Context.DataDirectory;
             var settingsFile = CrossSettings.FilePath;
@@ -47,6 +54,8 @@ namespace Tests.App
                 var lives = store.OpenEvents().Where(store.IsLive).OrderBy(e => e.Competition.Top ? 0 : 1).Take(store.Setting<int>("homeLives"));
                 foreach (var e in popular.Concat(lives))
                     Assert.Contains("\"" + e.Name + "\"", home);
+                var first = store.Events.Values.Where(e => e.Competition.Id == (int)competition["link"]).Min(e => e.Date);
+                Assert.Contains("TextView \"" + first.ToString("g", CultureInfo.GetCultureInfo("fr-FR")) + "\"", home);
 
                 screen.GetStringBuilder().Clear();
                 UiThread.Run(() => phone.Execute("item sport_tabs 1"));

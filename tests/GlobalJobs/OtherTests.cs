@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Tests.SportJobs;
@@ -60,7 +61,7 @@ namespace Tests.GlobalJobs
             Assert.Empty(_phone.Store.ContactRequests);
 
             contact = _phone.Do("type global_contact_message Où est mon gain ?", "tap global_contact_sendButton");
-            Assert.Contains("Message TextView \"Votre message a bien été envoyé.\"", contact);
+            Assert.Contains("Message TextView \"Merci pour votre message. Votre demande n° 1001 a bien été envoyée.\"", contact);
             var sent = Assert.Single(_phone.Store.ContactRequests);
             Assert.Equal("jean@example.fr", sent.Email);
             Assert.Equal((int)help[1]["id"], sent.SubjectId);
@@ -93,6 +94,7 @@ namespace Tests.GlobalJobs
             Assert.Contains("global_admin_WebApiBaseUrlGlobal TextView \"" + _phone.BaseUrl + "global/api/\"", admin);
             Assert.Contains("global_admin_WebAppSsoBaseUrlUniverse TextView \"" + _phone.BaseUrl + "web/sso/\"", admin);
 
+            Assert.Contains("global_admin_ip TextView \"" + new Uri(_phone.BaseUrl).Host + "\"", admin);
             admin = _phone.Do("item global_admin_ip_list 2", "tap account_forceIpButton");
             Assert.Contains("Message TextView \"True\"", admin);
             Assert.Contains("global_admin_ip TextView \"81.48.0.5\"", _phone.Do("tap Button1"));

@@ -41,6 +41,12 @@ namespace Tests.SportJobs
             Assert.Equal(5m, bet.CashedOut);
             Assert.Equal(4.74m, bet.Stake);
             Assert.False(bet.Closed);
+
+            // A live bet's cash-out waits for the server's delay, telling meanwhile what it pays.
+            _phone.DoUntil(s => s.Contains("balance TextView \"145,00 €\""), "item sport_tabs 0", "tap sport_calendar_twocol_row1_col1_no_event_odd",
+                "tap sport_bettingslip_smallmode_open_bettingslip_button", "tap sport_bs_stake_edit_text", "tap btn41", "tap sport_bs_place_bet_button");
+            screen = _phone.Do("tap sport_bs_recapbetplacementzone_recap_zone_close_recap_button", "item sport_tabs 3", "tap sport_cashout_btn 1", "tap cashout_confirm_yes");
+            Assert.Matches("sport_cashout_processing_dialog TextView \"Cash-out de [0-9,]+ € en cours \\(mise retirée : 10,00 €\\)…\"", screen);
         }
     }
 }

@@ -183,6 +183,8 @@ namespace Tests.SportJobs
             Assert.NotEqual(before, DetailScreens.Odds(store, selection));
             screen = DetailScreens.Awaited(_phone, "wait 500", s => DetailScreens.HasPick(s, store, selection));
             Assert.True(DetailScreens.HasPick(screen, store, selection), screen);
+            // The odds buttons made by a refresh during a wait take a tap.
+            Assert.Equal(1, DetailScreens.SlipCount(_phone.Do("wait 1500", "tap sport_odd_value")));
         }
     }
 

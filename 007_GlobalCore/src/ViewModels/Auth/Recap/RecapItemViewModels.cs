@@ -21,14 +21,20 @@ namespace Global.Core.ViewModels.Auth.Recap
     {
         private bool _acceptChecked;
 
-        public TermsAndConditionsRecapItemViewModel(TandCRecapItem item)
+        public TermsAndConditionsRecapItemViewModel(TandCRecapItem item, ITranslationService translationService)
         {
             this.Label = item.Label;
+            this.TermsAndConditionsLinkHtml = translationService.Get(TranslationValues.TranslationUniverseKey, TranslationValues.TAndCRecap_TermsAndConditionsLinkHtml);
+            this.PrivacyPolicyLinkHtml = translationService.Get(TranslationValues.TranslationUniverseKey, TranslationValues.TAndCRecap_PrivacyPolicyLinkHtml);
             this.OpenTermsAndConditionsCommand = new Command(() => this.ShowViewModel<TermsAndConditionsViewModel>());
             this.OpenPrivacyPolicyCommand = new Command(() => this.ShowViewModel<PrivacyPolicyViewModel>());
         }
 
         public string Label { get; private set; }
+
+        public string TermsAndConditionsLinkHtml { get; private set; }
+
+        public string PrivacyPolicyLinkHtml { get; private set; }
 
         public bool AcceptChecked
         {

@@ -56,7 +56,7 @@ namespace Global.Core.ViewModels.Auth.Recap
 
         private RecapValidatableViewModel CreateItem(RecapItem item)
         {
-            if (item is TandCRecapItem) return new TermsAndConditionsRecapItemViewModel((TandCRecapItem)item);
+            if (item is TandCRecapItem) return new TermsAndConditionsRecapItemViewModel((TandCRecapItem)item, this._translationService);
             if (item is ComLimitRecapItem) return new ComLimitRecapItemViewModel((ComLimitRecapItem)item, this._translationService);
             if (item is ArjelMessageRecapItem) return new ArjelMessageRecapItemViewModel((ArjelMessageRecapItem)item);
             if (item is PatronymicNameRecapItem) return new PatronymicNameRecapItemViewModel((PatronymicNameRecapItem)item);
