@@ -156,7 +156,7 @@ namespace Server
                 {
                     var c = Find(s.Competitions, link);
                     article = new ArticleCompetitionVm(title, picture, q.Abs(""), title) { Sport = Sport(c.Sport, false), CompetitionName = c.Name, LinkId = c.Id,
-                        Date = s.Events.Values.Where(e => e.Competition.Id == c.Id).Select(e => e.Date).DefaultIfEmpty().Min() };
+                        Date = c.Events.Select(e => e.Date).DefaultIfEmpty().Min() };
                 }
                 else
                 {

@@ -54,7 +54,7 @@ namespace Tests.App
                 var lives = store.OpenEvents().Where(store.IsLive).OrderBy(e => e.Competition.Top ? 0 : 1).Take(store.Setting<int>("homeLives"));
                 foreach (var e in popular.Concat(lives))
                     Assert.Contains("\"" + e.Name + "\"", home);
-                var first = store.Events.Values.Where(e => e.Competition.Id == (int)competition["link"]).Min(e => e.Date);
+                var first = store.Competitions[(int)competition["link"]].Events.Min(e => e.Date);
                 Assert.Contains("TextView \"" + first.ToString("g", CultureInfo.GetCultureInfo("fr-FR")) + "\"", home);
 
                 screen.GetStringBuilder().Clear();
