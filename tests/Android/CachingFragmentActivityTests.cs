@@ -100,5 +100,31 @@ namespace Tests.AppAndroidCore
             Assert.Equal(new[] { "HomeView", "MatchView" }, host.BackStack);
             Assert.Equal(0, match.CleanUps);
         }
+
+        [Fact]
+        public void GoingBackToAScreenStillInTheBackStackKeepsItsViewModel()
+        {
+            Host host = null;
+            UiThread.Run(() => { host = NewHost(); host.Show<HomeViewModel>(); });
+            var home = (Screen)host.GetCurrentFragmentView().ViewModel;
+            UiThread.Run(() => host.Show<MatchViewModel>());
+            var match = (Screen)host.GetCurrentFragmentView().ViewModel;
+            UiThread.Run(() => host.Show<BetViewModel>());
+            UiThread.Run(() => host.Show<MatchViewModel>());
+            Assert.Equal(new[] { "HomeView", "MatchView" }, host.BackStack);
+            Assert.Equal(0, home.CleanUps);
+            Assert.Equal(0, match.CleanUps);
+        }
+
+        [Fact]
+        public void ClearingTheHistoryKeepsTheViewModelOfTheScreenLeftAtTheBottom()
+        {
+            Host host = null;
+            UiThread.Run(() => { host = NewHost(); host.Show<HomeViewModel>(); });
+            var home = (Screen)host.GetCurrentFragmentView().ViewModel;
+            UiThread.Run(() => { host.Show<MatchViewModel>(); host.NavigateAndClearHostHistory(typeof(BetViewModel)); });
+            Assert.Equal(new[] { "HomeView", "BetView" }, host.BackStack);
+            Assert.Equal(0, home.CleanUps);
+        }
     }
 }

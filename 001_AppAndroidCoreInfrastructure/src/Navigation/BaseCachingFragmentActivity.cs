@@ -296,9 +296,12 @@ namespace AppAndroid.Core.Infrastructure.Navigation
         {
 
             string currentFragmentsStateSerialized = savedInstanceState.GetString(SavedCurrentFragmentsKey);
+            if (string.IsNullOrEmpty(currentFragmentsStateSerialized))
+                return;
             var currentFragmentsState = serializer.DeserializeObject<Dictionary<int, string>>(currentFragmentsStateSerialized);
 
-            _currentFragments = currentFragmentsState;
+            if (currentFragmentsState != null)
+                _currentFragments = currentFragmentsState;
         }
 
         protected virtual void RestoreLookupFromSleep()
@@ -356,21 +359,16 @@ namespace AppAndroid.Core.Infrastructure.Navigation
             {
                 var fragTypes = CreateFragmentTypesDictionary(outState);
 
-                if (fragTypes == null)
-                    return;
-
                 IMvxJsonConverter serializer;
-                if (!Mvx.TryResolve(out serializer))
+                if (fragTypes != null && Mvx.TryResolve(out serializer))
                 {
-                    return;
+                    var fragTypesLookupSerialized = serializer.SerializeObject(fragTypes);
+                    outState.PutString(SavedFragmentTypesKey, fragTypesLookupSerialized);
+
+
+                    fragTypesLookupSerialized = serializer.SerializeObject(_currentFragments);
+                    outState.PutString(SavedCurrentFragmentsKey, fragTypesLookupSerialized);
                 }
-
-                var fragTypesLookupSerialized = serializer.SerializeObject(fragTypes);
-                outState.PutString(SavedFragmentTypesKey, fragTypesLookupSerialized);
-
-
-                fragTypesLookupSerialized = serializer.SerializeObject(_currentFragments);
-                outState.PutString(SavedCurrentFragmentsKey, fragTypesLookupSerialized);
             }
 
             if (_submitPressed)
@@ -714,9 +712,9 @@ namespace AppAndroid.Core.Infrastructure.Navigation
                 if (!fragmentInfos.Any())
                     return;
 
-                // Collected before the pop, from every navigation entry in the stack, not only
-                // from the ones being popped.
+                // Collected before the pop, only from the navigation entries being popped.
                 var viewModelsToClean = fragmentInfos
+                                        .Skip(inclusive ? index : index + 1)
                                         .Select(x => x.CachedFragment)
                                         .Where(x => x != null)
                                         .OfType<IMvxView>()
@@ -795,6 +793,7 @@ namespace AppAndroid.Core.Infrastructure.Navigation
 
 
             var viewModelsToClean = Enumerable.Range(0, count)
+                                              .Skip(inclusive ? 0 : 1)
                                               .Select(x => FragmentManager.GetBackStackEntryAt(x))
                                               .Select(
                                                   x =>
