@@ -112,7 +112,7 @@ namespace Apps.Core.Infrastructure.Commands
             {
                 try
                 {
-                    if (!CanExecute())
+                    if (!CanExecute(x))
                         return;
 
                     var task = execute(x);
