@@ -340,15 +340,11 @@ namespace Apps.Core.Infrastructure.Data
                 WhenLastAccessedUtc = utcNow,
                 CacheDurationInMilliSeconds = cacheDurationInMilliSeconds,
             };
+            // The file is written before the index points at the new path, so a read never sees
+            // the new entry without its file.
+            _fileStore.WriteFile(pathForDownload, json);
             _entriesByKey[key] = de;
             _indexNeedsSaving = true;
-
-            // The index points at the new path before the file is written, so a read in between
-            // can see the file as missing and drop the entry.
-            RunSafelyFireAndForget(() =>
-            {
-                _fileStore.WriteFile(pathForDownload, json);
-            });
         }
 
         public Task DeleteAsync(string key)
@@ -380,8 +376,8 @@ namespace Apps.Core.Infrastructure.Data
         }
 
         /// <summary>
-        /// Queues only files that are not referenced by the index. Indexed entries and their files
-        /// are left in place.
+        /// Clears the index entries and queues every file in the folder, except index files, for
+        /// deletion.
         /// </summary>
         private void DeleteAll()
         {
@@ -393,10 +389,12 @@ namespace Apps.Core.Infrastructure.Data
             }
             foreach (var fileName in fileNames)
             {
-                if (!entries.ContainsKey(fileName) && !fileName.EndsWith(CacheIndexFileName))
+                if (!fileName.EndsWith(CacheIndexFileName))
                     _toDeleteFiles.Add(fileName);
             }
             entries.Clear();
+            _entriesByKey.Clear();
+            _indexNeedsSaving = true;
         }
 
         /// <summary>
