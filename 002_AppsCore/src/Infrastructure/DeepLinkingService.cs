@@ -163,7 +163,7 @@ namespace Apps.Core.Infrastructure
             if (!_deepLinksDetails.TryGetValue(deepLinkKey, out viewModelToShow) || viewModelToShow == null)
                 return false;
 
-            var deepLinkProvider = _providers.First(x => x.DetailsMap.ContainsKey(deepLinkKey));
+            var deepLinkProvider = _providers.First(x => x.DetailsMap != null && x.DetailsMap.ContainsKey(deepLinkKey));
 
             // The target type travels as its full name, while the view model actually shown is the
             // provider's DetailViewModelType.
@@ -187,7 +187,7 @@ namespace Apps.Core.Infrastructure
             if (!_deepLinksDetails.TryGetValue(deepLinkKey, out viewModelType) || viewModelType == null)
                 return false;
 
-            var deepLinkProvider = _providers.First(x => x.DetailsMap.ContainsKey(deepLinkKey));
+            var deepLinkProvider = _providers.First(x => x.DetailsMap != null && x.DetailsMap.ContainsKey(deepLinkKey));
 
             var viewArgs = deepLinkProvider.GetNavigationArgs(deepLinkKey, new Dictionary<string, object>
                 {
