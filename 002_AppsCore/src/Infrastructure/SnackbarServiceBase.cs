@@ -177,7 +177,8 @@ namespace Apps.Core.Infrastructure
                         await Task.Delay(millisecs);
                         // Passes the snackbar captured before the delay, so that instance is
                         // dismissed even if CurrentSnackbar changed meanwhile.
-                        Dequeue(snackbar);
+                        if (snackbar.IsShown())
+                            Dequeue(snackbar);
                     }
                 }
             }
