@@ -70,12 +70,12 @@ namespace Apps.Core.Infrastructure.Ui.InputMask
             if (range >= _text.Length)
                 Clear();
             else
-                RemoveAt(_text.Length - range - 1, range);
+                RemoveAt(_text.Length - range, range);
         }
 
         public void Clear()
         {
-            RemoveAt(0, _text.Length);
+            _text = _mask.Value;
         }
 
         public void RemoveAt(int position, int range)
@@ -89,8 +89,8 @@ namespace Apps.Core.Infrastructure.Ui.InputMask
 
         /// <summary>
         /// Maps input characters onto the current text from the start. For example, "1a2" on
-        /// "jj/mm/aaaa" gives "12/mm/aaaa". Slots left over after the input runs out keep their
-        /// current character.
+        /// "jj/mm/aaaa" gives "12/mm/aaaa". Slots left over after the input runs out show their
+        /// pattern character.
         /// </summary>
         private void Apply(string text)
         {
@@ -102,7 +102,7 @@ namespace Apps.Core.Infrastructure.Ui.InputMask
                 var index = 0;
                 for (var i = 0; i < _text.Length; i++)
                 {
-                    var ch = _text[i];
+                    var ch = pattern[i];
                     // Separator positions keep their character and use up no input.
                     if (index < text.Length && !_mask.Separators.Contains(ch))
                     {
