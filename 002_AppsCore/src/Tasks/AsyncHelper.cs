@@ -62,14 +62,16 @@ namespace Apps.Core.Tasks
 
             try
             {
-                // Returns when either branch completes. A timeout does not throw, and task faults
-                // are not observed here because WhenAny does not propagate them.
+                // Returns when either branch completes. A timeout does not throw. WhenAny does not
+                // propagate task faults, so a task that has faulted by then is awaited to rethrow.
                 await Task.WhenAny(Task.WhenAll(initializers), Task.Delay(timeoutInMilliSeconds, cancellationToken));
+                var faulted = initializers.FirstOrDefault(t => t.IsFaulted);
+                if (faulted != null) await faulted;
             }
             catch (Exception ex)
             {
-                // Reached mainly when the task array is null or contains null, since WhenAll
-                // throws on those.
+                // Reached when a task has faulted, or when the task array is null or contains
+                // null, since WhenAll throws on those.
                 throw AggregateExceptions(ex, initializers);
             }
         }
