@@ -152,7 +152,7 @@ namespace Apps.Core.WebApi.BatchRequests
 
                         // The body is stored through the proxy with the descriptor's cache
                         // duration; empty JSON leaves the slot null.
-                        var json = await StoreJsonHttpContentAsync(prd.RelativeUri, prd.CacheDurationInMilliSeconds, responseMessage).ConfigureAwait(false);
+                        var json = await StoreJsonHttpContentAsync(relativeUri, prd.CacheDurationInMilliSeconds, responseMessage).ConfigureAwait(false);
                         if (string.IsNullOrEmpty(json))
                             continue;
 
@@ -178,7 +178,7 @@ namespace Apps.Core.WebApi.BatchRequests
 
         protected virtual Task<string> StoreJsonHttpContentAsync(HttpResponseDescriptor httpResponseDescriptor)
         {
-            return _cachableApiClientProxy.StoreJsonHttpContentAsync(httpResponseDescriptor.HttpRequestDescriptor.RelativeUri, httpResponseDescriptor.HttpRequestDescriptor.CacheDurationInMilliSeconds, httpResponseDescriptor.HttpResponseMessage.Content);
+            return _cachableApiClientProxy.StoreJsonHttpContentAsync(httpResponseDescriptor.HttpRequestDescriptor.FormatRelativeUri(), httpResponseDescriptor.HttpRequestDescriptor.CacheDurationInMilliSeconds, httpResponseDescriptor.HttpResponseMessage.Content);
         }
 
         public Task<string> StoreJsonHttpContentAsync(string relativeUri, int durationInMilliSeconds, HttpResponseMessage response)

@@ -54,11 +54,11 @@ namespace Sport.Apps.Core.WebApi.BatchRequests
                 return string.Empty;
 
             var cacp = _cachableApiClientProxySwitcher.GetCachableApiClientProxy(httpResponseDescriptor.HttpRequestDescriptor);
-            // The entry is stored under the unformatted RelativeUri, using the descriptor's
+            // The entry is stored under the formatted relative URI, using the descriptor's
             // lifetime; a null response message passes null content.
             var json =
                 await
-                    cacp.StoreJsonHttpContentAsync(httpResponseDescriptor.HttpRequestDescriptor.RelativeUri,
+                    cacp.StoreJsonHttpContentAsync(httpResponseDescriptor.HttpRequestDescriptor.FormatRelativeUri(),
                         httpResponseDescriptor.HttpRequestDescriptor.CacheDurationInMilliSeconds,
                         httpResponseDescriptor.HttpResponseMessage?.Content).ConfigureAwait(false);
             return json;
