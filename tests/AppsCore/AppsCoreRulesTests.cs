@@ -34,6 +34,19 @@ namespace Tests.AppsCore
         }
 
         [Fact]
+        public async Task AFailedAnswerIsAskedForAgainOnTheNextRequest()
+        {
+            var statuses = new Queue<HttpStatusCode>(new[] { HttpStatusCode.InternalServerError, HttpStatusCode.OK });
+            var client = Fake<IHttpClientWrapper>.Make()
+                .On("SendAsync", a => Task.FromResult(new HttpResponseMessage(statuses.Dequeue()) { Content = new StringContent("[]") })).Object;
+            var cache = new TimestampedCacheAsync(client, Fake<ILogger>.Make().Object);
+            var sports = new CacheHttpRequestDescriptor("http://127.0.0.1/sport/api/", "sports", 60000, typeof(string));
+
+            Assert.Null(await cache[sports]);
+            Assert.NotNull(await cache[sports]);
+        }
+
+        [Fact]
         public async Task CachedAnswerIsServedUntilItsDurationEndsThenOnlyResurrected()
         {
             Cirrious.CrossCore.IoC.MvxSimpleIoCContainer.Initialize();

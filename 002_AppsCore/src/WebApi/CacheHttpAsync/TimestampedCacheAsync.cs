@@ -39,9 +39,20 @@ namespace Apps.Core.WebApi.CacheHttpAsync
 
         private async Task<HttpResponseDescriptor> GetValue(ICacheHttpRequestDescriptor key)
         {
-            var result = await CacheAsync[key].ConfigureAwait(false);
+            HttpResponseDescriptor result;
+            try
+            {
+                result = await CacheAsync[key].ConfigureAwait(false);
+            }
+            catch
+            {
+                // A failed or cancelled fetch is dropped too, so the key is fetched again.
+                CacheAsync.Remove(key);
+                throw;
+            }
             if (result == null)
             {
+                CacheAsync.Remove(key);
                 return null;
             }
 
@@ -76,8 +87,8 @@ namespace Apps.Core.WebApi.CacheHttpAsync
             if (httpResponse?.Content == null)
                 return null;
 
-            // Missing content or a failed status yields null, and that null is what CacheAsync
-            // keeps for this key.
+            // Missing content or a failed status yields null; GetValue then drops that entry
+            // so the key is fetched again.
             if (!httpResponse.IsSuccessStatusCode)
                 return null;
 
