@@ -91,9 +91,8 @@ namespace Global.AppAndroid.Core.Adapters
         {
             HasFooterToDisplay = true;
             _footerViewModel.Start();
-            // ItemCount already includes the footer here, so the position given is one past the
-            // footer.
-            base.NotifyItemInserted(ItemCount);
+            // ItemCount already includes the footer here, so the footer is at ItemCount - 1.
+            base.NotifyItemInserted(ItemCount - 1);
         }
 
         private void ViewModelOnPropertyChanged(object sender, PropertyChangedEventArgs args)
@@ -101,10 +100,10 @@ namespace Global.AppAndroid.Core.Adapters
             // Changing the filter removes the footer until everything has loaded again.
             if (args.PropertyName == "SelectedFilter" && HasFooterToDisplay)
             {                
-                // The flag is cleared before the notify, so ItemCount - 1 points at the last
-                // transaction, not at the removed footer.
+                // The flag is cleared before the notify, so ItemCount points at the removed
+                // footer.
                 HasFooterToDisplay = false;
-                NotifyItemRemoved(ItemCount -1);
+                NotifyItemRemoved(ItemCount);
             }
         }
 
