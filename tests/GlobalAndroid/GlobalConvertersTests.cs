@@ -78,6 +78,15 @@ namespace Tests.GlobalAndroid
         }
 
         [Fact]
+        public void ANullNumberGivesNoCommandEvenAfterARealOne()
+        {
+            var converter = new HandlePhoneConverter();
+
+            Assert.NotNull(Convert(converter, "0102030405"));
+            Assert.Null(Convert(converter, null));
+        }
+
+        [Fact]
         public void DocumentsShowThePendingOrValidatedIconAndOtherwiseTheRefusedOne()
         {
             var converter = new DocumentToStatusIconConverter();

@@ -19,8 +19,8 @@ namespace Global.AppAndroid.Core.Converters
 
         protected override Command<string> Convert(string value, Type targetType, object parameter, CultureInfo culture)
         {
-            // For a null number the command built for an earlier value is returned, or null if
-            // none was ever built.
+            // For a null number no command is returned.
+            _handlePhoneCall = null;
             if (value != null)
             {
                 _handlePhoneCall = new Command<string>(param =>
