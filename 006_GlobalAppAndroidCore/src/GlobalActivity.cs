@@ -142,6 +142,10 @@ namespace Global.AppAndroid.Core
         {
             base.OnResume();
 
+            _mainLayout = FindViewById<View>(Resource.Id.global_main_layout);
+            _mainLayout.LayoutChange -= MainLayoutOnLayoutChange;
+            _mainLayout.LayoutChange += MainLayoutOnLayoutChange;
+
             if (DeepLinkingService.NeedToDeepLink)
                 this.RunOnUiThreadFromActivity(() => DeepLinkingService.HandleDeepLinking());
 
@@ -217,8 +221,8 @@ namespace Global.AppAndroid.Core
         protected override void OnStop()
         {
             base.OnStop();
-            // Removed in OnStop and added again only in OnCreate. After stop-and-restart without a
-            // new OnCreate, keyboard detection stays off.
+            // Removed in OnStop and added again in OnResume, so keyboard detection is back on
+            // after a stop-and-restart.
             if (_mainLayout != null)
                 _mainLayout.LayoutChange -= MainLayoutOnLayoutChange;
             _mainLayout = null;
