@@ -78,13 +78,15 @@ namespace Global.AppAndroid.Core.Infrastructure
 
 		public static void ShowUncaughtExceptionHandlerMessage(RaiseThrowableEventArgs e)
 		{
+			Task task = null;
 			try
 			{
 				Logger.LogError(e.Exception, true);
 				var handler = Mvx.Resolve<IErrorHandler>();
-				// The task is not awaited, so CrashApp in the finally can end the process before
-				// the message is shown.
-				var task = handler.ShowFatalMessageAsync(e.Exception);
+				// The task is not awaited; the exception is marked handled so the UI loop lives on to
+				// show the message, and CrashApp runs once the task completes.
+				task = handler.ShowFatalMessageAsync(e.Exception);
+				e.Handled = true;
 			}
 			catch (Exception ex)
 			{
@@ -93,7 +95,14 @@ namespace Global.AppAndroid.Core.Infrastructure
 			}
 			finally
 			{
-				CrashApp();
+				if (task == null)
+				{
+					CrashApp();
+				}
+				else
+				{
+					task.ContinueWith(t => CrashApp());
+				}
 			}
 		}
 	}
