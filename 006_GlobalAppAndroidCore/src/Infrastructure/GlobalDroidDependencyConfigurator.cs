@@ -43,7 +43,7 @@ namespace Global.AppAndroid.Core.Infrastructure
 			});
 			Mvx.LazyConstructAndRegisterSingleton(() =>
 			{
-				var droidPresenter = Mvx.Resolve<DroidPresenter>();
+				var droidPresenter = Mvx.IocConstruct<DroidPresenter>();
 				Mvx.RegisterSingleton<IFragmentsPresenter>(droidPresenter);
 				Mvx.RegisterSingleton<IMvxAndroidViewPresenter>(droidPresenter);
 				return droidPresenter;
