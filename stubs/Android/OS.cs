@@ -154,6 +154,8 @@ namespace Android.OS
         public int GetInt(string key, int defaultValue = 0) => Read(key, defaultValue);
         public void PutBoolean(string key, bool value) => _map[key] = value;
         public bool GetBoolean(string key, bool defaultValue = false) => Read(key, defaultValue);
+        public void PutStringArray(string key, string[] value) => _map[key] = value;
+        public string[] GetStringArray(string key) => Read<string[]>(key, null);
         public void PutBundle(string key, Bundle value) => _map[key] = value;
         public Bundle GetBundle(string key) => Read<Bundle>(key, null);
         public override string ToString() => "Bundle[" + string.Join(", ", _map.Select(p => p.Key + "=" + p.Value)) + "]";

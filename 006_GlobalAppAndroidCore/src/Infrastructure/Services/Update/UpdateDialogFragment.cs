@@ -28,10 +28,28 @@ namespace Global.AppAndroid.Core.Infrastructure.Services.Update
             ForceUpdate = forceUpdate;
             Text = text;
             ButtonsLabels = buttonsLabels;
+            var args = new Bundle();
+            args.PutString("packageUrl", packageUrl);
+            args.PutBoolean("forceUpdate", forceUpdate);
+            args.PutString("text", text);
+            args.PutStringArray("buttonsLabels", buttonsLabels);
+            Arguments = args;
+        }
+
+        public UpdateDialogFragment()
+        {
         }
 
         public override Dialog OnCreateDialog(Bundle savedInstanceState)
         {
+            if (Arguments != null)
+            {
+                PackageUrl = Arguments.GetString("packageUrl");
+                ForceUpdate = Arguments.GetBoolean("forceUpdate");
+                Text = Arguments.GetString("text");
+                ButtonsLabels = Arguments.GetStringArray("buttonsLabels");
+            }
+
             var alert = new AlertDialog.Builder(Activity);
             
             alert
