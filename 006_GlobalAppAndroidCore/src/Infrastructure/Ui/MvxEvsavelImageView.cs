@@ -53,8 +53,8 @@ namespace Global.AppAndroid.Core.Infrastructure.Ui
                     return;
 
                 _imageUrl = value;
-                // Each distinct URL starts its own request. If requests overlap, whichever
-                // completes last sets the bitmap.
+                // Each distinct URL starts its own request. If requests overlap, only the
+                // request for the current URL sets the bitmap.
                 ErrorHandler.HandleAsync(() => RequestImageAsync(_imageUrl));
             }
         }
@@ -130,11 +130,11 @@ namespace Global.AppAndroid.Core.Infrastructure.Ui
             {
                 // Bitmaps that are already released are ignored, so the view keeps its current
                 // image.
-                if (bm != null && (bm.Handle == IntPtr.Zero || bm.IsRecycled))
+                if (bm == null || bm.Handle == IntPtr.Zero || bm.IsRecycled)
                 {
                     return;
                 }
-                // A null bitmap is never applied, because the null check on this line comes first.
+                // A null bitmap is never applied, because the check above returns first.
                 if (!bm.IsRecycled && bm.AllocationByteCount > 0 && GetByteCustom(bm) > 0)
                 {
                     base.SetImageBitmap(bm);
@@ -230,6 +230,8 @@ namespace Global.AppAndroid.Core.Infrastructure.Ui
                     else
                     {
                         var image = await cache.RequestImage(imageSource);
+                        if (imageSource != _imageUrl)
+                            return;
 
                         // A null result shows the error image without changing the state to
                         // ErrorShown. A missing cache or an exception sets ErrorShown.
@@ -249,7 +251,7 @@ namespace Global.AppAndroid.Core.Infrastructure.Ui
                     error = true;
                 }
 
-                if (error)
+                if (error && imageSource == _imageUrl)
                 {
                     await HttpImageErrorSeenAsync();
                 }
@@ -259,6 +261,8 @@ namespace Global.AppAndroid.Core.Infrastructure.Ui
                 try
                 {
                     var image = await ImageFromLocalFileAsync(imageSource);
+                    if (imageSource != _imageUrl)
+                        return;
 
                     if (image == null)
                     {
