@@ -42,11 +42,12 @@ namespace Global.AppAndroid.Core.Infrastructure.Webview
 
         public void CheckWebViewNetworkConnectivity(bool isConnected)
         {
-            // Reloads only a page first shown offline, by clearing the loaded flag and rerunning
-            // OnResume.
+            // Reloads only a page first shown offline, by clearing the loaded and loading flags and
+            // rerunning OnResume.
             if (isConnected && !IsWebViewLoadedWithNetwork)
             {
                 IsWebViewLoaded = false;
+                IsWebViewLoading = false;
                 base.OnResume();
             }
         }
