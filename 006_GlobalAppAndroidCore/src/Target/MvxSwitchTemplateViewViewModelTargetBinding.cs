@@ -21,7 +21,7 @@ namespace Global.AppAndroid.Core.Target
 
 		public override Type TargetType
 		{
-			get { return typeof (int); }
+			get { return typeof (IMvxViewModel); }
 		}
 
 		protected override void SetValueImpl(object target, object value)
