@@ -37,7 +37,7 @@ namespace Global.AppAndroid.Core.Target
 
 		public override Type TargetType
 		{
-			get { return typeof (int); }
+			get { return typeof (string); }
 		}
 	}
 }
