@@ -44,17 +44,18 @@ namespace Global.AppAndroid.Core.Views.SideMenu
             var indexShift = 0;
             foreach (var provider in _providers)
             {
-                // Providers that don't claim the item shift the index by their count minus one.
-                // For example, with counts 3 and 2, an item claimed by the second provider gets 2.
-                if (provider.GetItemViewType(model) == null)
-                    indexShift += provider.ViewTypeCount - 1;
+                // Providers that don't claim the item shift the index by their count.
+                // For example, with counts 3 and 2, an item claimed by the second provider as its type 0 gets 3.
+                var viewType = provider.GetItemViewType(model);
+                if (viewType == null)
+                    indexShift += provider.ViewTypeCount;
                 else
                 {
-                    break;
+                    return indexShift + viewType.Value;
                 }
             }
 
-            return indexShift;
+            return 0;
         }
     }
 }
