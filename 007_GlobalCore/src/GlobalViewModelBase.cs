@@ -139,6 +139,10 @@ namespace Global.Core
                 {
                     await LoadWithRetry();
                 }
+                catch (OperationCanceledException)
+                {
+                    throw;
+                }
                 catch (Exception ex)
                 {
                     // Errors from Loading are already caught inside LoadWithRetry. This catch sees
@@ -188,6 +192,10 @@ namespace Global.Core
                 // forceRefresh.
                 await Loading(IsFirstLoadingDataDone);
                 IsFirstLoadingDataDone = true;
+            }
+            catch (OperationCanceledException)
+            {
+                throw;
             }
             catch (Exception ex)
             {
