@@ -8,6 +8,8 @@ using Cirrious.CrossCore;
 using Cirrious.MvvmCross.ViewModels;
 using Global.Core.Domains.Auth;
 using Global.Core.Domains.Auth.Fr;
+using Global.Core.Infrastructure.Settings;
+using Global.Core.Infrastructure.StateMachine;
 using Global.Core.ViewModels.Auth.Recap;
 using Xunit;
 
@@ -124,6 +126,28 @@ namespace Tests.GlobalCore
             Assert.Equal(expectedMessage, state.Message);
             Assert.False(_host.Get<IUserContext>().Authenticated);
             Assert.DoesNotContain(_host.Requests, r => r.StartsWith("GET account/userinfo"));
+        }
+
+        [Fact]
+        public void OnceRelogedAfterACrashTheUserIsNotRelogedAgainAtTheNextLaunch()
+        {
+            var settings = _host.Get<IGlobalSettings>();
+            var machine = _host.Get<IApplicationStateMachineService>();
+            try
+            {
+                settings.PutAppCrashedWhilmeLoggedInFlag();
+                machine.Start();
+                Assert.Equal(State.AppRestartedAfterCrash, machine.State);
+                machine.Current.AutomaticallyRelogUser();
+                machine.Current.CloseAppNormally();
+
+                machine.Start();
+                Assert.Equal(State.Default, machine.State);
+            }
+            finally
+            {
+                settings.RemoveAppCrashedWhilmeLoggedInFlag();
+            }
         }
     }
 }

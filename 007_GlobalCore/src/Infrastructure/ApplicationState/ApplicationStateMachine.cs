@@ -56,8 +56,8 @@ namespace Global.Core.Infrastructure.ApplicationState
 		public void LogUser()
 		{
 			ApplyTransition(Command.LoginUser);
-			// The flag is cleared only once the transition succeeds. AutomaticallyRelogUser never
-			// clears it.
+			// The flag is cleared only once the transition succeeds. AutomaticallyRelogUser clears
+			// it the same way.
 			_globalSettings.RemoveAppCrashedWhilmeLoggedInFlag();
 		}
 
@@ -89,6 +89,7 @@ namespace Global.Core.Infrastructure.ApplicationState
 		public void AutomaticallyRelogUser()
 		{
 			ApplyTransition(Command.RelogUser);
+			_globalSettings.RemoveAppCrashedWhilmeLoggedInFlag();
 		}
 
 		/// <summary>

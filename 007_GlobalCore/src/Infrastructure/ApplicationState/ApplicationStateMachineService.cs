@@ -38,8 +38,8 @@ namespace Global.Core.Infrastructure.ApplicationState
 		}
 
 		/// <summary>
-		/// The persisted flag decides the start state. It stays set until LogUser succeeds, so
-		/// later launches keep starting after crash.
+		/// The persisted flag decides the start state. It stays set until LogUser or
+		/// AutomaticallyRelogUser succeeds, so later launches keep starting after crash.
 		/// </summary>
 		public void Start()
 		{
