@@ -150,7 +150,11 @@ namespace Global.Core.Infrastructure
 
 				// After a successful retry, retryException is null. It matches neither type check,
 				// so the loop ends.
-				await TryToHandle(retryException, retryAsyncFunc);
+				bool hasBeenHandled = await TryToHandle(retryException, retryAsyncFunc);
+				if (!hasBeenHandled && retryException != null)
+				{
+					base.Handle(retryException);
+				}
 			};
 			return retryForeverFunc;
 		}
