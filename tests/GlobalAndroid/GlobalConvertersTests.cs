@@ -87,6 +87,16 @@ namespace Tests.GlobalAndroid
         }
 
         [Fact]
+        public void AMailLinkGivesItsSubjectAndBodyDecodedAndKeepsTheFirstOfARepeatedParameter()
+        {
+            var mail = (HtmlMailTo)HtmlHyperText.Create("mailto:aide@evsavel.fr?subject=Mot%20de%20passe%20oubli%C3%A9&Subject=Autre&body=Bonjour%2C%0Amerci", "aide");
+
+            Assert.Equal("aide@evsavel.fr", mail.Email);
+            Assert.Equal("Mot de passe oublié", mail.Subject);
+            Assert.Equal("Bonjour,\nmerci", mail.Body);
+        }
+
+        [Fact]
         public void DocumentsShowThePendingOrValidatedIconAndOtherwiseTheRefusedOne()
         {
             var converter = new DocumentToStatusIconConverter();

@@ -40,12 +40,13 @@ namespace Global.Core.Infrastructure.Ui.Html
         private Dictionary<string, string> ExtractParameters(string rawParameters)
         {
             // Pairs with no '=' or a blank side are dropped. Keys are lower-cased, so "Subject"
-            // matches. A repeated key makes ToDictionary throw.
+            // matches. For a repeated key the first value is kept.
             return rawParameters
                 .Split('&')
                 .Select(x => x.Split(new[] { '=' }, 2))
                 .Where(x => x.Length == 2 && x.All(i => !string.IsNullOrWhiteSpace(i)))
-                .ToDictionary(x => x[0].Trim().ToLower(), x => x[1].Trim());
+                .GroupBy(x => x[0].Trim().ToLower())
+                .ToDictionary(g => g.Key, g => Uri.UnescapeDataString(g.First()[1].Trim()));
         }
 
         private string ExtractParameter(Dictionary<string, string> parameters, string parameterName)
