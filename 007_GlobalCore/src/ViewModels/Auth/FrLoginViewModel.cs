@@ -40,7 +40,7 @@ namespace Global.Core.ViewModels.Auth
             get
             {
                 // An empty string is shown when no valid date is stored.
-                return _birthDate.HasValue ? _birthDate.Value.ToString(DateFormat) : string.Empty;
+                return _birthDate.HasValue ? _birthDate.Value.ToString(DateFormat, CultureInfo.InvariantCulture) : string.Empty;
             }
             set
             {
