@@ -7,19 +7,26 @@ using Apps.Core.Infrastructure;
 using Apps.Core.Infrastructure.Configuration;
 using Apps.Core.Infrastructure.Data;
 using Apps.Core.Infrastructure.Settings;
+using Apps.Core.Infrastructure.Ui;
 using Apps.Core.Log;
 using Apps.Core.WebApi;
 using Cirrious.CrossCore;
 using Global.Core.Domains;
+using Global.Core.Domains.Account.Documents;
+using Global.Core.Domains.Account.Documents.Model;
 using Global.Core.Domains.Account.Limits;
 using Global.Core.Domains.Account.Limits.Fr;
 using Global.Core.Domains.Auth.Fr;
 using Global.Core.Domains.SideMenu;
+using Global.Core.Domains.Translations;
 using Global.Core.Events;
 using Global.Core.Infrastructure.Services.Update;
 using Global.Core.Infrastructure.Settings;
+using Global.Core.Translation;
+using Global.Core.ViewModels;
 using Global.Core.ViewModels.Fr;
 using Global.Core.ViewModels.Transactions;
+using Tests.Support;
 using Xunit;
 
 namespace Tests.GlobalCore
@@ -67,6 +74,33 @@ namespace Tests.GlobalCore
             var first = transactions.Transactions[0];
             Assert.Equal("Pari S0", first.Libelle);
             Assert.Equal("10,00 €", first.Credit.Replace('\u00a0', ' ').Replace('\u202f', ' '));
+        }
+
+        [Fact]
+        public async Task WhenTheSecondDocumentFailsToUploadItIsTheOneReportedAndTheFirstCountsAsSent()
+        {
+            await LogInAsync();
+            Mvx.RegisterSingleton(Fake<IGoogleTagManagerService>.Make().Object);
+            var documents = new[] { new DocumentsSendModel(1, new TranslationTuple("global", "DocumentsId"), "id", false, false),
+                new DocumentsSendModel(2, new TranslationTuple("global", "DocumentsAddress"), "address", false, false) };
+            var uploads = 0;
+            var service = Fake<IDocumentService>.Make().On("SendDocumentAsync",
+                a => ++uploads == 2 ? Task.FromException(new InvalidOperationException("upload refused")) : Task.CompletedTask);
+            var messenger = _host.Get<IMessenger>();
+            var send = new DocumentsSendViewModel(service.Object, messenger, _host.Get<IMessageBoxService>(), null,
+                Fake<IDocumentsProvider>.Make().Set("RelativeViews", documents).Object, _host.Get<ITranslationService>(), null, null);
+            send.Start();
+            await send.StartTask;
+            messenger.Publish(new DocumentValidationResultMessage(this, 1, new byte[] { 1 }, null));
+            messenger.Publish(new DocumentValidationResultMessage(this, 2, new byte[] { 2 }, null));
+            DocumentsSentMessage sent = null;
+            var token = messenger.Subscribe<DocumentsSentMessage>(m => sent = m); // kept: subscriptions are weak
+
+            await send.SendDocumentsCommand.ExecuteAsync();
+
+            Assert.Equal(2, uploads);
+            Assert.Equal(new[] { 1 }, sent.Success.Select(d => d.Id));
+            Assert.Equal(new[] { 2 }, sent.Failures.Select(d => d.Id));
         }
 
         [Fact]

@@ -311,7 +311,7 @@ namespace Global.Core.ViewModels
 
         /// <summary>
         /// Returns (success, failure) over validated documents. Other exceptions are reported here,
-        /// and both lists then come back empty.
+        /// and every validated document then comes back as failed. Cancellation is passed on.
         /// </summary>
         private async Task<Tuple<List<DocumentsSendModel>, List<DocumentsSendModel>>> SendDocumentsInternalAsync(CancellationToken token)
         {
@@ -320,18 +320,20 @@ namespace Global.Core.ViewModels
             try
             {
 				var idList = this.idList.Where(it => it.IsValidated).ToList();
+                DocumentsSendModel current = null;
                 try
                 {
                     // Each document gives a front upload and, if it has one, a back upload, sent
                     // one at a time. For example, two double-sided documents give 4 uploads with 3
                     // one-second pauses.
                     var tasks = idList
-                        .SelectMany(x => new[] { new { x.Id, Bytes = x.FrontBytes, IsBack = false }, new { x.Id, Bytes = x.BackBytes, IsBack = true } })
+                        .SelectMany(x => new[] { new { x.Id, Bytes = x.FrontBytes, IsBack = false, Doc = x }, new { x.Id, Bytes = x.BackBytes, IsBack = true, Doc = x } })
                         .Where(x => x.Bytes != null)
                         .ToList();
                     var lastItem = tasks.Last();
                     foreach (var task in tasks)
                     {
+                        current = task.Doc;
                         await SendDocument(task.Id, task.Bytes, task == lastItem,task.IsBack, token);
                         if (lastItem != task)
                         {
@@ -343,20 +345,22 @@ namespace Global.Core.ViewModels
                 }
                 catch (AggregateException aex)
                 {
-                    for (var index = 0; index < aex.InnerExceptions.Count; index++)
-                    {
-                        var docIndex = index / 2;
-                        var doc = idList[docIndex];
-                        if (failure.All(it => doc != it))
-                            failure.Add(doc);                        
-                    }
+                    // The document being sent and every later one were not fully sent.
+                    failure.AddRange(idList.Skip(idList.IndexOf(current)));
                 }
                 // Every validated document not listed as failed counts as sent.
                 success.AddRange(idList.Where(it => failure.All(x => x != it)));
             }
+            catch (OperationCanceledException)
+            {
+                throw;
+            }
             catch (Exception ex)
             {                           
                 ErrorHandler.Handle(ex);
+                success.Clear();
+                failure.Clear();
+                failure.AddRange(this.idList.Where(it => it.IsValidated));
             }
             return new Tuple<List<DocumentsSendModel>, List<DocumentsSendModel>>(success, failure);
         }
