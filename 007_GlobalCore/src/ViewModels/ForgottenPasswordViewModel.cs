@@ -150,7 +150,7 @@ namespace Global.Core.ViewModels
                 case Step.Step2:
                     try
                     {
-                        var forgottenPasswordResult = await ExecuteAsync(_ => _authService.ForgottenPasswordAsync(_userName, _email, _securityAnswer, _)).ConfigureAwait(false);
+                        var forgottenPasswordResult = await ExecuteAsync(_ => _authService.ForgottenPasswordAsync(_userName, _email, _securityAnswer, _));
 
                         if (forgottenPasswordResult == null)
                         {
