@@ -96,7 +96,7 @@ namespace Global.Core.ViewModels.LegalAuthentication
                 {
                     // Subclasses react through OnCountrySelectionChanged, and then submit
                     // availability is re-evaluated.
-                    OnCountrySelectionChanged(new CountrySelectionChangedEventArgs(_selectedCountry.CountryCode));
+                    OnCountrySelectionChanged(new CountrySelectionChangedEventArgs(_selectedCountry != null ? _selectedCountry.CountryCode : null));
                     _regulationSubmitCommand.RaiseCanExecuteChanged();
                 }
             }
