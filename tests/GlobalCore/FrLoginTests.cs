@@ -1,16 +1,22 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Apps.Core.Events;
 using Apps.Core.Infrastructure;
+using Apps.Core.Infrastructure.Ui;
 using Cirrious.CrossCore;
 using Cirrious.MvvmCross.ViewModels;
 using Global.Core.Domains.Auth;
 using Global.Core.Domains.Auth.Fr;
+using Global.Core.Domains.Other.Contact;
+using Global.Core.Domains.Translations;
 using Global.Core.Infrastructure.Settings;
 using Global.Core.Infrastructure.StateMachine;
 using Global.Core.ViewModels.Auth.Recap;
+using Global.Core.ViewModels.SideMenu.Other;
+using Tests.Support;
 using Xunit;
 
 namespace Tests.GlobalCore
@@ -126,6 +132,25 @@ namespace Tests.GlobalCore
             Assert.Equal(expectedMessage, state.Message);
             Assert.False(_host.Get<IUserContext>().Authenticated);
             Assert.DoesNotContain(_host.Requests, r => r.StartsWith("GET account/userinfo"));
+        }
+
+        [Fact]
+        public async Task AGuestWhoLogsInWithTheContactFormOpenCanSendWithoutAnEmail()
+        {
+            await _host.LoadTranslationsAsync();
+            var categories = new List<HelpCategoryModel> { new HelpCategoryModel { SubjectId = 1, CategoryLabel = "Mon compte",
+                Subcategories = new List<HelpSubcategoryModel> { new HelpSubcategoryModel { Id = 11, SubjectId = 1 } } } };
+            var service = Fake<IContactService>.Make().On("LoadCategoriesWithSubcategoriesAsync", a => Task.FromResult<ICollection<HelpCategoryModel>>(categories));
+            var contact = new ContactViewModel(service.Object, _host.Get<IMessageBoxService>(), _host.Get<IMessenger>(), _host.Get<IUserContext>(),
+                null, _host.Get<ITranslationService>(), null);
+            contact.Start();
+            await contact.StartTask;
+            contact.Question = "Où est mon gain ?";
+            Assert.False(contact.SendCommand.CanExecute(null));
+
+            await _host.Get<IFrUserContext>().ApplyLoginStateAsync(new FrUserModel { UserId = 7, Username = "jean", CurrencySymbol = "€", Currency = "EUR" });
+
+            Assert.True(contact.SendCommand.CanExecute(null));
         }
 
         [Fact]

@@ -69,6 +69,7 @@ namespace Global.Core.ViewModels.SideMenu.Other
             set
             {
                 if (!SetProperty(ref _selectedSubCategory, value)) return;
+                SendCommand.RaiseCanExecuteChanged();
                 // Fire-and-forget through ErrorHandler, since a property setter cannot await the
                 // load.
                 HandleSelectedSubCategoryHasChangedAsync();
@@ -183,7 +184,7 @@ namespace Global.Core.ViewModels.SideMenu.Other
 
         public bool IsFaqDisplayed { get { return _isFaqDisplayed; } set { SetProperty(ref _isFaqDisplayed, value); } }
 
-        public bool IsEmailRequired { get { return _isEmailRequired; } set { SetProperty(ref _isEmailRequired, value); } }
+        public bool IsEmailRequired { get { return _isEmailRequired; } set { if (SetProperty(ref _isEmailRequired, value)) ValidateEmail(); } }
 
         public AsyncCommand SendCommand { get; set; }
         public ContactViewModel(
@@ -204,8 +205,8 @@ namespace Global.Core.ViewModels.SideMenu.Other
             _isEmailRequired = !userContext.Authenticated;
             _loggedInToken = messenger.SubscribeOnMainThread<LoggedIn>(OnLoggedIn);
             _loggedOutToken = messenger.SubscribeOnMainThread<LoggedOut>(OnLoggedOut);
-            // Question, PhoneNumber and HasEmailError raise CanExecuteChanged themselves, because
-            // this predicate reads them indirectly.
+            // Question, PhoneNumber, HasEmailError and SelectedSubCategory raise CanExecuteChanged
+            // themselves, because this predicate reads them indirectly.
             SendCommand = new AsyncCommand(SendAsync, () => !IsBusy && CanSend);
             OpenLinkCommand = new MvxCommand(OpenLink);
             EmailError = translationService.Get("global", "contactMailInvalid");
@@ -233,7 +234,7 @@ namespace Global.Core.ViewModels.SideMenu.Other
             IsEmailRequired = false;
         }
 
-        public bool CanSend { get { return !string.IsNullOrWhiteSpace(Question) && !HasEmailError; } }
+        public bool CanSend { get { return !string.IsNullOrWhiteSpace(Question) && !HasEmailError && SelectedCategory != null && SelectedSubCategory != null; } }
 
         protected override async Task StartAsync()
         {
