@@ -77,6 +77,23 @@ namespace Tests.GlobalCore
         }
 
         [Fact]
+        public async Task AHistoryLoadedToItsEndComesBackWhenTheScreenStartsAgain()
+        {
+            await LogInAsync();
+            _host.Route("GET Transactions/filters", (r, b) => new[] { 0, 2 });
+            _host.Route("GET Transactions/mvts", (r, b) => Enumerable.Range(0, 3)
+                .Select(i => new { date = "01/02/2030", code = "Bet", stakeReference = "S" + i, creditAmount = 10m }));
+            var transactions = Mvx.IocConstruct<TransactionsViewModel>();
+            transactions.AllTransactionsLoaded += (s, e) => { };
+            transactions.Start();
+            await GlobalTestHost.WaitUntil(() => transactions.Transactions.Count == 3);
+
+            transactions.Start();
+            await GlobalTestHost.WaitUntil(() => _host.Requests.Count(r => r.StartsWith("GET Transactions/mvts?filter=All&page=1&")) == 2
+                && transactions.Transactions.Count == 3);
+        }
+
+        [Fact]
         public async Task WhenTheSecondDocumentFailsToUploadItIsTheOneReportedAndTheFirstCountsAsSent()
         {
             await LogInAsync();

@@ -158,6 +158,8 @@ namespace Global.Core.ViewModels.Transactions
                 // This must run before the end-of-list check; otherwise a new filter would stay
                 // blocked by the previous filter's flag.
                 ReInitializeFilterWhenChanged(filter);
+                if (page == 1)
+                    AreAllTransactionsLoaded = false;
 
                 if (AreAllTransactionsLoaded)
                     return;

@@ -33,6 +33,8 @@ namespace Global.Core.ViewModels.Transactions.It
             try
             {
                 ReInitializeFilterWhenChanged(filter);
+                if (page == 1)
+                    AreAllTransactionsLoaded = false;
 
                 if (AreAllTransactionsLoaded)
                     return;
