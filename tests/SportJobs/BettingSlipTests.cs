@@ -33,5 +33,20 @@ namespace Tests.SportJobs
 
             Assert.Contains(SlipBar + " \"0\" disabled", _phone.Do("tap sport_bs_close_bt", "tap " + Odds));
         }
+
+        [Fact]
+        public void AStakeIsTypedAfterTheSlipSwitchesFromItsLivePickToItsUpcomingOne()
+        {
+            _phone.Do("tap " + Odds, "tap sport_calendar_twocol_row1_col1_no_event_odd", "tap sport_bettingslip_smallmode_open_bettingslip_button",
+                "tap sport_bs_upcoming_bt");
+            var slip = _phone.Do("tap sport_bs_stake_edit_text", "tap btn41");
+            _phone.Do("tap sport_bs_close_bt", "tap " + Odds, "tap sport_calendar_twocol_row1_col1_no_event_odd");
+
+            // The upcoming pick's stake field opens the slip's keypad.
+            var store = _phone.Store;
+            var pick = store.OpenEvents().First(e => e.Popular && !store.IsLive(e) && !e.Outright);
+            Assert.Contains("sport_bs_match_label TextView \"" + pick.Name + "\"", slip);
+            Assert.Contains("sport_bs_stake_edit_text EditTextWithPosition \"10\"", slip);
+        }
     }
 }

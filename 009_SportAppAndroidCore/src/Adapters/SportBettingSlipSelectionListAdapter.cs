@@ -19,8 +19,8 @@ namespace Sport.AppAndroid.Core.Adapters
     {
         private readonly ISportBettingSlipDialogFragmentBase _bettingSlipDialogFragment;
         /// <summary>
-        /// Holds one stake field per selection Position. Only the first view bound for a position
-        /// is recorded and wired.
+        /// Holds one stake field per selection Position. Every bound view is wired, and the latest
+        /// view bound for a position is recorded.
         /// </summary>
         private Dictionary<int, EditTextWithPosition> _editTextWithPositions;
 
@@ -37,15 +37,12 @@ namespace Sport.AppAndroid.Core.Adapters
             var returnedView = base.GetBindableView(convertView, dataContext, templateId);
             var selectionBettingSlipVm = dataContext as SelectionBettingSlipViewModel;
             if (selectionBettingSlipVm == null) return returnedView;
-            if (!_editTextWithPositions.ContainsKey(selectionBettingSlipVm.Position))
-            {
-                var stakeEditText = returnedView.FindViewById<EditTextWithPosition>(Resource.Id.sport_bs_stake_edit_text);
-                stakeEditText.PositionId = selectionBettingSlipVm.Position;
-                // Removing the handler before adding it keeps exactly one subscription per field.
-                stakeEditText.Touch -= stakeEditText_Touch;
-                stakeEditText.Touch += stakeEditText_Touch;
-                _editTextWithPositions.Add(selectionBettingSlipVm.Position, stakeEditText);
-            }
+            var stakeEditText = returnedView.FindViewById<EditTextWithPosition>(Resource.Id.sport_bs_stake_edit_text);
+            stakeEditText.PositionId = selectionBettingSlipVm.Position;
+            // Removing the handler before adding it keeps exactly one subscription per field.
+            stakeEditText.Touch -= stakeEditText_Touch;
+            stakeEditText.Touch += stakeEditText_Touch;
+            _editTextWithPositions[selectionBettingSlipVm.Position] = stakeEditText;
             return returnedView;
         }
 
@@ -67,7 +64,7 @@ namespace Sport.AppAndroid.Core.Adapters
 
         /// <summary>
         /// Unsubscribes and disposes every recorded field. Call InitEditTextDictionary before
-        /// binding again, because entries left behind would stop new views from being wired.
+        /// binding again.
         /// </summary>
         public void CleanAll()
         {
