@@ -44,14 +44,14 @@ namespace Sport.AppAndroid.Core.Adapters
         {
             if (_flatCarouselLines == null) return null;
             MvxFrameControl frame;
-            if (_frameControls != null && _frameControls.Length >= position && _frameControls[position] != null)
+            if (_frameControls != null && _frameControls.Length > position && _frameControls[position] != null)
                 frame = _frameControls[position];
             else
             {
                 var dataContext = _flatCarouselLines[position];
                 var templateId = SportElementLayoutSelector.GetFlatTemplateId(dataContext);
                 frame = new MvxFrameControl(templateId, _context, null) { DataContext = dataContext };
-                if (_frameControls != null)
+                if (_frameControls != null && _frameControls.Length > position)
                 {
                     _frameControls[position] = frame;
                 }    
