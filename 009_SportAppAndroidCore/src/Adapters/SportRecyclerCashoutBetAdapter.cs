@@ -105,7 +105,7 @@ namespace Sport.AppAndroid.Core.Adapters
                     var linearLayout = view.FindViewById<LinearLayout>(Resource.Id.sport_slider_block);
 
                    linearLayout.Touch += (sender, e) => { SliderBlockOnTouch(e, dataContext); };
-                   seekbar.LayoutChange += (sender, e) => { SeekBarOnLayoutChange(sender, dataContext); };
+                   seekbar.LayoutChange += (sender, e) => { SeekBarOnLayoutChange(sender, ((IMvxRecyclerViewHolder) holder).DataContext); };
                     // Zero fade timings mean the scrollbar does not fade out.
                     seekbar.ScrollBarFadeDuration = 0;
                     seekbar.ScrollBarDefaultDelayBeforeFade = 0;
