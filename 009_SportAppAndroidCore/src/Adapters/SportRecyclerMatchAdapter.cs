@@ -41,6 +41,7 @@ namespace Sport.AppAndroid.Core.Adapters
         private readonly int _numberOfHeader;
         private string _competitionLabel;
         private SportLiveViewModel _sportLiveViewModel;
+        private readonly Dictionary<View, AppFlatMatchHeaderVm> _favoriteHeaders = new Dictionary<View, AppFlatMatchHeaderVm>();
 
         public SportRecyclerMatchAdapter(IMvxAndroidBindingContext bindingContext, List<int> headers, Activity activity, IMvxViewModel vm) : base(bindingContext)
         {
@@ -170,11 +171,12 @@ namespace Sport.AppAndroid.Core.Adapters
             var appFlatMatchHeaderVm = dataContext as AppFlatMatchHeaderVm;
             if (appFlatMatchHeaderVm == null) return;
 
-	        // Stored on the adapter, so the favorite click acts on whichever match header was
-	        // bound last, not necessarily the one tapped.
+	        // Stored on the adapter; the favorite click reloads them from the header bound to the
+	        // tapped icon.
 	        _competitionId = appFlatMatchHeaderVm.CompetitionId;
             _competitionLabel = appFlatMatchHeaderVm.CompetitionName; 
             ImageView favorite = inflatedView.FindViewById<ImageView>(Resource.Id.sport_compet_favorite_icon);
+            _favoriteHeaders[favorite] = appFlatMatchHeaderVm;
             favorite.Click -= OnFavoriteIconClick;
             favorite.Click += OnFavoriteIconClick;
         }
@@ -217,6 +219,13 @@ namespace Sport.AppAndroid.Core.Adapters
         private void OnFavoriteIconClick(object sender, EventArgs e)
         {
             var favoritesViewModel = _vm as IToggleFavoriteViewModel;
+            AppFlatMatchHeaderVm headerVm;
+            var senderView = sender as View;
+            if (senderView != null && _favoriteHeaders.TryGetValue(senderView, out headerVm))
+            {
+                _competitionId = headerVm.CompetitionId;
+                _competitionLabel = headerVm.CompetitionName;
+            }
             // A competition id of 0 or less never toggles a favorite.
             if (favoritesViewModel != null && _competitionId > 0)
             {
