@@ -149,9 +149,12 @@ namespace Sport.AppAndroid.Core.Controls {
 		}
 
 		void OnCollapsedLayoutClick(object sender, EventArgs eventArgs) {
-			if (_goToTopWhenExpand)
+			if (_goToTopWhenExpand && _recyclerView != null) {
+				_scrollPositionY = 0f;
+				_oldScrollPositionY = 0f;
 				global::AppAndroid.Core.Helpers.UiHelper.RunOnUiThread(
 					() => _recyclerView.GetLayoutManager().ScrollToPosition(0));
+			}
 			InitValues(true);
 			Expand();
 		}
