@@ -40,7 +40,7 @@ namespace Sport.AppAndroid.Core.Controls {
 			if (_scrollCurrentPositionY > _oldScrollPositionY + 5) {
 				OnScrollBottom();
 				_oldScrollPositionY = _scrollCurrentPositionY;
-			} else if (_scrollCurrentPositionY < _oldScrollPositionY - 5 || (dx != 0 && _scrollCurrentPositionY <= 0)) {
+			} else if (_scrollCurrentPositionY < _oldScrollPositionY - 5 || (dy != 0 && _scrollCurrentPositionY <= 0)) {
 				OnScrollTop();
 				_oldScrollPositionY = _scrollCurrentPositionY;
 			}
