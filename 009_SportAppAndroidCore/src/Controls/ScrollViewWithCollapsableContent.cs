@@ -54,10 +54,10 @@ namespace Sport.AppAndroid.Core.Controls {
 		protected override void OnScrollChanged(int l, int t, int oldl, int oldt) {
 			base.OnScrollChanged(l, t, oldl, oldt);
 			InitValues();
-			// Adds the absolute top position t on every change rather than a delta, so this value
-			// grows faster than the real scroll offset.
-			_scrollPositionY += t;
-			_percentScrollToReach = 100 * (int)_scrollPositionY / _yScrolledToReach;
+			// Adds the change in top position on every change, so this value follows the real
+			// scroll offset.
+			_scrollPositionY += t - oldt;
+			_percentScrollToReach = _yScrolledToReach == 0 ? 0 : 100 * (int)_scrollPositionY / _yScrolledToReach;
 			if (_scrollPositionY > _oldScrollPositionY) {
 				OnScrollBottom();
 			} else if (_scrollPositionY < _oldScrollPositionY) {
