@@ -329,10 +329,13 @@ namespace Sport.AppAndroid.Core
                 }
                 else
                 {
-                    // The token is not set to null after unsubscribing. A later enable therefore
-                    // will not subscribe again.
+                    // The token is set to null after unsubscribing, so a later enable subscribes
+                    // again.
                     if (_cashOutCountUpdated != null)
+                    {
                         this.Messenger.Unsubscribe<CashOutCountUpdatedMessage>(_cashOutCountUpdated);
+                        _cashOutCountUpdated = null;
+                    }
                 }
 
             }
