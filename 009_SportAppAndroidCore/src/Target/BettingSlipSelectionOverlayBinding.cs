@@ -49,12 +49,12 @@ namespace Sport.AppAndroid.Core.Target
                         Alpha = 150
                     };
                 translucentWhite.Paint.Color = Color.White;
-                // Bounds are copied from the view's position at binding time and are not updated
+                // Bounds are copied from the view's size at binding time and are not updated
                 // after a later layout change.
-                translucentWhite.Bounds.Bottom = view.Bottom;
-                translucentWhite.Bounds.Left = view.Left;
-                translucentWhite.Bounds.Right = view.Right;
-                translucentWhite.Bounds.Top = view.Top;
+                translucentWhite.Bounds.Bottom = view.Height;
+                translucentWhite.Bounds.Left = 0;
+                translucentWhite.Bounds.Right = view.Width;
+                translucentWhite.Bounds.Top = 0;
                 overlay.Add(translucentWhite);
             }
         }
