@@ -54,12 +54,12 @@ namespace Sport.AppAndroid.Core.Target
                     Alpha = 150
                 };
                 translucentWhite.Paint.Color = Color.White;
-                // Bounds are taken from the view's current position and are not refreshed on a
+                // Bounds are taken from the view's current size and are not refreshed on a
                 // later layout.
-                translucentWhite.Bounds.Bottom = _view.Bottom;
-                translucentWhite.Bounds.Left = _view.Left;
-                translucentWhite.Bounds.Right = _view.Right;
-                translucentWhite.Bounds.Top = _view.Top;
+                translucentWhite.Bounds.Bottom = _view.Height;
+                translucentWhite.Bounds.Left = 0;
+                translucentWhite.Bounds.Right = _view.Width;
+                translucentWhite.Bounds.Top = 0;
                 _view.Overlay.Add(translucentWhite);
             }
         }
