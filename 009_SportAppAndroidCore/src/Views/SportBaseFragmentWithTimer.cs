@@ -189,7 +189,7 @@ namespace Sport.AppAndroid.Core.Views
                             RefreshableViewModel.CounterLoading--;
                         }
                     }
-                    catch (Exception ex)
+                    catch (System.Exception ex)
                     {
                         if (RefreshableViewModel != null) RefreshableViewModel.CounterLoading = 0;
                         ex.LogError(false);
@@ -201,7 +201,7 @@ namespace Sport.AppAndroid.Core.Views
                     }
                 }
             }
-            catch (Exception ex)
+            catch (System.Exception ex)
             {
                 ex.LogError(false);
             }
