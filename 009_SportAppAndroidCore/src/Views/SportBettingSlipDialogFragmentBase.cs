@@ -1303,6 +1303,7 @@ namespace Sport.AppAndroid.Core.Views
         {
             // Each timer runs on its own single background thread. The first run comes after one
             // second, then repeats at the view model's period.
+            StopTimers();
             _timerPreLive = Executors.NewSingleThreadScheduledExecutor();
             _timerPreLive.ScheduleAtFixedRate(new Java.Lang.Runnable(TimerScheduleRunnablePreLive), 1, BettingSlipViewModel.RefreshPreLivePeriodInSeconds, TimeUnit.Seconds);
 
@@ -1346,11 +1347,13 @@ namespace Sport.AppAndroid.Core.Views
                 // Shutdown stops future runs but does not interrupt a run already in progress.
                 _timerPreLive.Shutdown();
                 _timerPreLive.Dispose();
+                _timerPreLive = null;
             }
             if (_timerLive != null)
             {
                 _timerLive.Shutdown();
                 _timerLive.Dispose();
+                _timerLive = null;
             }
         }
     }
