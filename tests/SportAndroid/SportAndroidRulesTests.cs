@@ -224,5 +224,36 @@ namespace Tests.SportAndroid
             Assert.Equal(grey, ColourOf(first));
             UiThread.Run(() => activity.Finish());
         }
+
+        [Fact]
+        public void ASingleSystemIsLaidOutWithoutASeparator()
+        {
+            MvxSimpleIoCContainer.Initialize();
+            var service = Fake<IBettingSlipService>.Make()
+                .On("IsSliderAvailable", a => true)
+                .On("GetAvailableSystemsForSlider", a => new List<AppFullSystemCombinationVm> { System("Multiple") });
+            var slider = new BettingSlipSliderViewModel(service.Object) { IsActive = true };
+            var manager = new SportBettingSlipDialogSliderManager();
+            LinearLayout sections = null;
+            Activity activity = null;
+            UiThread.Run(() => Application.Context.StartActivity(new Intent(Application.Context, typeof(SlipActivity))));
+            UiThread.Run(() =>
+            {
+                activity = ActivityHost.Current.Top;
+                var fragment = new SlipFragment();
+                activity.FragmentManager.BeginTransaction().Add(fragment, "slip").Commit();
+                var view = new LinearLayout(activity);
+                view.AddView(sections = new LinearLayout(activity) { Id = Resource.Id.sport_bs_slider_sections_layout });
+                view.AddView(new LinearLayout(activity) { Id = Resource.Id.sport_bs_slider_sections_overlay });
+                view.AddView(new SeekBar(activity) { Id = Resource.Id.sport_bs_slider_seekbar });
+                Looper.MainLooper.RunUntilIdle();
+                manager.InitAndInflateView(view, fragment, slider);
+            });
+
+            // One system, so no separator: its first layout measures none and the slip stays open.
+            UiThread.Run(() => sections.Layout(0, 0, 400, 40));
+            Assert.Equal(1, sections.ChildCount);
+            UiThread.Run(() => activity.Finish());
+        }
     }
 }

@@ -254,7 +254,7 @@ namespace Sport.AppAndroid.Core.Views
             // Measures the first separator found; all separators share one layout, so one width
             // stands for all.
             var sectionSeparatorLayout = sectionsLayout.FindViewById<RelativeLayout>(Resource.Id.sport_bs_slider_separator); 
-            int elementWidth = sectionSeparatorLayout.Width;
+            int elementWidth = sectionSeparatorLayout != null ? sectionSeparatorLayout.Width : 0;
 
             // For example, a 20 px separator in a 400 px layout gives 50 on the 0 to 1000 scale.
             decimal sliderBarIndexProportionalWidth = ConvertElementWidthToSliderBarIndexProportionalWidth(elementWidth, containerWidth);
