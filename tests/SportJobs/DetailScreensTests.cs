@@ -273,6 +273,16 @@ namespace Tests.SportJobs
             var screen = _phone.Do("item sport_tabs 3", "tap sport_cashout_banner_image");
             Assert.Contains("fragments: HeaderView, SportCashoutDiscoverFragment", screen);
             Assert.Contains("discover_cashout_webview CustomWebView url=data:text/html \"" + Regex.Replace(text, "<[^>]*>", "").Trim() + "\"", screen);
+
+            // Its view destroyed and created again, the page shows its content again.
+            Tests.Support.UiThread.Run(() =>
+            {
+                var fragments = Android.App.ActivityHost.Current.Top.FragmentManager;
+                var discover = fragments.Fragments.OfType<Sport.AppAndroid.Core.Views.SportCashoutDiscoverFragment>().Single();
+                fragments.BeginTransaction().Detach(discover).Commit();
+                fragments.BeginTransaction().Attach(discover).Commit();
+            });
+            Assert.Contains("discover_cashout_webview CustomWebView url=data:text/html \"" + Regex.Replace(text, "<[^>]*>", "").Trim() + "\"", _phone.Do("screen"));
         }
     }
 }

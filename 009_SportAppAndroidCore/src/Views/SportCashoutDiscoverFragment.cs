@@ -41,8 +41,8 @@ namespace Sport.AppAndroid.Core.Views
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
-            // The inflated view is kept across view recreation, so inflation only happens on the
-            // first call.
+            // The inflated view is kept until OnDestroyView releases it, so inflation only happens
+            // when no view is held.
             if (_view == null)
                 _view = base.OnCreateView(inflater, container, savedInstanceState);
 
@@ -90,8 +90,8 @@ namespace Sport.AppAndroid.Core.Views
                 ? _contentPage.ContentPageDetails.First().Text
                 : string.Empty;
                         
-            // A null encoding leaves the WebView to treat the data with its default handling.
-            WebView.LoadData(htmlResource, "text/html", null);
+            // The data is passed as plain UTF-8 HTML so it is not treated as URL-encoded.
+            WebView.LoadDataWithBaseURL(null, htmlResource, "text/html", "utf-8", null);
         }
 
         public override void OnDestroyView()
@@ -114,13 +114,14 @@ namespace Sport.AppAndroid.Core.Views
             if (WebViewClient != null)
             {
                 WebViewClient.WebViewLoaded -= _webViewClient_WebViewLoaded;
-                WebViewClient = null;
             }
 
             if (CashoutDiscoverViewModel != null)
             {
                 CashoutDiscoverViewModel.LoadContentCompleted -= OnLoadContentCompleted;
             }
+
+            _view = null;
         }
 
         public override void OnResume()
