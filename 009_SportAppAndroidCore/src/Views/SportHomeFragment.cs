@@ -126,16 +126,18 @@ namespace Sport.AppAndroid.Core.Views
 		{
 			if(SportHomeViewModel.FlatStickyNoGroups == null) return;
 			if (SportHomeViewModel.FlatStickyNoGroups.Count < 1) return;
-			// BindHeader is posted to the UI thread, while the adapter hookups below run
-			// immediately. They therefore touch whatever adapter currently exists, possibly one
-			// replaced after the post runs.
-			UiHelper.RunOnUiThread(BindHeader);
+			// BindHeader is posted to the UI thread, and the adapter hookups run in the same post
+			// right after it, so they attach to the adapter it has just built.
 			SportBaseWithFlatStickyGroupsViewModel.PropertyChanged -= ViewModel_PropertyChanged;
 			SportBaseWithFlatStickyGroupsViewModel.PropertyChanged += ViewModel_PropertyChanged;
-			_sportRecyclerAdapter.StartTimerCarouselEvent -= SportRecyclerAdapterStartTimerCarouselEvent;
-			_sportRecyclerAdapter.StartTimerCarouselEvent += SportRecyclerAdapterStartTimerCarouselEvent;
-			_sportRecyclerAdapter.StopTimerCarouselEvent -= SportRecyclerAdapterStopTimerCarouselEvent;
-			_sportRecyclerAdapter.StopTimerCarouselEvent += SportRecyclerAdapterStopTimerCarouselEvent;
+			UiHelper.RunOnUiThread(() =>
+			{
+				BindHeader();
+				_sportRecyclerAdapter.StartTimerCarouselEvent -= SportRecyclerAdapterStartTimerCarouselEvent;
+				_sportRecyclerAdapter.StartTimerCarouselEvent += SportRecyclerAdapterStartTimerCarouselEvent;
+				_sportRecyclerAdapter.StopTimerCarouselEvent -= SportRecyclerAdapterStopTimerCarouselEvent;
+				_sportRecyclerAdapter.StopTimerCarouselEvent += SportRecyclerAdapterStopTimerCarouselEvent;
+			});
 			StartTimerIfIsVisible();
 			SportHomeViewModel.EventDataLoadingDone -= DataLoadingDone;
 		}
