@@ -159,7 +159,7 @@ namespace Sport.AppAndroid.Core.Views
         {
             base.OnSaveInstanceState(outState);
 
-            var layoutManager = _dateFilterRecyclerView.GetLayoutManager() as LinearLayoutManager;
+            var layoutManager = _dateFilterRecyclerView?.GetLayoutManager() as LinearLayoutManager;
             if (layoutManager == null)
                 return;
 

@@ -186,7 +186,7 @@ namespace Sport.AppAndroid.Core.Views
         {
             base.OnSaveInstanceState(outState);
             // If the view was never created, _sportFilterRecyclerView is null here.
-            var layoutManager = _sportFilterRecyclerView.GetLayoutManager() as LinearLayoutManager;
+            var layoutManager = _sportFilterRecyclerView?.GetLayoutManager() as LinearLayoutManager;
             if (layoutManager == null)
                 return;
 
