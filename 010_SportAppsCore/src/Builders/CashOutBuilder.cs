@@ -125,8 +125,8 @@ namespace Sport.Apps.Core.Builders
         }
         
         /// <summary>
-        /// Compares the top-level fields and the prelive/live flags of each detail; ended results
-        /// are not part of this check.
+        /// Compares the top-level fields and, for each detail, the prelive/live flags and the
+        /// ended result.
         /// </summary>
         private bool HasDifferences(CashOutElementsUpdated cashOutUpdated, CashOutBet cashOutBet)
         {
@@ -155,7 +155,7 @@ namespace Sport.Apps.Core.Builders
                 }
 
                 // Stops at the first detail that differs, so one changed selection is enough.
-                hasDetailsDifferences = betDetailsIndex.IsPrelivePlayingLive != betDetailsUpdated.IsPrelivePlayingLive || betDetailsIndex.PreLivePlayingLiveMatchId != betDetailsUpdated.PreLivePlayingLiveMatchId;
+                hasDetailsDifferences = betDetailsIndex.IsPrelivePlayingLive != betDetailsUpdated.IsPrelivePlayingLive || betDetailsIndex.PreLivePlayingLiveMatchId != betDetailsUpdated.PreLivePlayingLiveMatchId || HasDifferences(betDetailsUpdated, betDetailsIndex);
                 if(hasDetailsDifferences)
                 {
                     break;
