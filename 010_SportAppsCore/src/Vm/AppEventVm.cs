@@ -104,7 +104,7 @@ namespace Sport.Apps.Core.Vm
 
                 // Looks up the market by id among all markets and copies its reason-to-bet
                 // visibility onto the header line.
-                flatMarketHeaderVm.IsReasonToBetVisible = market.AppReasonsToBet.IsVisible;
+                flatMarketHeaderVm.IsReasonToBetVisible = market.AppReasonsToBet != null && market.AppReasonsToBet.IsVisible;
             }
         }
 

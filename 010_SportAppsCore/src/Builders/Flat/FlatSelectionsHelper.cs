@@ -46,9 +46,9 @@ namespace Sport.Apps.Core.Builders.Flat
                            MarketName = appMarket.MarketName,
                            Position = appMarket.Position,
                            Categories = appMarket.Categories,
-                           IsBettorLogic = ContainsReasonsToBet(appMarket.AppReasonsToBet.ReasonsToBet),
+                           IsBettorLogic = appMarket.AppReasonsToBet != null && ContainsReasonsToBet(appMarket.AppReasonsToBet.ReasonsToBet),
                            IsMultiBoostEnabled = appMarket.IsMultiBoostEnabled,
-                           IsReasonToBetVisible = appMarket.AppReasonsToBet.IsVisible,
+                           IsReasonToBetVisible = appMarket.AppReasonsToBet != null && appMarket.AppReasonsToBet.IsVisible,
                            IsAvailableForCashOut = appMarket.IsAvailableForCashOut
                        };
         }
@@ -143,9 +143,9 @@ namespace Sport.Apps.Core.Builders.Flat
         private static ObservableCollection<AppFlatLine> CreateFlatMarketWithSelectionsSliders(AppBaseMarketVm appMarket)
         {
             var appFlatMarkets = new ObservableCollection<AppFlatLine>();
-            // Unlike the other layouts, a null AppSelectionsVm is not checked here and reaches the
-            // foreach in CreateFlatMarkets.
-            if (appMarket == null || appMarket.Selections == null) return appFlatMarkets;
+            // As in the other layouts, a null AppSelectionsVm returns an empty collection before
+            // reaching the foreach in CreateFlatMarkets.
+            if (appMarket == null || appMarket.Selections == null || appMarket.Selections.AppSelectionsVm == null) return appFlatMarkets;
 
             IEnumerable<AppFlatLine> appFlatLines = CreateFlatMarkets(appMarket);
 
