@@ -25,9 +25,9 @@ namespace Sport.Apps.Core.Builders
 		{
 			var apiSelectionItVm = selectionVm as IItSelectionVm;
 			var appSelectionVm = new ItAppSelectionBettingSlipVm(selectionVm.Odds, selectionVm.Handicap, selectionVm.IsHandicapDisplay);
-			// The cast result is passed here, so an input that is not IItSelectionVm reaches the
-			// base article mapper as null.
-			MapIntoAppSelectionBettingSlipVmForArticle(appSelectionVm, apiSelectionItVm, articleVm);
+			// The original selection is passed here, so an input that is not IItSelectionVm is
+			// still mapped by the base article mapper.
+			MapIntoAppSelectionBettingSlipVmForArticle(appSelectionVm, selectionVm, articleVm);
 			MapAamsSpecificData(appSelectionVm, apiSelectionItVm);
 			return appSelectionVm;
 		}
