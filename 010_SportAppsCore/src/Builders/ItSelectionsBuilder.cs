@@ -27,9 +27,9 @@ namespace Sport.Apps.Core.Builders
 		{
 			var apiSelectionItVm = apiSelectionVm as IItSelectionVm;
 			var appSelectionVm = new ItAppSelectionVm();
-			// Unlike the full mapping above, this passes the cast result, so a selection that is
-			// not IItSelectionVm reaches the base lite mapper as null.
-			MapIntoLiteAppSelectionVm(appSelectionVm, apiSelectionItVm);
+			// Like the full mapping above, this passes the original selection, so a selection that is
+			// not IItSelectionVm still reaches the base lite mapper.
+			MapIntoLiteAppSelectionVm(appSelectionVm, apiSelectionVm);
 			MapAamsSpecificData(appSelectionVm, apiSelectionItVm);
 			return appSelectionVm;
 		}
