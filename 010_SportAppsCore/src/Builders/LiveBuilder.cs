@@ -176,7 +176,7 @@ namespace Sport.Apps.Core.Builders
                 {
                     appMarket.IsSuspended = false;
                     var oldSelections = appMarket.Selections;
-                    appMarket.Selections = this.CompareOdds(oldSelections, newSelections);
+                    appMarket.Selections = oldSelections == null ? newSelections : this.CompareOdds(oldSelections, newSelections);
                 }
 
                 // Tips are replaced when the update brings a non-empty list that differs from the
@@ -226,9 +226,8 @@ namespace Sport.Apps.Core.Builders
         }
 
         /// <summary>
-        /// Adds markets whose id is not yet present. The first market that already exists ends the
-        /// loop through an early return, which also skips the list-changed reset for markets added
-        /// before it.
+        /// Adds markets whose id is not yet present. Markets that already exist are skipped, and the
+        /// list-changed reset runs once if any market was added.
         /// </summary>
         private void AddNewMarkets(ref AppLiveVm appLiveVm, LiteLiveUpdateVm lluv, Delegate.ExecuteActionWithId applyExpandCollapseOnDisplayedMarket, Delegate.ExecuteActionWithId applyExpandCollapseOnDisplayedReasonsToBet)
         {
@@ -244,7 +243,7 @@ namespace Sport.Apps.Core.Builders
                 }
                 else
                 {
-                    return;
+                    continue;
                 }
             }
 
