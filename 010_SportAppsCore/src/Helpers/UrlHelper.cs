@@ -29,11 +29,11 @@ namespace Sport.Apps.Core.Helpers
                 System.Collections.IEnumerable concreteEnumerableType = dict[enumarable] as System.Collections.IEnumerable;
                 // A collection repeats its key, e.g. Ids = {1, 2} becomes "1&Ids=2", which gives
                 // "Ids=1&Ids=2" once the key is prefixed.
-                dict[enumarable] = string.Join("&" + enumarable + "=", concreteEnumerableType.Cast<object>());
+                dict[enumarable] = string.Join("&" + enumarable + "=", concreteEnumerableType.Cast<object>().Select(v => System.Uri.EscapeDataString(System.Convert.ToString(v))));
             }
 
-            // Values are written through ToString without URL encoding.
-            string result = string.Join("&", dict.Select(x => x.Key + "=" + x.Value));
+            // Values are written through ToString and URL encoded.
+            string result = string.Join("&", dict.Select(x => x.Key + "=" + (enumarables.Contains(x.Key) ? x.Value : System.Uri.EscapeDataString(System.Convert.ToString(x.Value)))));
 
             return !string.IsNullOrEmpty(result) ? '?' + result : result;
         }
