@@ -90,7 +90,7 @@ namespace Sport.Apps.Core.Infrastructure
                 MinimumOddsLimit = 1.1m,
                 MinimumOddsLimitLive = 1.1m,
                 MinimumStakeAmount = 0,
-                MaximumPreLiveStakeAmount = 0,
+                MaximumPreLiveStakeAmount = DefaultValueMaximumPreLiveStakeAmount,
                 MaximumLiveStakeAmount = -1,
                 OddsFormat = OddsFormat.Eu,
                 MaximumNumberOfStakes = DefaultValueMaximumNumberOfStakes,
