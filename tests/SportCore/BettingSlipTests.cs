@@ -126,6 +126,19 @@ namespace Tests.SportCore
         }
 
         [Fact]
+        public void EachTaxBracketTaxesWhatThePreviousBracketsLeft()
+        {
+            var tax = new SportTaxContext(new TaxOnWinningResult
+            {
+                IsActive = true,
+                TaxInfos = new Dictionary<double, double> { { 0, 10 }, { 10, 10 }, { 20, 10 } }
+            });
+
+            // 100 is taxed 10, then 10 % of the 90 left (9), then 10 % of the 81 left (8.1).
+            Assert.Equal(27.1m, tax.ComputeTax(false, 100m, new[] { 2m }));
+        }
+
+        [Fact]
         public void PotentialWinningsAreNetOfTaxUnlessTheMultipleIsTaxFree()
         {
             var host = new SportHost(SportHost.Settings());

@@ -84,8 +84,9 @@ namespace Sport.Apps.Core.Infrastructure
 
                 if (initialAmount > limit)
                 {
-                    taxAmount += (initialAmount * percentage) / 100;
-                    initialAmount -= taxAmount;
+                    var bracketTax = (initialAmount * percentage) / 100;
+                    taxAmount += bracketTax;
+                    initialAmount -= bracketTax;
                 }
             }
 
