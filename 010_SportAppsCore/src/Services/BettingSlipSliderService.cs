@@ -29,6 +29,7 @@ namespace Sport.Apps.Core.Services
         private readonly IBettingSlipConfigurationService _bettingSlipConfigurationService;
         private decimal _sliderStake;
         private List<AppFullSystemCombinationVm> _systemsVmDispoForSlider = null;
+        private bool _hasSimpleCombinaison;
 
         public BettingSlipSliderService(
             IBettingSlipService bettingSlipService,
@@ -95,7 +96,7 @@ namespace Sport.Apps.Core.Services
         {
             // Index 0 is the single position only when GetSimpleCombinaison returned at least one
             // combination; otherwise index 0 is the first system.
-            get { return CurrentSystemCombinationIndex == 0; }
+            get { return _hasSimpleCombinaison && CurrentSystemCombinationIndex == 0; }
         }
 
         public bool IsMultiCombinaison
@@ -119,6 +120,7 @@ namespace Sport.Apps.Core.Services
 
             var numberOfChoices = choices.Count;
             _systemsVmDispoForSlider = new List<AppFullSystemCombinationVm>();
+            _hasSimpleCombinaison = false;
 
             // With no system combinations the list stays empty rather than null, so index-based
             // lookups on it must be guarded by the validity checks.
@@ -130,6 +132,7 @@ namespace Sport.Apps.Core.Services
             if (simple != null && simple.NumberOfCombinaisons > 0)
             {
                 _systemsVmDispoForSlider.Add(simple);
+                _hasSimpleCombinaison = true;
             }
             foreach (var combinaison in systemsDispo)
             {
