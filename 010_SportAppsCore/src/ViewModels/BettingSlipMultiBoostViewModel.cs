@@ -99,7 +99,7 @@ namespace Sport.Apps.Core.ViewModels
                 if (_amount == value)
                     return;
                 _amount = value;
-                RaisePropertyChanged(() => HasBonus);
+                RaisePropertyChanged(() => HasBonusWithPositiveAmount);
                 RaisePropertyChanged(() => Amount);
             }
         }
@@ -124,6 +124,7 @@ namespace Sport.Apps.Core.ViewModels
                 if (_percentage == value)
                     return;
                 _percentage = value;
+                RaisePropertyChanged(() => HasBonus);
                 RaisePropertyChanged(() => BonusTranslationKey);
             }
         }
