@@ -218,6 +218,8 @@ namespace Sport.Apps.Core.ViewModels
             // is running, those nested calls return at once, so only the outer pass does the work.
             if (_synchronizeAllInProgress) return;
             _synchronizeAllInProgress = true;
+            try
+            {
             OtherErrorMessages = null;
             // The invalid single selection ids are cleared first, so the overlay computed in
             // CheckStakeAmountsAndWinnings only reflects ids flagged by this pass's check.
@@ -243,7 +245,11 @@ namespace Sport.Apps.Core.ViewModels
             {
                 SynchronizeAllDone(this, new EventArgs());
             }
-            _synchronizeAllInProgress = false;
+            }
+            finally
+            {
+                _synchronizeAllInProgress = false;
+            }
         }
 
         protected virtual void CheckIsBettingAllowed()
