@@ -218,8 +218,8 @@ namespace Sport.Apps.Core.ViewModels
                 if (_deleteModeActivate != value)
                 {
                     _deleteModeActivate = value;
-                    // Recomputed from delete mode and the error state only.
-                    Stake.EditEnable = !_deleteModeActivate && !HasError;
+                    // Recomputed from delete mode, disable mode and the error state.
+                    Stake.EditEnable = !_deleteModeActivate && !_disableModeActivate && !HasError;
                     RaisePropertyChanged(() => DeleteModeActivate);
                 }
 
