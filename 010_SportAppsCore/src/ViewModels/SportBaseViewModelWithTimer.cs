@@ -76,11 +76,11 @@ namespace Sport.Apps.Core.ViewModels
             TimerShouldBeStarted = true;
             // Removing first keeps repeated background starts from stacking duplicate
             // subscriptions.
-            RestartTimerOnForeground -= OnRestartTimerOnForeground;
+            RestartTimerOnForeground -= HandleRestartTimerOnForeground;
 
             if (!ApplicationStatus.IsAppForeGround)
             {
-                RestartTimerOnForeground += OnRestartTimerOnForeground;
+                RestartTimerOnForeground += HandleRestartTimerOnForeground;
                 TimerShouldBeStarted = false;
                 KillTimer();
             }
@@ -354,6 +354,11 @@ namespace Sport.Apps.Core.ViewModels
         {
             if (RestartTimerOnForeground != null)
                 RestartTimerOnForeground(forcerefresh);
+        }
+
+        private void HandleRestartTimerOnForeground(bool forcerefresh)
+        {
+            StartTimer(forcerefresh);
         }
         #endregion Method
 
