@@ -103,7 +103,7 @@ namespace Sport.Apps.Core.ViewModels
             var index = 0;
             foreach (var group in TmpFlatStickyGroups)
             {
-                areAllGrouClosed &= (group.Key == item) ? !_groupClose[index] : _groupClose[index];
+                areAllGrouClosed &= group == null || ((group.Key == item) ? !_groupClose[index] : _groupClose[index]);
                 index++;
                 if (!areAllGrouClosed)
                 {
@@ -211,7 +211,7 @@ namespace Sport.Apps.Core.ViewModels
             var index = 0;
             foreach (var group in TmpFlatStickyGroups)
             {
-                if (group.Key == header)
+                if (group != null && group.Key == header)
                 {
                     _groupClose[index] = !_groupClose[index];
                     break;
