@@ -310,9 +310,9 @@ namespace Sport.Apps.Core.ViewModels
 
                 this._liveEventsFromApi = await ExecuteAsync(x => _sportApiClientProxy.GetLivesAsync(x, forceRefresh, LivesFilters), false, showsLoadingBar);
                 AppLivesVm = _liveEventBuilder.MapApiEventsToAppLivesVmAsync(_liveEventsFromApi, false);
-                // Runs before the null check below, so a null result from the builder would throw
-                // here.
-                AppLivesVm.OldLiveEvents = oldLiveEvents;
+                // Set only when the builder returned a model.
+                if (AppLivesVm != null)
+                    AppLivesVm.OldLiveEvents = oldLiveEvents;
 
                 if (AppLivesVm != null && AppLivesVm.FlatStickyGroupLiveEvents != null)
                 {
