@@ -242,6 +242,7 @@ namespace Sport.Apps.Core.ViewModels
                 {
                     TmpFlatStickyGroups.Add(flatStickyGroup);
                 }
+                AppEventMarketsVm = myAppEventMarketsVm;
             }
         }
 
