@@ -79,6 +79,8 @@ namespace Sport.Apps.Core.Vm
         public void ApplySeeMoreExpandCollapseOnDisplayedMarket(int marketId)
         {
             AppEventMarketVm selectedMarket = AppEventMarkets.FirstOrDefault(marketVm => marketVm.MarketId == marketId);
+            if (selectedMarket == null)
+                return;
 
             var index = AppEventMarkets.IndexOf(selectedMarket);
 

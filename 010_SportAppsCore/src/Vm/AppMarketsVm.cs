@@ -74,12 +74,15 @@ namespace Sport.Apps.Core.Vm
         {
             AppMarketVm marketsVm = _allMarketsVms.FirstOrDefault(marketVm => marketVm.Id == marketId);
             // Searches all markets, not just displayed ones, so the toggle survives filtering.
-            marketsVm.IsExpandedSeeMore = !marketsVm.IsExpandedSeeMore;
+            if (marketsVm != null)
+                marketsVm.IsExpandedSeeMore = !marketsVm.IsExpandedSeeMore;
         }
 
         public bool ApplyExpandCollapseOnDisplayedReasonsToBet(int marketId)
         {
             AppMarketVm marketVm = _allMarketsVms.FirstOrDefault(marketvm => marketvm.Id == marketId);
+            if (marketVm == null)
+                return false;
             if (marketVm.AppReasonsToBet != null)
             {
                 if (marketVm.AppReasonsToBet.ReasonsToBet.Any())
