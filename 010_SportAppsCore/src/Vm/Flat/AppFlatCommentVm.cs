@@ -20,8 +20,8 @@ namespace Sport.Apps.Core.Vm.Flat
         public int Picto { get; set; }
         /// <summary>
         /// -1 means no icon. Some codes share the "whistle" or "racket" icon, and any other value
-        /// uses the lower-cased Pictos enum name. A value with no enum member yields null and
-        /// throws on ToLower.
+        /// uses the lower-cased Pictos enum name. A value with no enum member yields an empty
+        /// string, meaning no icon.
         /// </summary>
         private string PictoName
         {
@@ -41,7 +41,8 @@ namespace Sport.Apps.Core.Vm.Flat
                     case 5:
                         return "racket";
                 }
-                return Enum.GetName(typeof(Betradar.Model.Pictos), Picto).ToLower();
+                string name = Enum.GetName(typeof(Betradar.Model.Pictos), Picto);
+                return name != null ? name.ToLower() : String.Empty;
             }
             
         }
