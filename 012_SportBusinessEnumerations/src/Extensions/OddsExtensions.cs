@@ -60,6 +60,8 @@ namespace Sport.Business.Enumerations.Extensions
                     // Rounding to two decimals makes the profit in hundredths a whole number. The
                     // divisor 1 therefore always matches, so the loop always sets odd.
                     odds = Math.Round(odds, 2);
+                    if (odds == 0 || odds == 1)
+                        return "---";
                     var quotiemePart = (odds - 1);
                     // Profit per unit staked, in hundredths. For example, 2.50 gives 150.
                     var quotiemeProfit = (odds - 1) * 100;
