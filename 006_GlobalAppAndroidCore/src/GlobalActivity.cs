@@ -169,8 +169,8 @@ namespace Global.AppAndroid.Core
                 // change the container height, because the flag is already set.
                 _mainLayoutHeight = layoutChangeEventArgs.Bottom;
                 var container = FindViewById<FrameLayout>(Resource.Id.global_container);
-                ((View)container).LayoutParameters.Height = _mainLayoutHeight - _headerLayoutHeight;
-                ((View)container).LayoutParameters = ((View)container).LayoutParameters;
+                container.LayoutParameters.Height = _mainLayoutHeight - _headerLayoutHeight;
+                container.LayoutParameters = container.LayoutParameters;
                 _layoutHeightWasFixed = true;
             }
 
@@ -206,8 +206,8 @@ namespace Global.AppAndroid.Core
             // the layout.
             _headerLayoutHeight = layoutChangeEventArgs.Bottom;
             var container = FindViewById<FrameLayout>(Resource.Id.global_container);
-            ((View)container).LayoutParameters.Height = _mainLayoutHeight - _headerLayoutHeight;
-            ((View)container).LayoutParameters = ((View)container).LayoutParameters;
+            container.LayoutParameters.Height = _mainLayoutHeight - _headerLayoutHeight;
+            container.LayoutParameters = container.LayoutParameters;
         }
 
         public override void Finish()

@@ -87,7 +87,7 @@ namespace Sport.Business.Betting
             // without changing this size would overflow it.
             for (int i = 0, index = 0; i < originalSystems.Length; i++)
             {
-                var st = originalSystems[i] as SystemTemplate;
+                var st = originalSystems[i];
                 if (st.IsXYSystem())
                 {
                     xySystems[index++] = st;

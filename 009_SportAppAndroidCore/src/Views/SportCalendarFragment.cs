@@ -137,7 +137,7 @@ namespace Sport.AppAndroid.Core.Views
 
                 _adapter = new SportRecyclerAdapter((IMvxAndroidBindingContext)BindingContext)
                 {
-                    ItemsSource = (List<object>)CalendarViewModel.FlatStickyNoGroups,
+                    ItemsSource = CalendarViewModel.FlatStickyNoGroups,
                     ItemClick = CalendarViewModel.LineTouch
                 };
                 _adapter.Init(null, Activity);

@@ -50,7 +50,7 @@ namespace Sport.AppAndroid.Core.Views
 
                 _adapter = new SportRecyclerAdapter((IMvxAndroidBindingContext)BindingContext)
                 {
-                    ItemsSource = (List<object>)CompetitionViewModel.FlatStickyNoGroups,
+                    ItemsSource = CompetitionViewModel.FlatStickyNoGroups,
                     ItemClick = CompetitionViewModel.LineTouch
                 };
                 _adapter.Init(null, Activity);

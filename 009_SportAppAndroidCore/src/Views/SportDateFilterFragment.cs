@@ -74,7 +74,7 @@ namespace Sport.AppAndroid.Core.Views
             if(_dateFilterRecyclerView.ItemsSource != null)
                 return;
 
-            _dateFilterRecyclerView.ItemsSource = DateFilterViewModel.Items as IEnumerable;
+            _dateFilterRecyclerView.ItemsSource = DateFilterViewModel.Items;
             _dateFilterAdapter.SelectedPosition = DateFilterViewModel.GetSelectedPosition();
         }
 

@@ -243,13 +243,12 @@ namespace Sport.Apps.Core.ViewModels
                                 await _jsonHelper.DeserializeObjectAsync<LiveVm>(_myLiveVmJsonFirstLoad,
                                     new SerializationCustomizationSettings()
                                         .AddJsonConverter(new ScoreboardVmVoidConverter())
-                                        .AddJsonConverter(SelectionConverter))
-                                    as LiteLiveVmComents;
+                                        .AddJsonConverter(SelectionConverter));
                 }
                 else
                 {
                     _liteLiveVmComents =
-                        await this.ExecuteAsync(x => _sportApiClientProxy.GetLiveAsync(LiveId, x, forceRefresh), false, !isRefresh) as LiteLiveVmComents;
+                        await this.ExecuteAsync(x => _sportApiClientProxy.GetLiveAsync(LiveId, x, forceRefresh), false, !isRefresh);
                 }
 
                 // Success means the request completed, even if the match turns out to be ended or

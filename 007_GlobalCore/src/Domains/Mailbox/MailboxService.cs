@@ -36,12 +36,12 @@ namespace Global.Core.Domains.Mailbox
         {
             // The id collection is the post body. Callers in Mailbox pass one id, but the endpoint
             // takes a collection.
-            return _globalClientFactory.Create().PostAsync("Messages/MarkAsRead", (object)messageIds, cancellationToken, false);
+            return _globalClientFactory.Create().PostAsync("Messages/MarkAsRead", messageIds, cancellationToken, false);
         }
 
         public Task DeleteMessagesAsync(IReadOnlyCollection<int> messageIds, CancellationToken cancellationToken)
         {
-            return _globalClientFactory.Create().PostAsync("Messages/DeleteUserMessages", (object)messageIds, cancellationToken, false);
+            return _globalClientFactory.Create().PostAsync("Messages/DeleteUserMessages", messageIds, cancellationToken, false);
         }
     }
 }

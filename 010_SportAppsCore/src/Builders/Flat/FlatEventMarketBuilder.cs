@@ -32,7 +32,7 @@ namespace Sport.Apps.Core.Builders.Flat
 			foreach (var eventMarketsGroup in eventMarketsGroupedByDate)
 			{
 				// We retrieve the date of the current group.
-				var key = ((GroupingHelper.CompetitionDateGroupingProperties) eventMarketsGroup.Key).Date;
+				var key = eventMarketsGroup.Key.Date;
 
 				// If the current key already exists and its from the same group, the two list of eventMarketLines are merged
 				// (we do not want to have two date (sample: Today / Today)

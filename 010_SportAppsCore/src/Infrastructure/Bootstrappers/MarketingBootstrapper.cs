@@ -89,8 +89,7 @@ namespace Sport.Apps.Core.Infrastructure.Bootstrappers
         {
             try
             {
-                // Cast throws if the user context does not also implement IContextLanguage.
-                await _googleTagManagerService.InitializeAsync(((IContextLanguage)_userContext).Language.LanguageCode);
+                await _googleTagManagerService.InitializeAsync(_userContext.Language.LanguageCode);
             }
             catch (Exception ex)
             {

@@ -93,7 +93,7 @@ namespace Global.AppAndroid.Core.Infrastructure.Ui.Tooltip
             LayoutInflater layoutInflater = (LayoutInflater)context.GetSystemService(Context.LayoutInflaterService);
             View layout = layoutInflater.Inflate(Resource.Layout.global_tooltip, viewGroup);
 
-            TextView tooltipText = (TextView)layout.FindViewById<TextView>(Resource.Id.global_tooltip_textview);
+            TextView tooltipText = layout.FindViewById<TextView>(Resource.Id.global_tooltip_textview);
             tooltipText.Text = _text;
 
             // Each tap builds a new PopupWindow and replaces the previous reference.

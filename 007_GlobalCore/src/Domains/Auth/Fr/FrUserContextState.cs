@@ -8,7 +8,7 @@ namespace Global.Core.Domains.Auth.Fr
     public class FrUserContextState : BaseUserContextState<FrUserModel, FrUserInfoModel>
     {
         public FrUserContextState(IFrUserContext userContext)
-            : base((IBaseUserContext<FrUserModel, FrUserInfoModel>)userContext)
+            : base(userContext)
         { }
 
         public FrUserContextState()

@@ -22,7 +22,7 @@ namespace Global.Core.Domains.Auth.It
         /// SetAams runs after the base constructor has copied the shared values.
         /// </summary>
         public ItUserContextState(IItUserContext userContext)
-            : base((IBaseUserContext<ItUserModel, ItUserInfoModel>)userContext)
+            : base(userContext)
         {
             this.SetAams(userContext);
         }

@@ -13,7 +13,7 @@ namespace Global.Core.Domains.Auth.Pt
         public string LastLoginDateString { get; set; }
 
         public PtUserContextState(IPtUserContext userContext)
-            : base((IBaseUserContext<PtUserModel, PtUserInfoModel>)userContext)
+            : base(userContext)
         { }
 
         public PtUserContextState()

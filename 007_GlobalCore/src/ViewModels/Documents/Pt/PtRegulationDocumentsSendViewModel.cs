@@ -28,7 +28,7 @@ namespace Global.Core.ViewModels.Documents.Pt
         {
             // The MvvmCross messenger keeps subscriptions weakly by default. The token is held in
             // a field so the subscription stays alive as long as this view model.
-            _validationResultMessageToken = ((IMvxMessenger)messenger).Subscribe<DocumentValidationResultMessage>(Handle);
+            _validationResultMessageToken = messenger.Subscribe<DocumentValidationResultMessage>(Handle);
         }
 
         private IPtDocumentService PtDocumentService
