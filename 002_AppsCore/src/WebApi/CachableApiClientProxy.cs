@@ -100,9 +100,9 @@ namespace Apps.Core.WebApi
                 }
             }
 
-            var json1 = await GetFromWebApi(prd, cancellationToken).ConfigureAwait(false);
+            var fetchedJson = await GetFromWebApi(prd, cancellationToken).ConfigureAwait(false);
             // Empty strings are turned into null, so callers only need a null check.
-            return !string.IsNullOrEmpty(json1) ? json1 : null;
+            return !string.IsNullOrEmpty(fetchedJson) ? fetchedJson : null;
         }
 
         private async Task<string> GetFromWebApi(IHttpRequestDescriptor prd, CancellationToken cancellationToken)

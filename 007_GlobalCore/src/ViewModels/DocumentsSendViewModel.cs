@@ -409,11 +409,11 @@ namespace Global.Core.ViewModels
 						return;
                     }
                     var success = result.Item1;
-                    var failure2 = result.Item2;
-                    if (!failure2.Any())
+                    var failures = result.Item2;
+                    if (!failures.Any())
                     {
-                        // failure2 is empty here, so null is always passed for it.
-                        _messenger.Publish(new DocumentsSentMessage(this, success.Any() ? success : null, failure2.Any() ? failure2 : null,false, false));
+                        // The list of failures is empty here, so null is always passed for it.
+                        _messenger.Publish(new DocumentsSentMessage(this, success.Any() ? success : null, failures.Any() ? failures : null,false, false));
                         // Pending flags are reset only when every upload succeeded. After a
                         // partial failure the pictures stay pending and the exit warning still
                         // applies.
@@ -421,11 +421,11 @@ namespace Global.Core.ViewModels
                     }
                     else
                     {
-                        // This runs only when failure2 is non-empty, which Aggregate needs. For
+                        // This runs only when there are failures, which Aggregate needs. For
                         // example, two failures give "- A\n- B\n" followed by the error text.
-                        string details = failure2.Select(FormatFailedDocumentLine).Aggregate((a, b) => a + "\n" + b) + "\n";
+                        string details = failures.Select(FormatFailedDocumentLine).Aggregate((a, b) => a + "\n" + b) + "\n";
                         await _dialogService.ShowAsync(TextSource.GetText("ErrorBasicTitle"), details + TextSource.GetText("DocumentsSendError"), "OK");
-                        _messenger.Publish(new DocumentsSentMessage(this, success, failure2, false, false));
+                        _messenger.Publish(new DocumentsSentMessage(this, success, failures, false, false));
                     }
                 }
                 catch (OperationCanceledException)

@@ -1511,8 +1511,8 @@ namespace Sport.Apps.Core.Services
         private void ComputeMultiStakeRecap(AppBetPlacementResultVm betPlacementResultVm, decimal multipleStake, decimal multipleOdds, decimal multiPotentialWinnings, List<IAppSelectionBettingSlipVm> validSelections)
         {
             //Multi
-            bool isSecondChanceInPreLive = !CurrentModeIsPreLive() && betPlacementResultVm.IsSecondChance;
-            if (multipleStake > decimal.Zero && !isSecondChanceInPreLive)
+            bool isSecondChanceInLive = !CurrentModeIsPreLive() && betPlacementResultVm.IsSecondChance;
+            if (multipleStake > decimal.Zero && !isSecondChanceInLive)
             {
                 // The boost is recomputed first so that the snapshot matches the current stake and
                 // validity.
