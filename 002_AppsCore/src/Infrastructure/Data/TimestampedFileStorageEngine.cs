@@ -322,10 +322,10 @@ namespace Apps.Core.Infrastructure.Data
 
         public Task SetAsync(string key, int cacheDurationInMilliSeconds, string json)
         {
-            return RunAsync(() => SetInternalFireAndForget(key, cacheDurationInMilliSeconds, json));
+            return RunAsync(() => SetInternal(key, cacheDurationInMilliSeconds, json));
         }
 
-        private void SetInternalFireAndForget(string key, int cacheDurationInMilliSeconds,
+        private void SetInternal(string key, int cacheDurationInMilliSeconds,
             string json)
         {
             // Each write gets a new file, so the previous file for the same key becomes unindexed
@@ -382,17 +382,11 @@ namespace Apps.Core.Infrastructure.Data
         private void DeleteAll()
         {
             var fileNames = _fileStore.GetFilesIn(_folder);
-            var entries = new Dictionary<string, Entry>();
-            foreach (var keyValuePair in _entriesByKey.ToList())
-            {
-                entries[_fileStore.NativePath(keyValuePair.Value.DownloadedPath)] = keyValuePair.Value;
-            }
             foreach (var fileName in fileNames)
             {
                 if (!fileName.EndsWith(CacheIndexFileName))
                     _toDeleteFiles.Add(fileName);
             }
-            entries.Clear();
             _entriesByKey.Clear();
             _indexNeedsSaving = true;
         }
