@@ -87,11 +87,11 @@ namespace Sport.Apps.Core.Infrastructure
         {
             BetSettings result = new BetSettings()
             {
-                MinimumOddsLimit = 1.1m,
-                MinimumOddsLimitLive = 1.1m,
-                MinimumStakeAmount = 0,
+                MinimumOddsLimit = DefaultValueMinimumOddsLimit,
+                MinimumOddsLimitLive = DefaultValueMinimumOddsLimitLive,
+                MinimumStakeAmount = DefaultValueMinimumStakeAmount,
                 MaximumPreLiveStakeAmount = DefaultValueMaximumPreLiveStakeAmount,
-                MaximumLiveStakeAmount = -1,
+                MaximumLiveStakeAmount = DefaultValueMaximumLiveStakeAmount,
                 OddsFormat = OddsFormat.Eu,
                 MaximumNumberOfStakes = DefaultValueMaximumNumberOfStakes,
                 OddsSeparator = OddsSeparator.Dot,
