@@ -29,13 +29,12 @@ namespace Sport.Apps.Core.Vm.Calendar
         {
             var diff = Date.Subtract(DateTime.Now);
             double diffByMinutes = diff.TotalMinutes;
-            double diffByMinutesCast = diffByMinutes;
-            if (diffByMinutesCast < TimeSpanExtension.NumOfMinutesInOneHour)
+            if (diffByMinutes < TimeSpanExtension.NumOfMinutesInOneHour)
             {
-                return (diffByMinutesCast).ToString("N0") + Translations.MinuteAbrev.Translate();
+                return diffByMinutes.ToString("N0") + Translations.MinuteAbrev.Translate();
             }
             var diffByHours = diffByMinutes / TimeSpanExtension.NumOfMinutesInOneHour;
-            if (diffByHours < 24d)
+            if (diffByHours < TimeSpanExtension.NumOfHoursInOneDay)
             {
                 return (diffByHours).ToString("N0") + Translations.HourAbrev.Translate();
             }
