@@ -18,8 +18,7 @@ namespace Apps.Core.WebApi
             if (cancellationToken.IsCancellationRequested) return null;
             // A backgrounded app sends nothing and also gets a null response.
             if (!ApplicationStatus.IsAppForeGround) return null;
-            var result = await base.SendAsync(request, cancellationToken).ConfigureAwait(false);
-            return result;
+            return await base.SendAsync(request, cancellationToken).ConfigureAwait(false);
 
         }
     }

@@ -38,8 +38,7 @@ namespace Apps.Core.WebApi
         public virtual string FormatRelativeUri()
         {
             //Api formatting only
-            var result = UriFormatter == null ? RelativeUri : UriFormatter.FormatRelativeUri(RelativeUri);
-            return result;
+            return UriFormatter == null ? RelativeUri : UriFormatter.FormatRelativeUri(RelativeUri);
         }
     }
 }

@@ -38,8 +38,7 @@ namespace Sport.Apps.Core.Builders
             // Categories are shown sorted by Position, whatever order the server sent.
             var orderedResult = from x in appMarketTypeCategoriesVms orderby x.Position select x;
 
-            var tmp = new ObservableCollection<AppMarketTypeCategoryVm>(orderedResult.ToList());
-            return tmp; 
+            return new ObservableCollection<AppMarketTypeCategoryVm>(orderedResult.ToList());
         }
 
         private AppMarketTypeCategoryVm MapApiMarketTypeCategory(MarketTypeCategoryVm apiMarketTypeCategoryVm, AppMarketTypeCategoryVm.ApplyMarketTypeCategoryFilterDelegate selectedFilterAction = null)

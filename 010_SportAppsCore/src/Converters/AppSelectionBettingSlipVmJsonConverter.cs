@@ -18,8 +18,7 @@ namespace Sport.Apps.Core.Converters
             if (jObject.TryGetValue("IsHandicapDisplay", out dummy))
                 isHandicapDisplay = (bool)jObject["IsHandicapDisplay"];
 
-            var result = new AppSelectionBettingSlipVm(odds, handicap, isHandicapDisplay);
-            return result;
+            return new AppSelectionBettingSlipVm(odds, handicap, isHandicapDisplay);
         }
     }
 }

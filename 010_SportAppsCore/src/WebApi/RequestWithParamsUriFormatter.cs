@@ -15,8 +15,7 @@ namespace Sport.Apps.Core.WebApi
 
             // Throws FormatException when the template has more placeholders than parameters;
             // extra parameters are ignored.
-            var format = string.Format(relativeUri, parameters);
-            return format;
+            return string.Format(relativeUri, parameters);
         }
     }
 }

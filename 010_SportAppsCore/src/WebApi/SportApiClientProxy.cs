@@ -133,8 +133,7 @@ namespace Sport.Apps.Core.WebApi
 			// deserialized into the view model types.
 			var settings = new SerializationCustomizationSettings()
 				.AddJsonConverter(new ScoreboardVmConverter());
-			var result = await _volatileCachableApiClientProxy.CreateApiClient().PostAsync<CashOutUpdateVm>("cashout/refresh", cashOutStates, cancellationToken, settings).ConfigureAwait(false);
-			return result;
+			return await _volatileCachableApiClientProxy.CreateApiClient().PostAsync<CashOutUpdateVm>("cashout/refresh", cashOutStates, cancellationToken, settings).ConfigureAwait(false);
 		}
 		
 		public Task<CashOutCheckResult> CheckCashOutAsync(int stakeId, bool isLive, CancellationToken cancellationToken)
@@ -165,13 +164,11 @@ namespace Sport.Apps.Core.WebApi
 				var  placeCashoutTask = await Task.Delay(cashOutCheckResult.Delay*1000, cancellationToken)
 					.ContinueWith(t => PlaceCashOutInternalAsync(placeCashOutDto, cancellationToken), cancellationToken);
 
-				var result = await placeCashoutTask;
-				return result;
+				return await placeCashoutTask;
 			}
 			else
 			{
-				var result = await PlaceCashOutInternalAsync(placeCashOutDto, cancellationToken);
-				return result;
+				return await PlaceCashOutInternalAsync(placeCashOutDto, cancellationToken);
 			}
 		}
 
@@ -179,8 +176,7 @@ namespace Sport.Apps.Core.WebApi
 		{
 			var settings = new SerializationCustomizationSettings()
 				.AddJsonConverter(new ScoreboardVmConverter());
-			var result = await _volatileCachableApiClientProxy.CreateApiClient().PostAsync<CashOutResultVm>("cashout", placeCashOutDto, cancellationToken, settings);
-			return result;
+			return await _volatileCachableApiClientProxy.CreateApiClient().PostAsync<CashOutResultVm>("cashout", placeCashOutDto, cancellationToken, settings);
 		}
 
 		#endregion CashOut

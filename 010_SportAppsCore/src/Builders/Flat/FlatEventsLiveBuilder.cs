@@ -19,8 +19,7 @@ namespace Sport.Apps.Core.Builders.Flat
 		/// </summary>
 		protected override System.Collections.ObjectModel.ObservableCollection<AppFlatLine> InitAppFlatLines(AppEventVm appEventVm)
 		{
-			System.Collections.ObjectModel.ObservableCollection<AppFlatLine> result = new System.Collections.ObjectModel.ObservableCollection<AppFlatLine>();
-			return result;
+			return new System.Collections.ObjectModel.ObservableCollection<AppFlatLine>();
 		}
 
 	}
