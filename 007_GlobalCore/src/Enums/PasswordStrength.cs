@@ -1,6 +1,5 @@
 using Global.Core;
 using Global.Core.Domains.Language;
-using Global.Core.Domains.Language;
 using Global.Core.Domains.Mailbox;
 using Global.Core.Domains.SideMenu;
 using Global.Core.Domains.Update;

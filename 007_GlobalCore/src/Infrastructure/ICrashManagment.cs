@@ -1,11 +1,9 @@
 using Cirrious.CrossCore;
 using Global.Core.Domains.Auth;
-using Global.Core.Domains.Auth;
 using Global.Core.Infrastructure.StateMachine;
 using Global.Core.Infrastructure.Ui;
 using Global.Core.Domains.Translations;
 using Global.Core.Domains.Language;
-using Global.Core.Infrastructure.Ui;
 
 namespace Global.Core.Infrastructure
 {

@@ -1,5 +1,4 @@
 using Global.Core.Domains.Auth;
-using Global.Core.Domains.Auth;
 
 namespace Global.Core.Domains.Auth
 {

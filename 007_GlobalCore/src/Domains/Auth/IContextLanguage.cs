@@ -1,5 +1,4 @@
 using Global.Core.Domains.Language;
-using Global.Core.Domains.Language;
 
 namespace Global.Core.Domains.Auth
 {

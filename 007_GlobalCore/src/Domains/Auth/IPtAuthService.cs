@@ -2,7 +2,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using Global.Core.Domains.Auth;
 using Global.Core.Domains.Auth.Pt;
-using Global.Core.Domains.Auth.Pt;
 
 namespace Global.Core.Domains.Auth
 {

@@ -1,7 +1,6 @@
 using System.Threading.Tasks;
 using Apps.Core.WebApi;
 using Global.Core.Domains.Language;
-using Global.Core.Domains.Language;
 
 namespace Global.Core.Domains.Auth
 {

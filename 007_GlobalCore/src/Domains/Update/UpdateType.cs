@@ -1,7 +1,6 @@
 using System.Net.Http;
 using Global.Core.Domains.Auth;
 using Global.Core.Domains.Language;
-using Global.Core.Domains.Auth;
 
 namespace Global.Core.Domains.Update
 {

@@ -1,6 +1,5 @@
 using System.Threading.Tasks;
 using Apps.Core.Infrastructure.Data;
-using Apps.Core.Infrastructure.Data;
 
 namespace Global.Core.Infrastructure.Data
 {

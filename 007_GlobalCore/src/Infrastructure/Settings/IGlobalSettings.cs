@@ -3,7 +3,6 @@ using Cirrious.MvvmCross.Localization;
 using Global.Core.Domains.Translations;
 using Global.Core.Domains.Language;
 using Global.Core.ViewModels;
-using Global.Core.Domains.Language;
 
 namespace Global.Core.Infrastructure.Settings
 {

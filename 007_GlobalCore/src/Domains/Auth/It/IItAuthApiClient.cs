@@ -2,7 +2,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using Global.Core.Domains.Auth;
 using Global.Core.Domains.Auth.It;
-using Global.Core.Domains.Auth.It;
 
 namespace Global.Core.Domains.Auth.It
 {

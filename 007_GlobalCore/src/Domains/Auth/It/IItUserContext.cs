@@ -1,7 +1,6 @@
 using System;
 using Global.Core.Domains.Auth;
 using Global.Core.Domains.Auth.It;
-using Global.Core.Domains.Auth.It;
 using Newtonsoft.Json;
 
 namespace Global.Core.Domains.Auth.It

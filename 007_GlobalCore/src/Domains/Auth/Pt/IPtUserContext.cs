@@ -1,7 +1,6 @@
 using System;
 using Global.Core.Domains.Auth;
 using Global.Core.Domains.Auth.Pt;
-using Global.Core.Domains.Auth.Pt;
 using Newtonsoft.Json;
 
 namespace Global.Core.Domains.Auth.Pt
