@@ -78,14 +78,13 @@ namespace Global.AppAndroid.Core.Infrastructure
 
 		public static void ShowUncaughtExceptionHandlerMessage(RaiseThrowableEventArgs e)
 		{
-			Task task = null;
 			try
 			{
 				Logger.LogError(e.Exception, true);
 				var handler = Mvx.Resolve<IErrorHandler>();
 				// The task is not awaited; the exception is marked handled so the UI loop lives on to
-				// show the message, and CrashApp runs once the task completes.
-				task = handler.ShowFatalMessageAsync(e.Exception);
+				// show the message, and ShowFatalMessageAsync ends with CrashApp itself.
+				handler.ShowFatalMessageAsync(e.Exception);
 				e.Handled = true;
 			}
 			catch (Exception ex)
@@ -95,14 +94,8 @@ namespace Global.AppAndroid.Core.Infrastructure
 			}
 			finally
 			{
-				if (task == null)
-				{
+				if (!e.Handled)
 					CrashApp();
-				}
-				else
-				{
-					task.ContinueWith(t => CrashApp());
-				}
 			}
 		}
 	}

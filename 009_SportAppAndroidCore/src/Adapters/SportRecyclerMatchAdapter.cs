@@ -32,14 +32,12 @@ namespace Sport.AppAndroid.Core.Adapters
     {
         private readonly IMvxViewModel _vm;
         IPageIndicator _pageIndicator;
-        private int _competitionId;
 
         private readonly bool _thereIsAFooter;
         private IFooterViewModel _footerVm;
         private readonly List<int> _headers;
         private readonly Activity _activity;
         private readonly int _numberOfHeader;
-        private string _competitionLabel;
         private SportLiveViewModel _sportLiveViewModel;
         private readonly Dictionary<View, AppFlatMatchHeaderVm> _favoriteHeaders = new Dictionary<View, AppFlatMatchHeaderVm>();
 
@@ -171,10 +169,8 @@ namespace Sport.AppAndroid.Core.Adapters
             var appFlatMatchHeaderVm = dataContext as AppFlatMatchHeaderVm;
             if (appFlatMatchHeaderVm == null) return;
 
-	        // Stored on the adapter; the favorite click reloads them from the header bound to the
-	        // tapped icon.
-	        _competitionId = appFlatMatchHeaderVm.CompetitionId;
-            _competitionLabel = appFlatMatchHeaderVm.CompetitionName; 
+            // Each favorite icon keeps the header it was bound to, so its click acts on that
+            // header's competition.
             ImageView favorite = inflatedView.FindViewById<ImageView>(Resource.Id.sport_compet_favorite_icon);
             _favoriteHeaders[favorite] = appFlatMatchHeaderVm;
             favorite.Click -= OnFavoriteIconClick;
@@ -220,16 +216,10 @@ namespace Sport.AppAndroid.Core.Adapters
         {
             var favoritesViewModel = _vm as IToggleFavoriteViewModel;
             AppFlatMatchHeaderVm headerVm;
-            var senderView = sender as View;
-            if (senderView != null && _favoriteHeaders.TryGetValue(senderView, out headerVm))
-            {
-                _competitionId = headerVm.CompetitionId;
-                _competitionLabel = headerVm.CompetitionName;
-            }
             // A competition id of 0 or less never toggles a favorite.
-            if (favoritesViewModel != null && _competitionId > 0)
+            if (favoritesViewModel != null && _favoriteHeaders.TryGetValue((View)sender, out headerVm) && headerVm.CompetitionId > 0)
             {
-                favoritesViewModel.ToggleFavoriteAsync(_competitionId, _competitionLabel);
+                favoritesViewModel.ToggleFavoriteAsync(headerVm.CompetitionId, headerVm.CompetitionName);
               
             }
         }
