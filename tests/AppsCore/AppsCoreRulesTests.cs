@@ -7,6 +7,8 @@ using System.Net.Http;
 using System.Threading;
 using System.Threading.Tasks;
 using Apps.Core.Infrastructure;
+using Apps.Core.Infrastructure.Commands;
+using Apps.Core.Infrastructure.Configuration;
 using Apps.Core.Infrastructure.Data;
 using Apps.Core.Infrastructure.Ui.InputMask;
 using Apps.Core.Log;
@@ -21,7 +23,8 @@ using Xunit;
 namespace Tests.AppsCore
 {
     /// <summary>
-    /// 002's rules: the timestamped API cache, the multipart batch request, the input masks.
+    /// 002's rules: the timestamped API cache, the multipart batch request, the input masks, the
+    /// commands, the snackbar queue and the empty marketing settings.
     /// </summary>
     public class AppsCoreRulesTests
     {
@@ -146,6 +149,79 @@ namespace Tests.AppsCore
             field.DeleteKeyPressed = false;
             watcher.AfterTextChanged(field);
             Assert.StartsWith("12-34__", field.TextValue);
+        }
+
+        [Fact]
+        public void TheEmptyMarketingSettingsAreEmptyThroughTheirBaseType()
+        {
+            MarketingConfiguration configuration = new NullMarketingConfiguration();
+            Assert.Equal("", configuration.AppsFlyerKey);
+            Assert.Equal("", configuration.FenbeTixPushAppId);
+        }
+
+        /// <summary>
+        /// Records what reaches the UI thread's context, such as an exception that an async void method lets out.
+        /// </summary>
+        private class RecordingContext : SynchronizationContext
+        {
+            public List<Exception> Errors { get; } = new List<Exception>();
+
+            public override void Post(SendOrPostCallback d, object state)
+            {
+                try { d(state); }
+                catch (Exception e) { Errors.Add(e); }
+            }
+        }
+
+        [Fact]
+        public void ACancelledCommandRunReachesNeitherTheContextNorAnError()
+        {
+            var previous = SynchronizationContext.Current;
+            var context = new RecordingContext();
+            SynchronizationContext.SetSynchronizationContext(context);
+            try
+            {
+                var command = new AsyncCommand(() => Task.FromCanceled(new CancellationToken(true)));
+                command.Execute(null);
+                Assert.Empty(context.Errors);
+                Assert.True(command.CanExecute(null));
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(previous);
+            }
+        }
+
+        private class Snackbar : NativeSnackbar
+        {
+            public bool Shown { get; set; } = true;
+            public override void Show() => Shown = true;
+            public override void Dismiss() => Shown = false;
+            public override bool IsShown() => Shown;
+            public override int? PopupTimeout() => null;
+        }
+
+        private class Snackbars : SnackbarServiceBase
+        {
+            public List<string> Displayed { get; } = new List<string>();
+
+            public override void DisplayNotification(string message, SnackbarMessageType type, string button, Action callback, int? popupTimeout = 10000)
+            {
+                Displayed.Add(message + " " + popupTimeout);
+                CurrentSnackbar = new Snackbar();
+            }
+        }
+
+        [Fact]
+        public void ANotificationQueuedBehindAShownOneIsShownLaterWithItsOwnTimeout()
+        {
+            var snackbars = new Snackbars();
+            snackbars.AddNotification("first", popupTimeout: 3000);
+            snackbars.AddNotification("second", popupTimeout: 7000);
+            Assert.Equal(new[] { "first 3000" }, snackbars.Displayed);
+
+            snackbars.DequeueCurrent();
+            Assert.Equal(new[] { "first 3000", "second 7000" }, snackbars.Displayed);
         }
     }
 }

@@ -88,7 +88,7 @@ namespace Apps.Core.Infrastructure
                     }
 
                     if (enqueue)
-                        _notificationsQueue.Enqueue(new SnackbarNotification(message, type, buttonLabel, callback));
+                        _notificationsQueue.Enqueue(new SnackbarNotification(message, type, buttonLabel, callback, popupTimeout));
                 }
 
                 // currentNotification is null only if the queue was empty at the first peek, so
@@ -102,8 +102,8 @@ namespace Apps.Core.Infrastructure
                 }
 
                 // This is always the head, even when the new notification was queued behind
-                // others.
-                ShowNotification(currentNotification, popupTimeout);
+                // others, so it is shown with its own timeout.
+                ShowNotification(currentNotification, null);
             }
             catch (Exception ex)
             {

@@ -44,9 +44,8 @@ namespace Apps.Core.Infrastructure.Commands
                 }
                 catch (TaskCanceledException)
                 {
-                    // Cancellation is rethrown from an async void lambda, so it escapes to the
-                    // synchronization context instead of the error handler.
-                    throw;
+                    // A cancelled run is no error: it goes neither to the error handler nor,
+                    // from this async void lambda, to the synchronization context.
                 }
                 catch (Exception ex)
                 {
@@ -99,7 +98,6 @@ namespace Apps.Core.Infrastructure.Commands
                 }
                 catch (TaskCanceledException)
                 {
-                    throw;
                 }
                 catch (Exception ex)
                 {

@@ -6,19 +6,19 @@ namespace Apps.Core.Infrastructure.Configuration
     /// </summary>
     public class MarketingConfiguration
     {
-        public string FenbeTixPushAppId { get; set; }
+        public virtual string FenbeTixPushAppId { get; set; }
 
-        public string FenbeTixPushToken { get; set; }
+        public virtual string FenbeTixPushToken { get; set; }
 
-        public string FenbeTixSubscriberKey { get; set; }
+        public virtual string FenbeTixSubscriberKey { get; set; }
 
-        public string GcmSenderId { get; set; }
+        public virtual string GcmSenderId { get; set; }
 
-        public string AppsFlyerKey { get; set; }
+        public virtual string AppsFlyerKey { get; set; }
 
-        public string GtmContainerId { get; set; }
-        public int GtmResourceId { get; set; }
+        public virtual string GtmContainerId { get; set; }
+        public virtual int GtmResourceId { get; set; }
 
-        public string AppleAppId { get; set; }
+        public virtual string AppleAppId { get; set; }
     }
 }

@@ -1,47 +1,47 @@
 namespace Apps.Core.Infrastructure.Configuration
 {
     /// <summary>
-    /// Returns empty strings and zero for every setting. These members hide the base properties, so
-    /// code reading through a MarketingConfiguration reference still sees null.
+    /// Returns empty strings and zero for every setting, also to code reading through a
+    /// MarketingConfiguration reference.
     /// </summary>
     public sealed class NullMarketingConfiguration : MarketingConfiguration {
 
-        public string FenbeTixPushAppId
+        public override string FenbeTixPushAppId
         {
             get { return ""; }
         }
 
-        public string FenbeTixPushToken
+        public override string FenbeTixPushToken
         {
             get { return ""; }
         }
 
-        public string FenbeTixSubscriberKey
+        public override string FenbeTixSubscriberKey
         {
             get { return ""; }
         }
 
-        public string GcmSenderId
+        public override string GcmSenderId
         {
             get { return ""; }
         }
 
-        public string AppsFlyerKey
+        public override string AppsFlyerKey
         {
             get { return ""; }
         }
 
-        public string GtmContainerId
+        public override string GtmContainerId
         {
             get { return ""; }
         }
 
-        public int GtmResourceId
+        public override int GtmResourceId
         {
             get { return 0; }
         }
 
-        public string AppleAppId
+        public override string AppleAppId
         {
             get { return ""; }
         }
