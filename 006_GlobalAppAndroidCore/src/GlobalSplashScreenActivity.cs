@@ -44,11 +44,11 @@ namespace Global.AppAndroid.Core
 
         protected override void OnCreate(Bundle bundle)
         {
-            // Logging setup is attempted before the base create, and any failure is only logged.
-            InitializeLogger();
 			base.OnCreate(bundle);
 
             Initialize();
+            // Logging setup needs the logger that Initialize resolves, and any failure is only logged.
+            InitializeLogger();
 
             // Set only after Initialize has run, including when Initialize reported an error.
             BaseCachingFragmentActivity.IsSetupInitialized = true;

@@ -16,9 +16,9 @@ namespace Tests.App
 {
     /// <summary>
     /// The app boots on the phone as the device boots it, against the server stand-in on a free
-    /// loopback port (its configuration strings point there): the splash, the start-up against the
-    /// server, then the main screen with the server's home boxes and lives; the sports tab lists
-    /// the server's sports.
+    /// loopback port (its configuration strings point there): the splash, which starts the device
+    /// log, the start-up against the server, then the main screen with the server's home boxes and
+    /// lives; the sports tab lists the server's sports.
     /// </summary>
     public class BootTests
     {
@@ -37,14 +37,20 @@ namespace Tests.App
             var settingsFile = CrossSettings.FilePath;
             var screen = new StringWriter();
             var phone = new Phone(screen);
+            var log = new StringWriter();
+            var error = Console.Error;
             try
             {
                 Resources.Folder = PointResourcesAt(server.BaseUrl(), Path.Combine(folder, "Resources"));
+                Console.SetError(log);
                 UiThread.Run(() =>
                 {
                     phone.Boot(Path.Combine(folder, "data"));
                     phone.PrintScreen();
                 });
+                Console.SetError(error);
+                // The splash has the device log start with the installed version.
+                Assert.Contains("I/fr.evsavel.sport: fr.evsavel.sport 3.2.0 (320)", log.ToString());
 
                 var home = screen.ToString();
                 Assert.True(home.Contains("== SportMainActivity"), home);
@@ -66,6 +72,7 @@ namespace Tests.App
             }
             finally
             {
+                Console.SetError(error);
                 BettingPhone.Stop();
                 Resources.Folder = null;
                 Context.DataDirectory = dataDirectory;
