@@ -1,10 +1,17 @@
+using System.Collections.Generic;
 using System.Linq;
 using Android.App;
 using Android.Webkit;
 using Apps.Core.Infrastructure;
+using Apps.Core.Infrastructure.Data;
+using Apps.Core.Infrastructure.Translations;
+using Apps.Core.Infrastructure.Ui;
 using Apps.Core.Infrastructure.Navigation;
 using Cirrious.CrossCore;
 using Global.AppAndroid.Core.Infrastructure.Webview;
+using Global.Core.Domains.Auth;
+using Global.Core.Domains.Auth.Fr;
+using Global.Core.Domains.Translations;
 using Global.Core.ViewModels;
 using Global.Core.ViewModels.Auth;
 using Global.Core.ViewModels.LegalAuthentication;
@@ -16,7 +23,7 @@ namespace Tests.GlobalAndroid
 {
     /// <summary>
     /// The web pages' script calls window.Android; the bridge hands each call to the page's view model
-    /// on the UI thread.
+    /// on the UI thread. The pages read each universe's translations from the local storage.
     /// </summary>
     [Collection("Global")]
     public class JavascriptBridgeTests
@@ -53,6 +60,24 @@ namespace Tests.GlobalAndroid
                 Assert.Equal("shield-1", shown.ParameterValues["ShieldToken"]);
                 Assert.Single(view.Calls, "ViewContentLoading");
             }
+        }
+
+        [Fact]
+        public void EachUniversesTranslationsAreListedForThePagesAndPushedOnce()
+        {
+            var translations = Fake<ITranslationService>.Make()
+                .On(nameof(ITranslationService.GetDictionary), a => new TranslationsDictionary { { "Universe", a[0].ToString() } });
+            var helper = new WebViewHelper(Fake<INetworkConnectionService>.Make().Object, Fake<IDefaultTranslationProvider>.Make().Object,
+                Fake<IErrorHandler>.Make().Object, translations.Object);
+            var storage = new WebViewDictionaryLocalStorage();
+            var language = Fake<IContextLanguage>.Make().Set(nameof(IContextLanguage.Language), new FrLanguageModel()).Object;
+
+            helper.InitWebViewLocalStorage(null, storage, language, new List<Universes> { Universes.@global, Universes.sport });
+            helper.InitWebViewLocalStorage(null, storage, language, Universes.@global);
+
+            Assert.Equal("[\"fr.global\",\"fr.sport\"]", storage.GetItem("gb.translations.keys"));
+            Assert.Contains("\"value\":{\"Universe\":\"sport\"}", storage.GetItem("gb.translations.data.fr.sport"));
+            Assert.Equal(2, translations.Calls.Count(c => c == nameof(ITranslationService.GetDictionary)));
         }
     }
 }

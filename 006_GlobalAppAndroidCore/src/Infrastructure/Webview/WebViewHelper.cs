@@ -293,9 +293,10 @@ namespace Global.AppAndroid.Core.Infrastructure.Webview
                 return;
 
             var universeShortName = universe.GetUniverseStringNameFromEnum();
-            // The key list is overwritten with one entry, e.g. ["fr.global"], so only the last
-            // universe pushed is listed.
-            webViewLocalStorage.SetItem("gb.translations.keys", $"[\"{languageCode}.{universeShortName}\"]");
+            // The key is added to the list already stored, e.g. ["fr.global"] gives
+            // ["fr.global","fr.sport"], so the page finds every universe pushed.
+            var translationsKeys = webViewLocalStorage.GetItem("gb.translations.keys");
+            webViewLocalStorage.SetItem("gb.translations.keys", string.IsNullOrEmpty(translationsKeys) ? $"[\"{languageCode}.{universeShortName}\"]" : translationsKeys.TrimEnd(']') + $",\"{languageCode}.{universeShortName}\"]");
             webViewLocalStorage.SetItem($"gb.translations.data.{languageCode}.{universeShortName}", $"{{\"key\":\"{languageCode}.{universeShortName}\", \"value\":{_jsonHelper.SerializeObject(dictionary)}}}");
         }
 
@@ -311,9 +312,9 @@ namespace Global.AppAndroid.Core.Infrastructure.Webview
             var translationsKeys = webViewLocalStorage.GetItem("gb.translations.keys");
             if (string.IsNullOrEmpty(translationsKeys)) return false;
 
-            // Matches only the exact one-entry list written by
+            // Matches the key wherever it stands in the list written by
             // PushTranslationForDomainInLocalStorage.
-            if (translationsKeys.Contains(string.Format("[\"{0}.{1}\"]", languageCode, universe.GetUniverseStringNameFromEnum())))
+            if (translationsKeys.Contains(string.Format("\"{0}.{1}\"", languageCode, universe.GetUniverseStringNameFromEnum())))
             {
                 return true;
             }
