@@ -192,8 +192,8 @@ namespace Tests.App
             Assert.Contains(Restricted, _phone.Do("back"));
 
             foreach (var session in _phone.Store.Sessions.Values) session.Country = "FR";
-            // The answers are kept 15 s: a recheck reads the kept one and has the next one asked afresh.
-            Assert.Contains("== SportMainActivity", _phone.Do("tap global_restricted_recheck_button", "tap global_restricted_recheck_button"));
+            // The answers are kept 15 s: a recheck asks afresh.
+            Assert.Contains("== SportMainActivity", _phone.Do("tap global_restricted_recheck_button"));
         }
     }
 }

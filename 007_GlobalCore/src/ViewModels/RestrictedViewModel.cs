@@ -48,10 +48,10 @@ namespace Global.Core.ViewModels
         public System.Windows.Input.ICommand RecheckCommand { get; set; }
         private async Task Recheck()
         {
+            // Called before the check, so the result read is not one kept from an earlier check.
+            this._legalService.ForceRefreshOnNextCheck();
             bool accessdenied = await this._legalService.IsAccessDeniedAsync();
 
-            // Called after the check, so it affects the next check, not the result just read.
-            this._legalService.ForceRefreshOnNextCheck();
             if (!accessdenied)
             {
                 // Once access is no longer denied, navigation returns to the root.
