@@ -326,7 +326,7 @@ namespace Sport.Apps.Core.Builders.Flat
 				KickOffDate = betDetail.EventDate.ToString("dddd dd MMMM - H:mm"),
 				Status = betDetail.EndedBetDetailInfo != null
 					? CashOutBetDetailStatus.Ended
-					: CashOutBetDetailStatus.Live
+					: CashOutBetDetailStatus.PreLive
 			};
 		}
 
