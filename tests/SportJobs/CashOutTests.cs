@@ -47,6 +47,17 @@ namespace Tests.SportJobs
                 "tap sport_bettingslip_smallmode_open_bettingslip_button", "tap sport_bs_stake_edit_text", "tap btn41", "tap sport_bs_place_bet_button");
             screen = _phone.Do("tap sport_bs_recapbetplacementzone_recap_zone_close_recap_button", "item sport_tabs 3", "tap sport_cashout_btn 1", "tap cashout_confirm_yes");
             Assert.Matches("sport_cashout_processing_dialog TextView \"Cash-out de [0-9,]+ € en cours \\(mise retirée : 10,00 €\\)…\"", screen);
+
+            // The offer changes between the confirmation and the yes: the pop-up tells the amount asked and the new one,
+            // which a yes then pays.
+            _phone.DoUntil(s => s.Contains("cashout_dialog_close"), "screen");
+            screen = _phone.Do("tap cashout_dialog_close", "tap sport_cashout_btn");
+            Assert.Contains("cashout_confirm_text TextView \"Vous allez encaisser 4,50 € (mise engagée : 4,74 €).\"", screen);
+            _phone.Store.Selections[bet.Selections.Single().Key].BaseOdds += 1;
+            screen = _phone.DoUntil(s => s.Contains("l'offre a changé"), "tap cashout_confirm_yes");
+            Assert.Contains("cashout_confirm_text2 TextView \"Au lieu de 4,50 €, encaisser 2,80 € (mise retirée : 4,74 €) ?\"", screen);
+            screen = _phone.DoUntil(s => s.Contains("cashout_dialog_close"), "tap cashout_confirm_yes");
+            Assert.Contains("cashout_dialog_text TextView \"Cash-out de 2,80 € effectué.\"", screen);
         }
     }
 }

@@ -422,7 +422,8 @@ namespace Sport.Apps.Core.ViewModels
 						decimal newStakeToWithdrawValue = CashOutCalculator.GetStakeToWithdrawValue(cashOutUpdate.Stake, cashOutUpdate.MaximumCashOutable, newCashOutAmount);
 
 						// Written into the pending request so a Yes on the next dialog places the
-						// adjusted amounts.
+						// adjusted amounts; the dialog still tells the amount asked before.
+						decimal previousCashOutAmount = cashoutPlacementRequest.CashOutAmount;
 						_lastCashoutPlacementRequest.CashOutAmount = newCashOutAmount;
 						_lastCashoutPlacementRequest.StakeAmountWithdrawn = newStakeToWithdrawValue;
 
@@ -431,7 +432,7 @@ namespace Sport.Apps.Core.ViewModels
 							Title = SportMobileTranslationKeys.SportMobileBet_Message.Translate(),
 							Text = SportMobileTranslationKeys.SorryOfferHasBeenChanged.Translate(),
 							Text2 = string.Format(SportMobileTranslationKeys.ChangedOfferInfo.Translate(),
-								CurrencyExtensions.FormatAmountWithDevise(cashoutPlacementRequest.CashOutAmount),
+								CurrencyExtensions.FormatAmountWithDevise(previousCashOutAmount),
 								CurrencyExtensions.FormatAmountWithDevise(newStakeToWithdrawValue),
 								CurrencyExtensions.FormatAmountWithDevise(newCashOutAmount)),
 							Callback = DialogCallback
