@@ -157,10 +157,11 @@ namespace Sport.Apps.Core.ViewModels
                 if (NavigationId != 0)
                     EventId = NavigationId;
 
-                // Without a refresh flag, the event is fetched only once and later calls reuse it.
+                // Without a refresh flag, the event is fetched only once and later calls reuse it;
+                // a re-fetch that fails keeps the event fetched before.
                 if (_apiEventVm == null || isRefresh || forceRefresh)
                 {
-                    _apiEventVm = await ExecuteAsync(ct => _sportApiClientProxy.GetEventAsync(EventId, ct, forceRefresh), showsLoadingBar: !isRefresh);
+                    _apiEventVm = await ExecuteAsync(ct => _sportApiClientProxy.GetEventAsync(EventId, ct, forceRefresh), showsLoadingBar: !isRefresh) ?? _apiEventVm;
                     if (_apiEventVm != null)
                     {
                         // A live event does not build AppEventVm, so IsLoadingSuccess returns
@@ -367,8 +368,9 @@ namespace Sport.Apps.Core.ViewModels
                 IsLoadingData = true;
                 await base.Refresh(forceRefresh, showsLoadingBar);
                 // Refresh rebuilds the markets, so the last filter is applied again, falling back
-                // to "All" when none has been chosen yet.
-                ApplyFilterOnMarkets(!string.IsNullOrEmpty(_marketTypeCategoryCode) ? _marketTypeCategoryCode : "All");
+                // to "All" when none has been chosen yet; without an event there are no markets.
+                if (AppEventVm != null)
+                    ApplyFilterOnMarkets(!string.IsNullOrEmpty(_marketTypeCategoryCode) ? _marketTypeCategoryCode : "All");
             }
             finally
             {
